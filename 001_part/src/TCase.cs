@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class TCase : TComputerPart {
+
+	public TCase ():base(){
+
+	}
+	        
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Cleanable marker with no behaviour of its own.
+/// </summary>
+public class TCleanable : TActionObject
+{
+}

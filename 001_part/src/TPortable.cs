@@ -1,0 +1,9 @@
+using UnityEngine;
+using Utilities;
+
+/// <summary>
+/// Behaviour comes entirely from TGenericConsole.
+/// </summary>
+public class TPortable : TGenericConsole{
+
+}
