@@ -1,0 +1,19 @@
+// Stand-in for the UnityEngine engine (not available here): paths and facts about the program.
+using System;
+using System.IO;
+
+namespace UnityEngine
+{
+	public enum SystemLanguage { Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian, Faroese, Finnish, French, German, Greek, Hebrew, Icelandic = 19, Indonesian, Italian, Japanese, Korean, Latvian, Lithuanian, Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian, Spanish, Swedish, Thai, Turkish, Ukrainian, Vietnamese, ChineseSimplified, ChineseTraditional, Unknown }
+
+	public static class Application
+	{
+		public static string companyName = "Company";
+		public static string productName = "Youtubers";
+		public static SystemLanguage systemLanguage = SystemLanguage.English;
+		public static string dataPath = Path.Combine(AppContext.BaseDirectory, "Assets");
+
+		// Kept per user, as the engine does; the start or a test may point it elsewhere.
+		public static string persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), companyName, productName);
+	}
+}

@@ -1,0 +1,194 @@
+// Stand-in for the UnityEngine engine (not available here): Components, Behaviours and the
+// MonoBehaviour life cycle (Awake, OnEnable, Start, Update, LateUpdate, FixedUpdate, OnDisable,
+// OnDestroy), coroutines and Invoke.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+
+namespace UnityEngine
+{
+	public class Component : Object
+	{
+		internal GameObject go;
+		public GameObject gameObject { get { return go; } }
+		public Transform transform { get { return go.transform; } }
+		public string tag { get { return go.tag; } set { go.tag = value; } }
+		public override string name { get { return go != null ? go.name : base.name; } set { if (go != null) go.name = value; else base.name = value; } }
+
+		public Component GetComponent(Type t) { return go.GetComponent(t); }
+		public T GetComponent<T>() { return go.GetComponent<T>(); }
+		public Component GetComponent(string type) { return go.GetComponent(type); }
+		public T[] GetComponents<T>() { return go.GetComponents<T>(); }
+		public T GetComponentInChildren<T>() { return transform.FindInChildren<T>(false); }
+		public T GetComponentInChildren<T>(bool includeInactive) { return transform.FindInChildren<T>(includeInactive); }
+		public T[] GetComponentsInChildren<T>() { return transform.AllInChildren<T>(false); }
+		public T[] GetComponentsInChildren<T>(bool includeInactive) { return transform.AllInChildren<T>(includeInactive); }
+		public T GetComponentInParent<T>()
+		{
+			for (Transform t = transform; t != null; t = t.parent)
+			{
+				T c = t.gameObject.GetComponent<T>();
+				if (c != null) return c;
+			}
+			return default(T);
+		}
+		public T[] GetComponentsInParent<T>()
+		{
+			List<T> list = new List<T>();
+			for (Transform t = transform; t != null; t = t.parent) list.AddRange(t.gameObject.GetComponents<T>());
+			return list.ToArray();
+		}
+		public bool CompareTag(string t) { return go.tag == t; }
+		public void SendMessage(string methodName) { go.SendMessage(methodName); }
+		public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
+
+		internal override void DestroyNow()
+		{
+			if (destroyed) return;
+			if (this is MonoBehaviour mb) mb.CallDestroy();
+			go.components.Remove(this);
+			destroyed = true;
+		}
+	}
+
+	public class Behaviour : Component
+	{
+		bool _enabled = true;
+		public bool enabled
+		{
+			get { return _enabled; }
+			set
+			{
+				if (_enabled == value) return;
+				_enabled = value;
+				if (go == null || !go.activeInHierarchy) return;
+				if (value) CallEnable(); else CallDisable();
+			}
+		}
+		public bool isActiveAndEnabled { get { return _enabled && go != null && go.activeInHierarchy; } }
+		internal virtual void CallEnable() { }
+		internal virtual void CallDisable() { }
+	}
+
+	public sealed class Coroutine
+	{
+		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+		internal readonly MonoBehaviour owner;
+		internal object waiting;
+		internal float waitUntil;
+		internal bool done;
+		internal Coroutine(MonoBehaviour owner, IEnumerator routine) { this.owner = owner; stack.Push(routine); }
+	}
+
+	public class YieldInstruction { }
+	public sealed class WaitForEndOfFrame : YieldInstruction { }
+	public sealed class WaitForFixedUpdate : YieldInstruction { }
+	public class WaitForSeconds : YieldInstruction
+	{
+		internal readonly float seconds;
+		public WaitForSeconds(float seconds) { this.seconds = seconds; }
+	}
+	public class WaitForSecondsRealtime : WaitForSeconds { public WaitForSecondsRealtime(float time) : base(time) { } }
+	public abstract class CustomYieldInstruction : IEnumerator
+	{
+		public abstract bool keepWaiting { get; }
+		public object Current { get { return null; } }
+		public bool MoveNext() { return keepWaiting; }
+		public void Reset() { }
+	}
+	public sealed class WaitUntil : CustomYieldInstruction
+	{
+		readonly Func<bool> predicate;
+		public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
+		public override bool keepWaiting { get { return !predicate(); } }
+	}
+	public sealed class WaitWhile : CustomYieldInstruction
+	{
+		readonly Func<bool> predicate;
+		public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
+		public override bool keepWaiting { get { return predicate(); } }
+	}
+
+	public class MonoBehaviour : Behaviour
+	{
+		internal bool awoken, started;
+		internal readonly List<Coroutine> coroutines = new List<Coroutine>();
+		internal readonly List<KeyValuePair<string, float>> invokes = new List<KeyValuePair<string, float>>();
+		internal readonly Dictionary<string, float> repeatRates = new Dictionary<string, float>();
+
+		public bool useGUILayout = true;
+
+		public static void print(object message) { Debug.Log(message); }
+
+		const BindingFlags AnyInstance = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+
+		// Calls a message method (Awake, Start, Update...) by name, as the engine does.
+		internal bool CallByName(string method, object arg = null)
+		{
+			for (Type t = GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+			{
+				MethodInfo m = t.GetMethods(AnyInstance | BindingFlags.DeclaredOnly).FirstOrDefault(x => x.Name == method && x.GetParameters().Length <= 1 && !x.IsGenericMethod);
+				if (m == null) continue;
+				object[] args = m.GetParameters().Length == 0 ? null : new[] { arg };
+				object result;
+				try { result = m.Invoke(this, args); }
+				catch (TargetInvocationException e) { Debug.LogException(e.InnerException); return true; }
+				if (result is IEnumerator routine) StartCoroutine(routine);
+				return true;
+			}
+			return false;
+		}
+
+		internal void CallAwake() { if (awoken) return; awoken = true; CallByName("Awake"); }
+		internal override void CallEnable() { CallByName("OnEnable"); }
+		internal override void CallDisable()
+		{
+			// Coroutines stop when their object is deactivated, as in the engine.
+			foreach (Coroutine c in coroutines) c.done = true;
+			coroutines.Clear();
+			CallByName("OnDisable");
+		}
+		internal void CallDestroy() { CallByName("OnDestroy"); }
+
+		public Coroutine StartCoroutine(IEnumerator routine)
+		{
+			Coroutine c = new Coroutine(this, routine);
+			coroutines.Add(c);
+			EngineHost.Step(c);
+			return c;
+		}
+		public Coroutine StartCoroutine(string methodName)
+		{
+			MethodInfo m = GetType().GetMethod(methodName, AnyInstance, null, Type.EmptyTypes, null);
+			return StartCoroutine((IEnumerator)m.Invoke(this, null));
+		}
+		public Coroutine StartCoroutine(string methodName, object value)
+		{
+			MethodInfo m = GetType().GetMethods(AnyInstance).First(x => x.Name == methodName && x.GetParameters().Length == 1);
+			return StartCoroutine((IEnumerator)m.Invoke(this, new[] { value }));
+		}
+		public void StopCoroutine(Coroutine routine) { if (routine != null) { routine.done = true; coroutines.Remove(routine); } }
+		public void StopCoroutine(IEnumerator routine)
+		{
+			foreach (Coroutine c in coroutines.Where(c => c.stack.Contains(routine)).ToArray()) StopCoroutine(c);
+		}
+		public void StopCoroutine(string methodName)
+		{
+			foreach (Coroutine c in coroutines.Where(c => c.stack.Last().GetType().Name.Contains("<" + methodName + ">")).ToArray()) StopCoroutine(c);
+		}
+		public void StopAllCoroutines() { foreach (Coroutine c in coroutines.ToArray()) StopCoroutine(c); }
+
+		public void Invoke(string methodName, float time) { invokes.Add(new KeyValuePair<string, float>(methodName, Time.time + time)); }
+		public void InvokeRepeating(string methodName, float time, float repeatRate)
+		{
+			repeatRates[methodName] = repeatRate;
+			Invoke(methodName, time);
+		}
+		public void CancelInvoke() { invokes.Clear(); repeatRates.Clear(); }
+		public void CancelInvoke(string methodName) { invokes.RemoveAll(i => i.Key == methodName); repeatRates.Remove(methodName); }
+		public bool IsInvoking() { return invokes.Count > 0; }
+		public bool IsInvoking(string methodName) { return invokes.Any(i => i.Key == methodName); }
+	}
+}

@@ -1,0 +1,18 @@
+// Stand-in for the UnityEngine engine (not available here): the log goes to the console.
+using System;
+
+namespace UnityEngine
+{
+	public static class Debug
+	{
+		// The program's start may silence the log; the game's own prints still reach the console.
+		public static bool enabled = true;
+		public static void Log(object message) { if (enabled) Console.WriteLine(message); }
+		public static void Log(object message, Object context) { Log(message); }
+		public static void LogWarning(object message) { Log("Warning: " + message); }
+		public static void LogWarning(object message, Object context) { LogWarning(message); }
+		public static void LogError(object message) { Log("Error: " + message); }
+		public static void LogError(object message, Object context) { LogError(message); }
+		public static void LogException(Exception e) { Log("Exception: " + e); }
+	}
+}

@@ -1,0 +1,98 @@
+// Stand-in for the UnityEngine engine (not available here): the object tree of GameObjects
+// holding Components.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+	public sealed class GameObject : Object
+	{
+		internal readonly List<Component> components = new List<Component>();
+		internal bool dontDestroyOnLoad;
+		internal SceneManagement.Scene scene;
+		bool _activeSelf = true;
+
+		public string tag = "Untagged";
+		public int layer;
+
+		public GameObject() : this("New Game Object") { }
+		public GameObject(string name) : this(name, null) { }
+		public GameObject(string name, params Type[] components)
+		{
+			this.name = name;
+			AddComponentInternal(typeof(Transform));
+			scene = SceneManagement.SceneManager.GetActiveScene();
+			EngineHost.Register(this);
+			if (components != null)
+				foreach (Type t in components) AddComponent(t);
+		}
+
+		public Transform transform { get { return (Transform)components[0]; } }
+		public GameObject gameObject { get { return this; } }
+		public bool activeSelf { get { return _activeSelf; } }
+		public bool activeInHierarchy { get { return _activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
+
+		public void SetActive(bool value)
+		{
+			if (_activeSelf == value) return;
+			bool was = activeInHierarchy;
+			_activeSelf = value;
+			bool now = activeInHierarchy;
+			if (was != now) transform.HierarchyActiveChanged(now);
+		}
+
+		Component AddComponentInternal(Type t)
+		{
+			Component c = (Component)Activator.CreateInstance(t, true);
+			c.go = this;
+			c.name = name;
+			components.Add(c);
+			return c;
+		}
+
+		public Component AddComponent(Type t)
+		{
+			Component c = AddComponentInternal(t);
+			EngineHost.ComponentAdded(c);
+			return c;
+		}
+		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
+
+		public Component GetComponent(Type t) { return components.FirstOrDefault(c => t.IsInstanceOfType(c) && !c.destroyed); }
+		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
+		public Component GetComponent(string type) { return components.FirstOrDefault(c => c.GetType().Name == type && !c.destroyed); }
+		public T[] GetComponents<T>() { return components.Where(c => c is T && !c.destroyed).Cast<T>().ToArray(); }
+		public Component[] GetComponents(Type t) { return components.Where(c => t.IsInstanceOfType(c) && !c.destroyed).ToArray(); }
+		public T GetComponentInChildren<T>() { return transform.GetComponentInChildren<T>(); }
+		public T GetComponentInChildren<T>(bool includeInactive) { return transform.GetComponentInChildren<T>(includeInactive); }
+		public T[] GetComponentsInChildren<T>() { return transform.GetComponentsInChildren<T>(); }
+		public T[] GetComponentsInChildren<T>(bool includeInactive) { return transform.GetComponentsInChildren<T>(includeInactive); }
+		public T GetComponentInParent<T>() { return transform.GetComponentInParent<T>(); }
+
+		public static GameObject Find(string name) { return EngineHost.Find(name); }
+		public static GameObject FindWithTag(string tag) { return EngineHost.AllObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy); }
+		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
+		public static GameObject[] FindGameObjectsWithTag(string tag) { return EngineHost.AllObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray(); }
+		public bool CompareTag(string t) { return tag == t; }
+
+		public void SendMessage(string methodName) { SendMessage(methodName, null); }
+		public void SendMessage(string methodName, object value)
+		{
+			foreach (Component c in components.ToArray())
+				if (c is MonoBehaviour mb) mb.CallByName(methodName, value);
+		}
+
+		internal override void DestroyNow()
+		{
+			if (destroyed) return;
+			foreach (Transform child in transform.children.ToArray()) child.gameObject.DestroyNow();
+			if (activeInHierarchy)
+				foreach (Component c in components.ToArray()) if (c is Behaviour b && b.enabled) b.CallDisable();
+			foreach (Component c in components.ToArray()) c.DestroyNow();
+			if (transform.parent != null) transform.parent.children.Remove(transform);
+			destroyed = true;
+			EngineHost.Unregister(this);
+		}
+	}
+}

@@ -1,0 +1,46 @@
+// Stand-in for the UnityEngine engine (not available here): the base of every engine object.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class Object
+	{
+		internal bool destroyed;
+		string _name = "";
+
+		public virtual string name { get { return _name; } set { _name = value; } }
+
+		public int GetInstanceID() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
+
+		// A destroyed object compares equal to null, as in the engine.
+		public static bool operator ==(Object a, Object b)
+		{
+			bool aNull = ReferenceEquals(a, null) || a.destroyed;
+			bool bNull = ReferenceEquals(b, null) || b.destroyed;
+			if (aNull || bNull) return aNull && bNull;
+			return ReferenceEquals(a, b);
+		}
+		public static bool operator !=(Object a, Object b) { return !(a == b); }
+		public static implicit operator bool(Object o) { return o != null; }
+		public override bool Equals(object other) { return other is Object o ? this == o : (other == null && this == null); }
+		public override int GetHashCode() { return GetInstanceID(); }
+		public override string ToString() { return name + " (" + GetType().Name + ")"; }
+
+		public static void Destroy(Object obj) { Destroy(obj, 0f); }
+		public static void Destroy(Object obj, float t)
+		{
+			if (obj == null) return;
+			if (t <= 0f) EngineHost.QueueDestroy(obj);
+			else EngineHost.QueueDestroyAt(obj, Time.time + t);
+		}
+		public static void DestroyImmediate(Object obj) { if (obj != null) obj.DestroyNow(); }
+		public static void DontDestroyOnLoad(Object target)
+		{
+			GameObject go = target as GameObject ?? (target as Component)?.gameObject;
+			if (go != null) go.transform.root.gameObject.dontDestroyOnLoad = true;
+		}
+
+		internal virtual void DestroyNow() { destroyed = true; }
+	}
+}
