@@ -14,6 +14,15 @@ namespace UnityEngine
 		public static string dataPath = Path.Combine(AppContext.BaseDirectory, "Assets");
 
 		// Kept per user, as the engine does; the start or a test may point it elsewhere.
+		public static int targetFrameRate = -1;
+		public static ThreadPriority backgroundLoadingPriority = ThreadPriority.BelowNormal;
+		public static string loadedLevelName { get { return SceneManagement.SceneManager.GetActiveScene().name; } }
+		public static AsyncOperation LoadLevelAsync(string name) { return SceneManagement.SceneManager.LoadSceneAsync(name); }
+
+		// Set by Quit; the start ends its frame loop when it is set.
+		public static bool quitRequested { get; private set; }
+		public static void Quit() { quitRequested = true; }
+
 		public static string persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), companyName, productName);
 	}
 }

@@ -3,6 +3,11 @@ using System;
 
 namespace UnityEngine
 {
+	public class UnityException : Exception
+	{
+		public UnityException(string message) : base(message) { }
+	}
+
 	public static class Debug
 	{
 		// The program's start may silence the log; the game's own prints still reach the console.
@@ -13,6 +18,7 @@ namespace UnityEngine
 		public static void LogWarning(object message, Object context) { LogWarning(message); }
 		public static void LogError(object message) { Log("Error: " + message); }
 		public static void LogError(object message, Object context) { LogError(message); }
+		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
 		public static void LogException(Exception e) { Log("Exception: " + e); }
 	}
 }

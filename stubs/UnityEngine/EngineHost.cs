@@ -21,7 +21,7 @@ namespace UnityEngine
 		internal static void QueueDestroy(Object o) { destroyQueue.Add(o); }
 		internal static void QueueDestroyAt(Object o, float t) { timedDestroy.Add(new KeyValuePair<Object, float>(o, t)); }
 
-		public static IEnumerable<GameObject> AllObjects() { return objects.Where(o => !o.destroyed).ToList(); }
+		public static IEnumerable<GameObject> AllObjects() { return objects.Where(o => !o.destroyed && !o.isAsset).ToList(); }
 		public static IEnumerable<GameObject> RootObjects() { return AllObjects().Where(o => o.transform.parent == null); }
 
 		// Finds an active object by name, or by a path "/Root/Child" from a root object.
@@ -90,6 +90,8 @@ namespace UnityEngine
 				if (!b.started && !b.destroyed) { b.started = true; b.CallByName("Start"); }
 			foreach (MonoBehaviour b in LiveBehaviours()) if (!b.destroyed) b.CallByName("FixedUpdate");
 			foreach (MonoBehaviour b in LiveBehaviours()) if (!b.destroyed) b.CallByName("Update");
+			foreach (GameObject o in objects.ToArray().Where(o => !o.destroyed && o.activeInHierarchy))
+				foreach (NavMeshAgent agent in o.GetComponents<NavMeshAgent>()) if (agent.enabled) agent.Walk(Time.deltaTime);
 			foreach (MonoBehaviour b in objects.ToArray().Where(o => !o.destroyed).SelectMany(o => o.components.OfType<MonoBehaviour>().ToArray()))
 			{
 				foreach (Coroutine c in b.coroutines.ToArray()) if (!c.done && b.isActiveAndEnabled) Step(c);
@@ -101,6 +103,7 @@ namespace UnityEngine
 				}
 			}
 			foreach (MonoBehaviour b in LiveBehaviours()) if (!b.destroyed) b.CallByName("LateUpdate");
+			Input.EndFrame();
 			foreach (var td in timedDestroy.Where(t => t.Value <= Time.time).ToArray()) { timedDestroy.Remove(td); destroyQueue.Add(td.Key); }
 			foreach (Object o in destroyQueue.ToArray()) o.DestroyNow();
 			destroyQueue.Clear();

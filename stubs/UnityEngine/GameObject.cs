@@ -18,20 +18,30 @@ namespace UnityEngine
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, null) { }
-		public GameObject(string name, params Type[] components)
+		public GameObject(string name, params Type[] components) : this(name, typeof(Transform), false)
 		{
-			this.name = name;
-			AddComponentInternal(typeof(Transform));
-			scene = SceneManagement.SceneManager.GetActiveScene();
-			EngineHost.Register(this);
 			if (components != null)
 				foreach (Type t in components) AddComponent(t);
 		}
+		// An object with no component but its transform (of the given kind), for the copies.
+		internal GameObject(string name, Type transformType, bool copy)
+		{
+			this.name = name;
+			AddComponentInternal(transformType);
+			scene = SceneManagement.SceneManager.GetActiveScene();
+			EngineHost.Register(this);
+		}
+
+		// An asset (a prefab registered with Resources) is outside the scenes: it is never active
+		// and its scripts never run; Instantiate makes live copies of it. Its children are assets too.
+		internal bool assetRoot;
+		internal bool isAsset { get { return transform.root.gameObject.assetRoot; } }
 
 		public Transform transform { get { return (Transform)components[0]; } }
 		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return _activeSelf; } }
-		public bool activeInHierarchy { get { return _activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
+		public bool activeInHierarchy { get { return _activeSelf && (transform.parent == null ? !assetRoot : transform.parent.gameObject.activeInHierarchy); } }
+		internal void SetActiveQuiet(bool value) { _activeSelf = value; }
 
 		public void SetActive(bool value)
 		{
@@ -53,11 +63,26 @@ namespace UnityEngine
 
 		public Component AddComponent(Type t)
 		{
+			// The components the type requires come first, as in the engine.
+			foreach (RequireComponent r in t.GetCustomAttributes(typeof(RequireComponent), true))
+				if (GetComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
+			if (t == typeof(RectTransform)) return UseRectTransform();
 			Component c = AddComponentInternal(t);
 			EngineHost.ComponentAdded(c);
 			return c;
 		}
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
+
+		// A UI object's transform is a RectTransform: it takes the plain one's place and values.
+		RectTransform UseRectTransform()
+		{
+			if (components[0] is RectTransform rt) return rt;
+			Transform old = transform;
+			rt = new RectTransform { go = this, name = name, localPosition = old.localPosition, localRotation = old.localRotation, localScale = old.localScale };
+			rt.TakePlaceOf(old);
+			components[0] = rt;
+			return rt;
+		}
 
 		public Component GetComponent(Type t) { return components.FirstOrDefault(c => t.IsInstanceOfType(c) && !c.destroyed); }
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }

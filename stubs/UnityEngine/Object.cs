@@ -1,6 +1,7 @@
 // Stand-in for the UnityEngine engine (not available here): the base of every engine object.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -35,6 +36,35 @@ namespace UnityEngine
 			else EngineHost.QueueDestroyAt(obj, Time.time + t);
 		}
 		public static void DestroyImmediate(Object obj) { if (obj != null) obj.DestroyNow(); }
+		public static void DestroyObject(Object obj) { Destroy(obj); }
+
+		// A copy of the object; for a GameObject or Component, of its whole tree (see Cloner).
+		public static Object Instantiate(Object original) { return Cloner.Instantiate(original); }
+		public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Instantiate(original); }
+		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Cloner.Instantiate(original, position, rotation); }
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Cloner.Instantiate(original, position, rotation); }
+
+		// Live objects in the loaded scenes (active ones only, as in the engine).
+		public static Object FindObjectOfType(Type type) { return Found(type).FirstOrDefault(); }
+		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
+		public static Object[] FindObjectsOfType(Type type)
+		{
+			Object[] found = Found(type).ToArray();
+			Array typed = Array.CreateInstance(type, found.Length);
+			Array.Copy(found, typed, found.Length);
+			return (Object[])typed;
+		}
+		public static T[] FindObjectsOfType<T>() where T : Object { return (T[])FindObjectsOfType(typeof(T)); }
+		static IEnumerable<Object> Found(Type type)
+		{
+			foreach (GameObject go in EngineHost.AllObjects())
+			{
+				if (!go.activeInHierarchy) continue;
+				if (type.IsInstanceOfType(go)) yield return go;
+				foreach (Component c in go.components.ToArray())
+					if (type.IsInstanceOfType(c) && !c.destroyed && (!(c is Behaviour b) || b.enabled)) yield return c;
+			}
+		}
 		public static void DontDestroyOnLoad(Object target)
 		{
 			GameObject go = target as GameObject ?? (target as Component)?.gameObject;

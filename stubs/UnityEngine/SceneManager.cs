@@ -31,6 +31,17 @@ namespace UnityEngine.SceneManagement
 		}
 
 		public static Scene GetActiveScene() { return active; }
+		public static Scene GetSceneByName(string name)
+		{
+			int index = registered.FindIndex(r => r.Key == name);
+			return index < 0 ? new Scene { buildIndex = -1 } : new Scene { name = name, buildIndex = index };
+		}
+		// Destroys the scene's root objects.
+		public static bool UnloadScene(string sceneName)
+		{
+			foreach (GameObject root in EngineHost.RootObjects().Where(o => o.scene.name == sceneName).ToArray()) root.DestroyNow();
+			return true;
+		}
 
 		public static void LoadScene(int index) { LoadScene(registered[index].Key); }
 		public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }

@@ -1,0 +1,111 @@
+// Stand-in for the UnityEngine engine (not available here): the Animator. There is no controller
+// asset here, so the Animator keeps its parameters and a current state per layer: Play sets the
+// state; a trigger moves to the state of the trigger's name (the controllers name their states
+// after the triggers that lead to them); a state's tag is its name; the entry state is "idle".
+// A state lasts one second of normalized time and no transition takes time.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public enum AnimatorCullingMode { AlwaysAnimate, CullUpdateTransforms, CullCompletely }
+
+	public class ScriptableObject : Object { }
+
+	public class RuntimeAnimatorController : Object
+	{
+		public AnimationClip[] animationClips = new AnimationClip[0];
+	}
+	public class Avatar : Object { }
+
+	public class AnimationClip : Object
+	{
+		public float length = 1f;
+		public AnimationEvent[] events = new AnimationEvent[0];
+	}
+
+	public class AnimationEvent
+	{
+		public string functionName;
+		public string stringParameter;
+		public float time;
+	}
+
+	public struct AnimatorClipInfo
+	{
+		public AnimationClip clip { get; internal set; }
+	}
+
+	public struct AnimatorStateInfo
+	{
+		internal string name;
+		internal float startTime, speed;
+		public int fullPathHash { get { return Animator.StringToHash(name); } }
+		public int shortNameHash { get { return Animator.StringToHash(name); } }
+		public bool IsName(string n) { return n == name || Animator.StringToHash(n) == fullPathHash; }
+		public bool IsTag(string tag) { return tag == name; }
+		public float length { get { return 1f; } }
+		public float normalizedTime { get { return (Time.time - startTime) * speed; } }
+	}
+
+	// The base of the scripts that a controller's states run; with no controller they are not called.
+	public class StateMachineBehaviour : ScriptableObject
+	{
+		public virtual void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
+		public virtual void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
+		public virtual void OnStateMove(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
+	}
+
+	public class Animator : Behaviour
+	{
+		readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
+		readonly Dictionary<int, AnimatorStateInfo> states = new Dictionary<int, AnimatorStateInfo>();
+		readonly Dictionary<int, string> names = new Dictionary<int, string>();
+
+		public float speed = 1f;
+		public AnimatorCullingMode cullingMode;
+		public RuntimeAnimatorController runtimeAnimatorController;
+		public Avatar avatar;
+		public bool isInitialized { get { return isActiveAndEnabled; } }
+		public bool logWarnings = true;
+		internal bool stopped;
+
+		public static int StringToHash(string name) { return name == null ? 0 : name.GetHashCode(); }
+
+		string NameOf(int hash) { return names.TryGetValue(hash, out string n) ? n : hash.ToString(); }
+
+		public void Play(string stateName) { Play(stateName, 0, 0f); }
+		public void Play(string stateName, int layer) { Play(stateName, layer, 0f); }
+		public void Play(string stateName, int layer, float normalizedTime)
+		{
+			names[StringToHash(stateName)] = stateName;
+			if (layer < 0) layer = 0;
+			states[layer] = new AnimatorStateInfo { name = stateName, speed = speed, startTime = Time.time - normalizedTime / (speed != 0f ? speed : 1f) };
+		}
+		public void Play(int stateNameHash, int layer, float normalizedTime) { Play(NameOf(stateNameHash), layer, normalizedTime); }
+		public bool HasState(int layerIndex, int stateID) { return true; }
+
+		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
+		{
+			if (!states.TryGetValue(layerIndex, out AnimatorStateInfo s)) { Play("idle", layerIndex, 0f); s = states[layerIndex]; }
+			return s;
+		}
+		public bool IsInTransition(int layerIndex) { return false; }
+		public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex)
+		{
+			return new[] { new AnimatorClipInfo { clip = new AnimationClip { name = GetCurrentAnimatorStateInfo(layerIndex).name } } };
+		}
+		public AnimatorClipInfo[] GetNextAnimatorClipInfo(int layerIndex) { return new AnimatorClipInfo[0]; }
+
+		public void SetTrigger(string name) { parameters[name] = true; Play(name, 0, 0f); }
+		public void ResetTrigger(string name) { parameters[name] = false; }
+		public void SetBool(string name, bool value) { parameters[name] = value; }
+		public bool GetBool(string name) { return parameters.TryGetValue(name, out object v) && v is bool b && b; }
+		public void SetInteger(string name, int value) { parameters[name] = value; }
+		public int GetInteger(string name) { return parameters.TryGetValue(name, out object v) && v is int i ? i : 0; }
+		public void SetFloat(string name, float value) { parameters[name] = value; }
+		public float GetFloat(string name) { return parameters.TryGetValue(name, out object v) && v is float f ? f : 0f; }
+		// Moves the animation on by deltaTime seconds (the state's time runs on the clock here).
+		public void Update(float deltaTime) { }
+		public void Stop() { stopped = true; }
+	}
+}

@@ -1,0 +1,72 @@
+// Stand-in for the UnityEngine engine (not available here): the UI's event system. The start
+// sends the player's pointer actions with Click (and the handler interfaces' methods); the
+// selected object and the pointed-at object (Input.PointAt) are kept.
+using System.Linq;
+
+namespace UnityEngine.EventSystems
+{
+	public interface IEventSystemHandler { }
+	public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
+	public interface IPointerEnterHandler : IEventSystemHandler { void OnPointerEnter(PointerEventData eventData); }
+	public interface IPointerExitHandler : IEventSystemHandler { void OnPointerExit(PointerEventData eventData); }
+	public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
+	public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
+	public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
+	public interface IDropHandler : IEventSystemHandler { void OnDrop(PointerEventData eventData); }
+
+	public class UIBehaviour : MonoBehaviour { }
+
+	public class BaseEventData
+	{
+		public BaseEventData(EventSystem eventSystem) { }
+	}
+
+	public class PointerEventData : BaseEventData
+	{
+		public enum InputButton { Left, Right, Middle }
+		public InputButton button;
+		public Vector2 position;
+		public GameObject pointerDrag;
+		public GameObject pointerPress;
+		public GameObject pointerEnter;
+		public Camera pressEventCamera;
+		public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
+	}
+
+	public class EventSystem : UIBehaviour
+	{
+		static EventSystem _current;
+		// The scene's event system; a scene with UI holds one, so one is made when none is there.
+		public static EventSystem current
+		{
+			get
+			{
+				if (_current == null) _current = new GameObject("EventSystem").AddComponent<EventSystem>();
+				return _current;
+			}
+			set { _current = value; }
+		}
+		void OnEnable() { _current = this; }
+
+		public GameObject currentSelectedGameObject { get; private set; }
+		public void SetSelectedGameObject(GameObject selected) { currentSelectedGameObject = selected; }
+
+		// Whether the mouse is over a UI object (what Input.PointAt names holds a RectTransform).
+		public bool IsPointerOverGameObject()
+		{
+			GameObject go = Input.pointedAt;
+			return go != null && go.activeInHierarchy && go.transform is RectTransform;
+		}
+
+		// Stand-in for the player's click on a UI object: selects it and sends OnPointerClick to
+		// its click handlers, as the engine's input module does.
+		public static void Click(GameObject target)
+		{
+			if (target == null || !target.activeInHierarchy) return;
+			current.SetSelectedGameObject(target);
+			PointerEventData data = new PointerEventData(current) { button = PointerEventData.InputButton.Left, pointerPress = target };
+			foreach (IPointerClickHandler h in target.GetComponents<IPointerClickHandler>().ToArray())
+				if (!(h is Behaviour b) || b.isActiveAndEnabled) h.OnPointerClick(data);
+		}
+	}
+}

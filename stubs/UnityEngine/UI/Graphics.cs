@@ -1,0 +1,48 @@
+// Stand-in for the UnityEngine engine's UI (not available here): texts and images keep what they
+// show; nothing is drawn.
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+	public class Graphic : UIBehaviour
+	{
+		public bool raycastTarget = true;
+		public virtual Color color { get; set; } = Color.white;
+		public Material material;
+		public virtual Texture mainTexture { get { return null; } }
+		public RectTransform rectTransform { get { return transform as RectTransform; } }
+		public Canvas canvas { get { return GetComponentInParent<Canvas>(); } }
+	}
+
+	public class MaskableGraphic : Graphic { }
+
+	public class Text : MaskableGraphic
+	{
+		string _text = "";
+		public virtual string text { get { return _text; } set { _text = value ?? ""; } }
+		public int fontSize = 14;
+		public FontStyle fontStyle;
+	}
+
+	public class Image : MaskableGraphic
+	{
+		public enum Type { Simple, Sliced, Tiled, Filled }
+		public Sprite sprite;
+		public Type type;
+		float _fillAmount = 1f;
+		// Kept between 0 and 1, as in the engine.
+		public float fillAmount { get { return _fillAmount; } set { _fillAmount = Mathf.Clamp01(value); } }
+		public override Texture mainTexture { get { return sprite != null ? sprite.texture : null; } }
+	}
+
+	public class RawImage : MaskableGraphic
+	{
+		public Texture texture;
+		public override Texture mainTexture { get { return texture; } }
+	}
+}
+
+namespace UnityEngine
+{
+	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
+}

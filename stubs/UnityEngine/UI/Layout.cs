@@ -1,0 +1,34 @@
+// Stand-in for the UnityEngine engine's UI (not available here): layout components and the
+// raycaster keep the values the code sets; nothing is laid out.
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+	public class LayoutElement : UIBehaviour
+	{
+		public bool ignoreLayout;
+		public float preferredHeight = -1f;
+		public float preferredWidth = -1f;
+	}
+
+	public class LayoutGroup : UIBehaviour
+	{
+		public RectOffset padding = new RectOffset();
+	}
+	public class HorizontalOrVerticalLayoutGroup : LayoutGroup
+	{
+		public float spacing;
+	}
+	public class VerticalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
+	public class HorizontalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
+
+	public class GraphicRaycaster : UIBehaviour { }
+}
+
+namespace UnityEngine
+{
+	public class RectOffset
+	{
+		public int left, right, top, bottom;
+	}
+}

@@ -1,0 +1,207 @@
+// Stand-in for the UnityEngine engine's UI (not available here): the controls keep their state
+// and fire their events when it changes, as in the engine.
+using System.Collections.Generic;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+	public struct ColorBlock
+	{
+		public Color normalColor, highlightedColor, pressedColor, disabledColor;
+	}
+
+	public class Selectable : UIBehaviour
+	{
+		public bool interactable = true;
+		public Graphic targetGraphic;
+		public ColorBlock colors = new ColorBlock { normalColor = Color.white, highlightedColor = Color.white, pressedColor = Color.white, disabledColor = Color.white };
+		public Image image { get { return targetGraphic as Image; } set { targetGraphic = value; } }
+		public virtual void Select() { EventSystem.current.SetSelectedGameObject(gameObject); }
+	}
+
+	public class Button : Selectable, IPointerClickHandler
+	{
+		public class ButtonClickedEvent : UnityEvent { }
+		public ButtonClickedEvent onClick = new ButtonClickedEvent();
+		// A click on an interactable button runs its listeners.
+		public virtual void OnPointerClick(PointerEventData eventData)
+		{
+			if (isActiveAndEnabled && interactable) onClick.Invoke();
+		}
+	}
+
+	public class Toggle : Selectable, IPointerClickHandler
+	{
+		public class ToggleEvent : UnityEvent<bool> { }
+		public ToggleEvent onValueChanged = new ToggleEvent();
+		public ToggleGroup group;
+		bool _isOn;
+		// Setting the value fires onValueChanged when it changes; a toggle turned on turns the
+		// others of its group off.
+		public bool isOn
+		{
+			get { return _isOn; }
+			set
+			{
+				if (_isOn == value) return;
+				_isOn = value;
+				if (value && group != null)
+					foreach (Toggle t in group.toggles.ToArray()) if (t != this && t.isOn) t.isOn = false;
+				onValueChanged.Invoke(value);
+			}
+		}
+		public virtual void OnPointerClick(PointerEventData eventData)
+		{
+			if (!isActiveAndEnabled || !interactable) return;
+			if (_isOn && group != null && !group.allowSwitchOff) return;
+			isOn = !isOn;
+		}
+		void OnEnable() { if (group != null && !group.toggles.Contains(this)) group.toggles.Add(this); }
+		void OnDisable() { if (group != null) group.toggles.Remove(this); }
+	}
+
+	public class ToggleGroup : UIBehaviour
+	{
+		internal readonly List<Toggle> toggles = new List<Toggle>();
+		public bool allowSwitchOff;
+	}
+
+	public class Dropdown : Selectable, IPointerClickHandler
+	{
+		public class OptionData
+		{
+			public string text;
+			public Sprite image;
+			public OptionData() { }
+			public OptionData(string text) { this.text = text; }
+			public OptionData(string text, Sprite image) { this.text = text; this.image = image; }
+		}
+		public class DropdownEvent : UnityEvent<int> { }
+
+		public List<OptionData> options = new List<OptionData>();
+		public DropdownEvent onValueChanged = new DropdownEvent();
+		public Text captionText;
+		int _value;
+		// Setting the value shows the option's text in the caption and fires onValueChanged.
+		public int value
+		{
+			get { return _value; }
+			set
+			{
+				value = Mathf.Clamp(value, 0, options.Count - 1);
+				if (_value == value) return;
+				_value = value;
+				RefreshShownValue();
+				onValueChanged.Invoke(value);
+			}
+		}
+		public void RefreshShownValue()
+		{
+			if (captionText != null) captionText.text = _value >= 0 && _value < options.Count ? options[_value].text : "";
+		}
+		public void AddOptions(List<OptionData> newOptions) { options.AddRange(newOptions); RefreshShownValue(); }
+		public void ClearOptions() { options.Clear(); _value = 0; RefreshShownValue(); }
+		// The list opened by Show: a copy of the template, with one item (a copy of the template's
+		// toggle) per option, showing the option's text; clicking an item picks its option.
+		public RectTransform template;
+		GameObject list;
+		public void Show()
+		{
+			if (list != null || template == null) return;
+			list = CreateDropdownList(template.gameObject);
+			list.SetActive(true);
+			Toggle item = list.GetComponentInChildren<Toggle>(true);
+			if (item == null) return;
+			item.gameObject.SetActive(false);
+			for (int i = 0; i < options.Count; i++)
+			{
+				Toggle t = Instantiate(item);
+				t.transform.SetParent(item.transform.parent, false);
+				t.name = "Item " + i + ": " + options[i].text;
+				Text label = t.GetComponentInChildren<Text>(true);
+				if (label != null) label.text = options[i].text;
+				t.isOn = i == value;
+				int index = i;
+				t.onValueChanged.AddListener(on => { value = index; Hide(); });
+				t.gameObject.SetActive(true);
+			}
+		}
+		public void Hide()
+		{
+			if (list == null) return;
+			DestroyDropdownList(list);
+			list = null;
+		}
+		protected virtual GameObject CreateDropdownList(GameObject template) { return Instantiate(template); }
+		protected virtual void DestroyDropdownList(GameObject dropdownList) { Destroy(dropdownList); }
+		public virtual void OnPointerClick(PointerEventData eventData) { if (isActiveAndEnabled && interactable) Show(); }
+	}
+
+	public class InputField : Selectable
+	{
+		public class OnChangeEvent : UnityEvent<string> { }
+		public class SubmitEvent : UnityEvent<string> { }
+		public OnChangeEvent onValueChanged = new OnChangeEvent();
+		public SubmitEvent onEndEdit = new SubmitEvent();
+		public Text textComponent;
+		public int characterLimit;
+		string _text = "";
+		// Typing sets text (firing onValueChanged); the start ends the edit with EndEdit.
+		public string text
+		{
+			get { return _text; }
+			set
+			{
+				value = value ?? "";
+				if (characterLimit > 0 && value.Length > characterLimit) value = value.Substring(0, characterLimit);
+				if (_text == value) return;
+				_text = value;
+				if (textComponent != null) textComponent.text = value;
+				onValueChanged.Invoke(value);
+			}
+		}
+		public bool isFocused { get { return EventSystem.current.currentSelectedGameObject == gameObject; } }
+		// Stand-in for the player leaving the field: fires onEndEdit with the text.
+		public void EndEdit() { onEndEdit.Invoke(_text); }
+	}
+
+	public class Slider : Selectable
+	{
+		public class SliderEvent : UnityEvent<float> { }
+		public SliderEvent onValueChanged = new SliderEvent();
+		public float minValue;
+		public float maxValue = 1f;
+		public bool wholeNumbers;
+		float _value;
+		public float value
+		{
+			get { return _value; }
+			set
+			{
+				value = Mathf.Clamp(value, minValue, maxValue);
+				if (wholeNumbers) value = Mathf.Round(value);
+				if (_value == value) return;
+				_value = value;
+				onValueChanged.Invoke(value);
+			}
+		}
+		public float normalizedValue { get { return maxValue != minValue ? (_value - minValue) / (maxValue - minValue) : 0f; } set { this.value = Mathf.Lerp(minValue, maxValue, value); } }
+	}
+
+	public class Scrollbar : Selectable
+	{
+		public float value;
+	}
+
+	public class ScrollRect : UIBehaviour
+	{
+		public RectTransform content;
+		public bool horizontal = true;
+		public bool vertical = true;
+		public Vector2 velocity;
+		public bool inertia = true;
+		public float horizontalNormalizedPosition;
+		public float verticalNormalizedPosition = 1f;
+	}
+}

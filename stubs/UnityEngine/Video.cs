@@ -1,0 +1,6 @@
+// Stand-in for the UnityEngine engine (not available here): the namespace UnityEngine.Video,
+// which the code names in a using line; no member of it is called.
+namespace UnityEngine.Video
+{
+	public class VideoPlayer : Behaviour { }
+}
