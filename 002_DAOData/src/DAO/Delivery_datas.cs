@@ -1,0 +1,33 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+
+namespace DAO
+{	
+	[Serializable]
+	public class Delivery_datas : List<Delivery_data>
+	{
+		protected void Load(DataRowCollection dataRows)
+		{
+			Clear();
+			foreach (DataRow dr in dataRows)
+			{
+				this.Add(new Delivery_data(dr));
+			}
+		}
+
+		public void GetBySqlStatement(string sql, params object[] sqlParams)
+		{
+			DataTable dataTable = DAOData.Delivery_data.GetBySqlStatement(sql, sqlParams);
+			if (dataTable != null)
+				Load(dataTable.Rows);
+		}
+
+		public void GetAll()
+		{
+			DataTable dataTable = DAOData.Delivery_data.GetAll();
+			if (dataTable != null)
+				Load(dataTable.Rows);
+		}
+	}
+}

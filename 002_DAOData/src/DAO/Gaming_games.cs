@@ -1,0 +1,26 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+
+namespace DAO
+{	
+	[Serializable]
+	public class Gaming_games : List<Gaming_game>
+	{
+		protected void Load(DataRowCollection dataRows)
+		{
+			Clear();
+			foreach (DataRow dr in dataRows)
+			{
+				this.Add(new Gaming_game(dr));
+			}
+		}
+
+		public void GetBySqlStatement(string sql, params object[] sqlParams)
+		{
+			DataTable dataTable = DAOData.Gaming_game.GetBySqlStatement(sql, sqlParams);
+			if (dataTable != null)
+				Load(dataTable.Rows);
+		}
+	}
+}
