@@ -1,0 +1,23 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+
+namespace DAO
+{	
+	[Serializable]
+	public class Npc_response_action : DAOData.Npc_response_action
+	{
+		public Npc_response_action() : base() { }
+		protected internal Npc_response_action(DataRow dr) : base(dr) { }
+
+		public enum Fields
+		{
+			Id = 0,
+			Dispersion_affinity = 1,
+			Inc_affinity_constant = 2,
+			Inc_affinity_per_day = 3,
+			Min_affinity = 4,
+			Name = 5
+		}
+	}
+}
