@@ -1,0 +1,285 @@
+namespace DAOData {
+using System;
+using System.Collections.Generic;
+using Fields = DAO.Talent_tree_owned.Fields;
+[System.Serializable]
+abstract public class Talent_tree_owned
+{
+    #region Private Fields and Initialization
+    private long _id;
+    private long _id_savegame;
+    private long _id_talent;
+    private long _rank;
+    private bool _isDirty;
+    private readonly string _connectionString;
+    readonly string ConnectionString = Universal.GetConnectionString();
+    protected bool _isUpdate;
+    bool _isReadOnly;
+    private readonly Dictionary<Fields, bool> _nullDictionary = new Dictionary<Fields, bool>()
+    {
+        {Fields.Id,true },
+        {Fields.Id_savegame,true },
+        {Fields.Id_talent,true },
+        {Fields.Rank,true }
+    };
+    private readonly Dictionary<Fields, string> _internalNameDictionary = new Dictionary<Fields, string>()
+    {
+        {Fields.Id,"id" },
+        {Fields.Id_savegame,"id_savegame" },
+        {Fields.Id_talent,"id_talent" },
+        {Fields.Rank,"rank" }
+    };
+    long _oldPrimaryKeyValue;
+    #endregion
+    #region Constructors
+    protected Talent_tree_owned()
+    {
+        _isUpdate=false;
+        _isDirty=false;
+        _isReadOnly=false;
+        _connectionString = ConnectionString;
+        _oldPrimaryKeyValue = _id;
+    }
+    protected Talent_tree_owned(System.Data.DataRow dr)
+    {
+        _isUpdate=true;
+        _isReadOnly=false;
+        _connectionString = ConnectionString;
+        Fill(dr);
+        _isDirty=false;
+        _oldPrimaryKeyValue = _id;
+    }
+    #endregion
+    #region Public Properties
+    public virtual long Id
+    {
+        get
+        {
+            return _id;
+        }
+        protected set
+        {
+            _id=value;
+            _isDirty=true;
+        }
+    }
+    public virtual long Id_savegame
+    {
+        get
+        {
+            return _id_savegame;
+        }
+        set
+        {
+            _id_savegame=value;
+            _isDirty=true;
+            UnsetNull(Fields.Id_savegame);
+        }
+    }
+    public virtual long Id_talent
+    {
+        get
+        {
+            return _id_talent;
+        }
+        set
+        {
+            _id_talent=value;
+            _isDirty=true;
+            UnsetNull(Fields.Id_talent);
+        }
+    }
+    public virtual long Rank
+    {
+        get
+        {
+            return _rank;
+        }
+        set
+        {
+            _rank=value;
+            _isDirty=true;
+            UnsetNull(Fields.Rank);
+        }
+    }
+    #endregion
+    #region Public Methods
+    protected void Fill(System.Data.DataRow dr)
+    {
+        if(HasField(_internalNameDictionary[Fields.Id],dr))
+        {
+            if(dr[_internalNameDictionary[Fields.Id]] == System.DBNull.Value) SetNull(Fields.Id);
+            else
+            {
+                Id = ((long)dr[_internalNameDictionary[Fields.Id]]);
+                UnsetNull(Fields.Id);
+            }
+        }
+        else
+        {
+            _isReadOnly = true;
+            SetNull(Fields.Id);
+        }
+        if(HasField(_internalNameDictionary[Fields.Id_savegame],dr))
+        {
+            if(dr[_internalNameDictionary[Fields.Id_savegame]] == System.DBNull.Value) SetNull(Fields.Id_savegame);
+            else
+            {
+                Id_savegame = ((long)dr[_internalNameDictionary[Fields.Id_savegame]]);
+                UnsetNull(Fields.Id_savegame);
+            }
+        }
+        else
+        {
+            _isReadOnly = true;
+            SetNull(Fields.Id_savegame);
+        }
+        if(HasField(_internalNameDictionary[Fields.Id_talent],dr))
+        {
+            if(dr[_internalNameDictionary[Fields.Id_talent]] == System.DBNull.Value) SetNull(Fields.Id_talent);
+            else
+            {
+                Id_talent = ((long)dr[_internalNameDictionary[Fields.Id_talent]]);
+                UnsetNull(Fields.Id_talent);
+            }
+        }
+        else
+        {
+            _isReadOnly = true;
+            SetNull(Fields.Id_talent);
+        }
+        if(HasField(_internalNameDictionary[Fields.Rank],dr))
+        {
+            if(dr[_internalNameDictionary[Fields.Rank]] == System.DBNull.Value) SetNull(Fields.Rank);
+            else
+            {
+                Rank = ((long)dr[_internalNameDictionary[Fields.Rank]]);
+                UnsetNull(Fields.Rank);
+            }
+        }
+        else
+        {
+            _isReadOnly = true;
+            SetNull(Fields.Rank);
+        }
+    }
+    #endregion
+    #region Nullable Fields
+    protected bool HasField(string fieldName, System.Data.DataRow row)
+    {
+        return row.Table.Columns.Contains(fieldName);
+    }
+    void UnsetNull(Fields field)
+    {
+        _nullDictionary[field] = false;
+    }
+    void SetNull(Fields field)
+    {
+         _isDirty=true;
+        _nullDictionary[field] = true;
+    }
+    public bool IsNull(Fields field)
+    {
+        return _nullDictionary[field];
+    }
+    #endregion
+    #region Save Logic
+    public void Save()
+    {
+        if (!_isDirty) return;
+        if(_isReadOnly) throw new DAO.ReadOnlyException("talent_tree_owned is in a read-only state because only partial fields have been loaded!");
+        if (_isUpdate == false)
+        {
+            // plain insert
+            const string strSQL = "INSERT INTO [talent_tree_owned] ([id_savegame],[id_talent],[rank]) VALUES (@val1,@val2,@val3); SELECT last_insert_rowid();";
+            Mono.Data.Sqlite.SqliteConnection cn = DAO.SingletonConnection.getConnection(_connectionString);
+            using(Mono.Data.Sqlite.SqliteCommand cmd = new Mono.Data.Sqlite.SqliteCommand())
+            {
+                cmd.Connection=cn;
+                cmd.CommandType = System.Data.CommandType.Text;
+                cmd.CommandText = strSQL;
+                cmd.Parameters.Add(IsNull(Fields.Id_savegame)?new Mono.Data.Sqlite.SqliteParameter("@val1", System.Data.DbType.Int64){Value=(long?)0}:new Mono.Data.Sqlite.SqliteParameter("@val1", System.Data.DbType.Int64){Value=_id_savegame});
+                cmd.Parameters.Add(IsNull(Fields.Id_talent)?new Mono.Data.Sqlite.SqliteParameter("@val2", System.Data.DbType.Int64){Value=(long?)0}:new Mono.Data.Sqlite.SqliteParameter("@val2", System.Data.DbType.Int64){Value=_id_talent});
+                cmd.Parameters.Add(IsNull(Fields.Rank)?new Mono.Data.Sqlite.SqliteParameter("@val3", System.Data.DbType.Int64){Value=(long?)0}:new Mono.Data.Sqlite.SqliteParameter("@val3", System.Data.DbType.Int64){Value=_rank});
+                object temp = cmd.ExecuteScalar();
+                _id = (long)temp;
+                _oldPrimaryKeyValue = _id;
+                _isUpdate = true;
+                _isDirty = false;
+            }
+        }
+        else
+        {
+            // Update
+            const string strSQL = "UPDATE [talent_tree_owned] SET [id_savegame]=@val1,[id_talent]=@val2,[rank]=@val3 WHERE id=@val4";
+            Mono.Data.Sqlite.SqliteConnection cn = DAO.SingletonConnection.getConnection(_connectionString);
+            using(Mono.Data.Sqlite.SqliteCommand cmd = new Mono.Data.Sqlite.SqliteCommand())
+            {
+                cmd.Connection=cn;
+                cmd.CommandType = System.Data.CommandType.Text;
+                cmd.CommandText = strSQL;
+                cmd.Parameters.Add(IsNull(Fields.Id_savegame)?new Mono.Data.Sqlite.SqliteParameter("@val1", System.Data.DbType.Int64){Value=(long?)0}:new Mono.Data.Sqlite.SqliteParameter("@val1", System.Data.DbType.Int64){Value=_id_savegame});
+                cmd.Parameters.Add(IsNull(Fields.Id_talent)?new Mono.Data.Sqlite.SqliteParameter("@val2", System.Data.DbType.Int64){Value=(long?)0}:new Mono.Data.Sqlite.SqliteParameter("@val2", System.Data.DbType.Int64){Value=_id_talent});
+                cmd.Parameters.Add(IsNull(Fields.Rank)?new Mono.Data.Sqlite.SqliteParameter("@val3", System.Data.DbType.Int64){Value=(long?)0}:new Mono.Data.Sqlite.SqliteParameter("@val3", System.Data.DbType.Int64){Value=_rank});
+                cmd.Parameters.AddWithValue("@val4", _oldPrimaryKeyValue);
+                cmd.ExecuteNonQuery();
+                _oldPrimaryKeyValue = _id;
+                _isUpdate = true;
+                _isDirty = false;
+            }
+        }
+    }
+    #endregion
+    #region Static Methods
+    static internal System.Data.DataTable GetAll()
+    {
+        return GetBySqlStatement("SELECT * FROM [talent_tree_owned]");
+    }
+    static internal System.Data.DataTable GetBySqlStatement(string sql, params object[] sqlParams)
+    {
+        int i=0;
+        int j=1;
+        Dictionary<string,string> hashTable = new Dictionary<string,string>();
+        foreach(object o in sqlParams)
+        {
+            if(o is string)
+            {
+                sql = sql.Replace("'{" + i + "}'", "@val" + j);
+                sql = sql.Replace("{" + i + "}", "@val" + j);
+                hashTable.Add("@val" + j, (string)o);
+                j++;
+            }
+            else
+            {
+                sql = sql.Replace("{" + i + "}", o.ToString());
+            }
+            i++;
+        }
+        Mono.Data.Sqlite.SqliteConnection cn = DAO.SingletonConnection.getConnection(Universal.GetConnectionString());
+        using(Mono.Data.Sqlite.SqliteCommand cmd = new Mono.Data.Sqlite.SqliteCommand())
+        {
+            cmd.Connection=cn;
+            cmd.CommandType = System.Data.CommandType.Text;
+            cmd.CommandText=sql;
+            foreach(KeyValuePair<string, string> pair in hashTable)
+            {
+                cmd.Parameters.AddWithValue(pair.Key,pair.Value);
+            }
+            using(Mono.Data.Sqlite.SqliteDataAdapter adapter = new Mono.Data.Sqlite.SqliteDataAdapter())
+            {
+                using(System.Data.DataSet ds = new System.Data.DataSet())
+                {
+                    adapter.SelectCommand=cmd;
+                    adapter.Fill(ds);
+                    if(ds.Tables.Count>0)
+                    {
+                        return ds.Tables[0];
+                    }
+                }
+            }  
+        }
+        return null;
+    }
+    #endregion
+}
+}
