@@ -245,6 +245,14 @@ abstract public partial class Video
         public const ConcurrencyOptions Ignore = ConcurrencyOptions.Ignore;
     }
     #endregion
+    /// <summary>
+    /// Values of the status column that callers name: VideoMaker stores its EState there, and a
+    /// video counts as published from EState.Published (6) on.
+    /// </summary>
+    public enum ePublishStatus
+    {
+        published = 6
+    }
     #region Constructors
     protected Video()
     {
