@@ -19,9 +19,10 @@ namespace DAO
 			Db_version = 3,
 			House = 4,
 			Id_archienemigo = 5,
-			Save_date = 6,
-			Tutorial = 7,
-			Unpayed = 8
+			Money = 6,
+			Save_date = 7,
+			Tutorial = 8,
+			Unpayed = 9
 		}
 	}
 }

@@ -16,6 +16,7 @@ abstract public class Savegame
     private long _db_version;
     private long _house;
     private long _id_archienemigo;
+    private float _money;
     private string _save_date;
     private string _tutorial;
     private long _unpayed;
@@ -32,6 +33,7 @@ abstract public class Savegame
         {Fields.Db_version,true },
         {Fields.House,true },
         {Fields.Id_archienemigo,true },
+        {Fields.Money,true },
         {Fields.Save_date,true },
         {Fields.Tutorial,true },
         {Fields.Unpayed,true }
@@ -44,6 +46,7 @@ abstract public class Savegame
         {Fields.Db_version,"db_version" },
         {Fields.House,"house" },
         {Fields.Id_archienemigo,"id_archienemigo" },
+        {Fields.Money,"money" },
         {Fields.Save_date,"save_date" },
         {Fields.Tutorial,"tutorial" },
         {Fields.Unpayed,"unpayed" }
@@ -154,6 +157,19 @@ abstract public class Savegame
             _id_archienemigo=value;
             _isDirty=true;
             UnsetNull(Fields.Id_archienemigo);
+        }
+    }
+    public virtual float Money
+    {
+        get
+        {
+            return _money;
+        }
+        set
+        {
+            _money=value;
+            _isDirty=true;
+            UnsetNull(Fields.Money);
         }
     }
     public virtual string Save_date
@@ -297,6 +313,20 @@ abstract public class Savegame
             _isReadOnly = true;
             SetNull(Fields.Id_archienemigo);
         }
+        if(HasField(_internalNameDictionary[Fields.Money],dr))
+        {
+            if(dr[_internalNameDictionary[Fields.Money]] == System.DBNull.Value) SetNull(Fields.Money);
+            else
+            {
+                Money = Convert.ToSingle(dr[_internalNameDictionary[Fields.Money]]);
+                UnsetNull(Fields.Money);
+            }
+        }
+        else
+        {
+            _isReadOnly = true;
+            SetNull(Fields.Money);
+        }
         if(HasField(_internalNameDictionary[Fields.Save_date],dr))
         {
             if(dr[_internalNameDictionary[Fields.Save_date]] == System.DBNull.Value) SetNull(Fields.Save_date);
@@ -405,6 +435,12 @@ abstract public class Savegame
                          Id_archienemigo = (long)(reader["id_archienemigo"]);
                          UnsetNull(Fields.Id_archienemigo);
                     }
+                    if(!HasField("money",reader) || reader.IsDBNull(reader.GetOrdinal("money"))) SetNull(Fields.Money);
+                    else
+                    {
+                         Money = (float)(reader["money"]);
+                         UnsetNull(Fields.Money);
+                    }
                     if(!HasField("save_date",reader) || reader.IsDBNull(reader.GetOrdinal("save_date"))) SetNull(Fields.Save_date);
                     else
                     {
@@ -455,7 +491,7 @@ abstract public class Savegame
         if (_isUpdate == false)
         {
             // plain insert
-            const string strSQL = "INSERT INTO [savegame] ([arrow_times],[current_date],[db_version],[house],[id_archienemigo],[save_date],[tutorial],[unpayed]) VALUES (@val1,@val2,@val3,@val4,@val5,@val6,@val7,@val8); SELECT last_insert_rowid();";
+            const string strSQL = "INSERT INTO [savegame] ([arrow_times],[current_date],[db_version],[house],[id_archienemigo],[money],[save_date],[tutorial],[unpayed]) VALUES (@val1,@val2,@val3,@val4,@val5,@val6,@val7,@val8,@val9); SELECT last_insert_rowid();";
             Mono.Data.Sqlite.SqliteConnection cn = DAO.SingletonConnection.getConnection(_connectionString);
             using(Mono.Data.Sqlite.SqliteCommand cmd = new Mono.Data.Sqlite.SqliteCommand())
             {
@@ -467,9 +503,10 @@ abstract public class Savegame
                 cmd.Parameters.Add(IsNull(Fields.Db_version)?new Mono.Data.Sqlite.SqliteParameter("@val3", System.Data.DbType.Int64){Value=(long?)0}:new Mono.Data.Sqlite.SqliteParameter("@val3", System.Data.DbType.Int64){Value=_db_version});
                 cmd.Parameters.Add(IsNull(Fields.House)?new Mono.Data.Sqlite.SqliteParameter("@val4", System.Data.DbType.Int64){Value=(long?)0}:new Mono.Data.Sqlite.SqliteParameter("@val4", System.Data.DbType.Int64){Value=_house});
                 cmd.Parameters.Add(IsNull(Fields.Id_archienemigo)?new Mono.Data.Sqlite.SqliteParameter("@val5", System.Data.DbType.Int64){Value=(long?)0}:new Mono.Data.Sqlite.SqliteParameter("@val5", System.Data.DbType.Int64){Value=_id_archienemigo});
-                cmd.Parameters.Add(IsNull(Fields.Save_date)?new Mono.Data.Sqlite.SqliteParameter("@val6", System.Data.DbType.String){Value=string.Empty}:new Mono.Data.Sqlite.SqliteParameter("@val6", System.Data.DbType.String){Value=_save_date});
-                cmd.Parameters.Add(IsNull(Fields.Tutorial)?new Mono.Data.Sqlite.SqliteParameter("@val7", System.Data.DbType.String){Value=string.Empty}:new Mono.Data.Sqlite.SqliteParameter("@val7", System.Data.DbType.String){Value=_tutorial});
-                cmd.Parameters.Add(IsNull(Fields.Unpayed)?new Mono.Data.Sqlite.SqliteParameter("@val8", System.Data.DbType.Int64){Value=(long?)0}:new Mono.Data.Sqlite.SqliteParameter("@val8", System.Data.DbType.Int64){Value=_unpayed});
+                cmd.Parameters.Add(IsNull(Fields.Money)?new Mono.Data.Sqlite.SqliteParameter("@val6", System.Data.DbType.Single){Value=(float?)0}:new Mono.Data.Sqlite.SqliteParameter("@val6", System.Data.DbType.Single){Value=_money});
+                cmd.Parameters.Add(IsNull(Fields.Save_date)?new Mono.Data.Sqlite.SqliteParameter("@val7", System.Data.DbType.String){Value=string.Empty}:new Mono.Data.Sqlite.SqliteParameter("@val7", System.Data.DbType.String){Value=_save_date});
+                cmd.Parameters.Add(IsNull(Fields.Tutorial)?new Mono.Data.Sqlite.SqliteParameter("@val8", System.Data.DbType.String){Value=string.Empty}:new Mono.Data.Sqlite.SqliteParameter("@val8", System.Data.DbType.String){Value=_tutorial});
+                cmd.Parameters.Add(IsNull(Fields.Unpayed)?new Mono.Data.Sqlite.SqliteParameter("@val9", System.Data.DbType.Int64){Value=(long?)0}:new Mono.Data.Sqlite.SqliteParameter("@val9", System.Data.DbType.Int64){Value=_unpayed});
                 object temp = cmd.ExecuteScalar();
                 _id = (long)temp;
                 _oldPrimaryKeyValue = _id;
@@ -480,7 +517,7 @@ abstract public class Savegame
         else
         {
             // Update
-            const string strSQL = "UPDATE [savegame] SET [arrow_times]=@val1,[current_date]=@val2,[db_version]=@val3,[house]=@val4,[id_archienemigo]=@val5,[save_date]=@val6,[tutorial]=@val7,[unpayed]=@val8 WHERE id=@val9";
+            const string strSQL = "UPDATE [savegame] SET [arrow_times]=@val1,[current_date]=@val2,[db_version]=@val3,[house]=@val4,[id_archienemigo]=@val5,[money]=@val6,[save_date]=@val7,[tutorial]=@val8,[unpayed]=@val9 WHERE id=@val10";
             Mono.Data.Sqlite.SqliteConnection cn = DAO.SingletonConnection.getConnection(_connectionString);
             using(Mono.Data.Sqlite.SqliteCommand cmd = new Mono.Data.Sqlite.SqliteCommand())
             {
@@ -492,10 +529,11 @@ abstract public class Savegame
                 cmd.Parameters.Add(IsNull(Fields.Db_version)?new Mono.Data.Sqlite.SqliteParameter("@val3", System.Data.DbType.Int64){Value=(long?)0}:new Mono.Data.Sqlite.SqliteParameter("@val3", System.Data.DbType.Int64){Value=_db_version});
                 cmd.Parameters.Add(IsNull(Fields.House)?new Mono.Data.Sqlite.SqliteParameter("@val4", System.Data.DbType.Int64){Value=(long?)0}:new Mono.Data.Sqlite.SqliteParameter("@val4", System.Data.DbType.Int64){Value=_house});
                 cmd.Parameters.Add(IsNull(Fields.Id_archienemigo)?new Mono.Data.Sqlite.SqliteParameter("@val5", System.Data.DbType.Int64){Value=(long?)0}:new Mono.Data.Sqlite.SqliteParameter("@val5", System.Data.DbType.Int64){Value=_id_archienemigo});
-                cmd.Parameters.Add(IsNull(Fields.Save_date)?new Mono.Data.Sqlite.SqliteParameter("@val6", System.Data.DbType.String){Value=string.Empty}:new Mono.Data.Sqlite.SqliteParameter("@val6", System.Data.DbType.String){Value=_save_date});
-                cmd.Parameters.Add(IsNull(Fields.Tutorial)?new Mono.Data.Sqlite.SqliteParameter("@val7", System.Data.DbType.String){Value=string.Empty}:new Mono.Data.Sqlite.SqliteParameter("@val7", System.Data.DbType.String){Value=_tutorial});
-                cmd.Parameters.Add(IsNull(Fields.Unpayed)?new Mono.Data.Sqlite.SqliteParameter("@val8", System.Data.DbType.Int64){Value=(long?)0}:new Mono.Data.Sqlite.SqliteParameter("@val8", System.Data.DbType.Int64){Value=_unpayed});
-                cmd.Parameters.AddWithValue("@val9", _oldPrimaryKeyValue);
+                cmd.Parameters.Add(IsNull(Fields.Money)?new Mono.Data.Sqlite.SqliteParameter("@val6", System.Data.DbType.Single){Value=(float?)0}:new Mono.Data.Sqlite.SqliteParameter("@val6", System.Data.DbType.Single){Value=_money});
+                cmd.Parameters.Add(IsNull(Fields.Save_date)?new Mono.Data.Sqlite.SqliteParameter("@val7", System.Data.DbType.String){Value=string.Empty}:new Mono.Data.Sqlite.SqliteParameter("@val7", System.Data.DbType.String){Value=_save_date});
+                cmd.Parameters.Add(IsNull(Fields.Tutorial)?new Mono.Data.Sqlite.SqliteParameter("@val8", System.Data.DbType.String){Value=string.Empty}:new Mono.Data.Sqlite.SqliteParameter("@val8", System.Data.DbType.String){Value=_tutorial});
+                cmd.Parameters.Add(IsNull(Fields.Unpayed)?new Mono.Data.Sqlite.SqliteParameter("@val9", System.Data.DbType.Int64){Value=(long?)0}:new Mono.Data.Sqlite.SqliteParameter("@val9", System.Data.DbType.Int64){Value=_unpayed});
+                cmd.Parameters.AddWithValue("@val10", _oldPrimaryKeyValue);
                 cmd.ExecuteNonQuery();
                 _oldPrimaryKeyValue = _id;
                 _isUpdate = true;
