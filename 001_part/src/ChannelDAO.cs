@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using DAO;
-using VideoMaker;
+using static VideoMaker;
 
 /// <summary>
 /// Static access layer for channel rows in the current savegame. The player's channels are cached

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using DAO;
-using MiraLio.EventScene;
 using UnityEngine;
 using System.Linq;
 using DAOData;

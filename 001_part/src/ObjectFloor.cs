@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using SPACore;
 
 public class ObjectFloor : MonoBehaviour
 {

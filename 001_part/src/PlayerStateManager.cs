@@ -1,4 +1,3 @@
-using SampleClassLibrary;
 using System.Collections;
 using System.Collections.Generic;
 using System.Xml.Serialization;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using DataExtractor;
 using DAO;
 
 public class RealtimeCharacterInstance : MonoBehaviour

@@ -3,9 +3,6 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-using Date = Engine;
-using DBG = Debugger;
-using DAO = DBManager;
 
 /// <summary>
 /// Jugar a un juego y gravar

@@ -3,8 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 
 using OrderActions;
-using ProgressController;
-using ScriptingEvents;
 
 public class TDoor : TActionObject
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using DAO;
 using DAOData;
-using Utilities;
 
 /// <summary>
 /// Clickable wrapper around another character that builds its context menu and routes the chosen

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Utilities;
 
 /// <summary>
 /// Behaviour comes entirely from TGenericConsole.

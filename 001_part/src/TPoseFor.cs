@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Utilities;
 
 /// <summary>
 /// Photocall spot that plays camera-flash effects while anyone is posing and drives the guard's

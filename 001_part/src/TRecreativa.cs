@@ -1,5 +1,4 @@
 using UnityEngine;
-using Utilities;
 using System.Collections.Generic;
 
 public class TRecreativa : TActionObject

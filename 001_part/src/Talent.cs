@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using DAO = DBManager;
 using System.Collections.Generic;
 
 public class Talent 

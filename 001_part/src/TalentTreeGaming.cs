@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-using DAO = DBManager;
 
 public class TalentTreeGaming
 {

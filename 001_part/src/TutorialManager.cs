@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
-using AssetPackage;
 
 /// <summary>
 /// Runs the opening lessons in tutorialsStart order, then one situational lesson at a time keyed by

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using SampleClassLibrary;
 using System.Linq;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;

@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using DisruptorUnity3d;
-using SampleClassLibrary;
 
 /// <summary>
 /// One selectable tile in the editor list: shows an icon, holds a click callback with its data and

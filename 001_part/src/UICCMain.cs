@@ -1,7 +1,4 @@
 using UnityEngine;
-using SQLite4Unity3d;
-using Boomlagoon.JSON;
-using SampleClassLibrary;
 using UnityEngine.UI;
 
 /// <summary>

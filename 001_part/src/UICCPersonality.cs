@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using DisruptorUnity3d;
-using SampleClassLibrary;
 
 /// <summary>
 /// Personality step: exactly one trait, shown as toggles; Next is enabled only once a trait is

@@ -5,7 +5,6 @@ using Mono.Data.Sqlite;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
-using SimpleJSON;
 
 
 public class UICardBox : MonoBehaviour {

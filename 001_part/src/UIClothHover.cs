@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using ClothDAO;
 using System.Collections.Generic;
 using DAO;
 

@@ -4,7 +4,7 @@ using System;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using DAO;
-using ClothDAO;
+using static ClothDAO;
 using Mono.Data.Sqlite;
 
 /// <summary>

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using System.Collections.Generic;
-using PlayerModel;
 
 /// <summary>
 /// Level-up reward popup with at most eight slots and a horizontal carousel that snaps to items.

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-using DAO = DBManager;
 
 using EventManager = GameEventManager;
 using NOTIF = SystemNotifications;

@@ -1,9 +1,7 @@
 using UnityEngine;
-using FamiliaSpontaniaData;
 using System;
 using System.Collections.Generic;
 using UnityEngine.UI;
-using DuloGames.UI;
 
 /// <summary>
 /// Clothing store page of the in-game browser. Lists purchasable cloth items for the current house,

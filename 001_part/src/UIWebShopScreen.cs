@@ -1,6 +1,5 @@
 using UnityEngine;
 using DAO;
-using FamiliaSpontaniaData;
 using UnityEngine.UI;
 using System;
 
