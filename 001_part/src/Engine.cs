@@ -160,7 +160,9 @@ public class Engine
 		current_day = 0f;
 		current_house = 0;
 
+		// The new save file has no savegame row yet; this one also records the database version.
 		savegameData = new DAO.Savegame();
+		savegameData.Db_version = SqliteDatabase.DBVersion;
 		savegameData.House = 0;
 		savegameData.Money = kStartMoney;
 		savegameData.Current_date = 0f;
@@ -501,9 +503,6 @@ public class Engine
 			last_month = month;
 			NetworkDAO.ResetMonthlyStats();
 		}
-
-		if (Game.instance != null)
-			Game.instance.Save(Game.slotToSave);
 	}
 
 	#endregion
