@@ -788,9 +788,16 @@ public class Engine
 		deliverySystem.SetDailyDeliveries();
 	}
 
+	/// <summary>
+	/// Games cost their edition price with the shop perk, less the OffPrice talent's discount, as
+	/// the game shop shows it.
+	/// </summary>
 	public void purchaseGame(DAO.Gaming_game game)
 	{
-		if (!SpendMoney(ShopPrice(game.Price)))
+		float mult = 1f + lifeObjectives.GetPerkPowerup(LifeObjectivesDAO.Recompensas.ShopPrices);
+		if (talentController.gamingTalents.getProgress(TalentTreeGaming.TalentType.OffPrice))
+			mult -= talentController.gamingTalents.getValue(TalentTreeGaming.TalentType.OffPrice) / 100f;
+		if (!SpendMoney(GamingGameLibraryDAO.GetEditionPrice(game) * mult))
 			return;
 		GamingGamesOwnedDAO.AddPurchasedGame((int)game.Id, StoreDAO.PuchaseState.Delivering);
 		DeliveryDataDAO.AddGameDelivery(game, DeliveryDay());

@@ -530,12 +530,12 @@ public class YoutuberController
 		return data == null ? 0 : data.Main_exp;
 	}
 
-	public void AddMainExp(long exp)
+	public void AddMainExp(float exp)
 	{
 		if (data == null)
 			return;
 		int before = mainLevel;
-		data.Main_exp += exp;
+		data.Main_exp += Mathf.RoundToInt(exp);
 		UpdateYoutuberMainLevel(data);
 		mainLevel = (int)data.Main_level;
 		if (mainLevel > before)
