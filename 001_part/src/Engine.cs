@@ -388,7 +388,17 @@ public class Engine
 			delta_time = Time.deltaTime * speed_factor / seconds_per_day;
 		current_day += delta_time;
 
+		// When the party's time runs out the guests leave, or the player comes home from the
+		// party place.
+		bool partyRunning = youtuber != null && youtuber.partyRemainingTime > 0f;
 		UpdateYoutubers();
+		if (partyRunning && youtuber.partyRemainingTime <= 0f && Game.instance != null)
+		{
+			if (Game.instance.isPartyOutside)
+				Game.instance.OnPartyOutsideFinished();
+			else if (Game.instance.isParty)
+				Game.instance.DismissFriendsParty();
+		}
 		UpdateVideos();
 
 		ChannelDAO.updateSubscribersStatus(savegame, youtuber.GetID(), delta_time);
