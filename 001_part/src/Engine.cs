@@ -489,6 +489,7 @@ public class Engine
 		agendaDAO.HourlyUpdate();
 		socialNetworkDAO.HourlyUpdate();
 		npc.HourlyUpdate();
+		notifications.AddLaunchGameNotifications();
 		GamingGameLibraryDAO.Update(current_day, Mathf.FloorToInt(current_day), savegame, hourly_delta);
 		hourly_delta = 0f;
 	}
@@ -499,6 +500,10 @@ public class Engine
 		narrativa.CheckNewDay();
 		FriendData.DailyDecreaseRelation();
 		ChannelDAO.UpdateDailyChannelStats();
+		events.CheckNewEventTypes();
+		NetworkDAO.DeleteBanneds();
+		// Preordered games that came out are sent, then the day's deliveries are listed.
+		GamingGamesOwnedDAO.UpdateOwneds();
 		deliverySystem.SetDailyDeliveries();
 
 		// Rival channels grow on their own.

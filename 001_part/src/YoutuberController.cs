@@ -471,8 +471,7 @@ public class YoutuberController
 			ExamDAO.AddWeekHours(delta_days * 24f);
 			if (studyTime >= kStudySessionDays)
 			{
-				ExamDAO.AddTimesMonth(1);
-				ExamDAO.Save();
+				CountStudySession();
 				action = YoutuberAction.Idle;
 				Engine.FireFriendComplete(GetID());
 			}
@@ -490,6 +489,19 @@ public class YoutuberController
 	}
 
 	/// <summary>
+	/// One more study session for the next exam, this week and this month.
+	/// </summary>
+	static void CountStudySession()
+	{
+		DAO.Exam exam = ExamDAO.GetNext();
+		if (exam == null)
+			return;
+		exam.Times_study_week++;
+		ExamDAO.AddTimesMonth(1);
+		ExamDAO.Save();
+	}
+
+	/// <summary>
 	/// A job, an exam or a video outside has run its time: the job is paid, the exam is handed in,
 	/// and the youtuber comes back home.
 	/// </summary>
@@ -498,19 +510,22 @@ public class YoutuberController
 		jobRemainingTime = 0f;
 		if (action == YoutuberAction.DoingJob && futureWork != null)
 		{
-			Engine.Get().AddMoney(futureWork.awardMoney);
-			Engine.Get().numHoursWork += futureWork.time;
+			// A job without pay is studying away from home (the house door's study order).
+			if (futureWork.awardMoney > 0f)
+			{
+				Engine.Get().AddMoney(futureWork.awardMoney);
+				Engine.Get().numHoursWork += futureWork.time;
+			}
+			else
+			{
+				ExamDAO.AddWeekHours(futureWork.time);
+				CountStudySession();
+			}
 			futureWork = null;
 		}
 		else if (action == YoutuberAction.Exam)
 		{
-			DAO.Exam exam = ExamDAO.GetNext();
-			if (exam != null)
-			{
-				exam.Done = 1;
-				exam.Save();
-				ExamDAO.Init();
-			}
+			ExamDAO.ExamFinished(true);
 		}
 		action = YoutuberAction.Idle;
 		Engine.Get().OnJobFinished(GetID());
