@@ -190,6 +190,8 @@ public class Engine
 		CardsDAO.createDefaultCards(savegame);
 		FriendData.CreateInitialRelations();
 		StoryFactory.InitFactory();
+		// The first exam of the first house; the next ones are set when each is marked.
+		ExamDAO.ScheduleNewExam(this, current_day);
 	}
 
 	/// <summary>
