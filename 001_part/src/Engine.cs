@@ -278,7 +278,10 @@ public class Engine
 		speed_factor = 1f;
 		seconds_per_day = kSecondsPerDay;
 		if (youtuber != null)
+		{
 			youtuberSelected = youtuber.GetID();
+			youtuber.SetOffsetAttributes();
+		}
 
 		gamesShelf = Object.FindObjectOfType<GameShelf>();
 

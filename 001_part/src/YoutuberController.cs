@@ -98,9 +98,9 @@ public class YoutuberController
 	/// Drift per day while doing each action.
 	/// </summary>
 	public Dictionary<YoutuberAction, float> energy_speed;
-	public Dictionary<YoutuberAction, float> hunger_speed;
-	public Dictionary<YoutuberAction, float> motivation_speed;
 	public Dictionary<YoutuberAction, float> social_speed;
+	Dictionary<YoutuberAction, float> hunger_speed;
+	Dictionary<YoutuberAction, float> motivation_speed;
 
 	public float scripting;
 	public float acting;
@@ -131,6 +131,8 @@ public class YoutuberController
 	DAO.Friend_data friendChat;
 	WorkData.Work futureWork;
 	float jobRemainingTime = 0f;
+	float clothesMotivation = 0f;
+	float clothesSocial = 0f;
 	float studyTime = 0f;
 	bool tiredAlerted = false;
 
@@ -278,14 +280,20 @@ public class YoutuberController
 	}
 
 	/// <summary>
-	/// The avatar is saved from the closet; the clothes' attribute offsets are not kept apart
-	/// from the pieces, so this stores the pieces and the row.
+	/// The clothes worn give their motivation and social rewards as a daily drift of those needs;
+	/// called when the outfit changes.
 	/// </summary>
 	public void SetOffsetAttributes()
 	{
-		if (avatar != null && data != null)
-			AvataDataDAO.SaveAvatar(avatar, (int)data.Id);
-		Save();
+		clothesMotivation = 0f;
+		clothesSocial = 0f;
+		if (avatar == null || data == null)
+			return;
+		foreach (Cloth_item c in ClothDAO.GetClothEquipped(this))
+		{
+			clothesMotivation += c.Reward_motivation;
+			clothesSocial += c.Reward_social;
+		}
 	}
 
 	#endregion
@@ -378,12 +386,12 @@ public class YoutuberController
 
 	public float GetCurrentSpeedMoti()
 	{
-		return base_motivation_speed + motivation_speed[action];
+		return base_motivation_speed + clothesMotivation + motivation_speed[action];
 	}
 
 	public float GetCurrentSpeedSocial()
 	{
-		return base_social_speed + social_speed[action];
+		return base_social_speed + clothesSocial + social_speed[action];
 	}
 
 	public void Eat(float amount)
