@@ -1,0 +1,79 @@
+using UnityEngine;
+
+/// <summary>
+/// Menú principal: cambia entre sus pantallas (menú, cargar partida, opciones) y muestra el panel
+/// de confirmación.
+/// </summary>
+public class UIMainController : MonoBehaviour {
+
+	public enum MAIN_SCREEN {
+		MAIN,
+		LOAD,
+		OPTIONS_MAIN,
+		OPTIONS_GRAPHICS,
+		OPTIONS_GAME,
+		OPTIONS_CONTROL
+	}
+
+	public static UIMainController instance = null;
+
+	public UIMain screenMain;
+	public UIMainLoad screenLoad;
+	public UIMainOptions screenOptions;
+	public UIMainGraphicOptions screenGraphicOptions;
+	public UIMainGameOptions screenGameOptions;
+	public UIMainScreen screenControlOptions;
+	public UIMenuConfirmation popupConfirmation;
+
+	private UIMainScreen currentScreen = null;
+
+	void Awake() {
+		instance = this;
+	}
+
+	void Start() {
+		screenLoad.gameObject.SetActive(false);
+		screenOptions.gameObject.SetActive(false);
+		screenGraphicOptions.gameObject.SetActive(false);
+		screenGameOptions.gameObject.SetActive(false);
+		screenControlOptions.gameObject.SetActive(false);
+		popupConfirmation.gameObject.SetActive(false);
+		ChangeScreen(MAIN_SCREEN.MAIN);
+		UILoading.instance.HideLoading();
+	}
+
+	void OnDestroy() {
+		if (instance == this)
+			instance = null;
+	}
+
+	public UIMainScreen GetScreen(MAIN_SCREEN screen) {
+		switch (screen) {
+		case MAIN_SCREEN.LOAD: return screenLoad;
+		case MAIN_SCREEN.OPTIONS_MAIN: return screenOptions;
+		case MAIN_SCREEN.OPTIONS_GRAPHICS: return screenGraphicOptions;
+		case MAIN_SCREEN.OPTIONS_GAME: return screenGameOptions;
+		case MAIN_SCREEN.OPTIONS_CONTROL: return screenControlOptions;
+		default: return screenMain;
+		}
+	}
+
+	/// <summary>
+	/// La pantalla actual sale y la nueva se prepara (PreInit, Init) y entra.
+	/// </summary>
+	public void ChangeScreen(MAIN_SCREEN screen) {
+		if (currentScreen != null)
+			currentScreen.Out();
+		currentScreen = GetScreen(screen);
+		currentScreen.PreInit();
+		currentScreen.Init();
+		currentScreen.In();
+	}
+
+	/// <summary>
+	/// Los tres textos son claves de locale.
+	/// </summary>
+	public void showPopupConfirmation(string title, string acceptBut, string cancelBut, UIMenuConfirmation.delegate_Result callback) {
+		popupConfirmation.In(title, acceptBut, cancelBut, callback);
+	}
+}
