@@ -1,0 +1,453 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+/// <summary>
+/// Interfaz de la partida: las pantallas (popups, indexadas por EPopup), la que está activa y la
+/// anterior, y los popups genéricos, que se encolan mientras otro está a la vista.
+/// </summary>
+public class UIController : MonoBehaviour
+{
+	/// <summary>
+	/// Índice de cada pantalla en popups. Hay código que usa los números directamente
+	/// (CreateVideo 1, Shop 4, Events 5, VideoPlanning 15, InfoPC 20, InfoHouse 21, Mobile 23,
+	/// GenericPopup 30).
+	/// </summary>
+	public enum EPopup
+	{
+		Stats,
+		CreateVideo,
+		Channel,
+		Friends,
+		Shop,
+		Events,
+		Food,
+		Closet,
+		Corses,
+		CourseResults,
+		ExamPreview,
+		Work,
+		WeeklyExpenses,
+		CollectionGames,
+		CollectionConsoles,
+		VideoPlanning,
+		Promocionar,
+		SellItem,
+		Options,
+		TimeWait,
+		InfoPC,
+		InfoHouse,
+		EventComplete,
+		Mobile,
+		Selfie,
+		VideoDetails,
+		VideoComments,
+		VideoResult,
+		Party,
+		Promote,
+		GenericPopup,
+		Courses = Corses
+	}
+
+	// Nombres con los que otros ficheros piden la pantalla del móvil.
+	public enum POPUPS { Mobile = EPopup.Mobile }
+	public enum Popups { IPhoneWallpapper = EPopup.Mobile }
+
+	public delegate void delegate_Face(Sprite sprite, Object data);
+
+	public static UIController instance = null;
+
+	public UIGenericScreen[] popups;
+	public UIGenericScreen activePopup = null;
+	public UIGenericScreen lastPopup = null;
+
+	public UIGenericPopupHomo popHomo;
+	public UIGenericPopupBi popBi;
+	public UIGenericPopupInfo popInfo;
+	public UIGenericPopupRival popRival;
+	public UIGenericPopupLevelup popLevelup;
+	public UIGenericPopupMarkExam popMarkExam;
+	public UIGenericPopupRelationChange popRelation;
+	public UIGenericPopupMiniHistoria popMiniHistoria;
+	public UIGenericPopupMarketHomo popMarketHomo;
+	public UIGenericPopupMarketBi popMarketBi;
+
+	public UIMissionHover missionBrief;
+	public UIVideoDetailsScreen videoDetails;
+	public UIVideoComments videoComments;
+	public UIVideoResult videoResult;
+	public UIStrikeResolvePopup popup_resolve;
+
+	public UITutorial tutorial;
+	public UIGame uiGame;
+	public Camera uiCamera;
+	public HoverContainer HoverContainer;
+
+	public GameObject prefabUiEditor;
+	public GameObject prefabUiWebShop;
+
+	// caras para los popups del amigo y del yo del futuro
+	public Sprite spriteFriendFace;
+	public Sprite spriteOldMeFace;
+
+	// el ordenador abre la tienda o el editor cuando el jugador se sienta
+	public bool openStore = false;
+	public bool openVideoEditor = false;
+
+	private List<UIGenericPopup.Data> popupQueue = new List<UIGenericPopup.Data>();
+
+	void Awake()
+	{
+		instance = this;
+	}
+
+	void Update()
+	{
+		// El siguiente popup de la cola sale cuando ya no queda ninguno a la vista.
+		if (popupQueue.Count > 0 && !IsTherePopupVisible())
+		{
+			UIGenericPopup.Data data = popupQueue[0];
+			popupQueue.RemoveAt(0);
+			Display(data);
+		}
+	}
+
+	/// <summary>
+	/// Al cargar una escena: sin pantallas ni popups abiertos ni en cola.
+	/// </summary>
+	public void Reset()
+	{
+		popupQueue.Clear();
+		foreach (UIGenericPopup p in GetGenericPopups())
+			p.OutSilent();
+		foreach (UIGenericScreen s in popups)
+		{
+			if (s != null)
+				s.gameObject.SetActive(false);
+		}
+		activePopup = null;
+		lastPopup = null;
+		openStore = false;
+		openVideoEditor = false;
+	}
+
+	#region Screens
+
+	public void ShowScreen(EPopup popup)
+	{
+		Show(popups[(int)popup]);
+	}
+
+	private void Show(UIGenericScreen screen)
+	{
+		if (activePopup != null && activePopup != screen)
+		{
+			UIGenericScreen previous = activePopup;
+			previous.Out();
+			lastPopup = previous;
+		}
+		activePopup = screen;
+		screen.In();
+	}
+
+	public void HideScreen(EPopup popup)
+	{
+		UIGenericScreen screen = popups[(int)popup];
+		if (screen.gameObject.activeSelf)
+			screen.Out();
+		if (activePopup == screen)
+			activePopup = null;
+	}
+
+	/// <summary>
+	/// Cierra la pantalla activa; con resetLast se olvida también la anterior.
+	/// </summary>
+	public void HideActiveScreen(bool resetLast = true)
+	{
+		if (activePopup != null)
+			activePopup.Out();
+		activePopup = null;
+		if (resetLast)
+			lastPopup = null;
+	}
+
+	/// <summary>
+	/// Cierra la pantalla activa y vuelve a la anterior, si la hay.
+	/// </summary>
+	public void HideAndActiveLastScreen()
+	{
+		UIGenericScreen last = lastPopup;
+		if (activePopup != null)
+			activePopup.Out();
+		activePopup = null;
+		lastPopup = null;
+		if (last != null)
+		{
+			activePopup = last;
+			last.In();
+		}
+	}
+
+	/// <summary>
+	/// Activa todas las pantallas (para que se inicialicen durante la carga).
+	/// </summary>
+	public void ShowAllScreens()
+	{
+		foreach (UIGenericScreen s in popups)
+		{
+			if (s != null)
+				s.gameObject.SetActive(true);
+		}
+	}
+
+	public void HideAllScreens()
+	{
+		foreach (UIGenericScreen s in popups)
+		{
+			if (s != null && s.gameObject.activeSelf)
+				s.Out();
+		}
+		activePopup = null;
+		lastPopup = null;
+	}
+
+	public bool IsThereScreenVisible()
+	{
+		foreach (UIGenericScreen s in popups)
+		{
+			if (s != null && s.gameObject.activeInHierarchy)
+				return true;
+		}
+		return false;
+	}
+
+	public bool IsThereSomePopupOrScreenVisible()
+	{
+		return IsTherePopupVisible() || IsThereScreenVisible();
+	}
+
+	public bool isMobileActive()
+	{
+		return popups[(int)EPopup.Mobile].gameObject.activeInHierarchy;
+	}
+
+	public void ShowMissionBrief(Story story)
+	{
+		missionBrief.FillStory(story, false);
+		Show(missionBrief);
+	}
+
+	public void ShowVideoDetail(DAO.Video video)
+	{
+		videoDetails.video = video;
+		Show(videoDetails);
+	}
+
+	public void ShowVideoComments(DAO.Video video)
+	{
+		videoComments.video = video;
+		Show(videoComments);
+	}
+
+	public void ShowVideoResult(VideoMaker videoMaker)
+	{
+		UIVideoResult.videoMaker = videoMaker;
+		Show(videoResult);
+	}
+
+	#endregion
+
+	#region Generic popups
+
+	private UIGenericPopup[] GetGenericPopups()
+	{
+		return new UIGenericPopup[] { popHomo, popBi, popInfo, popRival, popLevelup, popMarkExam, popRelation, popMiniHistoria, popMarketHomo, popMarketBi };
+	}
+
+	public bool IsTherePopupVisible()
+	{
+		foreach (UIGenericPopup p in GetGenericPopups())
+		{
+			if (p != null && p.isVisible)
+				return true;
+		}
+		return false;
+	}
+
+	public bool IsTherePopupOrQueue()
+	{
+		return IsTherePopupVisible() || popupQueue.Count > 0;
+	}
+
+	public bool IsPopupQueued(UIGenericPopup.EType type)
+	{
+		return popupQueue.Exists(d => d.type == type);
+	}
+
+	public void HideAllPopups()
+	{
+		popupQueue.Clear();
+		foreach (UIGenericPopup p in GetGenericPopups())
+		{
+			if (p != null && p.isVisible)
+				p.Out(null);
+		}
+	}
+
+	/// <summary>
+	/// Muestra el popup ahora o, si ya hay uno a la vista, lo pone en la cola.
+	/// </summary>
+	private void ShowPopup(UIGenericPopup.Data data)
+	{
+		if (IsTherePopupVisible())
+			popupQueue.Add(data);
+		else
+			Display(data);
+	}
+
+	private void Display(UIGenericPopup.Data data)
+	{
+		switch (data.type)
+		{
+		case UIGenericPopup.EType.BI: popBi.Show(data); break;
+		case UIGenericPopup.EType.INFO: popInfo.Show(data); break;
+		case UIGenericPopup.EType.RIVAL: popRival.Show(data); break;
+		case UIGenericPopup.EType.LEVELUP: popLevelup.Show(data); break;
+		case UIGenericPopup.EType.EXAM: popMarkExam.Show(data); break;
+		case UIGenericPopup.EType.RELATION_CHANGE: popRelation.Show(data); break;
+		case UIGenericPopup.EType.MINI_HISTORIAS: popMiniHistoria.Show(data); break;
+		case UIGenericPopup.EType.MARKET_HOMO: popMarketHomo.Show(data); break;
+		case UIGenericPopup.EType.MARKET_BI: popMarketBi.Show(data); break;
+		default: popHomo.Show(data); break;
+		}
+	}
+
+	public void ShowGenericPopupHomo(string title, string des, Sprite sprite, UIGenericPopup.delegate_Result genericPopupCallback = null, float duration = 8f)
+	{
+		ShowPopup(new UIGenericPopup.Data(title, des, UIGenericPopup.EType.HOMO, sprite, genericPopupCallback, duration));
+	}
+
+	public void ShowGenericPopupBi(string title, string des, Sprite sprite, UIGenericPopup.delegate_Result callback)
+	{
+		ShowPopup(new UIGenericPopup.Data(title, des, UIGenericPopup.EType.BI, sprite, callback));
+	}
+
+	/// <summary>
+	/// Popup de un solo botón con el retrato del youtuber que habla.
+	/// </summary>
+	public void ShowGenericPopupHomoYoutuber(string title, string des, YoutuberController youtuber, UIGenericPopup.delegate_Result callback = null)
+	{
+		ShowPopup(new UIGenericPopup.Data(UIGenericPopup.EType.RIVAL, title, des, youtuber, callback));
+	}
+
+	public void ShowGenericPopupRival(string title, string des, YoutuberController youtuber, UIGenericPopup.delegate_Result callback)
+	{
+		ShowPopup(new UIGenericPopup.Data(UIGenericPopup.EType.RIVAL, title, des, youtuber, callback));
+	}
+
+	/// <summary>
+	/// Oferta del mercado negro: arriba el mensaje, abajo el nombre de la misión.
+	/// </summary>
+	public void ShowGenericPopupSuperHomoYoutuber(string title, string missionName, string message, Sprite spriteItem, YoutuberController youtuber)
+	{
+		UIGenericPopup.Data data = new UIGenericPopup.Data(title, message, missionName, string.Empty, UIGenericPopup.EType.MARKET_HOMO, GetYoutuberFace(youtuber), spriteItem, null);
+		data.youtuber = youtuber;
+		ShowPopup(data);
+	}
+
+	/// <summary>
+	/// Oferta del mercado negro con precio en el botón de aceptar.
+	/// </summary>
+	public void ShowGenericPopupSuperBiYoutuber(string title, string missionName, string message, string price, Sprite spriteItem, YoutuberController youtuber, UIGenericPopup.delegate_Result callback)
+	{
+		UIGenericPopup.Data data = new UIGenericPopup.Data(title, message, missionName, price, UIGenericPopup.EType.MARKET_BI, GetYoutuberFace(youtuber), spriteItem, callback);
+		data.youtuber = youtuber;
+		ShowPopup(data);
+	}
+
+	public void ShowGenericPopupInfo(UIGenericPopupInfo.InfoKeyPoint keyPoint)
+	{
+		ShowPopup(new UIGenericPopup.Data(keyPoint.ToString(), string.Empty, UIGenericPopup.EType.INFO, null, null));
+	}
+
+	public void ShowPopupLevelup(long level, string message, UIGenericPopup.Data.DataLevelUpItem[] items)
+	{
+		ShowPopup(new UIGenericPopup.Data(message, UIGenericPopup.EType.LEVELUP, (int)level, items, null));
+	}
+
+	public void ShowPopupMark(int mark, UIGenericPopup.delegate_Result callback)
+	{
+		ShowPopup(new UIGenericPopup.Data(mark, callback));
+	}
+
+	public void ShowPopupRelation(string des, Sprite sprite, bool isIncrease, FriendData.EFriendRelation relationFrom, FriendData.EFriendRelation relationTo, string namenpc, UIGenericPopup.delegate_Result callback)
+	{
+		ShowPopup(new UIGenericPopup.Data(string.Empty, des, UIGenericPopup.EType.RELATION_CHANGE, sprite, (int)relationFrom, (int)relationTo, isIncrease, namenpc, callback));
+	}
+
+	public void ShowMiniHistoria(string title, string question, string textOk, string textNo, Sprite sprite, UIGenericPopup.delegate_Result callback)
+	{
+		ShowPopup(new UIGenericPopup.Data(UIGenericPopup.EType.MINI_HISTORIAS, title, question, textOk, textNo, sprite, callback));
+	}
+
+	/// <summary>
+	/// La respuesta sale en el mismo popup de la pregunta.
+	/// </summary>
+	public void ShowMiniHistoriaResult(DAO.Mini_historia historia, string result, bool positive)
+	{
+		popMiniHistoria.Response(historia, result, positive);
+	}
+
+	/// <summary>
+	/// Salir al menú principal, tras confirmarlo.
+	/// </summary>
+	public void ShowExitPopup()
+	{
+		ShowGenericPopupBi(LocaleManager.getLiteral("_confirm_exit"), string.Empty, spriteOldMeFace, (bool ok) => {
+			if (ok)
+				Loader.LoadScene("main");
+		});
+	}
+
+	/// <summary>
+	/// Fin de la partida por no pagar los gastos: se vuelve al menú principal.
+	/// </summary>
+	public void ShowGameOver()
+	{
+		popupQueue.Clear();
+		ShowGenericPopupHomo(LocaleManager.getLiteral("_game_over_title"), LocaleManager.getLiteral("_game_over_desc"), spriteOldMeFace, (bool ok) => {
+			Loader.LoadScene("main");
+		}, -1);
+	}
+
+	#endregion
+
+	#region Faces
+
+	public void GetFriendFace(delegate_Face callback)
+	{
+		callback(spriteFriendFace, null);
+	}
+
+	public void GetOldMeFace(delegate_Face callback)
+	{
+		callback(spriteOldMeFace, null);
+	}
+
+	private Sprite GetYoutuberFace(YoutuberController youtuber)
+	{
+		string key = "youtuber_sprite_" + youtuber.GetID();
+		return AssetsLoader.images.ContainsKey(key) ? AssetsLoader.images[key].sprite : null;
+	}
+
+	public void GetPersonRender(YoutuberController youtuber, RealtimeCharacterGenerator.OnComplete callback)
+	{
+		RealtimeCharacterGenerator.Instance.GetRT(youtuber, callback);
+	}
+
+	public void ReleasePersonRender(int id)
+	{
+		RealtimeCharacterGenerator.Instance.Release(id);
+	}
+
+	#endregion
+}
