@@ -80,7 +80,7 @@ public class UIController : MonoBehaviour
 	public UITutorial tutorial;
 	public UIGame uiGame;
 	public Camera uiCamera;
-	public HoverContainer HoverContainer;
+	public Transform HoverContainer;
 
 	public GameObject prefabUiEditor;
 	public GameObject prefabUiWebShop;
