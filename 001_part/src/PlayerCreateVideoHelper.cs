@@ -1,0 +1,101 @@
+using UnityEngine;
+
+/// <summary>
+/// Lleva al personaje al sitio de cada fase de su vídeo (pensar, grabar, editar) con la orden de
+/// crear vídeo, y le deja como siguiente acción la de esa fase; el estado del objeto la arranca
+/// (JumpState) al llegar.
+/// </summary>
+public static class PlayerCreateVideoHelper
+{
+	/// <summary>
+	/// Pensar el vídeo: sentado en el ordenador del vídeo si está completo; si no, de pie.
+	/// </summary>
+	public static void GoThink(PlayerStateManager player)
+	{
+		if (player == null)
+			return;
+		VideoMaker video = Engine.Get().GetCurrentWorkingVideo(player.youtuber.GetID());
+		TComputer computer = GetComputer(video);
+		if (computer != null && Game.instance.IsPCGroupComplete(computer.GetGroup()))
+			Go(player, computer, EPlayerStates.PS_ComputerUse, EPlayerActions.PA_UseComputer);
+		else
+			Go(player, null, EPlayerStates.PS_StandThink, EPlayerActions.PA_StandThink);
+		player.youtuber.SetFutureAction(YoutuberController.YoutuberAction.Thinking);
+	}
+
+	/// <summary>
+	/// Grabar: el vlog donde esté, el unboxing en la caja, la música con la guitarra y los juegos
+	/// en el aparato de su plataforma del grupo del vídeo; lo demás, en el ordenador.
+	/// </summary>
+	public static void GoRecord(PlayerStateManager player)
+	{
+		if (player == null)
+			return;
+		VideoMaker video = Engine.Get().GetCurrentWorkingVideo(player.youtuber.GetID());
+
+		if (video.videoType == VideoMaker.VideoType.Vlog)
+		{
+			Go(player, null, EPlayerStates.PS_RecordVlog, EPlayerActions.PA_RecordVlog);
+		}
+		else if (video.videoType == VideoMaker.VideoType.Game_Unboxing)
+		{
+			Go(player, Game.instance.tObjects.Find(o => o is TBoxGift), EPlayerStates.PS_BoxOpen, EPlayerActions.PA_BoxOpen);
+		}
+		else
+		{
+			TObject guitar = null;
+			if (video.channelType == ChannelDAO.ChannelType.Music)
+				guitar = Game.instance.tObjects.Find(o => o is TActionObject && !string.IsNullOrEmpty((o as TActionObject).literalName) && (o as TActionObject).literalName.ToLower().Contains("guitar"));
+
+			TGenericConsole device = null;
+			if (video.game != null)
+			{
+				GamingPlatformDAO.GamingPlatform platform = (GamingPlatformDAO.GamingPlatform)video.game.Id_platform;
+				device = Game.instance.tObjects.Find(o => o is TGenericConsole && (o as TGenericConsole).platform == platform && o.GetGroup() == video.data.Id_group_pc) as TGenericConsole;
+			}
+
+			if (guitar != null)
+				Go(player, guitar, EPlayerStates.PS_GuitarUse, EPlayerActions.PA_UseGuitar);
+			else if (device is TConsole)
+				Go(player, device, EPlayerStates.PS_ConsoleUse, EPlayerActions.PA_UseConsole);
+			else if (device is TPortable)
+				Go(player, device, EPlayerStates.PS_UsePortable, EPlayerActions.PA_UsePortable);
+			else if (device is TTablet)
+				Go(player, device, EPlayerStates.PS_UseTablet, EPlayerActions.PA_UseTablet);
+			else if (device is TMobile)
+				Go(player, device, EPlayerStates.PS_UseMobile, EPlayerActions.PA_UseMobile);
+			else
+				Go(player, device != null ? device : GetComputer(video), EPlayerStates.PS_ComputerUse, EPlayerActions.PA_UseComputer);
+		}
+		player.youtuber.SetFutureAction(YoutuberController.YoutuberAction.Recording);
+	}
+
+	/// <summary>
+	/// Editar: en el ordenador del vídeo; al dejar de grabar allí se pasa a editar.
+	/// </summary>
+	public static void GoEdit(PlayerStateManager player)
+	{
+		if (player == null)
+			return;
+		VideoMaker video = Engine.Get().GetCurrentWorkingVideo(player.youtuber.GetID());
+		Go(player, GetComputer(video), EPlayerStates.PS_ComputerUse, EPlayerActions.PA_UseComputer);
+		player.youtuber.SetFutureAction(YoutuberController.YoutuberAction.StopRecording);
+	}
+
+	/// <summary>
+	/// El ordenador del grupo con el que se hace el vídeo.
+	/// </summary>
+	private static TComputer GetComputer(VideoMaker video)
+	{
+		return Game.instance.tObjects.Find(o => o is TComputer && o.GetGroup() == video.data.Id_group_pc) as TComputer;
+	}
+
+	private static void Go(PlayerStateManager player, TObject target, EPlayerStates state, EPlayerActions action)
+	{
+		if (player.currentOrderQueue == null)
+			player.currentOrderQueue = new OrderQueue(EOrderActions.OA_CreateVideo, player);
+		player.currentOrderQueue.targetObject = target;
+		player.currentOrderQueue.wantedState = state;
+		player.currentAction = action;
+	}
+}
