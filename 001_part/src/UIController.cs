@@ -52,8 +52,6 @@ public class UIController : MonoBehaviour
 	public enum POPUPS { Mobile = EPopup.Mobile }
 	public enum Popups { IPhoneWallpapper = EPopup.Mobile }
 
-	public delegate void delegate_Face(Sprite sprite, Object data);
-
 	public static UIController instance = null;
 
 	public UIGenericScreen[] popups;
@@ -84,10 +82,6 @@ public class UIController : MonoBehaviour
 
 	public GameObject prefabUiEditor;
 	public GameObject prefabUiWebShop;
-
-	// caras para los popups del amigo y del yo del futuro
-	public Sprite spriteFriendFace;
-	public Sprite spriteOldMeFace;
 
 	// el ordenador abre la tienda o el editor cuando el jugador se sienta
 	public bool openStore = false;
@@ -137,12 +131,17 @@ public class UIController : MonoBehaviour
 		Show(popups[(int)popup]);
 	}
 
+	/// <summary>
+	/// La pantalla que estaba abierta (o ninguna) queda como la anterior, a la que se vuelve con
+	/// HideAndActiveLastScreen; la nueva puede cambiarla al rellenarse.
+	/// </summary>
 	private void Show(UIGenericScreen screen)
 	{
-		if (activePopup != null && activePopup != screen)
+		UIGenericScreen previous = activePopup;
+		if (previous != screen)
 		{
-			UIGenericScreen previous = activePopup;
-			previous.Out();
+			if (previous != null)
+				previous.Out();
 			lastPopup = previous;
 		}
 		activePopup = screen;
@@ -349,9 +348,11 @@ public class UIController : MonoBehaviour
 	/// </summary>
 	public void ShowGenericPopupSuperHomoYoutuber(string title, string missionName, string message, Sprite spriteItem, YoutuberController youtuber)
 	{
-		UIGenericPopup.Data data = new UIGenericPopup.Data(title, message, missionName, string.Empty, UIGenericPopup.EType.MARKET_HOMO, GetYoutuberFace(youtuber), spriteItem, null);
-		data.youtuber = youtuber;
-		ShowPopup(data);
+		Game.instance.youtubeGen.GetPhoto(youtuber, (Sprite face, Object d) => {
+			UIGenericPopup.Data data = new UIGenericPopup.Data(title, message, missionName, string.Empty, UIGenericPopup.EType.MARKET_HOMO, face, spriteItem, null);
+			data.youtuber = youtuber;
+			ShowPopup(data);
+		});
 	}
 
 	/// <summary>
@@ -359,9 +360,11 @@ public class UIController : MonoBehaviour
 	/// </summary>
 	public void ShowGenericPopupSuperBiYoutuber(string title, string missionName, string message, string price, Sprite spriteItem, YoutuberController youtuber, UIGenericPopup.delegate_Result callback)
 	{
-		UIGenericPopup.Data data = new UIGenericPopup.Data(title, message, missionName, price, UIGenericPopup.EType.MARKET_BI, GetYoutuberFace(youtuber), spriteItem, callback);
-		data.youtuber = youtuber;
-		ShowPopup(data);
+		Game.instance.youtubeGen.GetPhoto(youtuber, (Sprite face, Object d) => {
+			UIGenericPopup.Data data = new UIGenericPopup.Data(title, message, missionName, price, UIGenericPopup.EType.MARKET_BI, face, spriteItem, callback);
+			data.youtuber = youtuber;
+			ShowPopup(data);
+		});
 	}
 
 	public void ShowGenericPopupInfo(UIGenericPopupInfo.InfoKeyPoint keyPoint)
@@ -402,9 +405,11 @@ public class UIController : MonoBehaviour
 	/// </summary>
 	public void ShowExitPopup()
 	{
-		ShowGenericPopupBi(LocaleManager.getLiteral("_confirm_exit"), string.Empty, spriteOldMeFace, (bool ok) => {
-			if (ok)
-				Loader.LoadScene("main");
+		GetOldMeFace((Sprite s, Object data) => {
+			ShowGenericPopupBi(LocaleManager.getLiteral("_confirm_exit"), string.Empty, s, (bool ok) => {
+				if (ok)
+					Loader.LoadScene("main");
+			});
 		});
 	}
 
@@ -414,29 +419,31 @@ public class UIController : MonoBehaviour
 	public void ShowGameOver()
 	{
 		popupQueue.Clear();
-		ShowGenericPopupHomo(LocaleManager.getLiteral("_game_over_title"), LocaleManager.getLiteral("_game_over_desc"), spriteOldMeFace, (bool ok) => {
-			Loader.LoadScene("main");
-		}, -1);
+		GetOldMeFace((Sprite s, Object data) => {
+			ShowGenericPopupHomo(LocaleManager.getLiteral("_game_over_title"), LocaleManager.getLiteral("_game_over_desc"), s, (bool ok) => {
+				Loader.LoadScene("main");
+			}, -1);
+		});
 	}
 
 	#endregion
 
 	#region Faces
 
-	public void GetFriendFace(delegate_Face callback)
+	/// <summary>
+	/// Foto del amigo de la narrativa.
+	/// </summary>
+	public void GetFriendFace(GenerateYoutubers.OnComplete callback)
 	{
-		callback(spriteFriendFace, null);
+		Game.instance.youtubeGen.GetPhoto(Narrativa.GetYoutuberController(), callback);
 	}
 
-	public void GetOldMeFace(delegate_Face callback)
+	/// <summary>
+	/// Foto del yo del futuro.
+	/// </summary>
+	public void GetOldMeFace(GenerateYoutubers.OnComplete callback)
 	{
-		callback(spriteOldMeFace, null);
-	}
-
-	private Sprite GetYoutuberFace(YoutuberController youtuber)
-	{
-		string key = "youtuber_sprite_" + youtuber.GetID();
-		return AssetsLoader.images.ContainsKey(key) ? AssetsLoader.images[key].sprite : null;
+		Game.instance.youtubeGen.GetPhoto(Narrativa.GetOldMeController(), callback);
 	}
 
 	public void GetPersonRender(YoutuberController youtuber, RealtimeCharacterGenerator.OnComplete callback)
