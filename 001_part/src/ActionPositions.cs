@@ -8,6 +8,6 @@ public class ActionPositions : MonoBehaviour
 {
 	public Transform trDoorEntrance;
 	public Transform trStartingPlayer;
-	public Transform[] trDanceFloor;
-	public Transform[] trDiscoIdle;
+	public Transform[] trDanceFloor = new Transform[0];
+	public Transform[] trDiscoIdle = new Transform[0];
 }

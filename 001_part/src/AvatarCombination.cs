@@ -18,7 +18,7 @@ public class AvatarCombination : MonoBehaviour
 
 	public static AvatarCombination instance = null;
 
-	public PieceList[] combinations;
+	public PieceList[] combinations = new PieceList[0];
 
 	/// <summary>
 	/// Recursos ya cargados, por su ruta en Resources.

@@ -9,7 +9,7 @@ public class UIBubble : MonoBehaviour
 {
 	public EmoticonInOut emoticon;
 	public Image imageEmoticon;
-	public Sprite[] emoticons;
+	public Sprite[] emoticons = new Sprite[0];
 
 	private int currentId = -1;
 	private float timeLeft = 0f;

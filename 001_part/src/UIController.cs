@@ -54,7 +54,7 @@ public class UIController : MonoBehaviour
 
 	public static UIController instance = null;
 
-	public UIGenericScreen[] popups;
+	public UIGenericScreen[] popups = new UIGenericScreen[(int)EPopup.GenericPopup + 1];
 	public UIGenericScreen activePopup = null;
 	public UIGenericScreen lastPopup = null;
 
