@@ -1,0 +1,11 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Info row of CharacterCustomizerTest: one per piece type, its label shows the piece's model,
+/// variation and colour.
+/// </summary>
+public class UITestKAKA : MonoBehaviour
+{
+	public Text label;
+}
