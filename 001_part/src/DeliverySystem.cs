@@ -2,7 +2,6 @@ using System;
 using DAO;
 using System.Collections.Generic;
 using UnityEngine;
-using DAOData;
 
 /// <summary>
 /// Moves due deliveries from the daily list into a queue and shows them one at a time as a package;

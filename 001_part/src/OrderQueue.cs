@@ -1,6 +1,5 @@
 using UnityEngine;
 using DAO;
-using DAOData;
 
 /// <summary>
 /// el npc cada vez que hace algo nuevo lo añade a una cola
@@ -53,7 +52,7 @@ public class OrderQueue
     /// <summary>
     /// Indica el asunto de la conversación que tienen que tener un player con otro
     /// </summary>
-    public PlayerTalkState.ETalkSubject talkSubject = PlayerTalkState.ETalkSubject.none;
+    public PlayerTalkState.ETalkSubject talkSubject = PlayerTalkState.ETalkSubject.None;
 
     /// <summary>
     /// Indica el id del friend-control para la creación de tareas programadas a partir del 2do día
@@ -114,7 +113,7 @@ public class OrderQueue
         GenerateUniqueId();
     }
 
-    public OrderQueue(EOrderActions t, PlayerStateManager _target, TObject _tobj, bool _playerisactive, PlayerTalkState.ETalkSubject _talkSubject = PlayerTalkState.ETalkSubject.none)
+    public OrderQueue(EOrderActions t, PlayerStateManager _target, TObject _tobj, bool _playerisactive, PlayerTalkState.ETalkSubject _talkSubject = PlayerTalkState.ETalkSubject.None)
     {
         order = t;
         targetPlayer = _target;

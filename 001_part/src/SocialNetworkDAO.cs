@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using DAO;
-using DAOData;
 using Mono.Data.Sqlite;
 using UnityEngine;
 

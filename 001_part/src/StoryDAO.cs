@@ -9,18 +9,18 @@ public abstract class Story
 {
     public DAO.Story data;
     
-    public abstract bool CheckCondition();
+    public virtual bool CheckCondition() { return false; }
     public abstract void CreateStory(DAO.Story_data story_type);
 
     public abstract void CancelStory();
 
-    public abstract void UpdateStory();
+    public virtual void UpdateStory() { }
     /// <summary>
     /// isSuccess is passed by reference so that a single call can report both completion and
     /// outcome.
     /// </summary>
     public abstract bool CheckCompleteStory(ref bool isSuccess);
-    public abstract void SaveStory();
+    public virtual void SaveStory() { }
     public abstract void LoadStory(DAO.Story story);
     public abstract string GetBrief();
     public abstract string GetAgendaTitle();

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using DAO;
-using DAOData;
 
 /// <summary>
 /// Clickable wrapper around another character that builds its context menu and routes the chosen

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using DAO;
-using DAOData;
 using UnityEngine.Events;
 
 public class UIChannelScreen : UIGenericScreen, IScrollable

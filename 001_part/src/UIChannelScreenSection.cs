@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using DAO;
-using DAOData;
 using UnityEngine.Events;
 
 public class UIChannelScreenSection : MonoBehaviour
