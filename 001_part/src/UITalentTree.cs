@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 
 
-using EventManager = GameEventManager;
 using NOTIF = SystemNotifications;
 
 using UnityEngine.UI;
