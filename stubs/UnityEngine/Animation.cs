@@ -38,13 +38,13 @@ namespace UnityEngine
 	public struct AnimatorStateInfo
 	{
 		internal string name;
-		internal float startTime, speed;
+		internal float startTime, speed, offset;
+		// A state played by its path ("Base Layer.Cloth.idle") is also known by its last name.
+		string shortName { get { return name.Substring(name.LastIndexOf('.') + 1); } }
 		public int fullPathHash { get { return Animator.StringToHash(name); } }
-		public int shortNameHash { get { return Animator.StringToHash(name); } }
-		public bool IsName(string n) { return n == name || Animator.StringToHash(n) == fullPathHash; }
-		public bool IsTag(string tag) { return tag == name; }
-		public float length { get { return 1f; } }
-		public float normalizedTime { get { return (Time.time - startTime) * speed; } }
+		public bool IsName(string n) { return n == name || n == shortName || name.EndsWith("." + n) || n.EndsWith("." + shortName); }
+		public bool IsTag(string tag) { return tag == shortName; }
+		public float normalizedTime { get { return offset + (Time.time - startTime) * speed; } }
 	}
 
 	// The base of the scripts that a controller's states run; with no controller they are not called.
@@ -67,7 +67,6 @@ namespace UnityEngine
 		public Avatar avatar;
 		public bool isInitialized { get { return isActiveAndEnabled; } }
 		public bool logWarnings = true;
-		internal bool stopped;
 
 		public static int StringToHash(string name) { return name == null ? 0 : name.GetHashCode(); }
 
@@ -79,9 +78,10 @@ namespace UnityEngine
 		{
 			names[StringToHash(stateName)] = stateName;
 			if (layer < 0) layer = 0;
-			states[layer] = new AnimatorStateInfo { name = stateName, speed = speed, startTime = Time.time - normalizedTime / (speed != 0f ? speed : 1f) };
+			states[layer] = new AnimatorStateInfo { name = stateName, speed = speed, startTime = Time.time, offset = normalizedTime };
 		}
 		public void Play(int stateNameHash, int layer, float normalizedTime) { Play(NameOf(stateNameHash), layer, normalizedTime); }
+		// With no controller asset every state the code names can be played.
 		public bool HasState(int layerIndex, int stateID) { return true; }
 
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
@@ -96,7 +96,8 @@ namespace UnityEngine
 		}
 		public AnimatorClipInfo[] GetNextAnimatorClipInfo(int layerIndex) { return new AnimatorClipInfo[0]; }
 
-		public void SetTrigger(string name) { parameters[name] = true; Play(name, 0, 0f); }
+		// The transition a trigger starts happens at once, which uses the trigger up.
+		public void SetTrigger(string name) { Play(name, 0, 0f); parameters[name] = false; }
 		public void ResetTrigger(string name) { parameters[name] = false; }
 		public void SetBool(string name, bool value) { parameters[name] = value; }
 		public bool GetBool(string name) { return parameters.TryGetValue(name, out object v) && v is bool b && b; }
@@ -104,8 +105,27 @@ namespace UnityEngine
 		public int GetInteger(string name) { return parameters.TryGetValue(name, out object v) && v is int i ? i : 0; }
 		public void SetFloat(string name, float value) { parameters[name] = value; }
 		public float GetFloat(string name) { return parameters.TryGetValue(name, out object v) && v is float f ? f : 0f; }
-		// Moves the animation on by deltaTime seconds (the state's time runs on the clock here).
-		public void Update(float deltaTime) { }
-		public void Stop() { stopped = true; }
+		// Moves the current states on by deltaTime seconds.
+		public void Update(float deltaTime)
+		{
+			foreach (int layer in new List<int>(states.Keys))
+			{
+				AnimatorStateInfo s = states[layer];
+				s.offset += deltaTime * s.speed;
+				states[layer] = s;
+			}
+		}
+		// Stops playback: the states' time stands still until a state is played again.
+		public void Stop()
+		{
+			foreach (int layer in new List<int>(states.Keys))
+			{
+				AnimatorStateInfo s = states[layer];
+				s.offset = s.normalizedTime;
+				s.startTime = Time.time;
+				s.speed = 0f;
+				states[layer] = s;
+			}
+		}
 	}
 }

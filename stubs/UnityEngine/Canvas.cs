@@ -7,7 +7,7 @@ namespace UnityEngine
 	public class Canvas : Behaviour
 	{
 		public RenderMode renderMode;
-		public Camera worldCamera;
+		public Camera worldCamera { get; set; }
 		public int sortingOrder;
 		public bool overrideSorting;
 	}

@@ -39,13 +39,13 @@ namespace UnityEngine
 			Dictionary<object, object> map = new Dictionary<object, object>();
 			GameObject root = CopyObjects(source, null, map);
 			root.name = source.name + "(Clone)";
-			root.transform.localPosition = position;
-			root.transform.localRotation = rotation;
 			foreach (var pair in map.ToArray())
 				if (pair.Key is Component c) CopyFields(c, (Component)pair.Value, map);
+			root.transform.localPosition = position;
+			root.transform.localRotation = rotation;
 
 			// Then the copies wake, as a scene object added to the scene does.
-			if (root.activeInHierarchy) root.transform.HierarchyActiveChanged(true);
+			if (EngineHost.suspendWake == 0 && root.activeInHierarchy) EngineHost.Wake(root);
 			return (Object)map[original];
 		}
 

@@ -44,10 +44,17 @@ namespace UnityEngine
 		public void SendMessage(string methodName) { go.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
 
+		// A script destroyed on its own is disabled first; one destroyed with its object was
+		// disabled by the object. OnDestroy runs for scripts that woke.
 		internal override void DestroyNow()
 		{
 			if (destroyed) return;
-			if (this is MonoBehaviour mb) mb.CallDestroy();
+			if (this is MonoBehaviour mb)
+			{
+				if (!go.destroying && mb.enabled && mb.awoken && go.activeInHierarchy) mb.CallDisable();
+				mb.StopAllCoroutines();
+				if (mb.awoken) mb.CallDestroy();
+			}
 			go.components.Remove(this);
 			destroyed = true;
 		}
@@ -63,7 +70,7 @@ namespace UnityEngine
 			{
 				if (_enabled == value) return;
 				_enabled = value;
-				if (go == null || !go.activeInHierarchy) return;
+				if (go == null || !go.activeInHierarchy || EngineHost.suspendWake > 0) return;
 				if (value) CallEnable(); else CallDisable();
 			}
 		}
@@ -142,14 +149,8 @@ namespace UnityEngine
 		}
 
 		internal void CallAwake() { if (awoken) return; awoken = true; CallByName("Awake"); }
-		internal override void CallEnable() { CallByName("OnEnable"); }
-		internal override void CallDisable()
-		{
-			// Coroutines stop when their object is deactivated, as in the engine.
-			foreach (Coroutine c in coroutines) c.done = true;
-			coroutines.Clear();
-			CallByName("OnDisable");
-		}
+		internal override void CallEnable() { if (awoken) CallByName("OnEnable"); }
+		internal override void CallDisable() { CallByName("OnDisable"); }
 		internal void CallDestroy() { CallByName("OnDestroy"); }
 
 		public Coroutine StartCoroutine(IEnumerator routine)

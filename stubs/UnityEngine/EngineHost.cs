@@ -40,14 +40,102 @@ namespace UnityEngine
 			return AllObjects().FirstOrDefault(o => o.name == name && o.activeInHierarchy);
 		}
 
+		// While above zero (a scene being built and filled), added components and activated
+		// objects do not wake yet; Wake wakes them afterwards.
+		internal static int suspendWake;
+
 		// A component added to an active object wakes at once, as in the engine.
 		internal static void ComponentAdded(Component c)
 		{
+			if (suspendWake > 0) return;
 			if (c is MonoBehaviour mb && c.gameObject.activeInHierarchy)
 			{
 				mb.CallAwake();
 				if (mb.enabled && !mb.destroyed) mb.CallEnable();
 			}
+		}
+
+		// Awake, then OnEnable, for each script of the active objects under root that has not woken.
+		internal static void Wake(GameObject root)
+		{
+			foreach (Transform t in root.transform.SelfAndDescendants(false).ToArray())
+				foreach (MonoBehaviour mb in t.gameObject.components.OfType<MonoBehaviour>().ToArray())
+				{
+					if (mb.awoken || mb.destroyed || !t.gameObject.activeInHierarchy) continue;
+					mb.CallAwake();
+					if (mb.enabled && !mb.destroyed) mb.CallEnable();
+				}
+		}
+
+		// Stand-in for scene data: gives every null public field of the components under root the
+		// value a scene file would: a field of a Component type a child object (named after the
+		// field) holding that component, or the scene root's component of that game type when one
+		// is there (or one on the way up the tree, so it never recurses for ever); a GameObject
+		// field a child object; a string ""; an array or list an empty one; a serializable class a
+		// new instance. The new children are filled too. Scripts of objects made here wake when
+		// the fill is over (when the scene loads, with the rest of the scene).
+		public static void FillSerializedFields(GameObject root)
+		{
+			suspendWake++;
+			try
+			{
+				Queue<Component> todo = new Queue<Component>(root.GetComponentsInChildren<Component>(true));
+				while (todo.Count > 0)
+				{
+					Component c = todo.Dequeue();
+					if (c.destroyed || c is Transform) continue;
+					for (Type t = c.GetType(); t != null && t != typeof(Component); t = t.BaseType)
+						foreach (System.Reflection.FieldInfo f in t.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.DeclaredOnly))
+							if (!f.IsInitOnly && !f.IsNotSerialized && f.GetValue(c) == null)
+							{
+								object v = SceneValue(c, f.Name, f.FieldType, todo, 0);
+								if (v != null) f.SetValue(c, v);
+							}
+				}
+			}
+			finally { suspendWake--; }
+			if (suspendWake == 0 && root.activeInHierarchy) Wake(root);
+		}
+
+		static object SceneValue(Component owner, string field, Type type, Queue<Component> todo, int depth)
+		{
+			if (type == typeof(string)) return "";
+			if (type.IsArray) return Array.CreateInstance(type.GetElementType(), 0);
+			if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(type);
+			if (type == typeof(GameObject))
+			{
+				GameObject g = new GameObject(field);
+				g.transform.SetParent(owner.transform, false);
+				return g;
+			}
+			if (typeof(Component).IsAssignableFrom(type))
+			{
+				if (type.IsAbstract || type == typeof(Transform)) return null;
+				if (type.Assembly != typeof(Object).Assembly)
+				{
+					// A script of the game: the scene's own one (on a root, or up the tree) if any.
+					Component existing = RootObjects().Select(r => r.GetComponent(type)).FirstOrDefault(x => x != null);
+					for (Transform t = owner.transform; existing == null && t != null; t = t.parent) existing = t.gameObject.GetComponent(type);
+					if (existing != null) return existing;
+				}
+				GameObject child = new GameObject(field);
+				child.transform.SetParent(owner.transform, false);
+				// A UI control as the editor makes it: with the image it shows.
+				if (typeof(UI.Selectable).IsAssignableFrom(type)) child.AddComponent<UI.Image>();
+				Component made = child.AddComponent(type);
+				if (made is UI.Selectable s) s.targetGraphic = child.GetComponent<UI.Image>();
+				foreach (Component c in child.components) todo.Enqueue(c);
+				return made;
+			}
+			if (type.IsClass && type.IsSerializable && !typeof(Delegate).IsAssignableFrom(type) && type.GetConstructor(Type.EmptyTypes) != null && depth < 5)
+			{
+				object o = Activator.CreateInstance(type);
+				foreach (System.Reflection.FieldInfo f in type.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public))
+					if (!f.IsInitOnly && f.GetValue(o) == null && !typeof(Component).IsAssignableFrom(f.FieldType) && f.FieldType != typeof(GameObject))
+						f.SetValue(o, SceneValue(owner, f.Name, f.FieldType, todo, depth + 1));
+				return o;
+			}
+			return null;
 		}
 
 		// Advances a coroutine until it next waits. Returns when it is done or waiting.
@@ -57,7 +145,8 @@ namespace UnityEngine
 			{
 				if (c.waiting is Coroutine inner && !inner.done) return;
 				if (c.waiting is IEnumerator custom && custom.MoveNext()) return;
-				if (c.waiting is WaitForSeconds && Time.time < c.waitUntil) return;
+				if (c.waiting is WaitForSecondsRealtime && Time.unscaledTime < c.waitUntil) return;
+				if (c.waiting is WaitForSeconds && !(c.waiting is WaitForSecondsRealtime) && Time.time < c.waitUntil) return;
 				c.waiting = null;
 				if (c.stack.Count == 0) { c.done = true; c.owner.coroutines.Remove(c); return; }
 				IEnumerator top = c.stack.Peek();
@@ -69,7 +158,7 @@ namespace UnityEngine
 				if (y is CustomYieldInstruction cy) { c.waiting = cy; if (cy.keepWaiting) return; c.waiting = null; continue; }
 				if (y is IEnumerator nested) { c.stack.Push(nested); continue; }
 				if (y is Coroutine co) { c.waiting = co; if (!co.done) return; continue; }
-				if (y is WaitForSeconds w) { c.waiting = w; c.waitUntil = Time.time + w.seconds; return; }
+				if (y is WaitForSeconds w) { c.waiting = w; c.waitUntil = (w is WaitForSecondsRealtime ? Time.unscaledTime : Time.time) + w.seconds; return; }
 				return; // null, a frame wait or anything else: resume next frame
 			}
 		}
@@ -81,32 +170,47 @@ namespace UnityEngine
 				.Where(b => !b.destroyed && b.enabled);
 		}
 
-		// Runs one frame: Start for new scripts, FixedUpdate, Update, coroutines and Invoke,
-		// LateUpdate, then the destroys that were asked for.
+		// Whether a frame is running (scene loads asked for then wait for its end).
+		internal static bool inFrame;
+		static readonly List<Action> endOfFrame = new List<Action>();
+		static readonly List<AsyncOperation> operations = new List<AsyncOperation>();
+		internal static void AtEndOfFrame(Action a) { endOfFrame.Add(a); }
+		internal static void AddOperation(AsyncOperation op) { operations.Add(op); }
+
+		// Runs one frame: Start for new scripts, FixedUpdate, Update, the agents' walk, coroutines
+		// and Invoke, LateUpdate, then the destroys that were asked for and the scene loads.
 		public static void RunFrame()
 		{
-			Time.Advance(frameTime);
-			foreach (MonoBehaviour b in LiveBehaviours())
-				if (!b.started && !b.destroyed) { b.started = true; b.CallByName("Start"); }
-			foreach (MonoBehaviour b in LiveBehaviours()) if (!b.destroyed) b.CallByName("FixedUpdate");
-			foreach (MonoBehaviour b in LiveBehaviours()) if (!b.destroyed) b.CallByName("Update");
-			foreach (GameObject o in objects.ToArray().Where(o => !o.destroyed && o.activeInHierarchy))
-				foreach (NavMeshAgent agent in o.GetComponents<NavMeshAgent>()) if (agent.enabled) agent.Walk(Time.deltaTime);
-			foreach (MonoBehaviour b in objects.ToArray().Where(o => !o.destroyed).SelectMany(o => o.components.OfType<MonoBehaviour>().ToArray()))
+			inFrame = true;
+			try
 			{
-				foreach (Coroutine c in b.coroutines.ToArray()) if (!c.done && b.isActiveAndEnabled) Step(c);
-				foreach (var inv in b.invokes.Where(i => i.Value <= Time.time).ToArray())
+				Time.Advance(frameTime);
+				foreach (MonoBehaviour b in LiveBehaviours())
+					if (!b.started && !b.destroyed && b.isActiveAndEnabled) { b.started = true; b.CallByName("Start"); }
+				foreach (MonoBehaviour b in LiveBehaviours()) if (b.started && !b.destroyed && b.isActiveAndEnabled) b.CallByName("FixedUpdate");
+				foreach (MonoBehaviour b in LiveBehaviours()) if (b.started && !b.destroyed && b.isActiveAndEnabled) b.CallByName("Update");
+				foreach (GameObject o in objects.ToArray().Where(o => !o.destroyed && o.activeInHierarchy))
+					foreach (NavMeshAgent agent in o.GetComponents<NavMeshAgent>()) if (agent.enabled) agent.Walk(Time.deltaTime);
+				// Coroutines run on while their object is active, even with the script disabled.
+				foreach (MonoBehaviour b in objects.ToArray().Where(o => !o.destroyed).SelectMany(o => o.components.OfType<MonoBehaviour>().ToArray()))
 				{
-					if (b.destroyed || !b.invokes.Remove(inv)) continue;
-					if (b.repeatRates.TryGetValue(inv.Key, out float rate)) b.invokes.Add(new KeyValuePair<string, float>(inv.Key, Time.time + rate));
-					b.CallByName(inv.Key);
+					foreach (Coroutine c in b.coroutines.ToArray()) if (!c.done && !b.destroyed && b.gameObject.activeInHierarchy) Step(c);
+					foreach (var inv in b.invokes.Where(i => i.Value <= Time.time).ToArray())
+					{
+						if (b.destroyed || !b.invokes.Remove(inv)) continue;
+						if (b.repeatRates.TryGetValue(inv.Key, out float rate)) b.invokes.Add(new KeyValuePair<string, float>(inv.Key, Time.time + rate));
+						b.CallByName(inv.Key);
+					}
 				}
+				foreach (MonoBehaviour b in LiveBehaviours()) if (b.started && !b.destroyed && b.isActiveAndEnabled) b.CallByName("LateUpdate");
+				Input.EndFrame();
+				foreach (var td in timedDestroy.Where(t => t.Value <= Time.time).ToArray()) { timedDestroy.Remove(td); destroyQueue.Add(td.Key); }
+				foreach (Object o in destroyQueue.ToArray()) o.DestroyNow();
+				destroyQueue.Clear();
 			}
-			foreach (MonoBehaviour b in LiveBehaviours()) if (!b.destroyed) b.CallByName("LateUpdate");
-			Input.EndFrame();
-			foreach (var td in timedDestroy.Where(t => t.Value <= Time.time).ToArray()) { timedDestroy.Remove(td); destroyQueue.Add(td.Key); }
-			foreach (Object o in destroyQueue.ToArray()) o.DestroyNow();
-			destroyQueue.Clear();
+			finally { inFrame = false; }
+			foreach (Action a in endOfFrame.ToArray()) { endOfFrame.Remove(a); a(); }
+			foreach (AsyncOperation op in operations.ToArray()) if (op.TryComplete()) operations.Remove(op);
 			Time.frameCount++;
 		}
 
@@ -126,6 +230,8 @@ namespace UnityEngine
 			objects.Clear();
 			destroyQueue.Clear();
 			timedDestroy.Clear();
+			endOfFrame.Clear();
+			operations.Clear();
 		}
 	}
 }

@@ -14,7 +14,7 @@ namespace UnityEngine.EventSystems
 	public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
 	public interface IDropHandler : IEventSystemHandler { void OnDrop(PointerEventData eventData); }
 
-	public class UIBehaviour : MonoBehaviour { }
+	public abstract class UIBehaviour : MonoBehaviour { }
 
 	public class BaseEventData
 	{

@@ -108,12 +108,15 @@ namespace UnityEngine
 				if (c is MonoBehaviour mb) mb.CallByName(methodName, value);
 		}
 
+		internal bool destroying;
 		internal override void DestroyNow()
 		{
 			if (destroyed) return;
+			destroying = true;
 			foreach (Transform child in transform.children.ToArray()) child.gameObject.DestroyNow();
 			if (activeInHierarchy)
-				foreach (Component c in components.ToArray()) if (c is Behaviour b && b.enabled) b.CallDisable();
+				foreach (Component c in components.ToArray())
+					if (c is Behaviour b && b.enabled && (!(c is MonoBehaviour mb) || mb.awoken)) b.CallDisable();
 			foreach (Component c in components.ToArray()) c.DestroyNow();
 			if (transform.parent != null) transform.parent.children.Remove(transform);
 			destroyed = true;

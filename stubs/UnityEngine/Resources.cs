@@ -78,6 +78,6 @@ namespace UnityEngine
 			return files.Select(f => FromFile(f, typeof(T))).OfType<T>().ToArray();
 		}
 
-		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(() => { }); }
+		public static AsyncOperation UnloadUnusedAssets() { AsyncOperation op = new AsyncOperation(() => { }); EngineHost.AddOperation(op); return op; }
 	}
 }

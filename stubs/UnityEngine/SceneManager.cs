@@ -1,5 +1,13 @@
 // Stand-in for the UnityEngine engine (not available here): scenes. A scene is not a file here:
 // the start registers, for each scene name, the code that creates its root objects.
+//
+// Loading a scene: the objects of the old scene (but those kept by DontDestroyOnLoad) are
+// destroyed; the registered code creates the new roots while the engine holds back Awake and
+// OnEnable; EngineHost.FillSerializedFields then fills each new root's null serialized fields the
+// way a scene file would; only then do the new objects wake (Awake, OnEnable), and sceneLoaded
+// and OnLevelWasLoaded follow. Start runs in the next frame. As in the engine, a load asked for
+// while a frame runs happens at the end of that frame; LoadSceneAsync's load happens at the end
+// of the next frame (its operation is done from then on).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -36,16 +44,16 @@ namespace UnityEngine.SceneManagement
 			int index = registered.FindIndex(r => r.Key == name);
 			return index < 0 ? new Scene { buildIndex = -1 } : new Scene { name = name, buildIndex = index };
 		}
-		// Destroys the scene's root objects.
-		public static bool UnloadScene(string sceneName)
-		{
-			foreach (GameObject root in EngineHost.RootObjects().Where(o => o.scene.name == sceneName).ToArray()) root.DestroyNow();
-			return true;
-		}
 
 		public static void LoadScene(int index) { LoadScene(registered[index].Key); }
 		public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
 		public static void LoadScene(string sceneName, LoadSceneMode mode)
+		{
+			if (EngineHost.inFrame) EngineHost.AtEndOfFrame(() => Load(sceneName, mode));
+			else Load(sceneName, mode);
+		}
+
+		static void Load(string sceneName, LoadSceneMode mode)
 		{
 			int index = registered.FindIndex(r => r.Key == sceneName);
 			if (index < 0) { Debug.LogError("Scene '" + sceneName + "' couldn't be loaded because it has not been added to the build settings"); return; }
@@ -53,31 +61,56 @@ namespace UnityEngine.SceneManagement
 				foreach (GameObject root in EngineHost.RootObjects().Where(o => !o.dontDestroyOnLoad).ToArray()) root.DestroyNow();
 			active = new Scene { name = sceneName, buildIndex = index };
 			Time.levelLoadTime = Time.time;
-			registered[index].Value();
-			foreach (GameObject root in EngineHost.RootObjects().ToArray())
-				foreach (MonoBehaviour b in root.GetComponentsInChildren<MonoBehaviour>(true)) b.CallByName("OnLevelWasLoaded", index);
+			HashSet<GameObject> before = new HashSet<GameObject>(EngineHost.RootObjects());
+			EngineHost.suspendWake++;
+			try
+			{
+				registered[index].Value();
+				foreach (GameObject root in EngineHost.RootObjects().Where(r => !before.Contains(r)).ToArray()) EngineHost.FillSerializedFields(root);
+			}
+			finally { EngineHost.suspendWake--; }
+			foreach (GameObject root in EngineHost.RootObjects().Where(r => !before.Contains(r)).ToArray()) EngineHost.Wake(root);
 			sceneLoaded?.Invoke(active, mode);
+			foreach (GameObject root in EngineHost.RootObjects().ToArray())
+				foreach (MonoBehaviour b in root.GetComponentsInChildren<MonoBehaviour>()) b.CallByName("OnLevelWasLoaded", index);
 		}
 
 		public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
-		public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode) { return new AsyncOperation(() => LoadScene(sceneName, mode)); }
-		public static AsyncOperation LoadSceneAsync(int index) { return new AsyncOperation(() => LoadScene(index)); }
+		public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
+		{
+			AsyncOperation op = new AsyncOperation(() => Load(sceneName, mode));
+			EngineHost.AddOperation(op);
+			return op;
+		}
+
+		// Destroys the scene's root objects.
+		public static bool UnloadScene(string sceneName)
+		{
+			foreach (GameObject root in EngineHost.RootObjects().Where(o => o.scene.name == sceneName).ToArray()) root.DestroyNow();
+			return true;
+		}
 	}
 }
 
 namespace UnityEngine
 {
-	// A scene load asked for asynchronously happens when the coroutine next waits on it, or at
-	// the next frame's check of isDone.
+	// An operation that the frame loop completes at the end of a frame, once allowSceneActivation
+	// lets it.
 	public class AsyncOperation : CustomYieldInstruction
 	{
 		readonly Action work;
 		bool _done;
 		public bool allowSceneActivation = true;
 		internal AsyncOperation(Action work) { this.work = work; }
-		void Run() { if (!_done && allowSceneActivation) { _done = true; work(); } }
-		public bool isDone { get { Run(); return _done; } }
+		internal bool TryComplete()
+		{
+			if (_done || !allowSceneActivation) return _done;
+			_done = true;
+			work();
+			return true;
+		}
+		public bool isDone { get { return _done; } }
 		public float progress { get { return _done ? 1f : 0.9f; } }
-		public override bool keepWaiting { get { Run(); return !_done; } }
+		public override bool keepWaiting { get { return !_done; } }
 	}
 }

@@ -160,17 +160,25 @@ namespace UnityEngine
 		internal T[] AllInChildren<T>(bool includeInactive) { return SelfAndDescendants(includeInactive).SelectMany(t => t.gameObject.GetComponents<T>()).ToArray(); }
 
 		// Runs OnEnable/OnDisable down the tree when the tree's active state changes.
+		// Scripts wake (Awake) when their object first becomes active, enabled or not; coroutines
+		// stop when it is deactivated.
 		internal void HierarchyActiveChanged(bool active)
 		{
+			if (EngineHost.suspendWake > 0) return;
 			foreach (Component c in gameObject.components.ToArray())
 			{
-				if (!(c is Behaviour b) || !b.enabled) continue;
+				if (c.destroyed || !(c is Behaviour b)) continue;
+				MonoBehaviour mb = c as MonoBehaviour;
 				if (active)
 				{
-					if (c is MonoBehaviour mb && !mb.awoken) mb.CallAwake();
-					b.CallEnable();
+					if (mb != null && !mb.awoken) mb.CallAwake();
+					if (b.enabled && !c.destroyed) b.CallEnable();
 				}
-				else b.CallDisable();
+				else
+				{
+					if (mb != null) mb.StopAllCoroutines();
+					if (b.enabled && (mb == null || mb.awoken)) b.CallDisable();
+				}
 			}
 			foreach (Transform child in children.ToArray())
 				if (child.gameObject.activeSelf) child.HierarchyActiveChanged(active);

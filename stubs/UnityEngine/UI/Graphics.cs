@@ -4,7 +4,7 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-	public class Graphic : UIBehaviour
+	public abstract class Graphic : UIBehaviour
 	{
 		public bool raycastTarget = true;
 		public virtual Color color { get; set; } = Color.white;
@@ -14,7 +14,7 @@ namespace UnityEngine.UI
 		public Canvas canvas { get { return GetComponentInParent<Canvas>(); } }
 	}
 
-	public class MaskableGraphic : Graphic { }
+	public abstract class MaskableGraphic : Graphic { }
 
 	public class Text : MaskableGraphic
 	{

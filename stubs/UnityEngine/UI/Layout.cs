@@ -11,11 +11,11 @@ namespace UnityEngine.UI
 		public float preferredWidth = -1f;
 	}
 
-	public class LayoutGroup : UIBehaviour
+	public abstract class LayoutGroup : UIBehaviour
 	{
 		public RectOffset padding = new RectOffset();
 	}
-	public class HorizontalOrVerticalLayoutGroup : LayoutGroup
+	public abstract class HorizontalOrVerticalLayoutGroup : LayoutGroup
 	{
 		public float spacing;
 	}

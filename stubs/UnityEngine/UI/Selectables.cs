@@ -15,8 +15,9 @@ namespace UnityEngine.UI
 	{
 		public bool interactable = true;
 		public Graphic targetGraphic;
+		// The image the control shows: its target graphic, or the object's own image.
 		public ColorBlock colors = new ColorBlock { normalColor = Color.white, highlightedColor = Color.white, pressedColor = Color.white, disabledColor = Color.white };
-		public Image image { get { return targetGraphic as Image; } set { targetGraphic = value; } }
+		public Image image { get { return targetGraphic as Image ?? GetComponent<Image>(); } set { targetGraphic = value; } }
 		public virtual void Select() { EventSystem.current.SetSelectedGameObject(gameObject); }
 	}
 
@@ -35,7 +36,17 @@ namespace UnityEngine.UI
 	{
 		public class ToggleEvent : UnityEvent<bool> { }
 		public ToggleEvent onValueChanged = new ToggleEvent();
-		public ToggleGroup group;
+		ToggleGroup _group;
+		public ToggleGroup group
+		{
+			get { return _group; }
+			set
+			{
+				if (_group != null) _group.toggles.Remove(this);
+				_group = value;
+				if (value != null && isActiveAndEnabled && !value.toggles.Contains(this)) value.toggles.Add(this);
+			}
+		}
 		bool _isOn;
 		// Setting the value fires onValueChanged when it changes; a toggle turned on turns the
 		// others of its group off.
@@ -57,8 +68,8 @@ namespace UnityEngine.UI
 			if (_isOn && group != null && !group.allowSwitchOff) return;
 			isOn = !isOn;
 		}
-		void OnEnable() { if (group != null && !group.toggles.Contains(this)) group.toggles.Add(this); }
-		void OnDisable() { if (group != null) group.toggles.Remove(this); }
+		void OnEnable() { if (_group != null && !_group.toggles.Contains(this)) _group.toggles.Add(this); }
+		void OnDisable() { if (_group != null) _group.toggles.Remove(this); }
 	}
 
 	public class ToggleGroup : UIBehaviour
