@@ -72,7 +72,7 @@ namespace UnityEngine
 		}
 
 		// The engine's own state that belongs to one object and is not copied.
-		static readonly HashSet<string> engineOwn = new HashSet<string> { "go", "destroyed", "children", "_parent", "awoken", "started", "coroutines", "invokes", "repeatRates" };
+		static readonly HashSet<string> engineOwn = new HashSet<string> { "go", "destroyed", "children", "_parent", "awoken", "started", "coroutines", "invokes" };
 
 		static void CopyFields(Component from, Component to, Dictionary<object, object> map)
 		{

@@ -198,7 +198,6 @@ namespace UnityEngine
 					foreach (var inv in b.invokes.Where(i => i.Value <= Time.time).ToArray())
 					{
 						if (b.destroyed || !b.invokes.Remove(inv)) continue;
-						if (b.repeatRates.TryGetValue(inv.Key, out float rate)) b.invokes.Add(new KeyValuePair<string, float>(inv.Key, Time.time + rate));
 						b.CallByName(inv.Key);
 					}
 				}

@@ -26,7 +26,6 @@ namespace UnityEngine.EventSystems
 		public enum InputButton { Left, Right, Middle }
 		public InputButton button;
 		public Vector2 position;
-		public GameObject pointerDrag;
 		public GameObject pointerPress;
 		public GameObject pointerEnter;
 		public Camera pressEventCamera;

@@ -96,8 +96,6 @@ namespace UnityEngine
 		public T GetComponentInParent<T>() { return transform.GetComponentInParent<T>(); }
 
 		public static GameObject Find(string name) { return EngineHost.Find(name); }
-		public static GameObject FindWithTag(string tag) { return EngineHost.AllObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy); }
-		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
 		public static GameObject[] FindGameObjectsWithTag(string tag) { return EngineHost.AllObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray(); }
 		public bool CompareTag(string t) { return tag == t; }
 

@@ -40,13 +40,11 @@ namespace UnityEngine
 		Vector3 _destination;
 		bool hasPath;
 		public float speed = 3.5f;
-		public float stoppingDistance;
 		public bool updateRotation = true;
 		public bool isStopped;
 		public ObstacleAvoidanceType obstacleAvoidanceType = ObstacleAvoidanceType.HighQualityObstacleAvoidance;
 		public Vector3 velocity { get; private set; }
 		public bool isOnNavMesh { get { return isActiveAndEnabled; } }
-		public bool pathPending { get { return false; } }
 		public Vector3 destination { get { return _destination; } set { SetDestination(value); } }
 		public float remainingDistance { get { return hasPath ? Vector3.Distance(transform.position, _destination) : 0f; } }
 

@@ -134,13 +134,11 @@ namespace UnityEngine
 		public void SetTextureOffset(string name, Vector2 value) { props[name + "_ST"] = value; }
 		public void EnableKeyword(string keyword) { keywords.Add(keyword); }
 		public void DisableKeyword(string keyword) { keywords.Remove(keyword); }
-		public bool IsKeywordEnabled(string keyword) { return keywords.Contains(keyword); }
 	}
 
 	public struct BoneWeight
 	{
 		public int boneIndex0, boneIndex1, boneIndex2, boneIndex3;
-		public float weight0, weight1, weight2, weight3;
 	}
 
 	// Keeps its geometry; triangles set as a whole make one submesh.
@@ -203,7 +201,6 @@ namespace UnityEngine
 	{
 		public Vector3 center, size;
 		public Bounds(Vector3 center, Vector3 size) { this.center = center; this.size = size; }
-		public Vector3 extents { get { return size / 2f; } }
 	}
 
 	public class Renderer : Component
@@ -218,7 +215,6 @@ namespace UnityEngine
 		public Material material { get { return _materials.Length > 0 ? _materials[0] : null; } set { _materials = new[] { value }; } }
 		public Material sharedMaterial { get { return material; } set { material = value; } }
 		public Material[] materials { get { return _materials; } set { _materials = value; } }
-		public Material[] sharedMaterials { get { return _materials; } set { _materials = value; } }
 		public Bounds bounds { get { return new Bounds(transform.position, Vector3.one); } }
 	}
 
@@ -242,7 +238,6 @@ namespace UnityEngine
 
 	public class Light : Behaviour
 	{
-		public float intensity = 1f;
 		public Color color = Color.white;
 	}
 
@@ -287,8 +282,6 @@ namespace UnityEngine
 		}
 		public float fieldOfView = 60f;
 		public RenderTexture targetTexture;
-		public int cullingMask = -1;
-		public Color backgroundColor = Color.black;
 		public float aspect { get { return (float)Screen.width / Screen.height; } }
 		public void Render() { }
 

@@ -18,8 +18,6 @@ namespace UnityEngine.SceneManagement
 	{
 		public string name { get; internal set; }
 		public int buildIndex { get; internal set; }
-		public bool IsValid() { return name != null; }
-		public GameObject[] GetRootGameObjects() { string n = name; return EngineHost.RootObjects().Where(o => o.scene.name == n).ToArray(); }
 	}
 
 	public enum LoadSceneMode { Single, Additive }
@@ -109,7 +107,6 @@ namespace UnityEngine
 			work();
 			return true;
 		}
-		public bool isDone { get { return _done; } }
 		public float progress { get { return _done ? 1f : 0.9f; } }
 		public override bool keepWaiting { get { return !_done; } }
 	}

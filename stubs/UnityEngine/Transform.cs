@@ -89,7 +89,6 @@ namespace UnityEngine
 			_parent.children.Insert(Math.Max(0, Math.Min(index, _parent.children.Count)), this);
 		}
 		public void SetAsFirstSibling() { SetSiblingIndex(0); }
-		public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
 
 		// Hangs the transform under a parent without the world-position and activation work (for copies).
 		internal Transform parentQuiet { set { _parent = value; value.children.Add(this); } }
@@ -123,8 +122,6 @@ namespace UnityEngine
 			old.children.Clear();
 		}
 
-		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t._parent) if (t == p) return true; return false; }
-		public void DetachChildren() { foreach (Transform c in children.ToArray()) c.SetParent(null); }
 
 		// Finds a child by name, or by a path of names separated by '/'.
 		public Transform Find(string n)

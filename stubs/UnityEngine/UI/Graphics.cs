@@ -6,7 +6,6 @@ namespace UnityEngine.UI
 {
 	public abstract class Graphic : UIBehaviour
 	{
-		public bool raycastTarget = true;
 		public virtual Color color { get; set; } = Color.white;
 		public Material material;
 		public virtual Texture mainTexture { get { return null; } }
@@ -20,7 +19,6 @@ namespace UnityEngine.UI
 	{
 		string _text = "";
 		public virtual string text { get { return _text; } set { _text = value ?? ""; } }
-		public int fontSize = 14;
 		public FontStyle fontStyle;
 	}
 

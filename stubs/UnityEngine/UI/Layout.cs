@@ -8,7 +8,6 @@ namespace UnityEngine.UI
 	{
 		public bool ignoreLayout;
 		public float preferredHeight = -1f;
-		public float preferredWidth = -1f;
 	}
 
 	public abstract class LayoutGroup : UIBehaviour

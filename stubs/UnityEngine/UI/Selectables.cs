@@ -111,7 +111,6 @@ namespace UnityEngine.UI
 		{
 			if (captionText != null) captionText.text = _value >= 0 && _value < options.Count ? options[_value].text : "";
 		}
-		public void AddOptions(List<OptionData> newOptions) { options.AddRange(newOptions); RefreshShownValue(); }
 		public void ClearOptions() { options.Clear(); _value = 0; RefreshShownValue(); }
 		// The list opened by Show: a copy of the template, with one item (a copy of the template's
 		// toggle) per option, showing the option's text; clicking an item picks its option.
@@ -197,7 +196,6 @@ namespace UnityEngine.UI
 				onValueChanged.Invoke(value);
 			}
 		}
-		public float normalizedValue { get { return maxValue != minValue ? (_value - minValue) / (maxValue - minValue) : 0f; } set { this.value = Mathf.Lerp(minValue, maxValue, value); } }
 	}
 
 	public class Scrollbar : Selectable
@@ -213,6 +211,5 @@ namespace UnityEngine.UI
 		public Vector2 velocity;
 		public bool inertia = true;
 		public float horizontalNormalizedPosition;
-		public float verticalNormalizedPosition = 1f;
 	}
 }
