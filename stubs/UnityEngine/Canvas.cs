@@ -3,6 +3,7 @@
 namespace UnityEngine
 {
 
+	[RequireComponent(typeof(RectTransform))]
 	public class Canvas : Behaviour
 	{
 		public Camera worldCamera { get; set; }

@@ -87,14 +87,14 @@ namespace UnityEngine
 
 		static bool Serialized(FieldInfo f)
 		{
-			return f.IsPublic && !f.IsNotSerialized;
+			return f.IsPublic && !f.IsDefined(typeof(NonSerializedAttribute), false);
 		}
 
 		static bool SerializableType(Type t)
 		{
 			if (t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)) return true;
 			if (t.Assembly == engine && t.IsValueType) return true;
-			return t.IsSerializable && !typeof(Delegate).IsAssignableFrom(t) && !(t.IsGenericType && t.GetGenericTypeDefinition() != typeof(List<>));
+			return t.IsDefined(typeof(SerializableAttribute), false) && !typeof(Delegate).IsAssignableFrom(t) && !(t.IsGenericType && t.GetGenericTypeDefinition() != typeof(List<>));
 		}
 
 		static bool TryCopy(object value, Type declared, Dictionary<object, object> map, out object result)

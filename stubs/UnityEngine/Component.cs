@@ -79,6 +79,8 @@ namespace UnityEngine
 		internal readonly MonoBehaviour owner;
 		internal object waiting;
 		internal float waitUntil;
+		// A frame wait (yield null and the like) resumes in the coroutine pass of this frame.
+		internal int resumeFrame;
 		internal bool done;
 		internal Coroutine(MonoBehaviour owner, IEnumerator routine) { this.owner = owner; stack.Push(routine); }
 	}

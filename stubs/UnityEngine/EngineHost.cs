@@ -86,7 +86,7 @@ namespace UnityEngine
 					if (c.destroyed || c is Transform) continue;
 					for (Type t = c.GetType(); t != null && t != typeof(Component); t = t.BaseType)
 						foreach (System.Reflection.FieldInfo f in t.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.DeclaredOnly))
-							if (!f.IsInitOnly && !f.IsNotSerialized && f.GetValue(c) == null)
+							if (!f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false) && f.GetValue(c) == null)
 							{
 								object v = SceneValue(c, f.Name, f.FieldType, todo, 0);
 								if (v != null) f.SetValue(c, v);
@@ -127,7 +127,7 @@ namespace UnityEngine
 				foreach (Component c in child.components) todo.Enqueue(c);
 				return made;
 			}
-			if (type.IsClass && type.IsSerializable && !typeof(Delegate).IsAssignableFrom(type) && type.GetConstructor(Type.EmptyTypes) != null && depth < 5)
+			if (type.IsClass && type.IsDefined(typeof(SerializableAttribute), false) && !typeof(Delegate).IsAssignableFrom(type) && type.GetConstructor(Type.EmptyTypes) != null && depth < 5)
 			{
 				object o = Activator.CreateInstance(type);
 				foreach (System.Reflection.FieldInfo f in type.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public))
@@ -141,6 +141,7 @@ namespace UnityEngine
 		// Advances a coroutine until it next waits. Returns when it is done or waiting.
 		internal static void Step(Coroutine c)
 		{
+			if (Time.frameCount < c.resumeFrame) return;
 			while (!c.done)
 			{
 				if (c.waiting is Coroutine inner && !inner.done) return;
@@ -159,6 +160,7 @@ namespace UnityEngine
 				if (y is IEnumerator nested) { c.stack.Push(nested); continue; }
 				if (y is Coroutine co) { c.waiting = co; if (!co.done) return; continue; }
 				if (y is WaitForSeconds w) { c.waiting = w; c.waitUntil = (w is WaitForSecondsRealtime ? Time.unscaledTime : Time.time) + w.seconds; return; }
+				c.resumeFrame = inFrame ? Time.frameCount + 1 : Time.frameCount;
 				return; // null, a frame wait or anything else: resume next frame
 			}
 		}

@@ -115,8 +115,9 @@ namespace UnityEngine
 			if (activeInHierarchy)
 				foreach (Component c in components.ToArray())
 					if (c is Behaviour b && b.enabled && (!(c is MonoBehaviour mb) || mb.awoken)) b.CallDisable();
+			Transform t = transform;
 			foreach (Component c in components.ToArray()) c.DestroyNow();
-			if (transform.parent != null) transform.parent.children.Remove(transform);
+			if (t.parent != null) t.parent.children.Remove(t);
 			destroyed = true;
 			EngineHost.Unregister(this);
 		}

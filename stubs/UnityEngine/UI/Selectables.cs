@@ -11,6 +11,7 @@ namespace UnityEngine.UI
 		public Color normalColor, highlightedColor, pressedColor, disabledColor;
 	}
 
+	[RequireComponent(typeof(RectTransform))]
 	public class Selectable : UIBehaviour
 	{
 		public bool interactable = true;
@@ -203,6 +204,7 @@ namespace UnityEngine.UI
 		public float value;
 	}
 
+	[RequireComponent(typeof(RectTransform))]
 	public class ScrollRect : UIBehaviour
 	{
 		public RectTransform content;
