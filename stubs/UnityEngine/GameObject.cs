@@ -93,6 +93,7 @@ namespace UnityEngine
 		public T GetComponentInChildren<T>(bool includeInactive) { return transform.GetComponentInChildren<T>(includeInactive); }
 		public T[] GetComponentsInChildren<T>() { return transform.GetComponentsInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return transform.GetComponentsInChildren<T>(includeInactive); }
+		public Component[] GetComponentsInChildren(Type type) { return transform.SelfAndDescendants(false).SelectMany(t => t.gameObject.GetComponents(type)).ToArray(); }
 		public T GetComponentInParent<T>() { return transform.GetComponentInParent<T>(); }
 
 		public static GameObject Find(string name) { return EngineHost.Find(name); }

@@ -57,10 +57,18 @@ namespace UnityEngine
 		public static int width = 1920;
 		public static int height = 1080;
 		public static Resolution[] resolutions = { new Resolution { width = 1280, height = 720 }, new Resolution { width = 1920, height = 1080 } };
+		public static bool fullScreen = true;
+		public static Resolution currentResolution { get { return new Resolution { width = width, height = height }; } }
+		public static void SetResolution(int width, int height, bool fullscreen) { Screen.width = width; Screen.height = height; fullScreen = fullscreen; }
 	}
+
+	public enum CursorMode { Auto, ForceSoftware }
 
 	public static class Cursor
 	{
 		public static bool visible = true;
+		// The cursor image is not drawn; the one set is kept.
+		internal static Texture2D texture;
+		public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode cursorMode) { Cursor.texture = texture; }
 	}
 }

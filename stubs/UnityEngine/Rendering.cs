@@ -35,6 +35,21 @@ namespace UnityEngine
 		}
 		public Color[] GetPixels() { return (Color[])pixels.Clone(); }
 		public void SetPixels(Color[] colors) { pixels = (Color[])colors.Clone(); }
+		// A block of pixels, row by row from (x, y).
+		public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight)
+		{
+			Color[] block = new Color[blockWidth * blockHeight];
+			for (int j = 0; j < blockHeight; j++)
+				for (int i = 0; i < blockWidth; i++)
+					if (x + i < width && y + j < height) block[j * blockWidth + i] = pixels[(y + j) * width + x + i];
+			return block;
+		}
+		public void SetPixels(int x, int y, int blockWidth, int blockHeight, Color[] colors)
+		{
+			for (int j = 0; j < blockHeight; j++)
+				for (int i = 0; i < blockWidth; i++)
+					if (x + i < width && y + j < height) pixels[(y + j) * width + x + i] = colors[j * blockWidth + i];
+		}
 		public void Apply() { }
 		public void Apply(bool updateMipmaps) { }
 		// Lays the textures side by side in one row (with padding) and returns each one's rect in
@@ -254,7 +269,10 @@ namespace UnityEngine
 
 	public static class QualitySettings
 	{
+		static int level = 3;
 		public static int vSyncCount = 1;
+		public static int GetQualityLevel() { return level; }
+		public static void SetQualityLevel(int index, bool applyExpensiveChanges) { level = index; }
 	}
 
 	public static class SystemInfo
