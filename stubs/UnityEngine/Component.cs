@@ -34,6 +34,12 @@ namespace UnityEngine
 			}
 			return default(T);
 		}
+		public T[] GetComponentsInParent<T>()
+		{
+			List<T> list = new List<T>();
+			for (Transform t = transform; t != null; t = t.parent) list.AddRange(t.gameObject.GetComponents<T>());
+			return list.ToArray();
+		}
 		public bool CompareTag(string t) { return go.tag == t; }
 		public void SendMessage(string methodName) { go.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
@@ -146,17 +152,18 @@ namespace UnityEngine
 		internal override void CallDisable() { CallByName("OnDisable"); }
 		internal void CallDestroy() { CallByName("OnDestroy"); }
 
+		// As in the engine, a coroutine cannot start on an inactive object.
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
+			if (!gameObject.activeInHierarchy)
+			{
+				Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
+				return null;
+			}
 			Coroutine c = new Coroutine(this, routine);
 			coroutines.Add(c);
 			EngineHost.Step(c);
 			return c;
-		}
-		public Coroutine StartCoroutine(string methodName)
-		{
-			MethodInfo m = GetType().GetMethod(methodName, AnyInstance, null, Type.EmptyTypes, null);
-			return StartCoroutine((IEnumerator)m.Invoke(this, null));
 		}
 		public Coroutine StartCoroutine(string methodName, object value)
 		{
@@ -177,7 +184,5 @@ namespace UnityEngine
 		public void Invoke(string methodName, float time) { invokes.Add(new KeyValuePair<string, float>(methodName, Time.time + time)); }
 		public void CancelInvoke() { invokes.Clear(); }
 		public void CancelInvoke(string methodName) { invokes.RemoveAll(i => i.Key == methodName); }
-		public bool IsInvoking() { return invokes.Count > 0; }
-		public bool IsInvoking(string methodName) { return invokes.Any(i => i.Key == methodName); }
 	}
 }

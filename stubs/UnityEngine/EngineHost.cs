@@ -71,8 +71,8 @@ namespace UnityEngine
 		// value a scene file would: a field of a Component type a child object (named after the
 		// field) holding that component, or the scene root's component of that game type when one
 		// is there (or one on the way up the tree, so it never recurses for ever); a GameObject
-		// field a child object; a string ""; an array or list an empty one; a serializable class a
-		// new instance. The new children are filled too. Scripts of objects made here wake when
+		// field a child object; art (a sprite, texture, material, clip...) a blank placeholder; a
+		// string ""; an array or list an empty one; a serializable class a new instance. The new children are filled too. Scripts of objects made here wake when
 		// the fill is over (when the scene loads, with the rest of the scene).
 		public static void FillSerializedFields(GameObject root)
 		{
@@ -97,6 +97,20 @@ namespace UnityEngine
 			if (suspendWake == 0 && root.activeInHierarchy) Wake(root);
 		}
 
+		// A blank placeholder for a piece of art (sprite, texture, material, clip...).
+		static Object Art(Type type, string field)
+		{
+			Object art;
+			if (type == typeof(Sprite)) art = Sprite.Create(new Texture2D(1, 1) { name = field }, new Rect(0f, 0f, 1f, 1f), new Vector2(0.5f, 0.5f));
+			else if (type == typeof(Texture) || type == typeof(Texture2D)) art = new Texture2D(1, 1);
+			else if (type == typeof(RenderTexture)) art = new RenderTexture(1, 1, 16);
+			else if (type == typeof(Material)) art = new Material((Shader)null);
+			else if (!type.IsAbstract && type.GetConstructor(Type.EmptyTypes) != null) art = (Object)Activator.CreateInstance(type);
+			else return null;
+			art.name = field;
+			return art;
+		}
+
 		static object SceneValue(Component owner, string field, Type type, Queue<Component> todo, int depth)
 		{
 			if (type == typeof(string)) return "";
@@ -108,6 +122,7 @@ namespace UnityEngine
 				g.transform.SetParent(owner.transform, false);
 				return g;
 			}
+			if (typeof(Object).IsAssignableFrom(type) && !typeof(Component).IsAssignableFrom(type)) return Art(type, field);
 			if (typeof(Component).IsAssignableFrom(type))
 			{
 				if (type.IsAbstract || type == typeof(Transform)) return null;

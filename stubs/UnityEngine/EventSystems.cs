@@ -57,15 +57,22 @@ namespace UnityEngine.EventSystems
 			return go != null && go.activeInHierarchy && go.transform is RectTransform;
 		}
 
-		// Stand-in for the player's click on a UI object: selects it and sends OnPointerClick to
-		// its click handlers, as the engine's input module does.
+		// Stand-in for the player's click on a UI object, as the engine's input module does it:
+		// unless a canvas group above lets rays through, the click goes to the nearest object up
+		// from the target that handles clicks, which is selected and gets OnPointerClick.
 		public static void Click(GameObject target)
 		{
 			if (target == null || !target.activeInHierarchy) return;
-			current.SetSelectedGameObject(target);
-			PointerEventData data = new PointerEventData(current) { button = PointerEventData.InputButton.Left, pointerPress = target };
-			foreach (IPointerClickHandler h in target.GetComponents<IPointerClickHandler>().ToArray())
-				if (!(h is Behaviour b) || b.isActiveAndEnabled) h.OnPointerClick(data);
+			if (target.transform.GetComponentsInParent<CanvasGroup>().Any(g => !g.blocksRaycasts)) return;
+			for (Transform t = target.transform; t != null; t = t.parent)
+			{
+				IPointerClickHandler[] handlers = t.GetComponents<IPointerClickHandler>().Where(h => !(h is Behaviour b) || b.isActiveAndEnabled).ToArray();
+				if (handlers.Length == 0) continue;
+				current.SetSelectedGameObject(t.gameObject);
+				PointerEventData data = new PointerEventData(current) { button = PointerEventData.InputButton.Left, pointerPress = t.gameObject, position = Input.mousePosition };
+				foreach (IPointerClickHandler h in handlers) h.OnPointerClick(data);
+				return;
+			}
 		}
 	}
 }

@@ -20,6 +20,13 @@ namespace UnityEngine.UI
 		public ColorBlock colors = new ColorBlock { normalColor = Color.white, highlightedColor = Color.white, pressedColor = Color.white, disabledColor = Color.white };
 		public Image image { get { return targetGraphic as Image ?? GetComponent<Image>(); } set { targetGraphic = value; } }
 		public virtual void Select() { EventSystem.current.SetSelectedGameObject(gameObject); }
+		// Interactable, and not inside a canvas group that turns interaction off.
+		public bool IsInteractable()
+		{
+			if (!interactable) return false;
+			foreach (CanvasGroup g in GetComponentsInParent<CanvasGroup>()) if (!g.interactable) return false;
+			return true;
+		}
 	}
 
 	public class Button : Selectable, IPointerClickHandler
@@ -29,7 +36,7 @@ namespace UnityEngine.UI
 		// A click on an interactable button runs its listeners.
 		public virtual void OnPointerClick(PointerEventData eventData)
 		{
-			if (isActiveAndEnabled && interactable) onClick.Invoke();
+			if (isActiveAndEnabled && IsInteractable()) onClick.Invoke();
 		}
 	}
 
@@ -57,6 +64,8 @@ namespace UnityEngine.UI
 			set
 			{
 				if (_isOn == value) return;
+				// The last toggle on in a group that may not be all off stays on.
+				if (!value && _group != null && !_group.allowSwitchOff && isActiveAndEnabled && !_group.toggles.Exists(t => t != this && t.isOn)) return;
 				_isOn = value;
 				if (value && group != null)
 					foreach (Toggle t in group.toggles.ToArray()) if (t != this && t.isOn) t.isOn = false;
@@ -65,7 +74,7 @@ namespace UnityEngine.UI
 		}
 		public virtual void OnPointerClick(PointerEventData eventData)
 		{
-			if (!isActiveAndEnabled || !interactable) return;
+			if (!isActiveAndEnabled || !IsInteractable()) return;
 			if (_isOn && group != null && !group.allowSwitchOff) return;
 			isOn = !isOn;
 		}
@@ -101,6 +110,7 @@ namespace UnityEngine.UI
 			get { return _value; }
 			set
 			{
+				if (options.Count == 0) return;
 				value = Mathf.Clamp(value, 0, options.Count - 1);
 				if (_value == value) return;
 				_value = value;
@@ -146,7 +156,7 @@ namespace UnityEngine.UI
 		}
 		protected virtual GameObject CreateDropdownList(GameObject template) { return Instantiate(template); }
 		protected virtual void DestroyDropdownList(GameObject dropdownList) { Destroy(dropdownList); }
-		public virtual void OnPointerClick(PointerEventData eventData) { if (isActiveAndEnabled && interactable) Show(); }
+		public virtual void OnPointerClick(PointerEventData eventData) { if (isActiveAndEnabled && IsInteractable()) Show(); }
 	}
 
 	public class InputField : Selectable
