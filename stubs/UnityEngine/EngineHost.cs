@@ -125,7 +125,7 @@ namespace UnityEngine
 			if (typeof(Object).IsAssignableFrom(type) && !typeof(Component).IsAssignableFrom(type)) return Art(type, field);
 			if (typeof(Component).IsAssignableFrom(type))
 			{
-				if (type.IsAbstract || type == typeof(Transform)) return null;
+				if (type.IsAbstract) return null;
 				if (type.Assembly != typeof(Object).Assembly)
 				{
 					// A script of the game: the scene's own one (on a root, or up the tree) if any.
@@ -137,7 +137,7 @@ namespace UnityEngine
 				child.transform.SetParent(owner.transform, false);
 				// A UI control as the editor makes it: with the image it shows.
 				if (typeof(UI.Selectable).IsAssignableFrom(type)) child.AddComponent<UI.Image>();
-				Component made = child.AddComponent(type);
+				Component made = type == typeof(Transform) ? child.transform : child.AddComponent(type);
 				if (made is UI.Selectable s) s.targetGraphic = child.GetComponent<UI.Image>();
 				foreach (Component c in child.components) todo.Enqueue(c);
 				return made;
