@@ -126,25 +126,30 @@ namespace UnityEngine
 		internal readonly List<Coroutine> coroutines = new List<Coroutine>();
 		internal readonly List<KeyValuePair<string, float>> invokes = new List<KeyValuePair<string, float>>();
 
-
-
 		const BindingFlags AnyInstance = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+		static readonly Dictionary<KeyValuePair<Type, string>, MethodInfo> messages = new Dictionary<KeyValuePair<Type, string>, MethodInfo>();
+
+		// The most derived method of that name (with at most one parameter), looked up once per type.
+		static MethodInfo Message(Type type, string method)
+		{
+			KeyValuePair<Type, string> key = new KeyValuePair<Type, string>(type, method);
+			if (messages.TryGetValue(key, out MethodInfo found)) return found;
+			for (Type t = type; found == null && t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+				found = t.GetMethods(AnyInstance | BindingFlags.DeclaredOnly).FirstOrDefault(x => x.Name == method && x.GetParameters().Length <= 1 && !x.IsGenericMethod);
+			return messages[key] = found;
+		}
 
 		// Calls a message method (Awake, Start, Update...) by name, as the engine does.
 		internal bool CallByName(string method, object arg = null)
 		{
-			for (Type t = GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
-			{
-				MethodInfo m = t.GetMethods(AnyInstance | BindingFlags.DeclaredOnly).FirstOrDefault(x => x.Name == method && x.GetParameters().Length <= 1 && !x.IsGenericMethod);
-				if (m == null) continue;
-				object[] args = m.GetParameters().Length == 0 ? null : new[] { arg };
-				object result;
-				try { result = m.Invoke(this, args); }
-				catch (TargetInvocationException e) { Debug.LogException(e.InnerException); return true; }
-				if (result is IEnumerator routine) StartCoroutine(routine);
-				return true;
-			}
-			return false;
+			MethodInfo m = Message(GetType(), method);
+			if (m == null) return false;
+			object[] args = m.GetParameters().Length == 0 ? null : new[] { arg };
+			object result;
+			try { result = m.Invoke(this, args); }
+			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); return true; }
+			if (result is IEnumerator routine) StartCoroutine(routine);
+			return true;
 		}
 
 		internal void CallAwake() { if (awoken) return; awoken = true; CallByName("Awake"); }
