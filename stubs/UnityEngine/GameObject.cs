@@ -93,11 +93,10 @@ namespace UnityEngine
 		public T GetComponentInChildren<T>(bool includeInactive) { return transform.GetComponentInChildren<T>(includeInactive); }
 		public T[] GetComponentsInChildren<T>() { return transform.GetComponentsInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return transform.GetComponentsInChildren<T>(includeInactive); }
+		public Component[] GetComponentsInChildren(Type type) { return transform.SelfAndDescendants(false).SelectMany(t => t.gameObject.GetComponents(type)).ToArray(); }
 		public T GetComponentInParent<T>() { return transform.GetComponentInParent<T>(); }
 
 		public static GameObject Find(string name) { return EngineHost.Find(name); }
-		public static GameObject FindWithTag(string tag) { return EngineHost.AllObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy); }
-		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
 		public static GameObject[] FindGameObjectsWithTag(string tag) { return EngineHost.AllObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray(); }
 		public bool CompareTag(string t) { return tag == t; }
 
@@ -108,14 +107,18 @@ namespace UnityEngine
 				if (c is MonoBehaviour mb) mb.CallByName(methodName, value);
 		}
 
+		internal bool destroying;
 		internal override void DestroyNow()
 		{
 			if (destroyed) return;
+			destroying = true;
 			foreach (Transform child in transform.children.ToArray()) child.gameObject.DestroyNow();
 			if (activeInHierarchy)
-				foreach (Component c in components.ToArray()) if (c is Behaviour b && b.enabled) b.CallDisable();
+				foreach (Component c in components.ToArray())
+					if (c is Behaviour b && b.enabled && (!(c is MonoBehaviour mb) || mb.awoken)) b.CallDisable();
+			Transform t = transform;
 			foreach (Component c in components.ToArray()) c.DestroyNow();
-			if (transform.parent != null) transform.parent.children.Remove(transform);
+			if (t.parent != null) t.parent.children.Remove(t);
 			destroyed = true;
 			EngineHost.Unregister(this);
 		}

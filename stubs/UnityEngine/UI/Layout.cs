@@ -4,18 +4,19 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
+	[RequireComponent(typeof(RectTransform))]
 	public class LayoutElement : UIBehaviour
 	{
 		public bool ignoreLayout;
 		public float preferredHeight = -1f;
-		public float preferredWidth = -1f;
 	}
 
-	public class LayoutGroup : UIBehaviour
+	[RequireComponent(typeof(RectTransform))]
+	public abstract class LayoutGroup : UIBehaviour
 	{
 		public RectOffset padding = new RectOffset();
 	}
-	public class HorizontalOrVerticalLayoutGroup : LayoutGroup
+	public abstract class HorizontalOrVerticalLayoutGroup : LayoutGroup
 	{
 		public float spacing;
 	}
