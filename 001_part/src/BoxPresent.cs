@@ -109,7 +109,7 @@ public class BoxPresent : MonoBehaviour
             // CONSOLE
             else if (Engine.Get().deliverySystem.currentItem.type == DeliverySystem.Item.TYPE.CONSOLE)
             {
-                DAOData.GamingPlatformDAO.GamingPlatform wantedConsoleId = Engine.Get().deliverySystem.currentItem.referenceDataConsole;
+                GamingPlatformDAO.GamingPlatform wantedConsoleId = Engine.Get().deliverySystem.currentItem.referenceDataConsole;
                 int wantedConsoleGroupId = Engine.Get().deliverySystem.currentItem.referenceConsoleGroup;
                 goItem = Game.instance.itemsAssigner.GetcopyOfConsole(wantedConsoleId, wantedConsoleGroupId, ref trDestiny);
 

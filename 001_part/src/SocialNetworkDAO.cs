@@ -279,7 +279,7 @@ public class SocialNetworkDAO
                     {
                         if(gameDAO[0].Hype >= 7)
                         {
-                            message = LocaleManager.getLiteral("social_comment_games_futurehype_" + UnityEngine.Random.Range(1, 5), "console_name", GamingGameLibraryDAO.getConsoleFullName(DAO.GamingPlatformDAO.GetConsoleEnumName(gameDAO[0].Id_platform)), "game_name", gameDAO[0].Name);
+                            message = LocaleManager.getLiteral("social_comment_games_futurehype_" + UnityEngine.Random.Range(1, 5), "console_name", GamingGameLibraryDAO.getConsoleFullName(GamingPlatformDAO.GetConsoleEnumName(gameDAO[0].Id_platform)), "game_name", gameDAO[0].Name);
                         }
                     }
                 }
@@ -292,7 +292,7 @@ public class SocialNetworkDAO
                     {
                         if (gameDAO[0].Hype >= 6 && gameDAO[0].Rating <= 5 )
                         {
-                            message = LocaleManager.getLiteral("social_comment_games_badhype_" + UnityEngine.Random.Range(1, 4), "console_name", GamingGameLibraryDAO.getConsoleFullName(DAO.GamingPlatformDAO.GetConsoleEnumName(gameDAO[0].Id_platform)), "game_name", gameDAO[0].Name);
+                            message = LocaleManager.getLiteral("social_comment_games_badhype_" + UnityEngine.Random.Range(1, 4), "console_name", GamingGameLibraryDAO.getConsoleFullName(GamingPlatformDAO.GetConsoleEnumName(gameDAO[0].Id_platform)), "game_name", gameDAO[0].Name);
                         }
                     }
                 }
@@ -305,7 +305,7 @@ public class SocialNetworkDAO
                     {
                         if (gameDAO[0].Rating > 6)
                         {
-                            message = LocaleManager.getLiteral("social_comment_games_badtrending_" + UnityEngine.Random.Range(1, 4), "console_name", GamingGameLibraryDAO.getConsoleFullName(DAO.GamingPlatformDAO.GetConsoleEnumName(gameDAO[0].Id_platform)), "game_name", gameDAO[0].Name);
+                            message = LocaleManager.getLiteral("social_comment_games_badtrending_" + UnityEngine.Random.Range(1, 4), "console_name", GamingGameLibraryDAO.getConsoleFullName(GamingPlatformDAO.GetConsoleEnumName(gameDAO[0].Id_platform)), "game_name", gameDAO[0].Name);
                         }
                     }
                 }
@@ -318,7 +318,7 @@ public class SocialNetworkDAO
                     {
                         if (gameDAO[0].Rating > 6)
                         {
-                            message = LocaleManager.getLiteral("social_comment_games_goodtrending_" + UnityEngine.Random.Range(1, 4), "console_name", GamingGameLibraryDAO.getConsoleFullName(DAO.GamingPlatformDAO.GetConsoleEnumName(gameDAO[0].Id_platform)), "game_name", gameDAO[0].Name);
+                            message = LocaleManager.getLiteral("social_comment_games_goodtrending_" + UnityEngine.Random.Range(1, 4), "console_name", GamingGameLibraryDAO.getConsoleFullName(GamingPlatformDAO.GetConsoleEnumName(gameDAO[0].Id_platform)), "game_name", gameDAO[0].Name);
                         }
                     }
                 }
@@ -331,7 +331,7 @@ public class SocialNetworkDAO
                     {
                         if (gameDAO[0].Rating < 5)
                         {
-                            message = LocaleManager.getLiteral("social_comment_games_badgames_" + UnityEngine.Random.Range(1, 4), "console_name", GamingGameLibraryDAO.getConsoleFullName(DAO.GamingPlatformDAO.GetConsoleEnumName(gameDAO[0].Id_platform)), "game_name", gameDAO[0].Name);
+                            message = LocaleManager.getLiteral("social_comment_games_badgames_" + UnityEngine.Random.Range(1, 4), "console_name", GamingGameLibraryDAO.getConsoleFullName(GamingPlatformDAO.GetConsoleEnumName(gameDAO[0].Id_platform)), "game_name", gameDAO[0].Name);
                         }
                     }
                 }
@@ -348,7 +348,7 @@ public class SocialNetworkDAO
                     // supplied.
                     var keys = new Dictionary<string, string>();
                     keys.Add("game_name", gameDAO[0].Name);
-                    keys.Add("console_name", GamingGameLibraryDAO.getConsoleFullName(DAO.GamingPlatformDAO.GetConsoleEnumName(gameDAO[0].Id_platform)));
+                    keys.Add("console_name", GamingGameLibraryDAO.getConsoleFullName(GamingPlatformDAO.GetConsoleEnumName(gameDAO[0].Id_platform)));
                     keys.Add("genre_name", GamingGameLibraryDAO.getGenreName((GamingGameLibraryDAO.GamingGameGenre)gameDAO[0].Id_genre));
 
                     message = LocaleManager.getLiteral("social_comment_games_banal_" + UnityEngine.Random.Range(1, 4), keys);

@@ -41,7 +41,7 @@ public  class StoryMakeVideoOutside:Story
 
         // A gaming channel is needed to pick the youtuber shown in the popup; with none available
         // the story is dropped before any data exists.
-        DAO.Channel ch = DAO.ChannelDAO.GetRandomChannel(DAO.ChannelDAO.ChannelType.Gaming);
+        DAO.Channel ch = ChannelDAO.GetRandomChannel(ChannelDAO.ChannelType.Gaming);
         if (ch == null)
             return;
 
@@ -50,7 +50,7 @@ public  class StoryMakeVideoOutside:Story
         data.Id_savegame = Engine.GetSavegame();
         data.Type = story_type.Id;
 
-        YoutuberController youtuber = DAO.YoutuberDAO.GetYoutuberController(ch.Id_youtuber);
+        YoutuberController youtuber = YoutuberDAO.GetYoutuberController(ch.Id_youtuber);
         data.Id_youtuber = youtuber.GetID();
 
 
@@ -151,8 +151,8 @@ public  class StoryMakeVideoOutside:Story
 
         textTitle = LocaleManager.getLiteral("story_make_videogame_outside_title");
 
-        DAO.Channel ch = DAO.ChannelDAO.getChannel(DAO.ChannelDAO.ChannelType.Gaming, (data as DAO.Story).Id_youtuber);
-        DAO.Channel ch2 = DAO.ChannelDAO.getChannel(DAO.ChannelDAO.ChannelType.Gaming);
+        DAO.Channel ch = ChannelDAO.getChannel(ChannelDAO.ChannelType.Gaming, (data as DAO.Story).Id_youtuber);
+        DAO.Channel ch2 = ChannelDAO.getChannel(ChannelDAO.ChannelType.Gaming);
 
         // If either channel is missing, the random fallback value in the range -100 to 9 is only
         // shown to the player and is never applied to a channel.
@@ -168,7 +168,7 @@ public  class StoryMakeVideoOutside:Story
             ch.Save();
 
             // This flags the cached channel stats for recalculation after the subscriber change.
-            DAO.ChannelDAO.ChannelStatsNeedsUpdate = true;
+            ChannelDAO.ChannelStatsNeedsUpdate = true;
         }
 
         Dictionary<string, string> textos = new Dictionary<string, string>();
@@ -176,7 +176,7 @@ public  class StoryMakeVideoOutside:Story
         textos.Add("subs", LocaleManager.formatNumber(subs));
         textcontent = LocaleManager.getLiteral("story_make_videogame_outside_complete", textos);
 
-        YoutuberController youtubeGenerator = DAO.YoutuberDAO.GetYoutuberController((int)(data as DAO.Story).Id_youtuber);
+        YoutuberController youtubeGenerator = YoutuberDAO.GetYoutuberController((int)(data as DAO.Story).Id_youtuber);
 
         // Money is added straight away; the card reward is only granted when the player closes the
         // popup.
@@ -215,7 +215,7 @@ public  class StoryMakeVideoOutside:Story
 	private float GetReward(){
 		// The reward grows by 50 for each 100 total subscribers, using integer division if the
 		// total is an integer; for example, 250 subscribers gives 50 × (2 + 1) = 150.
-		float reward = (MIN_REWARD * ((DAO.ChannelDAO.total_subscribers/ 100)+ 1) );
+		float reward = (MIN_REWARD * ((ChannelDAO.total_subscribers/ 100)+ 1) );
 		return reward;
 	}
 	#endregion

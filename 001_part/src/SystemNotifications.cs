@@ -47,7 +47,7 @@ public class SystemNotifications
     public void Init()
     {
         //Cagar juegos lanzados
-        List<DAO.Gaming_game> vs = DAO.GamingGameLibraryDAO.GetNextLaunchGames();
+        List<DAO.Gaming_game> vs = GamingGameLibraryDAO.GetNextLaunchGames();
         foreach (DAO.Gaming_game v in vs)
         {
             // The loop variable is copied into a local so each callback captures its own game.
@@ -57,8 +57,8 @@ public class SystemNotifications
                 DAO.Gaming_platform p = new DAO.Gaming_platform(v2.Id_platform);
                 Dictionary<string, string> dToPass = new Dictionary<string, string>();
                 dToPass.Add("game_name", v2.Name);
-                dToPass.Add("genre_name", DAO.GamingGameLibraryDAO.getGenreName((DAO.GamingGameLibraryDAO.GamingGameGenre)(int)(v2.Id_genre)));
-                dToPass.Add("console_name", DAO.GamingGameLibraryDAO.getConsoleFullName(p.Name));
+                dToPass.Add("genre_name", GamingGameLibraryDAO.getGenreName((GamingGameLibraryDAO.GamingGameGenre)(int)(v2.Id_genre)));
+                dToPass.Add("console_name", GamingGameLibraryDAO.getConsoleFullName(p.Name));
                 string msg = LocaleManager.getLiteral("alert_game_launch", dToPass);
                 // The bottom 28 pixels of the cover are cut off the sprite.
                 Sprite spr = Sprite.Create(tex as Texture2D, new Rect(0, 0, tex.width, tex.height - 28), new Vector2(0, 0), 128);

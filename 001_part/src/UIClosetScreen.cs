@@ -81,7 +81,7 @@ public class UIClosetScreen : UIGenericScreen
             if (party == null)
                 return;
 
-            DAO.Event_data eventData = DAO.EventDAO.GetEventData((int)party.Id_event);
+            DAO.Event_data eventData = EventDAO.GetEventData((int)party.Id_event);
 
             string dresscodeString = string.Empty;
             string dresscodecolorString = string.Empty;

@@ -16,7 +16,7 @@ public class UICompleteEventFriendBox : MonoBehaviour {
     {
 
 
-        var y = DAO.YoutuberDAO.GetYoutuber(youtuber_id);
+        var y = YoutuberDAO.GetYoutuber(youtuber_id);
         youtuber = y;
         // An unknown id leaves youtuber null, and ButtonClick then does nothing.
         if (y == null)

@@ -81,7 +81,7 @@ public class UICompleteEventScreen : UIGenericScreen {
             UICompleteEventComment box = GetBoxItem();
             box.comment.text = data[i].text;
 
-            var y = DAO.YoutuberDAO.GetYoutuber(data[i].youtuber_id);
+            var y = YoutuberDAO.GetYoutuber(data[i].youtuber_id);
             if (y != null)
             {
                 box.user.text = y.Name;

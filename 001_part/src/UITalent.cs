@@ -2,7 +2,6 @@ using UnityEngine;
 
 using UnityEngine.UI;
 
-using EventManager = GameEventManager;
 
 public class UITalent : MonoBehaviour
 {

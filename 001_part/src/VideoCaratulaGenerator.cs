@@ -186,15 +186,15 @@ public class VideoCaratulaGenerator : MonoBehaviour
 
 			// A scene not listed here keeps whatever background the previous render left on the
 			// shared material.
-			if (video.Scene == (long)DAO.VideoDAO.VideoScenery.PHOTO_CINE)
+			if (video.Scene == (long)VideoDAO.VideoScenery.PHOTO_CINE)
 				bgRenderer.sharedMaterial.mainTexture = AssetsLoader.images["CaratulaGen/Backgrounds/fondo_photoCine"].sprite.texture;
-			else if (video.Scene == (long)DAO.VideoDAO.VideoScenery.PHOTOGRAPHING_CINE)
+			else if (video.Scene == (long)VideoDAO.VideoScenery.PHOTOGRAPHING_CINE)
 				bgRenderer.sharedMaterial.mainTexture = AssetsLoader.images["CaratulaGen/Backgrounds/fondo_photoPresenta"].sprite.texture;
-			else if (video.Scene == (long)DAO.VideoDAO.VideoScenery.ENTERTAINMENT_FAIR_SCENE)
+			else if (video.Scene == (long)VideoDAO.VideoScenery.ENTERTAINMENT_FAIR_SCENE)
 				bgRenderer.sharedMaterial.mainTexture = AssetsLoader.images["CaratulaGen/Backgrounds/fondo_feria1"].sprite.texture;
-			else if (video.Scene == (long)DAO.VideoDAO.VideoScenery.ENTERTAINMENT_FAIR_SCENE_2)
+			else if (video.Scene == (long)VideoDAO.VideoScenery.ENTERTAINMENT_FAIR_SCENE_2)
 				bgRenderer.sharedMaterial.mainTexture = AssetsLoader.images["CaratulaGen/Backgrounds/fondo_feria2"].sprite.texture;
-			else if (video.Scene == (long)DAO.VideoDAO.VideoScenery.ENTERTAINMENT_FAIR_SCENE_3)
+			else if (video.Scene == (long)VideoDAO.VideoScenery.ENTERTAINMENT_FAIR_SCENE_3)
 				bgRenderer.sharedMaterial.mainTexture = AssetsLoader.images["CaratulaGen/Backgrounds/fondo_feria3"].sprite.texture;
 
 			if (video.Video_type == (long)VideoDAO.VideoTypes.INTERVIEW)
