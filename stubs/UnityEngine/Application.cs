@@ -9,7 +9,7 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static string companyName = "Company";
-		public static string productName = "Youtubers";
+		public static string productName = "Game";
 		public static SystemLanguage systemLanguage = SystemLanguage.English;
 		public static string dataPath = Path.Combine(AppContext.BaseDirectory, "Assets");
 
