@@ -13,7 +13,6 @@ namespace UnityEngine
 		public static SystemLanguage systemLanguage = SystemLanguage.English;
 		public static string dataPath = Path.Combine(AppContext.BaseDirectory, "Assets");
 
-		// Kept per user, as the engine does; the start or a test may point it elsewhere.
 		public static int targetFrameRate = -1;
 		public static ThreadPriority backgroundLoadingPriority = ThreadPriority.BelowNormal;
 		public static string loadedLevelName { get { return SceneManagement.SceneManager.GetActiveScene().name; } }
@@ -23,6 +22,7 @@ namespace UnityEngine
 		public static bool quitRequested { get; private set; }
 		public static void Quit() { quitRequested = true; }
 
+		// Kept per user, as the engine does; the start or a test may point it elsewhere.
 		public static string persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), companyName, productName);
 	}
 }
