@@ -122,7 +122,9 @@ namespace UnityEngine
 				g.transform.SetParent(owner.transform, false);
 				return g;
 			}
-			if (typeof(Object).IsAssignableFrom(type) && !typeof(Component).IsAssignableFrom(type)) return Art(type, field);
+			// The engine's own components keep their art unset (as the editor makes them).
+			if (typeof(Object).IsAssignableFrom(type) && !typeof(Component).IsAssignableFrom(type))
+				return owner.GetType().Assembly != typeof(Object).Assembly ? Art(type, field) : null;
 			if (typeof(Component).IsAssignableFrom(type))
 			{
 				if (type.IsAbstract) return null;

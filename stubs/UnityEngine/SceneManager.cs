@@ -7,7 +7,7 @@
 // way a scene file would; only then do the new objects wake (Awake, OnEnable), and sceneLoaded
 // and OnLevelWasLoaded follow. Start runs in the next frame. As in the engine, a load asked for
 // while a frame runs happens at the end of that frame; LoadSceneAsync's load happens at the end
-// of the next frame (its operation is done from then on).
+// of the frame (of the next one when it is asked for between frames).
 using System;
 using System.Collections.Generic;
 using System.Linq;
