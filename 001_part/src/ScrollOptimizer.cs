@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Culls the rows of a long scroll list. While run is on, each row of the content that was shown
-/// when run was switched on is kept active only while it overlaps the viewport. The screen turns
+/// when run was switched on is kept active only while it overlaps the scroll view. The screen turns
 /// run off before it refills the rows and turns it on again once the layout has placed them, with
 /// the content's LayoutGroup disabled so hidden rows do not move the others.
 /// </summary>
@@ -15,7 +15,6 @@ public class ScrollOptimizer : MonoBehaviour
 
 	private List<GameObject> rows = new List<GameObject>();
 	private bool running = false;
-	private Vector3[] corners = new Vector3[4];
 
 	void LateUpdate()
 	{
@@ -37,20 +36,25 @@ public class ScrollOptimizer : MonoBehaviour
 			running = true;
 		}
 
-		RectTransform viewport = scrollRect.viewport != null ? scrollRect.viewport : scrollRect.transform as RectTransform;
-		Rect view = WorldRect(viewport);
+		// The scroll view's own rectangle is the visible area.
+		Vector3 viewMin, viewMax;
+		WorldBounds(scrollRect.transform as RectTransform, out viewMin, out viewMax);
 
 		for (int i = 0; i < rows.Count; i++)
 		{
-			bool visible = view.Overlaps(WorldRect(rows[i].transform as RectTransform));
+			Vector3 rowMin, rowMax;
+			WorldBounds(rows[i].transform as RectTransform, out rowMin, out rowMax);
+
+			bool visible = rowMax.x >= viewMin.x && rowMin.x <= viewMax.x && rowMax.y >= viewMin.y && rowMin.y <= viewMax.y;
 			if (rows[i].activeSelf != visible)
 				rows[i].SetActive(visible);
 		}
 	}
 
-	Rect WorldRect(RectTransform rt)
+	void WorldBounds(RectTransform rt, out Vector3 min, out Vector3 max)
 	{
-		rt.GetWorldCorners(corners);
-		return new Rect(corners[0].x, corners[0].y, corners[2].x - corners[0].x, corners[2].y - corners[0].y);
+		Rect r = rt.rect;
+		min = rt.TransformPoint(new Vector3(r.xMin, r.yMin, 0f));
+		max = rt.TransformPoint(new Vector3(r.xMax, r.yMax, 0f));
 	}
 }
