@@ -30,21 +30,21 @@ public class UICircularMenu : MonoBehaviour
 
 	public Text labelTitle;
 	public Button buttonCancel;
-	// Template entry, a Button with its label Text as a child: it is cloned for each entry and
-	// stays hidden itself.
-	public Button itemTemplate;
+	// Template entry, a label on a button: it is cloned for each entry and stays hidden itself.
+	public UIFilterItem itemTemplate;
 	public float radius = 150f;
 
 	// The object the menu was opened for.
+	[System.NonSerialized]
 	public TObject queEs;
 
 	private OnItemClicked callback;
 	private bool hideOnClick;
-	private List<Button> buttons;
+	private List<UIFilterItem> entries;
 
 	void Awake()
 	{
-		buttons = new List<Button>();
+		entries = new List<UIFilterItem>();
 		itemTemplate.gameObject.SetActive(false);
 		buttonCancel.onClick.AddListener(OnButtonCancel);
 	}
@@ -72,45 +72,44 @@ public class UICircularMenu : MonoBehaviour
 		TActionObject actionObject = queEs as TActionObject;
 		labelTitle.text = actionObject != null ? actionObject.literalName : string.Empty;
 
-		// Buttons of an earlier opening are reused; only the missing ones are cloned.
-		while (buttons.Count < items.Length)
+		// Entries of an earlier opening are reused; only the missing ones are cloned.
+		while (entries.Count < items.Length)
 		{
 			GameObject go = Instantiate(itemTemplate.gameObject) as GameObject;
 			go.transform.SetParent(itemTemplate.transform.parent, false);
 			go.transform.localScale = itemTemplate.transform.localScale;
-			buttons.Add(go.GetComponent<Button>());
+			UIFilterItem entry = go.GetComponent<UIFilterItem>();
+			entry.btn.onClick.AddListener(() => ItemClicked(entry));
+			entries.Add(entry);
 		}
 
-		for (int i = 0; i < buttons.Count; i++)
+		for (int i = 0; i < entries.Count; i++)
 		{
-			Button button = buttons[i];
-			button.onClick.RemoveAllListeners();
+			UIFilterItem entry = entries[i];
 
 			if (i >= items.Length)
 			{
-				button.gameObject.SetActive(false);
+				entry.gameObject.SetActive(false);
 				continue;
 			}
 
 			// The first entry sits at the top and the rest follow clockwise, evenly spaced.
 			float angle = Mathf.PI * 0.5f - i * 2f * Mathf.PI / items.Length;
-			button.transform.localPosition = new Vector3(Mathf.Cos(angle), Mathf.Sin(angle), 0f) * radius;
+			entry.transform.localPosition = new Vector3(Mathf.Cos(angle), Mathf.Sin(angle), 0f) * radius;
 
-			button.GetComponentInChildren<Text>(true).text = items[i].text;
-			button.interactable = items[i].clickable;
-
-			int index = items[i].index;
-			button.onClick.AddListener(() => ItemClicked(index));
-			button.gameObject.SetActive(true);
+			// The entry carries the index its click reports.
+			entry.SetData(items[i].text, items[i].index);
+			entry.btn.interactable = items[i].clickable;
+			entry.gameObject.SetActive(true);
 		}
 	}
 
-	void ItemClicked(int index)
+	void ItemClicked(UIFilterItem entry)
 	{
 		if (hideOnClick)
 			gameObject.SetActive(false);
 
-		callback(index);
+		callback((int)entry.data);
 	}
 
 	public void OnButtonCancel()
