@@ -16,8 +16,10 @@ namespace DAO
 			Dispersion_affinity = 1,
 			Inc_affinity_constant = 2,
 			Inc_affinity_per_day = 3,
-			Min_affinity = 4,
-			Name = 5
+			Inc_relation = 4,
+			Inc_social_life = 5,
+			Min_affinity = 6,
+			Name = 7
 		}
 	}
 }

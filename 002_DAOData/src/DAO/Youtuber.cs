@@ -26,18 +26,19 @@ namespace DAO
 			Hunger = 10,
 			Id_savegame = 11,
 			Is_professional = 12,
-			Main_exp = 13,
-			Main_level = 14,
-			Motivation = 15,
-			Name = 16,
-			Perks = 17,
-			Player_controlled = 18,
-			Scripting = 19,
-			Sex = 20,
-			Social_life = 21,
-			Sound = 22,
-			Talent_points = 23,
-			Voice_type = 24
+			Last_ranking_calculed = 13,
+			Main_exp = 14,
+			Main_level = 15,
+			Motivation = 16,
+			Name = 17,
+			Perks = 18,
+			Player_controlled = 19,
+			Scripting = 20,
+			Sex = 21,
+			Social_life = 22,
+			Sound = 23,
+			Talent_points = 24,
+			Voice_type = 25
 		}
 	}
 }

@@ -452,6 +452,39 @@ abstract public class Network_user
     {
         return _nullDictionary[field];
     }
+    void ResetToDefault()
+    {
+        _nullDictionary[Fields.Banned] = true;
+        _nullDictionary[Fields.Date_banned] = true;
+        _nullDictionary[Fields.Id_channel] = true;
+        _nullDictionary[Fields.Id_network] = true;
+        _nullDictionary[Fields.Id_savegame] = true;
+        _nullDictionary[Fields.Id_youtuber] = true;
+        _nullDictionary[Fields.Month_encargos] = true;
+        _nullDictionary[Fields.Month_events] = true;
+        _nullDictionary[Fields.Month_money] = true;
+        _nullDictionary[Fields.Month_subs] = true;
+        _nullDictionary[Fields.Month_videos] = true;
+        _nullDictionary[Fields.Month_views] = true;
+        _oldPrimaryKeyValue = _id;
+    }
+    #endregion
+    #region Delete Logic
+    public void Delete()
+    {
+        string strSQL = string.Format("DELETE FROM [network_user] WHERE [id]={0}",_id);
+        Mono.Data.Sqlite.SqliteConnection cn = DAO.SingletonConnection.getConnection(_connectionString);
+        using(Mono.Data.Sqlite.SqliteCommand cmd = new Mono.Data.Sqlite.SqliteCommand())
+        {
+            cmd.Connection=cn;
+            cmd.CommandType = System.Data.CommandType.Text;
+            cmd.CommandText = strSQL;
+            cmd.ExecuteNonQuery();
+        }
+        ResetToDefault();
+        _isDirty = false;
+        _isUpdate = false;
+    }
     #endregion
     #region Save Logic
     public void Save()

@@ -10,6 +10,8 @@ abstract public class Npc_response_action
     private long _dispersion_affinity;
     private long _inc_affinity_constant;
     private long _inc_affinity_per_day;
+    private float _inc_relation;
+    private float _inc_social_life;
     private long _min_affinity;
     private string _name;
     private bool _isDirty;
@@ -23,6 +25,8 @@ abstract public class Npc_response_action
         {Fields.Dispersion_affinity,true },
         {Fields.Inc_affinity_constant,true },
         {Fields.Inc_affinity_per_day,true },
+        {Fields.Inc_relation,true },
+        {Fields.Inc_social_life,true },
         {Fields.Min_affinity,true },
         {Fields.Name,true }
     };
@@ -32,6 +36,8 @@ abstract public class Npc_response_action
         {Fields.Dispersion_affinity,"dispersion_affinity" },
         {Fields.Inc_affinity_constant,"inc_affinity_constant" },
         {Fields.Inc_affinity_per_day,"inc_affinity_per_day" },
+        {Fields.Inc_relation,"inc_relation" },
+        {Fields.Inc_social_life,"inc_social_life" },
         {Fields.Min_affinity,"min_affinity" },
         {Fields.Name,"name" }
     };
@@ -106,6 +112,32 @@ abstract public class Npc_response_action
             _inc_affinity_per_day=value;
             _isDirty=true;
             UnsetNull(Fields.Inc_affinity_per_day);
+        }
+    }
+    public virtual float Inc_relation
+    {
+        get
+        {
+            return _inc_relation;
+        }
+        set
+        {
+            _inc_relation=value;
+            _isDirty=true;
+            UnsetNull(Fields.Inc_relation);
+        }
+    }
+    public virtual float Inc_social_life
+    {
+        get
+        {
+            return _inc_social_life;
+        }
+        set
+        {
+            _inc_social_life=value;
+            _isDirty=true;
+            UnsetNull(Fields.Inc_social_life);
         }
     }
     public virtual long Min_affinity
@@ -200,6 +232,34 @@ abstract public class Npc_response_action
         {
             _isReadOnly = true;
             SetNull(Fields.Inc_affinity_per_day);
+        }
+        if(HasField(_internalNameDictionary[Fields.Inc_relation],dr))
+        {
+            if(dr[_internalNameDictionary[Fields.Inc_relation]] == System.DBNull.Value) SetNull(Fields.Inc_relation);
+            else
+            {
+                Inc_relation = Convert.ToSingle(dr[_internalNameDictionary[Fields.Inc_relation]]);
+                UnsetNull(Fields.Inc_relation);
+            }
+        }
+        else
+        {
+            _isReadOnly = true;
+            SetNull(Fields.Inc_relation);
+        }
+        if(HasField(_internalNameDictionary[Fields.Inc_social_life],dr))
+        {
+            if(dr[_internalNameDictionary[Fields.Inc_social_life]] == System.DBNull.Value) SetNull(Fields.Inc_social_life);
+            else
+            {
+                Inc_social_life = Convert.ToSingle(dr[_internalNameDictionary[Fields.Inc_social_life]]);
+                UnsetNull(Fields.Inc_social_life);
+            }
+        }
+        else
+        {
+            _isReadOnly = true;
+            SetNull(Fields.Inc_social_life);
         }
         if(HasField(_internalNameDictionary[Fields.Min_affinity],dr))
         {

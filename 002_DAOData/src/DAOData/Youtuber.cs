@@ -23,6 +23,7 @@ abstract public class Youtuber
     private float _hunger;
     private long _id_savegame;
     private long _is_professional;
+    private long _last_ranking_calculed;
     private long _main_exp;
     private long _main_level;
     private float _motivation;
@@ -55,6 +56,7 @@ abstract public class Youtuber
         {Fields.Hunger,true },
         {Fields.Id_savegame,true },
         {Fields.Is_professional,true },
+        {Fields.Last_ranking_calculed,true },
         {Fields.Main_exp,true },
         {Fields.Main_level,true },
         {Fields.Motivation,true },
@@ -83,6 +85,7 @@ abstract public class Youtuber
         {Fields.Hunger,"hunger" },
         {Fields.Id_savegame,"id_savegame" },
         {Fields.Is_professional,"is_professional" },
+        {Fields.Last_ranking_calculed,"last_ranking_calculed" },
         {Fields.Main_exp,"main_exp" },
         {Fields.Main_level,"main_level" },
         {Fields.Motivation,"motivation" },
@@ -293,6 +296,19 @@ abstract public class Youtuber
             _is_professional=value;
             _isDirty=true;
             UnsetNull(Fields.Is_professional);
+        }
+    }
+    public virtual long Last_ranking_calculed
+    {
+        get
+        {
+            return _last_ranking_calculed;
+        }
+        set
+        {
+            _last_ranking_calculed=value;
+            _isDirty=true;
+            UnsetNull(Fields.Last_ranking_calculed);
         }
     }
     public virtual long Main_exp
@@ -644,6 +660,20 @@ abstract public class Youtuber
             _isReadOnly = true;
             SetNull(Fields.Is_professional);
         }
+        if(HasField(_internalNameDictionary[Fields.Last_ranking_calculed],dr))
+        {
+            if(dr[_internalNameDictionary[Fields.Last_ranking_calculed]] == System.DBNull.Value) SetNull(Fields.Last_ranking_calculed);
+            else
+            {
+                Last_ranking_calculed = ((long)dr[_internalNameDictionary[Fields.Last_ranking_calculed]]);
+                UnsetNull(Fields.Last_ranking_calculed);
+            }
+        }
+        else
+        {
+            _isReadOnly = true;
+            SetNull(Fields.Last_ranking_calculed);
+        }
         if(HasField(_internalNameDictionary[Fields.Main_exp],dr))
         {
             if(dr[_internalNameDictionary[Fields.Main_exp]] == System.DBNull.Value) SetNull(Fields.Main_exp);
@@ -919,6 +949,12 @@ abstract public class Youtuber
                          Is_professional = (long)(reader["is_professional"]);
                          UnsetNull(Fields.Is_professional);
                     }
+                    if(!HasField("last_ranking_calculed",reader) || reader.IsDBNull(reader.GetOrdinal("last_ranking_calculed"))) SetNull(Fields.Last_ranking_calculed);
+                    else
+                    {
+                         Last_ranking_calculed = (long)(reader["last_ranking_calculed"]);
+                         UnsetNull(Fields.Last_ranking_calculed);
+                    }
                     if(!HasField("main_exp",reader) || reader.IsDBNull(reader.GetOrdinal("main_exp"))) SetNull(Fields.Main_exp);
                     else
                     {
@@ -1022,7 +1058,7 @@ abstract public class Youtuber
         if (_isUpdate == false)
         {
             // plain insert
-            const string strSQL = "INSERT INTO [youtuber] ([acting],[editing],[effects],[energy],[exp_fashion],[exp_gaming],[exp_gastronomy],[exp_life],[exp_music],[hunger],[id_savegame],[is_professional],[main_exp],[main_level],[motivation],[name],[perks],[player_controlled],[scripting],[sex],[social_life],[sound],[talent_points],[voice_type]) VALUES (@val1,@val2,@val3,@val4,@val5,@val6,@val7,@val8,@val9,@val10,@val11,@val12,@val13,@val14,@val15,@val16,@val17,@val18,@val19,@val20,@val21,@val22,@val23,@val24); SELECT last_insert_rowid();";
+            const string strSQL = "INSERT INTO [youtuber] ([acting],[editing],[effects],[energy],[exp_fashion],[exp_gaming],[exp_gastronomy],[exp_life],[exp_music],[hunger],[id_savegame],[is_professional],[last_ranking_calculed],[main_exp],[main_level],[motivation],[name],[perks],[player_controlled],[scripting],[sex],[social_life],[sound],[talent_points],[voice_type]) VALUES (@val1,@val2,@val3,@val4,@val5,@val6,@val7,@val8,@val9,@val10,@val11,@val12,@val13,@val14,@val15,@val16,@val17,@val18,@val19,@val20,@val21,@val22,@val23,@val24,@val25); SELECT last_insert_rowid();";
             Mono.Data.Sqlite.SqliteConnection cn = DAO.SingletonConnection.getConnection(_connectionString);
             using(Mono.Data.Sqlite.SqliteCommand cmd = new Mono.Data.Sqlite.SqliteCommand())
             {
@@ -1041,18 +1077,19 @@ abstract public class Youtuber
                 cmd.Parameters.Add(IsNull(Fields.Hunger)?new Mono.Data.Sqlite.SqliteParameter("@val10", System.Data.DbType.Single){Value=(float?)0}:new Mono.Data.Sqlite.SqliteParameter("@val10", System.Data.DbType.Single){Value=_hunger});
                 cmd.Parameters.Add(IsNull(Fields.Id_savegame)?new Mono.Data.Sqlite.SqliteParameter("@val11", System.Data.DbType.Int64){Value=(long?)0}:new Mono.Data.Sqlite.SqliteParameter("@val11", System.Data.DbType.Int64){Value=_id_savegame});
                 cmd.Parameters.Add(IsNull(Fields.Is_professional)?new Mono.Data.Sqlite.SqliteParameter("@val12", System.Data.DbType.Int64){Value=(long?)0}:new Mono.Data.Sqlite.SqliteParameter("@val12", System.Data.DbType.Int64){Value=_is_professional});
-                cmd.Parameters.Add(IsNull(Fields.Main_exp)?new Mono.Data.Sqlite.SqliteParameter("@val13", System.Data.DbType.Int64){Value=(long?)0}:new Mono.Data.Sqlite.SqliteParameter("@val13", System.Data.DbType.Int64){Value=_main_exp});
-                cmd.Parameters.Add(IsNull(Fields.Main_level)?new Mono.Data.Sqlite.SqliteParameter("@val14", System.Data.DbType.Int64){Value=(long?)0}:new Mono.Data.Sqlite.SqliteParameter("@val14", System.Data.DbType.Int64){Value=_main_level});
-                cmd.Parameters.Add(IsNull(Fields.Motivation)?new Mono.Data.Sqlite.SqliteParameter("@val15", System.Data.DbType.Single){Value=(float?)0}:new Mono.Data.Sqlite.SqliteParameter("@val15", System.Data.DbType.Single){Value=_motivation});
-                cmd.Parameters.Add(IsNull(Fields.Name)?new Mono.Data.Sqlite.SqliteParameter("@val16", System.Data.DbType.String){Value=string.Empty}:new Mono.Data.Sqlite.SqliteParameter("@val16", System.Data.DbType.String){Value=_name});
-                cmd.Parameters.Add(IsNull(Fields.Perks)?new Mono.Data.Sqlite.SqliteParameter("@val17", System.Data.DbType.Int64){Value=(long?)0}:new Mono.Data.Sqlite.SqliteParameter("@val17", System.Data.DbType.Int64){Value=_perks});
-                cmd.Parameters.Add(IsNull(Fields.Player_controlled)?new Mono.Data.Sqlite.SqliteParameter("@val18", System.Data.DbType.Int64){Value=(long?)0}:new Mono.Data.Sqlite.SqliteParameter("@val18", System.Data.DbType.Int64){Value=_player_controlled});
-                cmd.Parameters.Add(IsNull(Fields.Scripting)?new Mono.Data.Sqlite.SqliteParameter("@val19", System.Data.DbType.Single){Value=(float?)0}:new Mono.Data.Sqlite.SqliteParameter("@val19", System.Data.DbType.Single){Value=_scripting});
-                cmd.Parameters.Add(IsNull(Fields.Sex)?new Mono.Data.Sqlite.SqliteParameter("@val20", System.Data.DbType.Int64){Value=(long?)0}:new Mono.Data.Sqlite.SqliteParameter("@val20", System.Data.DbType.Int64){Value=_sex});
-                cmd.Parameters.Add(IsNull(Fields.Social_life)?new Mono.Data.Sqlite.SqliteParameter("@val21", System.Data.DbType.Single){Value=(float?)0}:new Mono.Data.Sqlite.SqliteParameter("@val21", System.Data.DbType.Single){Value=_social_life});
-                cmd.Parameters.Add(IsNull(Fields.Sound)?new Mono.Data.Sqlite.SqliteParameter("@val22", System.Data.DbType.Single){Value=(float?)0}:new Mono.Data.Sqlite.SqliteParameter("@val22", System.Data.DbType.Single){Value=_sound});
-                cmd.Parameters.Add(IsNull(Fields.Talent_points)?new Mono.Data.Sqlite.SqliteParameter("@val23", System.Data.DbType.Int64){Value=(long?)0}:new Mono.Data.Sqlite.SqliteParameter("@val23", System.Data.DbType.Int64){Value=_talent_points});
-                cmd.Parameters.Add(IsNull(Fields.Voice_type)?new Mono.Data.Sqlite.SqliteParameter("@val24", System.Data.DbType.Int64){Value=(long?)0}:new Mono.Data.Sqlite.SqliteParameter("@val24", System.Data.DbType.Int64){Value=_voice_type});
+                cmd.Parameters.Add(IsNull(Fields.Last_ranking_calculed)?new Mono.Data.Sqlite.SqliteParameter("@val13", System.Data.DbType.Int64){Value=(long?)0}:new Mono.Data.Sqlite.SqliteParameter("@val13", System.Data.DbType.Int64){Value=_last_ranking_calculed});
+                cmd.Parameters.Add(IsNull(Fields.Main_exp)?new Mono.Data.Sqlite.SqliteParameter("@val14", System.Data.DbType.Int64){Value=(long?)0}:new Mono.Data.Sqlite.SqliteParameter("@val14", System.Data.DbType.Int64){Value=_main_exp});
+                cmd.Parameters.Add(IsNull(Fields.Main_level)?new Mono.Data.Sqlite.SqliteParameter("@val15", System.Data.DbType.Int64){Value=(long?)0}:new Mono.Data.Sqlite.SqliteParameter("@val15", System.Data.DbType.Int64){Value=_main_level});
+                cmd.Parameters.Add(IsNull(Fields.Motivation)?new Mono.Data.Sqlite.SqliteParameter("@val16", System.Data.DbType.Single){Value=(float?)0}:new Mono.Data.Sqlite.SqliteParameter("@val16", System.Data.DbType.Single){Value=_motivation});
+                cmd.Parameters.Add(IsNull(Fields.Name)?new Mono.Data.Sqlite.SqliteParameter("@val17", System.Data.DbType.String){Value=string.Empty}:new Mono.Data.Sqlite.SqliteParameter("@val17", System.Data.DbType.String){Value=_name});
+                cmd.Parameters.Add(IsNull(Fields.Perks)?new Mono.Data.Sqlite.SqliteParameter("@val18", System.Data.DbType.Int64){Value=(long?)0}:new Mono.Data.Sqlite.SqliteParameter("@val18", System.Data.DbType.Int64){Value=_perks});
+                cmd.Parameters.Add(IsNull(Fields.Player_controlled)?new Mono.Data.Sqlite.SqliteParameter("@val19", System.Data.DbType.Int64){Value=(long?)0}:new Mono.Data.Sqlite.SqliteParameter("@val19", System.Data.DbType.Int64){Value=_player_controlled});
+                cmd.Parameters.Add(IsNull(Fields.Scripting)?new Mono.Data.Sqlite.SqliteParameter("@val20", System.Data.DbType.Single){Value=(float?)0}:new Mono.Data.Sqlite.SqliteParameter("@val20", System.Data.DbType.Single){Value=_scripting});
+                cmd.Parameters.Add(IsNull(Fields.Sex)?new Mono.Data.Sqlite.SqliteParameter("@val21", System.Data.DbType.Int64){Value=(long?)0}:new Mono.Data.Sqlite.SqliteParameter("@val21", System.Data.DbType.Int64){Value=_sex});
+                cmd.Parameters.Add(IsNull(Fields.Social_life)?new Mono.Data.Sqlite.SqliteParameter("@val22", System.Data.DbType.Single){Value=(float?)0}:new Mono.Data.Sqlite.SqliteParameter("@val22", System.Data.DbType.Single){Value=_social_life});
+                cmd.Parameters.Add(IsNull(Fields.Sound)?new Mono.Data.Sqlite.SqliteParameter("@val23", System.Data.DbType.Single){Value=(float?)0}:new Mono.Data.Sqlite.SqliteParameter("@val23", System.Data.DbType.Single){Value=_sound});
+                cmd.Parameters.Add(IsNull(Fields.Talent_points)?new Mono.Data.Sqlite.SqliteParameter("@val24", System.Data.DbType.Int64){Value=(long?)0}:new Mono.Data.Sqlite.SqliteParameter("@val24", System.Data.DbType.Int64){Value=_talent_points});
+                cmd.Parameters.Add(IsNull(Fields.Voice_type)?new Mono.Data.Sqlite.SqliteParameter("@val25", System.Data.DbType.Int64){Value=(long?)0}:new Mono.Data.Sqlite.SqliteParameter("@val25", System.Data.DbType.Int64){Value=_voice_type});
                 object temp = cmd.ExecuteScalar();
                 _id = (long)temp;
                 _oldPrimaryKeyValue = _id;
@@ -1063,7 +1100,7 @@ abstract public class Youtuber
         else
         {
             // Update
-            const string strSQL = "UPDATE [youtuber] SET [acting]=@val1,[editing]=@val2,[effects]=@val3,[energy]=@val4,[exp_fashion]=@val5,[exp_gaming]=@val6,[exp_gastronomy]=@val7,[exp_life]=@val8,[exp_music]=@val9,[hunger]=@val10,[id_savegame]=@val11,[is_professional]=@val12,[main_exp]=@val13,[main_level]=@val14,[motivation]=@val15,[name]=@val16,[perks]=@val17,[player_controlled]=@val18,[scripting]=@val19,[sex]=@val20,[social_life]=@val21,[sound]=@val22,[talent_points]=@val23,[voice_type]=@val24 WHERE id=@val25";
+            const string strSQL = "UPDATE [youtuber] SET [acting]=@val1,[editing]=@val2,[effects]=@val3,[energy]=@val4,[exp_fashion]=@val5,[exp_gaming]=@val6,[exp_gastronomy]=@val7,[exp_life]=@val8,[exp_music]=@val9,[hunger]=@val10,[id_savegame]=@val11,[is_professional]=@val12,[last_ranking_calculed]=@val13,[main_exp]=@val14,[main_level]=@val15,[motivation]=@val16,[name]=@val17,[perks]=@val18,[player_controlled]=@val19,[scripting]=@val20,[sex]=@val21,[social_life]=@val22,[sound]=@val23,[talent_points]=@val24,[voice_type]=@val25 WHERE id=@val26";
             Mono.Data.Sqlite.SqliteConnection cn = DAO.SingletonConnection.getConnection(_connectionString);
             using(Mono.Data.Sqlite.SqliteCommand cmd = new Mono.Data.Sqlite.SqliteCommand())
             {
@@ -1082,19 +1119,20 @@ abstract public class Youtuber
                 cmd.Parameters.Add(IsNull(Fields.Hunger)?new Mono.Data.Sqlite.SqliteParameter("@val10", System.Data.DbType.Single){Value=(float?)0}:new Mono.Data.Sqlite.SqliteParameter("@val10", System.Data.DbType.Single){Value=_hunger});
                 cmd.Parameters.Add(IsNull(Fields.Id_savegame)?new Mono.Data.Sqlite.SqliteParameter("@val11", System.Data.DbType.Int64){Value=(long?)0}:new Mono.Data.Sqlite.SqliteParameter("@val11", System.Data.DbType.Int64){Value=_id_savegame});
                 cmd.Parameters.Add(IsNull(Fields.Is_professional)?new Mono.Data.Sqlite.SqliteParameter("@val12", System.Data.DbType.Int64){Value=(long?)0}:new Mono.Data.Sqlite.SqliteParameter("@val12", System.Data.DbType.Int64){Value=_is_professional});
-                cmd.Parameters.Add(IsNull(Fields.Main_exp)?new Mono.Data.Sqlite.SqliteParameter("@val13", System.Data.DbType.Int64){Value=(long?)0}:new Mono.Data.Sqlite.SqliteParameter("@val13", System.Data.DbType.Int64){Value=_main_exp});
-                cmd.Parameters.Add(IsNull(Fields.Main_level)?new Mono.Data.Sqlite.SqliteParameter("@val14", System.Data.DbType.Int64){Value=(long?)0}:new Mono.Data.Sqlite.SqliteParameter("@val14", System.Data.DbType.Int64){Value=_main_level});
-                cmd.Parameters.Add(IsNull(Fields.Motivation)?new Mono.Data.Sqlite.SqliteParameter("@val15", System.Data.DbType.Single){Value=(float?)0}:new Mono.Data.Sqlite.SqliteParameter("@val15", System.Data.DbType.Single){Value=_motivation});
-                cmd.Parameters.Add(IsNull(Fields.Name)?new Mono.Data.Sqlite.SqliteParameter("@val16", System.Data.DbType.String){Value=string.Empty}:new Mono.Data.Sqlite.SqliteParameter("@val16", System.Data.DbType.String){Value=_name});
-                cmd.Parameters.Add(IsNull(Fields.Perks)?new Mono.Data.Sqlite.SqliteParameter("@val17", System.Data.DbType.Int64){Value=(long?)0}:new Mono.Data.Sqlite.SqliteParameter("@val17", System.Data.DbType.Int64){Value=_perks});
-                cmd.Parameters.Add(IsNull(Fields.Player_controlled)?new Mono.Data.Sqlite.SqliteParameter("@val18", System.Data.DbType.Int64){Value=(long?)0}:new Mono.Data.Sqlite.SqliteParameter("@val18", System.Data.DbType.Int64){Value=_player_controlled});
-                cmd.Parameters.Add(IsNull(Fields.Scripting)?new Mono.Data.Sqlite.SqliteParameter("@val19", System.Data.DbType.Single){Value=(float?)0}:new Mono.Data.Sqlite.SqliteParameter("@val19", System.Data.DbType.Single){Value=_scripting});
-                cmd.Parameters.Add(IsNull(Fields.Sex)?new Mono.Data.Sqlite.SqliteParameter("@val20", System.Data.DbType.Int64){Value=(long?)0}:new Mono.Data.Sqlite.SqliteParameter("@val20", System.Data.DbType.Int64){Value=_sex});
-                cmd.Parameters.Add(IsNull(Fields.Social_life)?new Mono.Data.Sqlite.SqliteParameter("@val21", System.Data.DbType.Single){Value=(float?)0}:new Mono.Data.Sqlite.SqliteParameter("@val21", System.Data.DbType.Single){Value=_social_life});
-                cmd.Parameters.Add(IsNull(Fields.Sound)?new Mono.Data.Sqlite.SqliteParameter("@val22", System.Data.DbType.Single){Value=(float?)0}:new Mono.Data.Sqlite.SqliteParameter("@val22", System.Data.DbType.Single){Value=_sound});
-                cmd.Parameters.Add(IsNull(Fields.Talent_points)?new Mono.Data.Sqlite.SqliteParameter("@val23", System.Data.DbType.Int64){Value=(long?)0}:new Mono.Data.Sqlite.SqliteParameter("@val23", System.Data.DbType.Int64){Value=_talent_points});
-                cmd.Parameters.Add(IsNull(Fields.Voice_type)?new Mono.Data.Sqlite.SqliteParameter("@val24", System.Data.DbType.Int64){Value=(long?)0}:new Mono.Data.Sqlite.SqliteParameter("@val24", System.Data.DbType.Int64){Value=_voice_type});
-                cmd.Parameters.AddWithValue("@val25", _oldPrimaryKeyValue);
+                cmd.Parameters.Add(IsNull(Fields.Last_ranking_calculed)?new Mono.Data.Sqlite.SqliteParameter("@val13", System.Data.DbType.Int64){Value=(long?)0}:new Mono.Data.Sqlite.SqliteParameter("@val13", System.Data.DbType.Int64){Value=_last_ranking_calculed});
+                cmd.Parameters.Add(IsNull(Fields.Main_exp)?new Mono.Data.Sqlite.SqliteParameter("@val14", System.Data.DbType.Int64){Value=(long?)0}:new Mono.Data.Sqlite.SqliteParameter("@val14", System.Data.DbType.Int64){Value=_main_exp});
+                cmd.Parameters.Add(IsNull(Fields.Main_level)?new Mono.Data.Sqlite.SqliteParameter("@val15", System.Data.DbType.Int64){Value=(long?)0}:new Mono.Data.Sqlite.SqliteParameter("@val15", System.Data.DbType.Int64){Value=_main_level});
+                cmd.Parameters.Add(IsNull(Fields.Motivation)?new Mono.Data.Sqlite.SqliteParameter("@val16", System.Data.DbType.Single){Value=(float?)0}:new Mono.Data.Sqlite.SqliteParameter("@val16", System.Data.DbType.Single){Value=_motivation});
+                cmd.Parameters.Add(IsNull(Fields.Name)?new Mono.Data.Sqlite.SqliteParameter("@val17", System.Data.DbType.String){Value=string.Empty}:new Mono.Data.Sqlite.SqliteParameter("@val17", System.Data.DbType.String){Value=_name});
+                cmd.Parameters.Add(IsNull(Fields.Perks)?new Mono.Data.Sqlite.SqliteParameter("@val18", System.Data.DbType.Int64){Value=(long?)0}:new Mono.Data.Sqlite.SqliteParameter("@val18", System.Data.DbType.Int64){Value=_perks});
+                cmd.Parameters.Add(IsNull(Fields.Player_controlled)?new Mono.Data.Sqlite.SqliteParameter("@val19", System.Data.DbType.Int64){Value=(long?)0}:new Mono.Data.Sqlite.SqliteParameter("@val19", System.Data.DbType.Int64){Value=_player_controlled});
+                cmd.Parameters.Add(IsNull(Fields.Scripting)?new Mono.Data.Sqlite.SqliteParameter("@val20", System.Data.DbType.Single){Value=(float?)0}:new Mono.Data.Sqlite.SqliteParameter("@val20", System.Data.DbType.Single){Value=_scripting});
+                cmd.Parameters.Add(IsNull(Fields.Sex)?new Mono.Data.Sqlite.SqliteParameter("@val21", System.Data.DbType.Int64){Value=(long?)0}:new Mono.Data.Sqlite.SqliteParameter("@val21", System.Data.DbType.Int64){Value=_sex});
+                cmd.Parameters.Add(IsNull(Fields.Social_life)?new Mono.Data.Sqlite.SqliteParameter("@val22", System.Data.DbType.Single){Value=(float?)0}:new Mono.Data.Sqlite.SqliteParameter("@val22", System.Data.DbType.Single){Value=_social_life});
+                cmd.Parameters.Add(IsNull(Fields.Sound)?new Mono.Data.Sqlite.SqliteParameter("@val23", System.Data.DbType.Single){Value=(float?)0}:new Mono.Data.Sqlite.SqliteParameter("@val23", System.Data.DbType.Single){Value=_sound});
+                cmd.Parameters.Add(IsNull(Fields.Talent_points)?new Mono.Data.Sqlite.SqliteParameter("@val24", System.Data.DbType.Int64){Value=(long?)0}:new Mono.Data.Sqlite.SqliteParameter("@val24", System.Data.DbType.Int64){Value=_talent_points});
+                cmd.Parameters.Add(IsNull(Fields.Voice_type)?new Mono.Data.Sqlite.SqliteParameter("@val25", System.Data.DbType.Int64){Value=(long?)0}:new Mono.Data.Sqlite.SqliteParameter("@val25", System.Data.DbType.Int64){Value=_voice_type});
+                cmd.Parameters.AddWithValue("@val26", _oldPrimaryKeyValue);
                 cmd.ExecuteNonQuery();
                 _oldPrimaryKeyValue = _id;
                 _isUpdate = true;
