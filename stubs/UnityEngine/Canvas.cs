@@ -2,12 +2,11 @@
 // the UI. Nothing is drawn: sizes and positions are kept as the code sets them.
 namespace UnityEngine
 {
-	public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
 
+	[RequireComponent(typeof(RectTransform))]
 	public class Canvas : Behaviour
 	{
-		public RenderMode renderMode;
-		public Camera worldCamera;
+		public Camera worldCamera { get; set; }
 		public int sortingOrder;
 		public bool overrideSorting;
 	}
@@ -22,11 +21,18 @@ namespace UnityEngine
 	public class RectTransform : Transform
 	{
 		public Vector2 sizeDelta = new Vector2(100f, 100f);
-		public Vector2 anchorMin = new Vector2(0.5f, 0.5f);
-		public Vector2 anchorMax = new Vector2(0.5f, 0.5f);
 		public Vector2 pivot = new Vector2(0.5f, 0.5f);
 		public Vector2 anchoredPosition { get { return localPosition; } set { localPosition = new Vector3(value.x, value.y, localPosition.z); } }
 		public Vector3 anchoredPosition3D { get { return localPosition; } set { localPosition = value; } }
+		// The rectangle's corners in world space, clockwise from the bottom left.
+		public void GetWorldCorners(Vector3[] fourCornersArray)
+		{
+			Rect r = rect;
+			fourCornersArray[0] = TransformPoint(new Vector3(r.xMin, r.yMin, 0f));
+			fourCornersArray[1] = TransformPoint(new Vector3(r.xMin, r.yMax, 0f));
+			fourCornersArray[2] = TransformPoint(new Vector3(r.xMax, r.yMax, 0f));
+			fourCornersArray[3] = TransformPoint(new Vector3(r.xMax, r.yMin, 0f));
+		}
 		public Rect rect { get { return new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y); } }
 	}
 

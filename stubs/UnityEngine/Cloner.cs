@@ -39,13 +39,13 @@ namespace UnityEngine
 			Dictionary<object, object> map = new Dictionary<object, object>();
 			GameObject root = CopyObjects(source, null, map);
 			root.name = source.name + "(Clone)";
-			root.transform.localPosition = position;
-			root.transform.localRotation = rotation;
 			foreach (var pair in map.ToArray())
 				if (pair.Key is Component c) CopyFields(c, (Component)pair.Value, map);
+			root.transform.localPosition = position;
+			root.transform.localRotation = rotation;
 
 			// Then the copies wake, as a scene object added to the scene does.
-			if (root.activeInHierarchy) root.transform.HierarchyActiveChanged(true);
+			if (EngineHost.suspendWake == 0 && root.activeInHierarchy) EngineHost.Wake(root);
 			return (Object)map[original];
 		}
 
@@ -72,7 +72,7 @@ namespace UnityEngine
 		}
 
 		// The engine's own state that belongs to one object and is not copied.
-		static readonly HashSet<string> engineOwn = new HashSet<string> { "go", "destroyed", "children", "_parent", "awoken", "started", "coroutines", "invokes", "repeatRates" };
+		static readonly HashSet<string> engineOwn = new HashSet<string> { "go", "destroyed", "children", "_parent", "awoken", "started", "coroutines", "invokes" };
 
 		static void CopyFields(Component from, Component to, Dictionary<object, object> map)
 		{
@@ -87,14 +87,14 @@ namespace UnityEngine
 
 		static bool Serialized(FieldInfo f)
 		{
-			return f.IsPublic && !f.IsNotSerialized;
+			return f.IsPublic && !f.IsDefined(typeof(NonSerializedAttribute), false);
 		}
 
 		static bool SerializableType(Type t)
 		{
 			if (t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)) return true;
 			if (t.Assembly == engine && t.IsValueType) return true;
-			return t.IsSerializable && !typeof(Delegate).IsAssignableFrom(t) && !(t.IsGenericType && t.GetGenericTypeDefinition() != typeof(List<>));
+			return t.IsDefined(typeof(SerializableAttribute), false) && !typeof(Delegate).IsAssignableFrom(t) && !(t.IsGenericType && t.GetGenericTypeDefinition() != typeof(List<>));
 		}
 
 		static bool TryCopy(object value, Type declared, Dictionary<object, object> map, out object result)

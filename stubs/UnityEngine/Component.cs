@@ -44,10 +44,17 @@ namespace UnityEngine
 		public void SendMessage(string methodName) { go.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
 
+		// A script destroyed on its own is disabled first; one destroyed with its object was
+		// disabled by the object. OnDestroy runs for scripts that woke.
 		internal override void DestroyNow()
 		{
 			if (destroyed) return;
-			if (this is MonoBehaviour mb) mb.CallDestroy();
+			if (this is MonoBehaviour mb)
+			{
+				if (!go.destroying && mb.enabled && mb.awoken && go.activeInHierarchy) mb.CallDisable();
+				mb.StopAllCoroutines();
+				if (mb.awoken) mb.CallDestroy();
+			}
 			go.components.Remove(this);
 			destroyed = true;
 		}
@@ -63,7 +70,7 @@ namespace UnityEngine
 			{
 				if (_enabled == value) return;
 				_enabled = value;
-				if (go == null || !go.activeInHierarchy) return;
+				if (go == null || !go.activeInHierarchy || EngineHost.suspendWake > 0) return;
 				if (value) CallEnable(); else CallDisable();
 			}
 		}
@@ -78,6 +85,8 @@ namespace UnityEngine
 		internal readonly MonoBehaviour owner;
 		internal object waiting;
 		internal float waitUntil;
+		// A frame wait (yield null and the like) resumes in the coroutine pass of this frame.
+		internal int resumeFrame;
 		internal bool done;
 		internal Coroutine(MonoBehaviour owner, IEnumerator routine) { this.owner = owner; stack.Push(routine); }
 	}
@@ -116,53 +125,50 @@ namespace UnityEngine
 		internal bool awoken, started;
 		internal readonly List<Coroutine> coroutines = new List<Coroutine>();
 		internal readonly List<KeyValuePair<string, float>> invokes = new List<KeyValuePair<string, float>>();
-		internal readonly Dictionary<string, float> repeatRates = new Dictionary<string, float>();
-
-		public bool useGUILayout = true;
-
-		public static void print(object message) { Debug.Log(message); }
 
 		const BindingFlags AnyInstance = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+		static readonly Dictionary<KeyValuePair<Type, string>, MethodInfo> messages = new Dictionary<KeyValuePair<Type, string>, MethodInfo>();
+
+		// The most derived method of that name (with at most one parameter), looked up once per type.
+		static MethodInfo Message(Type type, string method)
+		{
+			KeyValuePair<Type, string> key = new KeyValuePair<Type, string>(type, method);
+			if (messages.TryGetValue(key, out MethodInfo found)) return found;
+			for (Type t = type; found == null && t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+				found = t.GetMethods(AnyInstance | BindingFlags.DeclaredOnly).FirstOrDefault(x => x.Name == method && x.GetParameters().Length <= 1 && !x.IsGenericMethod);
+			return messages[key] = found;
+		}
 
 		// Calls a message method (Awake, Start, Update...) by name, as the engine does.
 		internal bool CallByName(string method, object arg = null)
 		{
-			for (Type t = GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
-			{
-				MethodInfo m = t.GetMethods(AnyInstance | BindingFlags.DeclaredOnly).FirstOrDefault(x => x.Name == method && x.GetParameters().Length <= 1 && !x.IsGenericMethod);
-				if (m == null) continue;
-				object[] args = m.GetParameters().Length == 0 ? null : new[] { arg };
-				object result;
-				try { result = m.Invoke(this, args); }
-				catch (TargetInvocationException e) { Debug.LogException(e.InnerException); return true; }
-				if (result is IEnumerator routine) StartCoroutine(routine);
-				return true;
-			}
-			return false;
+			MethodInfo m = Message(GetType(), method);
+			if (m == null) return false;
+			object[] args = m.GetParameters().Length == 0 ? null : new[] { arg };
+			object result;
+			try { result = m.Invoke(this, args); }
+			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); return true; }
+			if (result is IEnumerator routine) StartCoroutine(routine);
+			return true;
 		}
 
 		internal void CallAwake() { if (awoken) return; awoken = true; CallByName("Awake"); }
-		internal override void CallEnable() { CallByName("OnEnable"); }
-		internal override void CallDisable()
-		{
-			// Coroutines stop when their object is deactivated, as in the engine.
-			foreach (Coroutine c in coroutines) c.done = true;
-			coroutines.Clear();
-			CallByName("OnDisable");
-		}
+		internal override void CallEnable() { if (awoken) CallByName("OnEnable"); }
+		internal override void CallDisable() { CallByName("OnDisable"); }
 		internal void CallDestroy() { CallByName("OnDestroy"); }
 
+		// As in the engine, a coroutine cannot start on an inactive object.
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
+			if (!gameObject.activeInHierarchy)
+			{
+				Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
+				return null;
+			}
 			Coroutine c = new Coroutine(this, routine);
 			coroutines.Add(c);
 			EngineHost.Step(c);
 			return c;
-		}
-		public Coroutine StartCoroutine(string methodName)
-		{
-			MethodInfo m = GetType().GetMethod(methodName, AnyInstance, null, Type.EmptyTypes, null);
-			return StartCoroutine((IEnumerator)m.Invoke(this, null));
 		}
 		public Coroutine StartCoroutine(string methodName, object value)
 		{
@@ -181,14 +187,7 @@ namespace UnityEngine
 		public void StopAllCoroutines() { foreach (Coroutine c in coroutines.ToArray()) StopCoroutine(c); }
 
 		public void Invoke(string methodName, float time) { invokes.Add(new KeyValuePair<string, float>(methodName, Time.time + time)); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate)
-		{
-			repeatRates[methodName] = repeatRate;
-			Invoke(methodName, time);
-		}
-		public void CancelInvoke() { invokes.Clear(); repeatRates.Clear(); }
-		public void CancelInvoke(string methodName) { invokes.RemoveAll(i => i.Key == methodName); repeatRates.Remove(methodName); }
-		public bool IsInvoking() { return invokes.Count > 0; }
-		public bool IsInvoking(string methodName) { return invokes.Any(i => i.Key == methodName); }
+		public void CancelInvoke() { invokes.Clear(); }
+		public void CancelInvoke(string methodName) { invokes.RemoveAll(i => i.Key == methodName); }
 	}
 }

@@ -35,6 +35,21 @@ namespace UnityEngine
 		}
 		public Color[] GetPixels() { return (Color[])pixels.Clone(); }
 		public void SetPixels(Color[] colors) { pixels = (Color[])colors.Clone(); }
+		// A block of pixels, row by row from (x, y).
+		public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight)
+		{
+			Color[] block = new Color[blockWidth * blockHeight];
+			for (int j = 0; j < blockHeight; j++)
+				for (int i = 0; i < blockWidth; i++)
+					if (x + i < width && y + j < height) block[j * blockWidth + i] = pixels[(y + j) * width + x + i];
+			return block;
+		}
+		public void SetPixels(int x, int y, int blockWidth, int blockHeight, Color[] colors)
+		{
+			for (int j = 0; j < blockHeight; j++)
+				for (int i = 0; i < blockWidth; i++)
+					if (x + i < width && y + j < height) pixels[(y + j) * width + x + i] = colors[j * blockWidth + i];
+		}
 		public void Apply() { }
 		public void Apply(bool updateMipmaps) { }
 		// Lays the textures side by side in one row (with padding) and returns each one's rect in
@@ -134,13 +149,11 @@ namespace UnityEngine
 		public void SetTextureOffset(string name, Vector2 value) { props[name + "_ST"] = value; }
 		public void EnableKeyword(string keyword) { keywords.Add(keyword); }
 		public void DisableKeyword(string keyword) { keywords.Remove(keyword); }
-		public bool IsKeywordEnabled(string keyword) { return keywords.Contains(keyword); }
 	}
 
 	public struct BoneWeight
 	{
 		public int boneIndex0, boneIndex1, boneIndex2, boneIndex3;
-		public float weight0, weight1, weight2, weight3;
 	}
 
 	// Keeps its geometry; triangles set as a whole make one submesh.
@@ -203,7 +216,6 @@ namespace UnityEngine
 	{
 		public Vector3 center, size;
 		public Bounds(Vector3 center, Vector3 size) { this.center = center; this.size = size; }
-		public Vector3 extents { get { return size / 2f; } }
 	}
 
 	public class Renderer : Component
@@ -218,7 +230,6 @@ namespace UnityEngine
 		public Material material { get { return _materials.Length > 0 ? _materials[0] : null; } set { _materials = new[] { value }; } }
 		public Material sharedMaterial { get { return material; } set { material = value; } }
 		public Material[] materials { get { return _materials; } set { _materials = value; } }
-		public Material[] sharedMaterials { get { return _materials; } set { _materials = value; } }
 		public Bounds bounds { get { return new Bounds(transform.position, Vector3.one); } }
 	}
 
@@ -242,7 +253,6 @@ namespace UnityEngine
 
 	public class Light : Behaviour
 	{
-		public float intensity = 1f;
 		public Color color = Color.white;
 	}
 
@@ -259,7 +269,10 @@ namespace UnityEngine
 
 	public static class QualitySettings
 	{
+		static int level = 3;
 		public static int vSyncCount = 1;
+		public static int GetQualityLevel() { return level; }
+		public static void SetQualityLevel(int index, bool applyExpensiveChanges) { level = index; }
 	}
 
 	public static class SystemInfo
@@ -287,8 +300,6 @@ namespace UnityEngine
 		}
 		public float fieldOfView = 60f;
 		public RenderTexture targetTexture;
-		public int cullingMask = -1;
-		public Color backgroundColor = Color.black;
 		public float aspect { get { return (float)Screen.width / Screen.height; } }
 		public void Render() { }
 

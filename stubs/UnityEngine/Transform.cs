@@ -33,7 +33,7 @@ namespace UnityEngine
 		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
 		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
+		public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.FromToRotation(Vector3.up, value); } }
 
 		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
 		public Vector3 InverseTransformPoint(Vector3 p)
@@ -89,7 +89,6 @@ namespace UnityEngine
 			_parent.children.Insert(Math.Max(0, Math.Min(index, _parent.children.Count)), this);
 		}
 		public void SetAsFirstSibling() { SetSiblingIndex(0); }
-		public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
 
 		// Hangs the transform under a parent without the world-position and activation work (for copies).
 		internal Transform parentQuiet { set { _parent = value; value.children.Add(this); } }
@@ -123,8 +122,6 @@ namespace UnityEngine
 			old.children.Clear();
 		}
 
-		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t._parent) if (t == p) return true; return false; }
-		public void DetachChildren() { foreach (Transform c in children.ToArray()) c.SetParent(null); }
 
 		// Finds a child by name, or by a path of names separated by '/'.
 		public Transform Find(string n)
@@ -160,17 +157,25 @@ namespace UnityEngine
 		internal T[] AllInChildren<T>(bool includeInactive) { return SelfAndDescendants(includeInactive).SelectMany(t => t.gameObject.GetComponents<T>()).ToArray(); }
 
 		// Runs OnEnable/OnDisable down the tree when the tree's active state changes.
+		// Scripts wake (Awake) when their object first becomes active, enabled or not; coroutines
+		// stop when it is deactivated.
 		internal void HierarchyActiveChanged(bool active)
 		{
+			if (EngineHost.suspendWake > 0) return;
 			foreach (Component c in gameObject.components.ToArray())
 			{
-				if (!(c is Behaviour b) || !b.enabled) continue;
+				if (c.destroyed || !(c is Behaviour b)) continue;
+				MonoBehaviour mb = c as MonoBehaviour;
 				if (active)
 				{
-					if (c is MonoBehaviour mb && !mb.awoken) mb.CallAwake();
-					b.CallEnable();
+					if (mb != null && !mb.awoken) mb.CallAwake();
+					if (b.enabled && !c.destroyed) b.CallEnable();
 				}
-				else b.CallDisable();
+				else
+				{
+					if (mb != null) mb.StopAllCoroutines();
+					if (b.enabled && (mb == null || mb.awoken)) b.CallDisable();
+				}
 			}
 			foreach (Transform child in children.ToArray())
 				if (child.gameObject.activeSelf) child.HierarchyActiveChanged(active);

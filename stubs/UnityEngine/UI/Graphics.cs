@@ -4,9 +4,9 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-	public class Graphic : UIBehaviour
+	[RequireComponent(typeof(RectTransform))]
+	public abstract class Graphic : UIBehaviour
 	{
-		public bool raycastTarget = true;
 		public virtual Color color { get; set; } = Color.white;
 		public Material material;
 		public virtual Texture mainTexture { get { return null; } }
@@ -14,13 +14,12 @@ namespace UnityEngine.UI
 		public Canvas canvas { get { return GetComponentInParent<Canvas>(); } }
 	}
 
-	public class MaskableGraphic : Graphic { }
+	public abstract class MaskableGraphic : Graphic { }
 
 	public class Text : MaskableGraphic
 	{
 		string _text = "";
 		public virtual string text { get { return _text; } set { _text = value ?? ""; } }
-		public int fontSize = 14;
 		public FontStyle fontStyle;
 	}
 

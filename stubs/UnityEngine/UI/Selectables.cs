@@ -11,13 +11,22 @@ namespace UnityEngine.UI
 		public Color normalColor, highlightedColor, pressedColor, disabledColor;
 	}
 
+	[RequireComponent(typeof(RectTransform))]
 	public class Selectable : UIBehaviour
 	{
 		public bool interactable = true;
 		public Graphic targetGraphic;
+		// The image the control shows: its target graphic, or the object's own image.
 		public ColorBlock colors = new ColorBlock { normalColor = Color.white, highlightedColor = Color.white, pressedColor = Color.white, disabledColor = Color.white };
-		public Image image { get { return targetGraphic as Image; } set { targetGraphic = value; } }
+		public Image image { get { return targetGraphic as Image ?? GetComponent<Image>(); } set { targetGraphic = value; } }
 		public virtual void Select() { EventSystem.current.SetSelectedGameObject(gameObject); }
+		// Interactable, and not inside a canvas group that turns interaction off.
+		public bool IsInteractable()
+		{
+			if (!interactable) return false;
+			foreach (CanvasGroup g in GetComponentsInParent<CanvasGroup>()) if (!g.interactable) return false;
+			return true;
+		}
 	}
 
 	public class Button : Selectable, IPointerClickHandler
@@ -27,7 +36,7 @@ namespace UnityEngine.UI
 		// A click on an interactable button runs its listeners.
 		public virtual void OnPointerClick(PointerEventData eventData)
 		{
-			if (isActiveAndEnabled && interactable) onClick.Invoke();
+			if (isActiveAndEnabled && IsInteractable()) onClick.Invoke();
 		}
 	}
 
@@ -35,7 +44,17 @@ namespace UnityEngine.UI
 	{
 		public class ToggleEvent : UnityEvent<bool> { }
 		public ToggleEvent onValueChanged = new ToggleEvent();
-		public ToggleGroup group;
+		ToggleGroup _group;
+		public ToggleGroup group
+		{
+			get { return _group; }
+			set
+			{
+				if (_group != null) _group.toggles.Remove(this);
+				_group = value;
+				if (value != null && isActiveAndEnabled && !value.toggles.Contains(this)) value.toggles.Add(this);
+			}
+		}
 		bool _isOn;
 		// Setting the value fires onValueChanged when it changes; a toggle turned on turns the
 		// others of its group off.
@@ -45,6 +64,8 @@ namespace UnityEngine.UI
 			set
 			{
 				if (_isOn == value) return;
+				// The last toggle on in a group that may not be all off stays on.
+				if (!value && _group != null && !_group.allowSwitchOff && isActiveAndEnabled && !_group.toggles.Exists(t => t != this && t.isOn)) return;
 				_isOn = value;
 				if (value && group != null)
 					foreach (Toggle t in group.toggles.ToArray()) if (t != this && t.isOn) t.isOn = false;
@@ -53,12 +74,12 @@ namespace UnityEngine.UI
 		}
 		public virtual void OnPointerClick(PointerEventData eventData)
 		{
-			if (!isActiveAndEnabled || !interactable) return;
+			if (!isActiveAndEnabled || !IsInteractable()) return;
 			if (_isOn && group != null && !group.allowSwitchOff) return;
 			isOn = !isOn;
 		}
-		void OnEnable() { if (group != null && !group.toggles.Contains(this)) group.toggles.Add(this); }
-		void OnDisable() { if (group != null) group.toggles.Remove(this); }
+		void OnEnable() { if (_group != null && !_group.toggles.Contains(this)) _group.toggles.Add(this); }
+		void OnDisable() { if (_group != null) _group.toggles.Remove(this); }
 	}
 
 	public class ToggleGroup : UIBehaviour
@@ -89,6 +110,7 @@ namespace UnityEngine.UI
 			get { return _value; }
 			set
 			{
+				if (options.Count == 0) return;
 				value = Mathf.Clamp(value, 0, options.Count - 1);
 				if (_value == value) return;
 				_value = value;
@@ -100,7 +122,6 @@ namespace UnityEngine.UI
 		{
 			if (captionText != null) captionText.text = _value >= 0 && _value < options.Count ? options[_value].text : "";
 		}
-		public void AddOptions(List<OptionData> newOptions) { options.AddRange(newOptions); RefreshShownValue(); }
 		public void ClearOptions() { options.Clear(); _value = 0; RefreshShownValue(); }
 		// The list opened by Show: a copy of the template, with one item (a copy of the template's
 		// toggle) per option, showing the option's text; clicking an item picks its option.
@@ -135,7 +156,7 @@ namespace UnityEngine.UI
 		}
 		protected virtual GameObject CreateDropdownList(GameObject template) { return Instantiate(template); }
 		protected virtual void DestroyDropdownList(GameObject dropdownList) { Destroy(dropdownList); }
-		public virtual void OnPointerClick(PointerEventData eventData) { if (isActiveAndEnabled && interactable) Show(); }
+		public virtual void OnPointerClick(PointerEventData eventData) { if (isActiveAndEnabled && IsInteractable()) Show(); }
 	}
 
 	public class InputField : Selectable
@@ -186,7 +207,6 @@ namespace UnityEngine.UI
 				onValueChanged.Invoke(value);
 			}
 		}
-		public float normalizedValue { get { return maxValue != minValue ? (_value - minValue) / (maxValue - minValue) : 0f; } set { this.value = Mathf.Lerp(minValue, maxValue, value); } }
 	}
 
 	public class Scrollbar : Selectable
@@ -194,14 +214,15 @@ namespace UnityEngine.UI
 		public float value;
 	}
 
+	[RequireComponent(typeof(RectTransform))]
 	public class ScrollRect : UIBehaviour
 	{
 		public RectTransform content;
+		public RectTransform viewport;
 		public bool horizontal = true;
 		public bool vertical = true;
 		public Vector2 velocity;
 		public bool inertia = true;
 		public float horizontalNormalizedPosition;
-		public float verticalNormalizedPosition = 1f;
 	}
 }
