@@ -42,6 +42,7 @@ namespace UnityEngine
 		// A state played by its path ("Base Layer.Cloth.idle") is also known by its last name.
 		string shortName { get { return name.Substring(name.LastIndexOf('.') + 1); } }
 		public int fullPathHash { get { return Animator.StringToHash(name); } }
+		public int shortNameHash { get { return Animator.StringToHash(shortName); } }
 		public bool IsName(string n) { return n == name || n == shortName || name.EndsWith("." + n) || n.EndsWith("." + shortName); }
 		public bool IsTag(string tag) { return tag == shortName; }
 		public float normalizedTime { get { return offset + (Time.time - startTime) * speed; } }
@@ -68,7 +69,13 @@ namespace UnityEngine
 		public bool isInitialized { get { return isActiveAndEnabled; } }
 		public bool logWarnings = true;
 
-		public static int StringToHash(string name) { return name == null ? 0 : name.GetHashCode(); }
+		// The same number for the same name in every run (FNV-1a).
+		public static int StringToHash(string name)
+		{
+			uint h = 2166136261;
+			foreach (char c in name ?? "") { h ^= c; h *= 16777619; }
+			return (int)h;
+		}
 
 		string NameOf(int hash) { return names.TryGetValue(hash, out string n) ? n : hash.ToString(); }
 
