@@ -93,8 +93,10 @@ namespace UnityEngine
 		static bool SerializableType(Type t)
 		{
 			if (t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)) return true;
-			if (t.Assembly == engine && t.IsValueType) return true;
-			return t.IsDefined(typeof(SerializableAttribute), false) && !typeof(Delegate).IsAssignableFrom(t) && !(t.IsGenericType && t.GetGenericTypeDefinition() != typeof(List<>));
+			if (t.Assembly == engine && (t.IsValueType || t.IsDefined(typeof(SerializableAttribute), false))) return true;
+			// Otherwise the game's own [Serializable] classes and structs (the framework's, such as
+			// dictionaries, are not serialized by the engine).
+			return t.IsDefined(typeof(SerializableAttribute), false) && t.Assembly != typeof(object).Assembly && !typeof(Delegate).IsAssignableFrom(t) && !t.IsGenericType;
 		}
 
 		static bool TryCopy(object value, Type declared, Dictionary<object, object> map, out object result)
@@ -118,7 +120,7 @@ namespace UnityEngine
 			if (!SerializableType(declared)) return false;
 			if (value == null) return true;
 			if (value is Object o) { result = map.TryGetValue(o, out object c) ? c : o; return true; }
-			if (declared.IsValueType || value is string || declared.Assembly == engine) { result = value; return true; }
+			if (declared.IsValueType || value is string) { result = value; return true; }
 			result = CopyPlain(value, map);
 			return true;
 		}

@@ -114,7 +114,7 @@ namespace UnityEngine
 		static object SceneValue(Component owner, string field, Type type, Queue<Component> todo, int depth)
 		{
 			if (type == typeof(string)) return "";
-			if (type.IsArray) return Array.CreateInstance(type.GetElementType(), 0);
+			if (type.IsArray) return type.GetArrayRank() == 1 ? Array.CreateInstance(type.GetElementType(), 0) : null;
 			if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(type);
 			if (type == typeof(GameObject))
 			{
@@ -144,7 +144,7 @@ namespace UnityEngine
 				foreach (Component c in child.components) todo.Enqueue(c);
 				return made;
 			}
-			if (type.IsClass && type.IsDefined(typeof(SerializableAttribute), false) && !typeof(Delegate).IsAssignableFrom(type) && type.GetConstructor(Type.EmptyTypes) != null && depth < 5)
+			if (type.IsClass && type.IsDefined(typeof(SerializableAttribute), false) && type.Assembly == owner.GetType().Assembly && !typeof(Delegate).IsAssignableFrom(type) && type.GetConstructor(Type.EmptyTypes) != null && depth < 5)
 			{
 				object o = Activator.CreateInstance(type);
 				foreach (System.Reflection.FieldInfo f in type.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public))

@@ -28,6 +28,7 @@ namespace UnityEngine.UI
 
 namespace UnityEngine
 {
+	[System.Serializable]
 	public class RectOffset
 	{
 		public int left, right, top, bottom;

@@ -90,6 +90,7 @@ namespace UnityEngine.UI
 
 	public class Dropdown : Selectable, IPointerClickHandler
 	{
+		[System.Serializable]
 		public class OptionData
 		{
 			public string text;
