@@ -223,13 +223,24 @@ namespace UnityEngine
 				foreach (MonoBehaviour b in LiveBehaviours()) if (b.started && !b.destroyed && b.isActiveAndEnabled) b.CallByName("LateUpdate");
 				Input.EndFrame();
 				foreach (var td in timedDestroy.Where(t => t.Value <= Time.time).ToArray()) { timedDestroy.Remove(td); destroyQueue.Add(td.Key); }
-				foreach (Object o in destroyQueue.ToArray()) o.DestroyNow();
-				destroyQueue.Clear();
+				FlushDestroys();
 			}
 			finally { inFrame = false; }
 			foreach (Action a in endOfFrame.ToArray()) { endOfFrame.Remove(a); a(); }
 			foreach (AsyncOperation op in operations.ToArray()) if (op.TryComplete()) operations.Remove(op);
+			// What a scene's scripts destroyed while it loaded goes before the next frame.
+			FlushDestroys();
 			Time.frameCount++;
+		}
+
+		internal static void FlushDestroys()
+		{
+			while (destroyQueue.Count > 0)
+			{
+				Object[] due = destroyQueue.ToArray();
+				destroyQueue.Clear();
+				foreach (Object o in due) o.DestroyNow();
+			}
 		}
 
 		public static void RunFrames(int n) { for (int i = 0; i < n; i++) RunFrame(); }

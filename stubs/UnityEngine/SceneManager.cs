@@ -71,6 +71,8 @@ namespace UnityEngine.SceneManagement
 			sceneLoaded?.Invoke(active, mode);
 			foreach (GameObject root in EngineHost.RootObjects().ToArray())
 				foreach (MonoBehaviour b in root.GetComponentsInChildren<MonoBehaviour>()) b.CallByName("OnLevelWasLoaded", index);
+			// The load's frame ends here: what its scripts destroyed goes before any Start.
+			if (!EngineHost.inFrame) EngineHost.FlushDestroys();
 		}
 
 		public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
