@@ -88,6 +88,8 @@ namespace UnityEngine
 						foreach (System.Reflection.FieldInfo f in t.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.DeclaredOnly))
 							if (!f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false) && f.GetValue(c) == null)
 							{
+								// A field hidden from the editor holds no reference in a scene file.
+								if (typeof(Object).IsAssignableFrom(f.FieldType) && f.IsDefined(typeof(HideInInspector), false)) continue;
 								object v = SceneValue(c, f.Name, f.FieldType, todo, 0);
 								if (v != null) f.SetValue(c, v);
 							}
