@@ -68,35 +68,44 @@ namespace UnityEngine
 		}
 
 		// Stand-in for scene data: gives every null public field of the components under root the
-		// value a scene file would: a field of a Component type a child object (named after the
-		// field) holding that component, or the scene root's component of that game type when one
-		// is there (or one on the way up the tree, so it never recurses for ever); a GameObject
-		// field a child object; art (a sprite, texture, material, clip...) a blank placeholder; a
-		// string ""; an array or list an empty one; a serializable class a new instance. The new children are filled too. Scripts of objects made here wake when
-		// the fill is over (when the scene loads, with the rest of the scene).
+		// value a scene file would: a field of a Component type of the game the component of that
+		// type the scene already holds (made by the start, or kept from an earlier scene, or one
+		// on the way up the tree, so it never recurses for ever), else a child object (named after
+		// the field) holding a new one; a field of an engine Component type, or a GameObject field,
+		// a child object; art (a sprite, texture, material, clip...) a blank placeholder; a string
+		// ""; an array or list an empty one; a serializable class a new instance. A field hidden
+		// from the editor gets no object. The new children are filled too. Scripts of objects made
+		// here wake when the fill is over (when a scene loads, with the rest of the scene).
 		public static void FillSerializedFields(GameObject root)
 		{
+			Fill(new[] { root });
+			if (suspendWake == 0 && root.activeInHierarchy) Wake(root);
+		}
+
+		static List<Component> sceneComponents;
+
+		internal static void Fill(GameObject[] roots)
+		{
+			sceneComponents = AllObjects().SelectMany(o => o.components).ToList();
 			suspendWake++;
 			try
 			{
-				Queue<Component> todo = new Queue<Component>(root.GetComponentsInChildren<Component>(true));
+				Queue<Component> todo = new Queue<Component>(roots.SelectMany(r => r.GetComponentsInChildren<Component>(true)));
 				while (todo.Count > 0)
 				{
 					Component c = todo.Dequeue();
 					if (c.destroyed || c is Transform) continue;
 					for (Type t = c.GetType(); t != null && t != typeof(Component); t = t.BaseType)
 						foreach (System.Reflection.FieldInfo f in t.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.DeclaredOnly))
-							if (!f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false) && f.GetValue(c) == null)
-							{
-								// A field hidden from the editor holds no reference in a scene file.
-								if (typeof(Object).IsAssignableFrom(f.FieldType) && f.IsDefined(typeof(HideInInspector), false)) continue;
-								object v = SceneValue(c, f.Name, f.FieldType, todo, 0);
-								if (v != null) f.SetValue(c, v);
-							}
+						{
+							if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false) || f.GetValue(c) != null) continue;
+							if (typeof(Object).IsAssignableFrom(f.FieldType) && f.IsDefined(typeof(HideInInspector), false)) continue;
+							object v = SceneValue(c, f.Name, f.FieldType, todo, 0);
+							if (v != null) f.SetValue(c, v);
+						}
 				}
 			}
-			finally { suspendWake--; }
-			if (suspendWake == 0 && root.activeInHierarchy) Wake(root);
+			finally { suspendWake--; sceneComponents = null; }
 		}
 
 		// A blank placeholder for a piece of art (sprite, texture, material, clip...).
@@ -129,14 +138,13 @@ namespace UnityEngine
 				return owner.GetType().Assembly != typeof(Object).Assembly ? Art(type, field) : null;
 			if (typeof(Component).IsAssignableFrom(type))
 			{
-				if (type.IsAbstract) return null;
 				if (type.Assembly != typeof(Object).Assembly)
 				{
-					// A script of the game: the scene's own one (on a root, or up the tree) if any.
-					Component existing = RootObjects().Select(r => r.GetComponent(type)).FirstOrDefault(x => x != null);
+					Component existing = sceneComponents.FirstOrDefault(x => x.GetType() == type && !x.destroyed) ?? sceneComponents.FirstOrDefault(x => type.IsInstanceOfType(x) && !x.destroyed);
 					for (Transform t = owner.transform; existing == null && t != null; t = t.parent) existing = t.gameObject.GetComponent(type);
 					if (existing != null) return existing;
 				}
+				if (type.IsAbstract) return null;
 				GameObject child = new GameObject(field);
 				child.transform.SetParent(owner.transform, false);
 				// A UI control as the editor makes it: with the image it shows.

@@ -64,7 +64,7 @@ namespace UnityEngine.SceneManagement
 			try
 			{
 				registered[index].Value();
-				foreach (GameObject root in EngineHost.RootObjects().Where(r => !before.Contains(r)).ToArray()) EngineHost.FillSerializedFields(root);
+				EngineHost.Fill(EngineHost.RootObjects().Where(r => !before.Contains(r)).ToArray());
 			}
 			finally { EngineHost.suspendWake--; }
 			foreach (GameObject root in EngineHost.RootObjects().Where(r => !before.Contains(r)).ToArray()) EngineHost.Wake(root);
