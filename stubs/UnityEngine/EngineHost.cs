@@ -73,8 +73,8 @@ namespace UnityEngine
 		// on the way up the tree, so it never recurses for ever), else a child object (named after
 		// the field) holding a new one; a field of an engine Component type, or a GameObject field,
 		// a child object; art (a sprite, texture, material, clip...) a blank placeholder; a string
-		// ""; an array or list an empty one; a serializable class a new instance. A field hidden
-		// from the editor gets no object. The new children are filled too. Scripts of objects made
+		// ""; an array or list an empty one; a serializable class a new instance; a layer mask
+		// that holds no layer every layer. A field hidden from the editor gets no object. The new children are filled too. Scripts of objects made
 		// here wake when the fill is over (when a scene loads, with the rest of the scene).
 		public static void FillSerializedFields(GameObject root)
 		{
@@ -98,7 +98,10 @@ namespace UnityEngine
 					for (Type t = c.GetType(); t != null && t != typeof(Component); t = t.BaseType)
 						foreach (System.Reflection.FieldInfo f in t.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.DeclaredOnly))
 						{
-							if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false) || f.GetValue(c) != null) continue;
+							if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false)) continue;
+							// A mask left at nothing is set to everything, as a picking mask in a scene is.
+							if (f.FieldType == typeof(LayerMask) && ((LayerMask)f.GetValue(c)).value == 0) f.SetValue(c, (LayerMask)(-1));
+							if (f.GetValue(c) != null) continue;
 							if (typeof(Object).IsAssignableFrom(f.FieldType) && f.IsDefined(typeof(HideInInspector), false)) continue;
 							object v = SceneValue(c, f.Name, f.FieldType, todo, 0);
 							if (v != null) f.SetValue(c, v);
