@@ -13,8 +13,10 @@ namespace UnityEngine
 		static readonly HashSet<int> buttons = new HashSet<int>();
 		static float axisX, axisY;
 
-		// The object the mouse is over (what a raycast from the mouse hits), set by PointAt.
+		// The object the mouse is over (what a raycast from the mouse hits) and the point hit on
+		// it (its position unless given), set by PointAt.
 		internal static GameObject pointedAt;
+		internal static Vector3? pointedPoint;
 
 		public static Vector3 mousePosition = new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
 		public static Vector2 mouseScrollDelta { get; private set; }
@@ -27,7 +29,7 @@ namespace UnityEngine
 		// Mouse movement for the next frame, as the "Mouse X"/"Mouse Y" axes read it.
 		public static void Move(float x, float y) { axisX = x; axisY = y; }
 		// Puts the mouse over an object: raycasts and the UI's pointer checks find it.
-		public static void PointAt(GameObject target) { pointedAt = target; }
+		public static void PointAt(GameObject target, Vector3? point = null) { pointedAt = target; pointedPoint = point; }
 
 		internal static void EndFrame()
 		{

@@ -60,7 +60,8 @@ namespace UnityEngine
 			if (go == null || !go.activeInHierarchy || (layerMask & (1 << go.layer)) == 0) yield break;
 			Collider c = go.GetComponents<Collider>().FirstOrDefault(x => x.enabled);
 			if (c == null) yield break;
-			yield return new RaycastHit { collider = c, point = go.transform.position, distance = Vector3.Distance(ray.origin, go.transform.position) };
+			Vector3 p = Input.pointedPoint ?? go.transform.position;
+			yield return new RaycastHit { collider = c, point = p, distance = Vector3.Distance(ray.origin, p) };
 		}
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray, out hitInfo, float.PositiveInfinity); }
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
