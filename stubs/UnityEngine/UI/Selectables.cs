@@ -44,48 +44,22 @@ namespace UnityEngine.UI
 	{
 		public class ToggleEvent : UnityEvent<bool> { }
 		public ToggleEvent onValueChanged = new ToggleEvent();
-		ToggleGroup _group;
-		public ToggleGroup group
-		{
-			get { return _group; }
-			set
-			{
-				if (_group != null) _group.toggles.Remove(this);
-				_group = value;
-				if (value != null && isActiveAndEnabled && !value.toggles.Contains(this)) value.toggles.Add(this);
-			}
-		}
 		bool _isOn;
-		// Setting the value fires onValueChanged when it changes; a toggle turned on turns the
-		// others of its group off.
+		// Setting the value fires onValueChanged when it changes.
 		public bool isOn
 		{
 			get { return _isOn; }
 			set
 			{
 				if (_isOn == value) return;
-				// The last toggle on in a group that may not be all off stays on.
-				if (!value && _group != null && !_group.allowSwitchOff && isActiveAndEnabled && !_group.toggles.Exists(t => t != this && t.isOn)) return;
 				_isOn = value;
-				if (value && group != null)
-					foreach (Toggle t in group.toggles.ToArray()) if (t != this && t.isOn) t.isOn = false;
 				onValueChanged.Invoke(value);
 			}
 		}
 		public virtual void OnPointerClick(PointerEventData eventData)
 		{
-			if (!isActiveAndEnabled || !IsInteractable()) return;
-			if (_isOn && group != null && !group.allowSwitchOff) return;
-			isOn = !isOn;
+			if (isActiveAndEnabled && IsInteractable()) isOn = !isOn;
 		}
-		void OnEnable() { if (_group != null && !_group.toggles.Contains(this)) _group.toggles.Add(this); }
-		void OnDisable() { if (_group != null) _group.toggles.Remove(this); }
-	}
-
-	public class ToggleGroup : UIBehaviour
-	{
-		internal readonly List<Toggle> toggles = new List<Toggle>();
-		public bool allowSwitchOff;
 	}
 
 	public class Dropdown : Selectable, IPointerClickHandler
@@ -94,10 +68,7 @@ namespace UnityEngine.UI
 		public class OptionData
 		{
 			public string text;
-			public Sprite image;
-			public OptionData() { }
 			public OptionData(string text) { this.text = text; }
-			public OptionData(string text, Sprite image) { this.text = text; this.image = image; }
 		}
 		public class DropdownEvent : UnityEvent<int> { }
 
@@ -210,10 +181,6 @@ namespace UnityEngine.UI
 		}
 	}
 
-	public class Scrollbar : Selectable
-	{
-		public float value;
-	}
 
 	[RequireComponent(typeof(RectTransform))]
 	public class ScrollRect : UIBehaviour
