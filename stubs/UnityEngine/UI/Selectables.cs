@@ -68,6 +68,7 @@ namespace UnityEngine.UI
 		public class OptionData
 		{
 			public string text;
+			public Sprite image;
 			public OptionData(string text) { this.text = text; }
 		}
 		public class DropdownEvent : UnityEvent<int> { }
