@@ -27,7 +27,6 @@ namespace UnityEngine
 	{
 		public string functionName;
 		public string stringParameter;
-		public float time;
 	}
 
 	public struct AnimatorClipInfo

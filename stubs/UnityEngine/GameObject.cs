@@ -16,8 +16,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public int layer;
 
-		public GameObject() : this("New Game Object") { }
-		public GameObject(string name) : this(name, null) { }
 		public GameObject(string name, params Type[] components) : this(name, typeof(Transform), false)
 		{
 			if (components != null)
@@ -98,7 +96,6 @@ namespace UnityEngine
 
 		public static GameObject Find(string name) { return EngineHost.Find(name); }
 		public static GameObject[] FindGameObjectsWithTag(string tag) { return EngineHost.AllObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray(); }
-		public bool CompareTag(string t) { return tag == t; }
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null); }
 		public void SendMessage(string methodName, object value)
