@@ -176,8 +176,7 @@ namespace UnityEngine
 			{
 				if (c.waiting is Coroutine inner && !inner.done) return;
 				if (c.waiting is IEnumerator custom && custom.MoveNext()) return;
-				if (c.waiting is WaitForSecondsRealtime && Time.unscaledTime < c.waitUntil) return;
-				if (c.waiting is WaitForSeconds && !(c.waiting is WaitForSecondsRealtime) && Time.time < c.waitUntil) return;
+				if (c.waiting is WaitForSeconds && Time.time < c.waitUntil) return;
 				c.waiting = null;
 				if (c.stack.Count == 0) { c.done = true; c.owner.coroutines.Remove(c); return; }
 				IEnumerator top = c.stack.Peek();
@@ -189,7 +188,7 @@ namespace UnityEngine
 				if (y is CustomYieldInstruction cy) { c.waiting = cy; if (cy.keepWaiting) return; c.waiting = null; continue; }
 				if (y is IEnumerator nested) { c.stack.Push(nested); continue; }
 				if (y is Coroutine co) { c.waiting = co; if (!co.done) return; continue; }
-				if (y is WaitForSeconds w) { c.waiting = w; c.waitUntil = (w is WaitForSecondsRealtime ? Time.unscaledTime : Time.time) + w.seconds; return; }
+				if (y is WaitForSeconds w) { c.waiting = w; c.waitUntil = Time.time + w.seconds; return; }
 				c.resumeFrame = inFrame ? Time.frameCount + 1 : Time.frameCount;
 				return; // null, a frame wait or anything else: resume next frame
 			}

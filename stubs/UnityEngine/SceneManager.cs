@@ -4,8 +4,8 @@
 // Loading a scene: the objects of the old scene (but those kept by DontDestroyOnLoad) are
 // destroyed; the registered code creates the new roots while the engine holds back Awake and
 // OnEnable; EngineHost.FillSerializedFields then fills each new root's null serialized fields the
-// way a scene file would; only then do the new objects wake (Awake, OnEnable), and sceneLoaded
-// and OnLevelWasLoaded follow. Start runs in the next frame. As in the engine, a load asked for
+// way a scene file would; only then do the new objects wake (Awake, OnEnable), and
+// OnLevelWasLoaded follows. Start runs in the next frame. As in the engine, a load asked for
 // while a frame runs happens at the end of that frame; LoadSceneAsync's load happens at the end
 // of the frame (of the next one when it is asked for between frames).
 using System;
@@ -20,14 +20,10 @@ namespace UnityEngine.SceneManagement
 		public int buildIndex { get; internal set; }
 	}
 
-	public enum LoadSceneMode { Single, Additive }
-
 	public static class SceneManager
 	{
 		static readonly List<KeyValuePair<string, Action>> registered = new List<KeyValuePair<string, Action>>();
 		static Scene active = new Scene { name = "", buildIndex = -1 };
-
-		public static event Action<Scene, LoadSceneMode> sceneLoaded;
 
 		// The start tells the engine which root objects a scene holds.
 		public static void Register(string sceneName, Action createRootObjects)
@@ -44,19 +40,17 @@ namespace UnityEngine.SceneManagement
 		}
 
 		public static void LoadScene(int index) { LoadScene(registered[index].Key); }
-		public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
-		public static void LoadScene(string sceneName, LoadSceneMode mode)
+		public static void LoadScene(string sceneName)
 		{
-			if (EngineHost.inFrame) EngineHost.AtEndOfFrame(() => Load(sceneName, mode));
-			else Load(sceneName, mode);
+			if (EngineHost.inFrame) EngineHost.AtEndOfFrame(() => Load(sceneName));
+			else Load(sceneName);
 		}
 
-		static void Load(string sceneName, LoadSceneMode mode)
+		static void Load(string sceneName)
 		{
 			int index = registered.FindIndex(r => r.Key == sceneName);
 			if (index < 0) { Debug.LogError("Scene '" + sceneName + "' couldn't be loaded because it has not been added to the build settings"); return; }
-			if (mode == LoadSceneMode.Single)
-				foreach (GameObject root in EngineHost.RootObjects().Where(o => !o.dontDestroyOnLoad).ToArray()) root.DestroyNow();
+			foreach (GameObject root in EngineHost.RootObjects().Where(o => !o.dontDestroyOnLoad).ToArray()) root.DestroyNow();
 			active = new Scene { name = sceneName, buildIndex = index };
 			Time.levelLoadTime = Time.time;
 			HashSet<GameObject> before = new HashSet<GameObject>(EngineHost.RootObjects());
@@ -68,17 +62,15 @@ namespace UnityEngine.SceneManagement
 			}
 			finally { EngineHost.suspendWake--; }
 			foreach (GameObject root in EngineHost.RootObjects().Where(r => !before.Contains(r)).ToArray()) EngineHost.Wake(root);
-			sceneLoaded?.Invoke(active, mode);
 			foreach (GameObject root in EngineHost.RootObjects().ToArray())
 				foreach (MonoBehaviour b in root.GetComponentsInChildren<MonoBehaviour>()) b.CallByName("OnLevelWasLoaded", index);
 			// The load's frame ends here: what its scripts destroyed goes before any Start.
 			if (!EngineHost.inFrame) EngineHost.FlushDestroys();
 		}
 
-		public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
-		public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
+		public static AsyncOperation LoadSceneAsync(string sceneName)
 		{
-			AsyncOperation op = new AsyncOperation(() => Load(sceneName, mode));
+			AsyncOperation op = new AsyncOperation(() => Load(sceneName));
 			EngineHost.AddOperation(op);
 			return op;
 		}
