@@ -6,19 +6,17 @@ namespace UnityEngine
 	{
 		public static float timeScale = 1f;
 		public static float time { get; private set; }
-		public static float unscaledTime { get; private set; }
 		public static float deltaTime { get; private set; }
-		public static float unscaledDeltaTime { get; private set; }
-		public static float realtimeSinceStartup { get { return unscaledTime; } }
+		// Real time is frame time not scaled by timeScale.
+		public static float realtimeSinceStartup { get; private set; }
 		public static float timeSinceLevelLoad { get { return time - levelLoadTime; } }
 		public static float fixedDeltaTime = 0.02f;
-		public static int frameCount;
+		internal static int frameCount;
 		internal static float levelLoadTime;
 
 		internal static void Advance(float seconds)
 		{
-			unscaledDeltaTime = seconds;
-			unscaledTime += seconds;
+			realtimeSinceStartup += seconds;
 			deltaTime = seconds * timeScale;
 			time += deltaTime;
 		}
