@@ -2,8 +2,12 @@
 // asset here, so the Animator keeps its parameters and a current state per layer: Play sets the
 // state; a trigger moves to the state of the trigger's name (the controllers name their states
 // after the triggers that lead to them); a state's tag is its name; the entry state is "idle".
-// A state lasts one second of normalized time and no transition takes time.
+// No transition takes time. A state plays the controller's clip of its name when there is one
+// (the start may give an animator a controller with clips): it lasts the clip's length (else one
+// second) and the clip's animation events call their functions on the object's scripts when the
+// state's time passes them, as in the engine.
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -27,6 +31,7 @@ namespace UnityEngine
 	{
 		public string functionName;
 		public string stringParameter;
+		public float time;
 	}
 
 	public struct AnimatorClipInfo
@@ -37,14 +42,15 @@ namespace UnityEngine
 	public struct AnimatorStateInfo
 	{
 		internal string name;
-		internal float startTime, speed, offset;
+		internal float startTime, speed, offset, length;
+		internal AnimationClip clip;
 		// A state played by its path ("Base Layer.Cloth.idle") is also known by its last name.
 		string shortName { get { return name.Substring(name.LastIndexOf('.') + 1); } }
 		public int fullPathHash { get { return Animator.StringToHash(name); } }
 		public int shortNameHash { get { return Animator.StringToHash(shortName); } }
 		public bool IsName(string n) { return n == name || n == shortName || name.EndsWith("." + n) || n.EndsWith("." + shortName); }
 		public bool IsTag(string tag) { return tag == shortName; }
-		public float normalizedTime { get { return offset + (Time.time - startTime) * speed; } }
+		public float normalizedTime { get { return offset + (Time.time - startTime) * speed / length; } }
 	}
 
 	// The base of the scripts that a controller's states run; with no controller they are not called.
@@ -60,6 +66,8 @@ namespace UnityEngine
 		readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
 		readonly Dictionary<int, AnimatorStateInfo> states = new Dictionary<int, AnimatorStateInfo>();
 		readonly Dictionary<int, string> names = new Dictionary<int, string>();
+		// How many of the current clip's events each layer has fired.
+		readonly Dictionary<int, int> fired = new Dictionary<int, int>();
 
 		public float speed = 1f;
 		public AnimatorCullingMode cullingMode;
@@ -84,7 +92,30 @@ namespace UnityEngine
 		{
 			names[StringToHash(stateName)] = stateName;
 			if (layer < 0) layer = 0;
-			states[layer] = new AnimatorStateInfo { name = stateName, speed = speed, startTime = Time.time, offset = normalizedTime };
+			string shortName = stateName.Substring(stateName.LastIndexOf('.') + 1);
+			AnimationClip clip = runtimeAnimatorController?.animationClips.FirstOrDefault(c => c != null && (c.name == stateName || c.name == shortName));
+			float length = clip != null && clip.length > 0f ? clip.length : 1f;
+			states[layer] = new AnimatorStateInfo { name = stateName, speed = speed, startTime = Time.time, offset = normalizedTime, length = length, clip = clip };
+			fired[layer] = clip == null ? 0 : clip.events.Count(e => e.time < normalizedTime * length);
+		}
+
+		// Called by the frame loop after Update: fires the events the states' time has passed.
+		internal void FireEvents()
+		{
+			foreach (int layer in states.Keys.ToArray())
+			{
+				AnimatorStateInfo s = states[layer];
+				if (s.clip == null) continue;
+				AnimationEvent[] events = s.clip.events.OrderBy(e => e.time).ToArray();
+				float elapsed = s.normalizedTime * s.length;
+				while (fired[layer] < events.Length && events[fired[layer]].time <= elapsed)
+				{
+					AnimationEvent e = events[fired[layer]++];
+					foreach (MonoBehaviour mb in gameObject.GetComponents<MonoBehaviour>()) mb.CallEvent(e.functionName, e.stringParameter);
+					// An event that plays another state ends this one's events.
+					if (destroyed || !states.TryGetValue(layer, out AnimatorStateInfo now) || now.startTime != s.startTime || now.name != s.name) break;
+				}
+			}
 		}
 		public void Play(int stateNameHash, int layer, float normalizedTime) { Play(NameOf(stateNameHash), layer, normalizedTime); }
 		// With no controller asset every state the code names can be played.
@@ -98,7 +129,8 @@ namespace UnityEngine
 		public bool IsInTransition(int layerIndex) { return false; }
 		public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex)
 		{
-			return new[] { new AnimatorClipInfo { clip = new AnimationClip { name = GetCurrentAnimatorStateInfo(layerIndex).name } } };
+			AnimatorStateInfo s = GetCurrentAnimatorStateInfo(layerIndex);
+			return new[] { new AnimatorClipInfo { clip = s.clip ?? new AnimationClip { name = s.name } } };
 		}
 		public AnimatorClipInfo[] GetNextAnimatorClipInfo(int layerIndex) { return new AnimatorClipInfo[0]; }
 
@@ -117,7 +149,7 @@ namespace UnityEngine
 			foreach (int layer in new List<int>(states.Keys))
 			{
 				AnimatorStateInfo s = states[layer];
-				s.offset += deltaTime * s.speed;
+				s.offset += deltaTime * s.speed / s.length;
 				states[layer] = s;
 			}
 		}

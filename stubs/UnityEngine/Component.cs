@@ -139,6 +139,16 @@ namespace UnityEngine
 			return true;
 		}
 
+		// An animation event: the method gets the event's string, or its type's default value.
+		internal void CallEvent(string method, string stringParameter)
+		{
+			MethodInfo m = Message(GetType(), method);
+			if (m == null) return;
+			ParameterInfo[] ps = m.GetParameters();
+			object arg = ps.Length == 0 ? null : ps[0].ParameterType == typeof(string) ? stringParameter : ps[0].ParameterType.IsValueType ? Activator.CreateInstance(ps[0].ParameterType) : null;
+			CallByName(method, arg);
+		}
+
 		internal void CallAwake() { if (awoken) return; awoken = true; CallByName("Awake"); }
 		internal override void CallEnable() { if (awoken) CallByName("OnEnable"); }
 		internal override void CallDisable() { CallByName("OnDisable"); }

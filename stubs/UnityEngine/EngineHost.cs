@@ -232,6 +232,8 @@ namespace UnityEngine
 						b.CallByName(inv.Key);
 					}
 				}
+				foreach (GameObject o in objects.ToArray().Where(o => !o.destroyed && o.activeInHierarchy))
+					foreach (Animator a in o.GetComponents<Animator>()) if (a.enabled && !a.destroyed) a.FireEvents();
 				foreach (MonoBehaviour b in LiveBehaviours()) if (b.started && !b.destroyed && b.isActiveAndEnabled) b.CallByName("LateUpdate");
 				Input.EndFrame();
 				foreach (var td in timedDestroy.Where(t => t.Value <= Time.time).ToArray()) { timedDestroy.Remove(td); destroyQueue.Add(td.Key); }
