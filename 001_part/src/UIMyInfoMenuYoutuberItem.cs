@@ -15,7 +15,7 @@ public class UIMyInfoMenuYoutuberItem : MonoBehaviour {
   public Color oddColor;
   public Color evenColor;
   public delegate void delgate_OnClick(YoutuberController _youtuber);
-  delegate_OnClick callback;
+  delgate_OnClick callback;
   YoutuberController _youtuber;
   public long yid = -1;
 
