@@ -974,7 +974,7 @@ public class PlayerStateManager : MonoBehaviour, IPausable {
                 if(vidMaker == null) {
                     continue;
                 }
-                if(vidMaker.status == VideoMaker.EState.Waiting) {
+                if(vidMaker.status == VideoMaker.EState.Thinking) {
                     return;
                 }
             }
@@ -1454,7 +1454,7 @@ public class PlayerStateManager : MonoBehaviour, IPausable {
             this.currentOrderQueue = order;
         }
 
-        if(videoMaker.status == VideoMaker.EState.Waiting) {
+        if(videoMaker.status == VideoMaker.EState.Thinking) {
             PlayerCreateVideoHelper.GoThink(this);
         } else
         if(videoMaker.status == VideoMaker.EState.Recording) {

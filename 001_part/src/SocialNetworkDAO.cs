@@ -181,7 +181,7 @@ public class SocialNetworkDAO
         var youtuber = Game.instance.GetEngine().youtuber;
         var message = string.Empty;
 
-        if( _channelType == ChannelDAO.ChannelType.Twitch)
+        if( _channelType == ChannelDAO.ChannelType.Gaming)
         {
             if (subject == ESubject.MyChannel)
             {

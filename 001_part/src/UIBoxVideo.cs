@@ -51,7 +51,7 @@ public class UIBoxVideo : MonoBehaviour {
         thumbsdown.text = LocaleManager.formatNumberShort(video.Dislikes, 0);
 
         // The card can only be clicked while the video has a strike.
-        if( video.Status != DAOData.EVideoStatus.WithStrike) {
+        if( video.Strike <= 0) {
             buttonVideo.interactable = false;
         } else {
             buttonVideo.interactable = true;
@@ -60,7 +60,7 @@ public class UIBoxVideo : MonoBehaviour {
         // Maps the value linearly from the range [oldMin, max] given by GetMaxForNum onto 0..1.
         // For example, with oldMin 1000, max 10000 and 5500 views, the fill is 0.5.
         float oldMin = 0;
-        float max = Utils.GetMaxForNum(video.Views, ref oldMin);
+        float max = Utils.GetMaxForNum(video.Views, out oldMin);
         float valor = 1f / (max - oldMin);
         float offset = -valor * oldMin;
         float newValue = valor * video.Views + offset;
@@ -68,14 +68,14 @@ public class UIBoxVideo : MonoBehaviour {
         fillViews.fillAmount = newValue;
 
         oldMin = 0;
-        max = Utils.GetMaxForNum(video.Subscribers, ref oldMin);
+        max = Utils.GetMaxForNum(video.Subscribers, out oldMin);
         valor = 1f / (max - oldMin);
         offset = -valor * oldMin;
         newValue = valor * video.Subscribers + offset;
         fillSubs.fillAmount = newValue;
 
         oldMin = 0;
-        max = Utils.GetMaxForNum(_money, ref oldMin);
+        max = Utils.GetMaxForNum(_money, out oldMin);
         valor = 1f / (max - oldMin);
         offset = -valor * oldMin;
         newValue = valor * _money + offset;

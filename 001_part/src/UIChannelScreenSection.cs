@@ -489,7 +489,7 @@ public class UIChannelScreenSectionRanking : UIChannelScreenSection {
 	
 	public override void FillData(Channel _channel)
 	{
-		long current_day = Engine.Get ().current_day;
+		long current_day = (long)Engine.Get ().current_day;
 		// Rebuilds at most once per game day unless force_update is set, for example after a
 		// rename.
 		if (current_day != last_day_update || force_update) {
@@ -558,7 +558,7 @@ public class UIChannelScreenSectionStats : UIChannelScreenSection
 
 	public override void FillData(Channel _channel)
 	{		
-		long current_day = Engine.Get ().current_day;
+		long current_day = (long)Engine.Get ().current_day;
 		if (current_day != last_day_update || force_update) {
 			channel = _channel;
 

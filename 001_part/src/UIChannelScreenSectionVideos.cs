@@ -45,7 +45,7 @@ public class UIChannelScreenSectionVideos : UIChannelScreenSection
     /// </summary>
     public override void FillData(Channel _channel)
     {
-        var current = Engine.Get().current_day;
+        var current = (long)Engine.Get().current_day;
         if (last_day_update != current || force_update)
         {
             this.channel = _channel;

@@ -390,9 +390,9 @@ public class UIGameBoxVideo : MonoBehaviour
         
 		// Each Max value is used only through its ref argument, which fills the matching
 		// absoluteMax.
-		float maxMoney = Utils.GetMaxForNum((float)video.data.Money, ref absoluteMaxIncome);
-		float maxSubscribers = Utils.GetMaxForNum(video.data.Subscribers, ref absoluteMaxSubscribers);
-		float maxViews = Utils.GetMaxForNum((float)video.data.Views, ref absoluteMaxViews);
+		float maxMoney = Utils.GetMaxForNum((float)video.data.Money, out absoluteMaxIncome);
+		float maxSubscribers = Utils.GetMaxForNum(video.data.Subscribers, out absoluteMaxSubscribers);
+		float maxViews = Utils.GetMaxForNum((float)video.data.Views, out absoluteMaxViews);
 		
 		textNSubscribers.text = LocaleManager.formatNumberShortDigits ((float)video.data.Subscribers, 0, 5);
 		textNViews.text = LocaleManager.formatNumberShortDigits ((float)video.data.Views, 0, 5);

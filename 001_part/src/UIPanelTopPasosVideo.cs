@@ -226,7 +226,7 @@ public class UIPanelTopPasosVideo : MonoBehaviour {
 		} else if (type == VideoMaker.VideoType.Interview) {
 			imageVideo.sprite = spriteInterview;
 			imageVideo.enabled = true;
-		} else if (chType == ChannelDAO.ChannelType.Games) {
+		} else if (chType == ChannelDAO.ChannelType.Gaming) {
 			if(game != null) {
 				
 				CaratulaGenerator.Instance.GetCaratulaForGame(game, null, delegate(Texture tex, System.Object dat)

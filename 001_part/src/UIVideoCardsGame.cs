@@ -468,7 +468,7 @@ public class UIVideoCardsGame : UIGenericScreen
         situation_object.transform.SetParent(situationsContainer, false);
         UISituationBox situation = situation_object.GetComponent<UISituationBox>();
 
-		if (videoMaker.channelType==VideoMaker.ChannelType.Gaming && this.videoMaker.vTypeDAO.Channel_type != -1 )
+		if (videoMaker.channelType==ChannelDAO.ChannelType.Gaming && this.videoMaker.vTypeDAO.Channel_type != -1 )
 		{
 			situation.Fill(this.videoMaker.game.Id_genre - 1, sit);
 		}
@@ -655,7 +655,7 @@ public class UIVideoCardsGame : UIGenericScreen
 		long i1 = 0;
 		long i2 = 0;
 
-		clipBox.IncrementValuesMatch(n, out i1, out i2);
+		clipBox.IncrementValuesMatch(n, ref i1, ref i2);
 
 		updateScores((int)i1, (int)i2);
 	}
@@ -664,7 +664,7 @@ public class UIVideoCardsGame : UIGenericScreen
 		long i1 = 0;
 		long i2 = 0;
 
-        clipBox.IncrementSkillMultiplier(out i1, out i2);
+        clipBox.IncrementSkillMultiplier(ref i1, ref i2);
 
 		updateScores((int)i1, (int)i2);
 	}

@@ -102,9 +102,9 @@ public class UIVideoResult : UIGenericScreen
 
 		this.video = videoMaker.data;
 
-		this.youtuber = YoutuberDAO.GetYoutuberController((int)videoMaker.data.Data.Id_youtuber);
+		this.youtuber = YoutuberDAO.GetYoutuberController((int)videoMaker.data.Id_youtuber);
 
-		YoutuberController youtuber = YoutuberDAO.GetYoutuberController((int)this.video.Data.Id_youtuber);
+		YoutuberController youtuber = YoutuberDAO.GetYoutuberController((int)this.video.Id_youtuber);
 
 		VideoCaratulaGenerator.Instance.GetCaratulaForVideo(youtuber, this.video, this, delegate(Texture tex, System.Object data)
 		{
@@ -113,20 +113,20 @@ public class UIVideoResult : UIGenericScreen
 		}
 		);
 
-		titulo.text = this.video.Data.Title;
+		titulo.text = this.video.Title;
 		// Long titles keep the first 30 and last 3 characters. Example: a 40-character title shows
 		// characters 0-29, then "... ", then characters 37-39.
-		if(this.video.Data.Title.Length >= 35)
+		if(this.video.Title.Length >= 35)
 		{
-			titulo.text = this.video.Data.Title.Substring(0, 30);
+			titulo.text = this.video.Title.Substring(0, 30);
 			titulo.text += "... ";
-			titulo.text += this.video.Data.Title.Substring(this.video.Data.Title.Length - 3);
+			titulo.text += this.video.Title.Substring(this.video.Title.Length - 3);
 		}
 
-		creatividadValue = (int)this.video.Data.Total_score_contents;
-		grabacionValue = (int)this.video.Data.Total_score_quality;
-		edicionValue = (int)this.video.Data.Total_score_edition;
-		motivacionReal = (int)this.video.Data.Interest;
+		creatividadValue = (int)this.video.Total_score_contents;
+		grabacionValue = (int)this.video.Total_score_quality;
+		edicionValue = (int)this.video.Total_score_edition;
+		motivacionReal = (int)this.video.Interest;
 		motivacionValue  = motivacionReal;
 		motivacionValue2 = (int)videoMaker.getFriendInterest();
 
@@ -315,7 +315,7 @@ public class UIVideoResult : UIGenericScreen
 		StartCoroutine(UpgradeBarAsync(postpo, postpNum, postpoBar1, postpoBar2, postpoValue, effectDuration, levelupPostpoAnimator));
 
 
-		int strikes = ChannelDAO.GetStrikedVideos(video.Data.Id_channel).Count;
+		int strikes = ChannelDAO.GetStrikedVideos(video.Id_channel).Count;
 		// Publish is shown either way; three or more struck videos only add the penalty help.
 		if(strikes >= 3)
 		{
@@ -441,28 +441,28 @@ public class UIVideoResult : UIGenericScreen
 		videoMaker.NextStep();
 
 		// Automatic videos are flagged to publish as soon as possible, and the flag is saved.
-		if(videoMaker.data.Data.Automatic == 1)
+		if(videoMaker.data.Automatic == 1)
 		{
-			videoMaker.data.Data.Publish_asap = 1;
+			videoMaker.data.Publish_asap = 1;
 			videoMaker.Save();
 		}
 
-		Game.instance.GetEngine().OnVideoStateChanged((int)this.video.Data.Id_youtuber);
+		Game.instance.GetEngine().OnVideoStateChanged((int)this.video.Id_youtuber);
 
 		Game.instance.GetEngine().tutorial.CompleteObjective(TutorialState.EObjective.Publicar);
 
 		// An Id_youtuber of 0 or the player's own ID means the video isn't a collaborator's, so no
 		// relation changes. Publishing raises the relation; closing lowers it.
-		if(this.video.Data.Id_youtuber != 0 && this.video.Data.Id_youtuber != Engine.Get().youtuber.GetID())
+		if(this.video.Id_youtuber != 0 && this.video.Id_youtuber != Engine.Get().youtuber.GetID())
 		{
-			Engine.Get().collaborators.UpgradeCollaboratorRelation(this.video.Data.Id_youtuber);
+			Engine.Get().collaborators.UpgradeCollaboratorRelation(this.video.Id_youtuber);
 		}
 
 		// The screen closes before in-progress videos are removed; Out also stops the running
 		// animation coroutines.
 		Engine.Get().pendingWorkingVideoMaker = null;
 		this.Out();
-		Engine.Get().RemoveAllVideosInProgress(videoMaker.data.Data.Id_youtuber);
+		Engine.Get().RemoveAllVideosInProgress(videoMaker.data.Id_youtuber);
 
 		Game.instance.GetEngine().miniHistorias.CheckKeyPoint(MiniHistorias.KeyPoint.PublicarVideo);
 
@@ -475,12 +475,12 @@ public class UIVideoResult : UIGenericScreen
 
 	public void OnButtonClose()
 	{
-		if(this.video.Data.Id_youtuber != 0 && this.video.Data.Id_youtuber != Engine.Get().youtuber.GetID())
+		if(this.video.Id_youtuber != 0 && this.video.Id_youtuber != Engine.Get().youtuber.GetID())
 		{
-			Engine.Get().collaborators.DecreaseCollaboratorRelation(this.video.Data.Id_youtuber);
+			Engine.Get().collaborators.DecreaseCollaboratorRelation(this.video.Id_youtuber);
 		}
 
-		Engine.Get().CancelCurrentWorkingVideo(video.Data.Id_youtuber);
+		Engine.Get().CancelCurrentWorkingVideo(video.Id_youtuber);
 		Out();
 	}
 
