@@ -18,7 +18,9 @@ public class FoodData
         ESPAGUETIS = 8,
         PIZZA = 9,
         BREAD = 10,
-        WATER = 11
+        WATER = 11,
+        PARACHUTE = 12,
+        RED_BULL = 13
     }
     
     public TYPE type;

@@ -633,7 +633,7 @@ public class GamingGameLibraryDAO
     /// Returns null for mobile platforms. The game is announced now, launches GameLaunchDelay days
     /// later, and has a far-off retire date so only the retirement rules end it.
     /// </summary>
-    public static Gaming_game GenerateNewRandomgame(Gaming_platform cons, float current_date, Gaming_genres genres, int savegame, bool is_console_launch)
+    public static Gaming_game GenerateNewRandomgame(Gaming_platform cons, float current_date, Gaming_genres genres, int savegame, bool is_console_launch = false)
     {
 		if(GamingPlatformDAO.IsMobilePlatform(cons))
 			return null;

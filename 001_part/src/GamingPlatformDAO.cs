@@ -306,7 +306,7 @@ public static class GamingPlatformDAO
 			DAO.Gaming_platforms_owned newGameOwned = new DAO.Gaming_platforms_owned ();
 			
 			newGameOwned.Id_savegame = Engine.GetSavegame();
-			newGameOwned.Purchasestate = (long)StoreDAO.PuchaseState.InTransit;
+			newGameOwned.Purchasestate = (long)StoreDAO.PuchaseState.Delivering;
 			newGameOwned.Id_platform = platform;
 			newGameOwned.Id_group = group;
 			newGameOwned.Save ();

@@ -411,7 +411,7 @@ public class PlayerComputerUseState : BasePlayerState
 
                     if (m != null)
                     {
-                        m.ActivateUI(TMonitor.UIType.Shop);
+                        m.ActivateUI(TMonitor.UIType.Shop, null);
 
                     }
                     // Opening the shop finishes the food-shop or shop tutorial objective and moves

@@ -60,7 +60,7 @@ public class PlayerMobileState : BasePlayerState {
 
     public override void OnUpdate(){
 		AnimatorStateInfo currentState = manager.root_animator_player.GetCurrentAnimatorStateInfo(0);
-        UIMobileDevice mobile = (UIMobileDevice)UIController.instance.popups[UIController.EPopup.Mobile];
+        UIMobileDevice mobile = (UIMobileDevice)UIController.instance.popups[(int)UIController.EPopup.Mobile];
         if (manager.currentAction == EPlayerActions.PA_Mobile)
         {
             // Waits for the exact no-arm idle clip to play outside a transition, so the UI does

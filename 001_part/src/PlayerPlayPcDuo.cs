@@ -129,7 +129,7 @@ public class PlayerPlayPcDuo : BasePlayerState
 		// not cover play.
 		if(manager.youtuberID == Engine.Get().youtuber.GetID()
 		   || (workingVideo != null && workingVideo.data.Automatic == 0)){
-			if(UIController.instance.popups[UIController.EPopup.GenericPopup].gameObject.activeInHierarchy){
+			if(UIController.instance.popups[(int)UIController.EPopup.GenericPopup].gameObject.activeInHierarchy){
 				UIController.instance.HideActiveScreen(false);
 			}
 		}

@@ -95,7 +95,7 @@ public class PlayerSoundManager : MonoBehaviour {
 
 		AudioLoader iloader = AudioLoader.instance;
 		bool isMainChar = false;
-		string name = iloader.findByAnimationName (animationName, out isMainChar);
+		string name = iloader.findByAnimationName (animationName, ref isMainChar);
 
 		if (name != null) {
 
@@ -181,7 +181,7 @@ public class PlayerSoundManager : MonoBehaviour {
 		
 		AudioSource audioSource;
 		
-		AudioClip clip = iloader.GiveMeVoiceClip (name, out audioFileName, out volume, out loop, current_sex, current_voice, isMainChar);
+		AudioClip clip = iloader.GiveMeVoiceClip (name, ref audioFileName, ref volume, ref loop, current_sex, current_voice, isMainChar);
 		
 		lastPlayedClip = audioFileName;
 		

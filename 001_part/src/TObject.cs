@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using DAO;
-using DAOData;
 using System.Linq;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

@@ -44,7 +44,7 @@ public class UIClothHoverAttribute : MonoBehaviour
 			// Values without a branch keep whatever sprite the row last showed; None hides the
 			// icon instead.
 			ClothDAO.Dresscode res = (ClothDAO.Dresscode)increase;
-			 if (res == ClothDAO.Dresscode.None) {
+			 if (res == ClothDAO.Dresscode.Nada) {
 				imageIcon.enabled = false;
 			}else if (res == ClothDAO.Dresscode.Informal) {
 				imageIcon.sprite = spriteDresscodesIcons[3];
@@ -70,7 +70,7 @@ public class UIClothHoverAttribute : MonoBehaviour
 
 			// Every costume colour from Chef onward reuses the same sprite at index 1.
 			ClothDAO.DresscodeColor res = (ClothDAO.DresscodeColor)increase;
-			if (res == ClothDAO.DresscodeColor.None) {
+			if (res == ClothDAO.DresscodeColor.Nada) {
 				imageIcon.enabled = false;
 			}else if (res == ClothDAO.DresscodeColor.Blanco) {
 				imageIcon.sprite = spriteDresscodesIcons[0];

@@ -93,7 +93,7 @@ public class UIFoodScreen : UIGenericScreen, IScrollable {
             newBoxItem.btn.interactable = true;
         }
 
-        if (Game.instance.GetEngine().tutorial.istutorialActive && data.Type != (long)FoodData.TYPE.Sandwich)
+        if (Game.instance.GetEngine().tutorial.istutorialActive && data.Type != (long)FoodData.TYPE.SANDWICH)
         {
             newBoxItem.btn.interactable = false;
         }

@@ -74,11 +74,11 @@ public class UIGameBoxMobile : MonoBehaviour
 		// Handsets are checked from MobileB2G2 down to MobileB2G1, so the first purchased one wins
 		// and MobileB1G1 is the fallback when none is owned.
 		mobile = GamingPlatformDAO.GamingPlatform.MobileB1G1;
-		if (GamingPlatformDAO.isGamingPlatformOwned (GamingPlatformDAO.GamingPlatform.MobileB2G2) == StoreDAO.PuchaseState.Purchased) {
+		if (GamingPlatformDAO.isGamingPlatformOwned ((int)GamingPlatformDAO.GamingPlatform.MobileB2G2) == StoreDAO.PuchaseState.Purchased) {
 			mobile = GamingPlatformDAO.GamingPlatform.MobileB2G2;
-		} else if (GamingPlatformDAO.isGamingPlatformOwned (GamingPlatformDAO.GamingPlatform.MobileB1G2) == StoreDAO.PuchaseState.Purchased) {
+		} else if (GamingPlatformDAO.isGamingPlatformOwned ((int)GamingPlatformDAO.GamingPlatform.MobileB1G2) == StoreDAO.PuchaseState.Purchased) {
 			mobile = GamingPlatformDAO.GamingPlatform.MobileB1G2;
-		} else if (GamingPlatformDAO.isGamingPlatformOwned (GamingPlatformDAO.GamingPlatform.MobileB2G1) == StoreDAO.PuchaseState.Purchased) {
+		} else if (GamingPlatformDAO.isGamingPlatformOwned ((int)GamingPlatformDAO.GamingPlatform.MobileB2G1) == StoreDAO.PuchaseState.Purchased) {
 			mobile = GamingPlatformDAO.GamingPlatform.MobileB2G1;
 		} 
 
@@ -161,12 +161,12 @@ public class UIGameBoxMobile : MonoBehaviour
 	public void SetMobileFrame(){
 		Sprite fr = KoniaFrame;
 		GamingPlatformDAO.GamingPlatform mob = GamingPlatformDAO.GamingPlatform.MobileB1G1;
-		if (GamingPlatformDAO.isGamingPlatformOwned (GamingPlatformDAO.GamingPlatform.MobileB2G2) == StoreDAO.PuchaseState.Purchased) {
+		if (GamingPlatformDAO.isGamingPlatformOwned ((int)GamingPlatformDAO.GamingPlatform.MobileB2G2) == StoreDAO.PuchaseState.Purchased) {
 			fr = IPhoneFrame;
 			Engine.Get().narrativa.CheckEmpezarPaso(Narrativa.EPaso.Casa4_IPhoneBuy, true, 0L);
-		} else if (GamingPlatformDAO.isGamingPlatformOwned (GamingPlatformDAO.GamingPlatform.MobileB1G2) == StoreDAO.PuchaseState.Purchased) {
+		} else if (GamingPlatformDAO.isGamingPlatformOwned ((int)GamingPlatformDAO.GamingPlatform.MobileB1G2) == StoreDAO.PuchaseState.Purchased) {
 			fr = SamsungFrame;
-		} else if (GamingPlatformDAO.isGamingPlatformOwned (GamingPlatformDAO.GamingPlatform.MobileB2G1) == StoreDAO.PuchaseState.Purchased) {
+		} else if (GamingPlatformDAO.isGamingPlatformOwned ((int)GamingPlatformDAO.GamingPlatform.MobileB2G1) == StoreDAO.PuchaseState.Purchased) {
 			fr = BlackberryFrame;
 			Engine.Get().narrativa.CheckEmpezarPaso(Narrativa.EPaso.Casa2_EventoblackBerryBuy, true, 0L);
 		}

@@ -84,7 +84,7 @@ public class UIGamesCollection : UIGenericScreen, IScrollable
         allGeneres.Add(-1);
         foreach (int i in Enum.GetValues(typeof(GamingGameLibraryDAO.GamingGameGenre)))
         {
-            if (i != (int)GamingGameLibraryDAO.GamingGameGenre.Unknown)
+            if (i != (int)GamingGameLibraryDAO.GamingGameGenre.GamingPlatform)
             {
                 Dropdown.OptionData genreOption = new Dropdown.OptionData(GamingGameLibraryDAO.getGenreName((GamingGameLibraryDAO.GamingGameGenre)i));
                 genreOption.image = GamingGameLibraryDAO.GetGenereSprite(i);

@@ -167,11 +167,11 @@ public class UIMobileDevice : UIGenericScreen
 		// Samsung is checked before iPhone and Blackberry, so the first owned phone in that order
 		// wins; with none owned the default frame stays.
 		Sprite mobileFrame = KoniaFrame;
-		if (GamingPlatformDAO.isGamingPlatformOwned (GamingPlatformDAO.GamingPlatform.MobileSamsung) == StoreDAO.PuchaseState.Purchased) {
+		if (GamingPlatformDAO.isGamingPlatformOwned ((int)GamingPlatformDAO.GamingPlatform.MobileB1G2) == StoreDAO.PuchaseState.Purchased) {
 			mobileFrame = SamsungFrame;
-		} else if (GamingPlatformDAO.isGamingPlatformOwned (GamingPlatformDAO.GamingPlatform.MobileIphone) == StoreDAO.PuchaseState.Purchased) {
+		} else if (GamingPlatformDAO.isGamingPlatformOwned ((int)GamingPlatformDAO.GamingPlatform.MobileB2G2) == StoreDAO.PuchaseState.Purchased) {
 			mobileFrame = IPhoneFrame;
-		} else if (GamingPlatformDAO.isGamingPlatformOwned (GamingPlatformDAO.GamingPlatform.MobileBlackberry) == StoreDAO.PuchaseState.Purchased) {
+		} else if (GamingPlatformDAO.isGamingPlatformOwned ((int)GamingPlatformDAO.GamingPlatform.MobileB2G1) == StoreDAO.PuchaseState.Purchased) {
 			mobileFrame = BlackberryFrame;
 		}
 		frame.sprite = mobileFrame;

@@ -170,7 +170,7 @@ public class UISpawner : MonoBehaviour
         static_ui_expparticles.Add(worldPosition,_callback);
     }
 
-    public static void RemoveMenu(int i)
+    public static void RemoveMenu(int i = -1)
     {
         // Passing -1 hides every menu; any other value must be a valid slot index.
         if( i == -1 )

@@ -240,7 +240,7 @@ public class UITobbyShop : MonoBehaviour {
         {
             fItemPrice = (float)t.cloth.Price * price_mod;
 			tobbyCartItemTitle[j].text = LocaleManager.getLiteral(t.cloth.Title);
-            tobbyCartItemPrice[j].text = LocaleManager.formatMoney((double)fItemPrice);
+            tobbyCartItemPrice[j].text = LocaleManager.formatMoney(fItemPrice);
 			tobbyCartItemDate[j].text = LocaleManager.getLiteral("immediately");
 			tobbyCartItemImage[j].sprite = t.go.imageItem.sprite;
 			tobbyCartItem[j].SetActive(true);
@@ -248,7 +248,7 @@ public class UITobbyShop : MonoBehaviour {
             j++;
         }
 
-		tobbyCartPrice.text = LocaleManager.formatMoney((double)fPrice);
+		tobbyCartPrice.text = LocaleManager.formatMoney(fPrice);
 
 		if (fPrice>0f && fPrice <= Game.instance.GetEngine().Money)
 			tobbyCartPurchaseButton.interactable = true;
