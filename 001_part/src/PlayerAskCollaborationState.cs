@@ -29,7 +29,7 @@ public class PlayerAskCollaborationState : BasePlayerInteractionState
         {
             if (Game.instance.GetEngine().youtuber.currentFriendInteraction != null)
             {
-                if ((Game.instance.GetEngine().youtuber.currentFriendInteraction as DAOData.Friend_data).Relation == (long)FriendData.EFriendRelation.Best)
+                if ((Game.instance.GetEngine().youtuber.currentFriendInteraction as DAOData.Friend_data).Relation == (long)FriendData.EFriendRelation.Friend)
                 {
                     FriendData.IncreaseRelation(Game.instance.GetEngine().youtuber.currentFriendInteraction, false);
                 }

@@ -38,7 +38,7 @@ public class PlayerBreakRelationState : BasePlayerInteractionState
         {
             if (Game.instance.GetEngine().youtuber.currentFriendInteraction != null)
             {
-                if ((Game.instance.GetEngine().youtuber.currentFriendInteraction as DAOData.Friend_data).Relation != (long)FriendData.EFriendRelation.Best)
+                if ((Game.instance.GetEngine().youtuber.currentFriendInteraction as DAOData.Friend_data).Relation != (long)FriendData.EFriendRelation.Friend)
                 {
                     once = true;
 

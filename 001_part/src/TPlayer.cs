@@ -473,7 +473,7 @@ public class TPlayer : TActionObject
                 // ColabYourNewPack is still listed when money is under 2, but marked as not
                 // affordable.
                 bool canAfford = true;
-                if (cross_actions[i].Action == (long)FriendData.EFriendActions.ColabYourNewPack){
+                if (cross_actions[i].Action == (long)FriendData.EFriendActions.Gift){
                     if (Game.instance.GetEngine().Money < 2f){
                         canAfford = false;
                     }
@@ -511,7 +511,7 @@ public class TPlayer : TActionObject
         // collaborator is coursing and none is pending), and fire; course and fire are hidden
         // during the collaborator-select tutorial objective.
         if (!canCheckPendingVideoToPublish && !videoReadyToPublishInvitingToOtherSceneLocation && Loader.IsInHouse() && Game.instance.IsInPlayers(targetPlayer.youtuberID) && targetPlayer.youtuberID != Engine.Get ().youtuber.GetID () &&
-		    friend != null && (int)friend.Relation == (int)FriendData.ERelation.Work) {
+		    friend != null && (int)friend.Relation == (int)FriendData.EFriendRelation.Colaborator) {
 			// Options only for colaborators
 			items.Add (new UICircularMenu.MenuData (LocaleManager.getLiteral ("_select_youtuber_click"), 801));
 			if ( !Engine.Get ().tutorial.IsActiveObjective( TutorialState.EObjective.SeleccionarColaborador ) ) {
@@ -535,7 +535,7 @@ public class TPlayer : TActionObject
 		}
 
         if (Engine.Get().courses.GetIsCoursePending(targetPlayer.youtuberID) && Game.instance.IsInPlayers(targetPlayer.youtuberID) && targetPlayer.youtuberID != Engine.Get().youtuber.GetID() &&
-            friend != null && (int)friend.Relation == (int)FriendData.ERelation.Work && !Engine.Get().tutorial.IsActiveObjective(TutorialState.EObjective.SeleccionarColaborador))
+            friend != null && (int)friend.Relation == (int)FriendData.EFriendRelation.Colaborator && !Engine.Get().tutorial.IsActiveObjective(TutorialState.EObjective.SeleccionarColaborador))
         {
             items.Add(new UICircularMenu.MenuData(LocaleManager.getLiteral("_youtuber_course_ready"), 805));
         }
@@ -556,7 +556,7 @@ public class TPlayer : TActionObject
 				// A companion, a lover, a spouse, a party guest, a member of the players or
 				// someone busy with a video cannot be told to leave.
 				bool invitingToLocation = Game.instance.companionReference == targetPlayer || Game.instance.loverReference == targetPlayer;
-                if (invitingToLocation == false && friend.Relation != (long)FriendData.ERelation.Married && playerIsUsingVideo == false)
+                if (invitingToLocation == false && friend.Relation != (long)FriendData.EFriendRelation.Married && playerIsUsingVideo == false)
                 {
                     if (Game.instance.IsInPlayers(targetPlayer.youtuberID) == false && targetPlayer.gameObject.GetComponent<AI_Talk>() == null)
                     {

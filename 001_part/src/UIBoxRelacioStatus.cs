@@ -135,11 +135,11 @@ public class UIBoxRelacioStatus : MonoBehaviour {
 					this.iconsRelacions [((int)friendInteracting.Relation)].SetActive (true);
 					this.hoverRelations.relationYoutuber = ((int)friendInteracting.Relation);
 
-				} else if (friendInteracting != null && (int)friendInteracting.Relation == (int)FriendData.Relations.INLOVE) {
+				} else if (friendInteracting != null && (int)friendInteracting.Relation == (int)FriendData.EFriendRelation.Married) {
 					foreach (GameObject go in iconsRelacions)
 						go.SetActive (false);
 
-					this.iconsRelacions [((int)FriendData.Relations.JOLER)].SetActive (true);
+					this.iconsRelacions [((int)FriendData.EFriendRelation.Engaged)].SetActive (true);
 					this.hoverRelations.relationYoutuber = ((int)friendInteracting.Relation);
 
 				}

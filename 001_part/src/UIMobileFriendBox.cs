@@ -68,7 +68,7 @@ public class UIMobileFriendBox : MonoBehaviour {
 
       // key_rel is built but not read afterwards in this method.
       string key_rel = fd.Relation.ToString();
-      if (fd.Relation == (long)FriendData.EFriendRelation.Mejormigo)
+      if (fd.Relation == (long)FriendData.EFriendRelation.Friend)
       {
         key_rel += ("_" + YoutuberDAO.GetYoutuberController((int)fd.Youtuber).avatar.sex);
       }
@@ -82,7 +82,7 @@ public class UIMobileFriendBox : MonoBehaviour {
 
     // Married also lights index 6, in addition to the icon chosen by the relation index when that
     // fits.
-    if (fd.Relation == (long)FriendData.EFriendRelation.Casado)
+    if (fd.Relation == (long)FriendData.EFriendRelation.Married)
       relationImages[6].gameObject.SetActive(true);
 
     hoverRelations.relationYoutuber = (int)fd.Relation;

@@ -54,7 +54,7 @@ public class UIMyInfoRelation : MonoBehaviour {
       friend = FriendData.GetByYoutuber(youtuber.GetID());
       hoverRelations.relationYoutuber = (int)friend.Relation;
       // Only Colega and Ligue use sex-specific labels.
-      if (friend.Relation == (long)FriendData.EFriendRelation.Colega || friend.Relation == (long)FriendData.EFriendRelation.Ligue)
+      if (friend.Relation == (long)FriendData.EFriendRelation.Colaborator || friend.Relation == (long)FriendData.EFriendRelation.More_than_friends)
         labelRelationType.text = LocaleManager.getLiteral(((FriendData.EFriendRelation)friend.Relation).ToString() + "_" + youtuber.avatar.sex);
       else
         labelRelationType.text = LocaleManager.getLiteral(((FriendData.EFriendRelation)friend.Relation).ToString());
@@ -62,23 +62,23 @@ public class UIMyInfoRelation : MonoBehaviour {
       for (int i = 0; i < imgsFriendStatus.Length; i++)
         imgsFriendStatus[i].SetActive(false);
 
-      if (friend.Relation == (long)FriendData.EFriendRelation.Amigo)
+      if (friend.Relation == (long)FriendData.EFriendRelation.Friend)
         imgsFriendStatus[1].SetActive(true);
-      else if (friend.Relation == (long)FriendData.EFriendRelation.Conocidos)
+      else if (friend.Relation == (long)FriendData.EFriendRelation.Someone)
         imgsFriendStatus[2].SetActive(true);
-      else if (friend.Relation == (long)FriendData.EFriendRelation.Mejormigo)
+      else if (friend.Relation == (long)FriendData.EFriendRelation.Friend)
         imgsFriendStatus[4].SetActive(true);
-      else if (friend.Relation == (long)FriendData.EFriendRelation.Colega)
+      else if (friend.Relation == (long)FriendData.EFriendRelation.Colaborator)
         imgsFriendStatus[5].SetActive(true);
-      else if (friend.Relation == (long)FriendData.EFriendRelation.Ligue)
+      else if (friend.Relation == (long)FriendData.EFriendRelation.More_than_friends)
         imgsFriendStatus[6].SetActive(true);
-      else if (friend.Relation == (long)FriendData.EFriendRelation.Ni_liados)
+      else if (friend.Relation == (long)FriendData.EFriendRelation.Unknown)
         imgsFriendStatus[0].SetActive(true);
-      else if (friend.Relation == (long)FriendData.EFriendRelation.Odiados)
+      else if (friend.Relation == (long)FriendData.EFriendRelation.Hater)
         imgsFriendStatus[3].SetActive(true);
-      else if (friend.Relation == (long)FriendData.EFriendRelation.Pareja)
+      else if (friend.Relation == (long)FriendData.EFriendRelation.Dating)
         imgsFriendStatus[7].SetActive(true);
-      else if (friend.Relation == (long)FriendData.EFriendRelation.Casado)
+      else if (friend.Relation == (long)FriendData.EFriendRelation.Married)
         imgsFriendStatus[6].SetActive(true);
 
       // Floors the level percentage; actions unlock when their "available" value is at or below
@@ -105,7 +105,7 @@ public class UIMyInfoRelation : MonoBehaviour {
         if (Action == FriendData.EFriendActions.StopRelation) {
           continue;
         }
-        if ((Action == FriendData.EFriendActions.InviteParty || Action == FriendData.EFriendActions.Chat) && friend.Relation == (long)FriendData.EFriendRelation.Pareja)
+        if ((Action == FriendData.EFriendActions.InviteParty || Action == FriendData.EFriendActions.Chat) && friend.Relation == (long)FriendData.EFriendRelation.Dating)
           continue;
         if (Action == FriendData.EFriendActions.Chat && Engine.Get().unexpectedIntruders.currentIntruder == youtuber.GetID())
           continue;

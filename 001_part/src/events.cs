@@ -329,7 +329,7 @@ public class Events
                             Friend_data friendData = FriendData.GetByYoutuber(youtuberId);
                             if (friendData != null)
                             {
-                                if (friendData.Relation != (long)FriendData.Relation.ENEMY)
+                                if (friendData.Relation != (long)FriendData.EFriendRelation.Hater)
                                 {
                                     // Deleted from the database, but the in-memory list still
                                     // holds it until it is re-synced.
