@@ -87,7 +87,7 @@ public class AgendaDAO
                     if (eType == EventDAO.EType.Cine)
                     {
                         s = AssetsLoader.images["GUI/Events/Events_Cinema"].sprite;
-                    }else if (eType == EventDAO.EType.Normal)
+                    }else if (eType == EventDAO.EType.Disco)
                     {
                         s = AssetsLoader.images["GUI/Events/Events_Party_Informal"].sprite;
                     }else if (eType == EventDAO.EType.Feria1)

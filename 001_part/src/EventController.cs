@@ -117,7 +117,7 @@ public class EventController
         // scoring below.
         youtuberAvatar = YoutuberDAO.GetYoutuberController(_youtuber.Id).avatar;
 
-        currentEventData = EventDAO.GetEventData(_event.Id_event);
+        currentEventData = EventDAO.GetEventData((int)_event.Id_event);
 
         //Reset progress
         Init();

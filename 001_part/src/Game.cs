@@ -321,7 +321,7 @@ public class Game : MonoBehaviour {
 					{
 						bd_path = SqliteDatabase.getSaveGamePath(createdYoutuber.name + "_" + newChannelName + "_" + System.DateTime.Now.ToString("yyyyMMddHHmmss") + "_" + Random.Range(1,1000));
 					}
-					yield return SqliteDatabase.instance.cStartDB(bd_path);
+					yield return SqliteDatabase.instance.cStartDB(bd_path, null);
 					UILoading.instance.SetPercent(0.76f);
 
 					yield return null;
@@ -773,7 +773,7 @@ public class Game : MonoBehaviour {
 				instance.GetPlayerFromId(youtuberId, true).AnimatorSetTrigger("finish_box_open");
 			PlayerCreateVideoHelper.GoEdit (instance.GetPlayerFromId (youtuberId,true));
 		}
-		else if (v.status == VideoMaker.EState.Thliking)
+		else if (v.status == VideoMaker.EState.Thinking)
 		{
 			PlayerCreateVideoHelper.GoThink (instance.GetPlayerFromId (youtuberId,true));
 		}
@@ -1049,7 +1049,7 @@ public class Game : MonoBehaviour {
 			DAO.Event e = instance.GetEngine ().youtuber.GetFutureParty ();
 			DAO.Event_data data = EventDAO.GetEventData ((int)e.Id_event);
 			EventDAO.EType eType = (EventDAO.EType)data.Type;
-			if (eType == EventDAO.EType.CasaNormal) {
+			if (eType == EventDAO.EType.Disco) {
 				youtuber.setAction(YoutuberController.YoutuberAction.Idle);
 				currentEngine = instance.GetEngine();
 				instance.loading = true;

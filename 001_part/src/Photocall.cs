@@ -63,7 +63,7 @@ public class Photocall : PlaceEvent
                 Gaming_genres genres = new Gaming_genres();
                 genres.GetBySqlStatement("select * from gaming_genre;", new object[0]);
 
-                Gaming_game theGame = GamingGameLibraryDAO.GenerateNewRandomgame(platformToPresent, Game.instance.GetEngine().current_day, genres, Engine.GetSavegame());
+                Gaming_game theGame = GamingGameLibraryDAO.GenerateNewRandomgame(platformToPresent, Game.instance.GetEngine().current_day, genres, Engine.GetSavegame(), true);
                 randomGameToGive = (int)theGame.Id;
                 Debug.Log("Game presentation to give if is console = " + theGame.Name);
             }
@@ -74,7 +74,7 @@ public class Photocall : PlaceEvent
         int whoHastheGame = -1;
         // Chosen before the loop; if that index hits a break or a null guest, nobody gets the
         // game.
-        if (eventData.Type == (int)EventDAO.EType.Gaming) { whoHastheGame = Random.Range(0, num_extras); }
+        if (eventData.Type == (int)EventDAO.EType.Presentacion) { whoHastheGame = Random.Range(0, num_extras); }
         for (int i = 0; i < num_extras; i++)
         {
             // Each extra uses its own spawn, so fewer free spawns than open positions leaves

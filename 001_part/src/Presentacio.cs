@@ -77,7 +77,7 @@ public class Presentacio : PlaceEvent
                 segurata.GetComponent<AI_Segurata>().objective = typeOBj;
                 switch (typeOBj)
                 {
-                    case AI_Segurata.ObjectiveType.IsRich:
+                    case AI_Segurata.ObjectiveType.NumFollowers:
                         // Lower rank means a bigger star: rank 1–5 needs 100000, 6–10 needs 50000,
                         // anything else 10000.
                         int rankVip = YoutuberDAO.GetRanking(genRND);

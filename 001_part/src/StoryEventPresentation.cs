@@ -178,7 +178,7 @@ public class StoryEventPresentation : Story
         // Reward is 15% of the experience gap to the next level.
         data.Experience = toCompleteExp * 15 / 100;
         data.Save();
-        GamingPlatformDAO.SetConsoleCompleted(1);
+        GamingPlatformDAO.SetConsoleCompleted(1, 0);
         //step1
         Sprite icon = null;
         string title = string.Empty;

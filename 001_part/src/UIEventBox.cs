@@ -185,7 +185,7 @@ public class UIEventBox : MonoBehaviour
         {
             titleImage.sprite = eventImages[0];
         }
-        else if (type == EventDAO.EType.Fiesta)
+        else if (type == EventDAO.EType.Disco)
         {
             // Party images start at index 5; dresscode -1 uses the base image and dresscode d uses
             // 5 + d.
@@ -278,7 +278,7 @@ public class UIEventBox : MonoBehaviour
             Game.instance.GetEngine().tutorial.CancelPostTutorial(TutorialManager.PostTutorial.Cine);
         }
 
-        if ((int)ec.Type == (int)EventDAO.EType.Fiesta)
+        if ((int)ec.Type == (int)EventDAO.EType.Disco)
         {
             Game.instance.GetEngine().tutorial.CancelPostTutorial(TutorialManager.PostTutorial.Fiesta);
         }

@@ -307,7 +307,7 @@ public class UIMobileAgendaBox : MonoBehaviour {
 
 			if (this.type == EventDAO.EType.Cine) {
 				icon.sprite = eventImages[0];
-			} else if (this.type == EventDAO.EType.Regular) {
+			} else if (this.type == EventDAO.EType.Disco) {
 				// A dress code of -1 uses the same icon as 0; other codes offset from index 5 in
 				// eventImages.
 				if (this.eventReference.Dresscode == -1) {
@@ -630,7 +630,7 @@ public class UIMobileAgendaBox : MonoBehaviour {
 
 				if (ev.Type == (long)EventDAO.EType.Cine) {
 					Game.instance.GetEngine().tutorial.CancelPostTutorial(TutorialManager.PostTutorial.Cine);
-				} else if (ev.Type == (long)EventDAO.EType.Regular) {
+				} else if (ev.Type == (long)EventDAO.EType.Disco) {
 					Game.instance.GetEngine().tutorial.CancelPostTutorial(TutorialManager.PostTutorial.Fiesta);
 				}
 			}
