@@ -164,7 +164,7 @@ public class PlayerCustomizer : MonoBehaviour
         }
 
         // The female controller uses the same path with " fem" added.
-        string anim_path = data.sex == Sex.male ? animator_controller_to_use : animator_controller_to_use + " fem";
+        string anim_path = data.sex == AvatarData.ESex.Male ? animator_controller_to_use : animator_controller_to_use + " fem";
         if (cache.ContainsKey(anim_path))
         {
             animController = cache[anim_path] as RuntimeAnimatorController;

@@ -29,7 +29,7 @@ public class TutorialStateMove : TutorialState
 
         // Fills the avatar's hunger and sleep to 100 so those needs stay out of the way while the
         // controls are learned.
-        YoutuberAvatar rival = Game.instance.GetEngine().youtuber;
+        YoutuberController rival = Game.instance.GetEngine().youtuber;
         rival.Eat(100);
         rival.Sleep(100);
     }

@@ -55,7 +55,7 @@ public class UIGameNotification : MonoBehaviour {
 			Game.instance.player[0].SetMobileScreen(UIMobileDevice.ScreenType.Notifications);
 			Game.instance.player[0].EnqueueAction(new OrderQueue(EOrderActions.OA_Mobile,Game.instance.player[0]));
 			animBox.Play("Out");
-		} else if (ListeningTo == SystemNotifications.NotificationType.Event) {
+		} else if (ListeningTo == SystemNotifications.NotificationType.Agenda) {
 			Game.instance.player[0].SetMobileScreen(UIMobileDevice.ScreenType.Agenda);
 			Game.instance.player[0].EnqueueAction(new OrderQueue(EOrderActions.OA_Mobile,Game.instance.player[0]));
 			animBox.Play ("Out");

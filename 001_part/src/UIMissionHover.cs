@@ -166,9 +166,9 @@ public class UIMissionHover : UIGenericScreen {
 						DAO.Gaming_platform consola = new DAO.Gaming_platform(currentgame.Id_platform);
 			
 			DAO.Event eveng = null;
-			if(((DAO.Story_data)stories[0]).Param3 > 0)
+			if(((DAO.Story) s.data).Param3 > 0)
 			{
-				eveng = EventDAO.GetEvent(((DAO.Story_data)stories[0]).Param3);
+				eveng = EventDAO.GetEvent(((DAO.Story) s.data).Param3);
 			}
 
 

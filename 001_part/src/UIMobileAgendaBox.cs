@@ -454,7 +454,7 @@ public class UIMobileAgendaBox : MonoBehaviour {
 			if (stories == null || stories.Count <= 0) {
 				break;
 			}
-			Story story = stories[0];
+			DAO.Story story = stories[0];
 			if (story.Complete == 1) {
 				second_line_message.text = LocaleManager.getLiteral("_completed");
 			}

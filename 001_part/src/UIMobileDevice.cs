@@ -787,7 +787,7 @@ public class UIMobileDevice : UIGenericScreen
 		friendsButton.interactable = true;
 		agendaButton.interactable = true;
 
-		TutorialState tut = Engine.Get().tutorial;
+		TutorialManager tut = Engine.Get().tutorial;
 		// Selfie also opens while the tutorial objective is to open it, even before progress
 		// unlocks it.
 		if(Game.instance.GetEngine().progress.CheckProgressElement(ProgressController.ProgressElement.MobileSelfie) ||

@@ -73,7 +73,7 @@ public class UIWeeklyExpenses : UIGenericScreen {
 	}
 	public void OnButtonClose()
 	{
-		Out();
+		Out(null);
 	}
 
 	/***** SUPER ****/

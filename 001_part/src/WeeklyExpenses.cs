@@ -70,7 +70,7 @@ public class WeeklyExpenses
             //add a notification
             if (current_house > 0)
             {
-                Game.instance.GetEngine().notifications.addMessage(SystemNotifications.NotificationType.Money, LocaleManager.getLiteral("_expenses", "money", LocaleManager.formatMoney(result)));
+                Game.instance.GetEngine().notifications.addMessage(SystemNotifications.NotificationType.Money, LocaleManager.getLiteral("_expenses", "money", LocaleManager.formatMoney(result)), null, 0f);
             }
 
             //Dar la oportunidad de pagar
