@@ -54,7 +54,7 @@ public class PlayerUsePortableState : BasePlayerState
 				
 				// Only a player's own video-creation order is paused so it can resume; anything
 				// else is cancelled.
-				if(manager.currentOrderQueue.order == global::EOrderActions.OA_CreateVideo && !manager.isFriend && !manager.isCollaborator)
+				if(manager.currentOrderQueue.order == EOrderActions.OA_CreateVideo && !manager.isFriend && !manager.isCollaborator)
 					manager.PauseCurrentAction();
 				else
 					manager.CancelCurrentAction();

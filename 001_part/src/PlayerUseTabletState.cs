@@ -56,7 +56,7 @@ public class PlayerUseTabletState : BasePlayerState
 				                                       LocaleManager.getLiteral("_computer_working_youtuber_des"),
 				                                       Narrativa.GetOldMeController(), adv);
 
-				if(manager.currentOrderQueue.order == global::EOrderActions.OA_CreateVideo && !manager.isFriend && !manager.isCollaborator)
+				if(manager.currentOrderQueue.order == EOrderActions.OA_CreateVideo && !manager.isFriend && !manager.isCollaborator)
 					manager.PauseCurrentAction();
 				else
 					manager.CancelCurrentAction();
