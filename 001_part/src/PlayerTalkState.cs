@@ -174,7 +174,7 @@ public class PlayerTalkState : BasePlayerInteractionState
                             DAO.Gaming_genres genresDAO = new DAO.Gaming_genres();
                             genresDAO.GetBySqlStatement("select * from gaming_genre;", new object[] { });
                             DAO.Gaming_game gameDAO = GamingGameLibraryDAO.GenerateNewRandomgame(targetPlayer.consoleForSell,
-                                Game.instance.GetEngine().current_day, genresDAO, Engine.GetSavegame(), false);
+                                Game.instance.GetEngine().current_day, genresDAO, Engine.GetSavegame());
                             targetPlayer.gameForSell = gameDAO;
 
                             // The cover is generated asynchronously, so for game offers the offer
