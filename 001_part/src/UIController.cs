@@ -112,7 +112,10 @@ public class UIController : MonoBehaviour
 	{
 		popupQueue.Clear();
 		foreach (UIGenericPopup p in GetGenericPopups())
-			p.OutSilent();
+		{
+			if (p != null)
+				p.OutSilent();
+		}
 		foreach (UIGenericScreen s in popups)
 		{
 			if (s != null)
