@@ -19,7 +19,8 @@ namespace DAO
 			Duration = 4,
 			Name = 5,
 			Param1 = 6,
-			Param2 = 7
+			Param2 = 7,
+			Param3 = 8
 		}
 	}
 }
