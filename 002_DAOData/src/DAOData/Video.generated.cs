@@ -2254,16 +2254,6 @@ abstract public partial class Video
         if(_concurrency != ConcurrencyOptions.Ignore)
             _concurrencyArray = GetSerializedObject(this);
     }
-    /// <summary>
-    /// UIVideoResult reads the columns through video.Data; the row is its own data.
-    /// </summary>
-    public Video Data
-    {
-        get
-        {
-            return this;
-        }
-    }
     #endregion
     #region Nullable Fields
     protected bool HasField(string fieldName, Mono.Data.Sqlite.SqliteDataReader reader)
