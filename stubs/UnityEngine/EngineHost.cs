@@ -68,33 +68,47 @@ namespace UnityEngine
 		}
 
 		// Stand-in for scene data: gives every null public field of the components under root the
-		// value a scene file would: a field of a Component type a child object (named after the
-		// field) holding that component, or the scene root's component of that game type when one
-		// is there (or one on the way up the tree, so it never recurses for ever); a GameObject
-		// field a child object; art (a sprite, texture, material, clip...) a blank placeholder; a
-		// string ""; an array or list an empty one; a serializable class a new instance. The new children are filled too. Scripts of objects made here wake when
-		// the fill is over (when the scene loads, with the rest of the scene).
+		// value a scene file would: a field of a Component type of the game the component of that
+		// type the scene already holds (made by the start, or kept from an earlier scene, or one
+		// on the way up the tree, so it never recurses for ever), else a child object (named after
+		// the field) holding a new one; a field of an engine Component type, or a GameObject field,
+		// a child object; art (a sprite, texture, material, clip...) a blank placeholder; a string
+		// ""; an array or list an empty one; a serializable class a new instance; a layer mask
+		// that holds no layer every layer. A field hidden from the editor gets no object. The new children are filled too. Scripts of objects made
+		// here wake when the fill is over (when a scene loads, with the rest of the scene).
 		public static void FillSerializedFields(GameObject root)
 		{
+			Fill(new[] { root });
+			if (suspendWake == 0 && root.activeInHierarchy) Wake(root);
+		}
+
+		static List<Component> sceneComponents;
+
+		internal static void Fill(GameObject[] roots)
+		{
+			sceneComponents = AllObjects().SelectMany(o => o.components).ToList();
 			suspendWake++;
 			try
 			{
-				Queue<Component> todo = new Queue<Component>(root.GetComponentsInChildren<Component>(true));
+				Queue<Component> todo = new Queue<Component>(roots.SelectMany(r => r.GetComponentsInChildren<Component>(true)));
 				while (todo.Count > 0)
 				{
 					Component c = todo.Dequeue();
 					if (c.destroyed || c is Transform) continue;
 					for (Type t = c.GetType(); t != null && t != typeof(Component); t = t.BaseType)
 						foreach (System.Reflection.FieldInfo f in t.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.DeclaredOnly))
-							if (!f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false) && f.GetValue(c) == null)
-							{
-								object v = SceneValue(c, f.Name, f.FieldType, todo, 0);
-								if (v != null) f.SetValue(c, v);
-							}
+						{
+							if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false)) continue;
+							// A mask left at nothing is set to everything, as a picking mask in a scene is.
+							if (f.FieldType == typeof(LayerMask) && ((LayerMask)f.GetValue(c)).value == 0) f.SetValue(c, (LayerMask)(-1));
+							if (f.GetValue(c) != null) continue;
+							if (typeof(Object).IsAssignableFrom(f.FieldType) && f.IsDefined(typeof(HideInInspector), false)) continue;
+							object v = SceneValue(c, f.Name, f.FieldType, todo, 0);
+							if (v != null) f.SetValue(c, v);
+						}
 				}
 			}
-			finally { suspendWake--; }
-			if (suspendWake == 0 && root.activeInHierarchy) Wake(root);
+			finally { suspendWake--; sceneComponents = null; }
 		}
 
 		// A blank placeholder for a piece of art (sprite, texture, material, clip...).
@@ -114,7 +128,7 @@ namespace UnityEngine
 		static object SceneValue(Component owner, string field, Type type, Queue<Component> todo, int depth)
 		{
 			if (type == typeof(string)) return "";
-			if (type.IsArray) return Array.CreateInstance(type.GetElementType(), 0);
+			if (type.IsArray) return type.GetArrayRank() == 1 ? Array.CreateInstance(type.GetElementType(), 0) : null;
 			if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(type);
 			if (type == typeof(GameObject))
 			{
@@ -127,14 +141,13 @@ namespace UnityEngine
 				return owner.GetType().Assembly != typeof(Object).Assembly ? Art(type, field) : null;
 			if (typeof(Component).IsAssignableFrom(type))
 			{
-				if (type.IsAbstract) return null;
 				if (type.Assembly != typeof(Object).Assembly)
 				{
-					// A script of the game: the scene's own one (on a root, or up the tree) if any.
-					Component existing = RootObjects().Select(r => r.GetComponent(type)).FirstOrDefault(x => x != null);
+					Component existing = sceneComponents.FirstOrDefault(x => x.GetType() == type && !x.destroyed) ?? sceneComponents.FirstOrDefault(x => type.IsInstanceOfType(x) && !x.destroyed);
 					for (Transform t = owner.transform; existing == null && t != null; t = t.parent) existing = t.gameObject.GetComponent(type);
 					if (existing != null) return existing;
 				}
+				if (type.IsAbstract) return null;
 				GameObject child = new GameObject(field);
 				child.transform.SetParent(owner.transform, false);
 				// A UI control as the editor makes it: with the image it shows.
@@ -144,7 +157,7 @@ namespace UnityEngine
 				foreach (Component c in child.components) todo.Enqueue(c);
 				return made;
 			}
-			if (type.IsClass && type.IsDefined(typeof(SerializableAttribute), false) && !typeof(Delegate).IsAssignableFrom(type) && type.GetConstructor(Type.EmptyTypes) != null && depth < 5)
+			if (type.IsClass && type.IsDefined(typeof(SerializableAttribute), false) && type.Assembly == owner.GetType().Assembly && !typeof(Delegate).IsAssignableFrom(type) && type.GetConstructor(Type.EmptyTypes) != null && depth < 5)
 			{
 				object o = Activator.CreateInstance(type);
 				foreach (System.Reflection.FieldInfo f in type.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public))
@@ -223,13 +236,24 @@ namespace UnityEngine
 				foreach (MonoBehaviour b in LiveBehaviours()) if (b.started && !b.destroyed && b.isActiveAndEnabled) b.CallByName("LateUpdate");
 				Input.EndFrame();
 				foreach (var td in timedDestroy.Where(t => t.Value <= Time.time).ToArray()) { timedDestroy.Remove(td); destroyQueue.Add(td.Key); }
-				foreach (Object o in destroyQueue.ToArray()) o.DestroyNow();
-				destroyQueue.Clear();
+				FlushDestroys();
 			}
 			finally { inFrame = false; }
 			foreach (Action a in endOfFrame.ToArray()) { endOfFrame.Remove(a); a(); }
 			foreach (AsyncOperation op in operations.ToArray()) if (op.TryComplete()) operations.Remove(op);
+			// What a scene's scripts destroyed while it loaded goes before the next frame.
+			FlushDestroys();
 			Time.frameCount++;
+		}
+
+		internal static void FlushDestroys()
+		{
+			while (destroyQueue.Count > 0)
+			{
+				Object[] due = destroyQueue.ToArray();
+				destroyQueue.Clear();
+				foreach (Object o in due) o.DestroyNow();
+			}
 		}
 
 		public static void RunFrames(int n) { for (int i = 0; i < n; i++) RunFrame(); }

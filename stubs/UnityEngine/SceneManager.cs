@@ -64,13 +64,15 @@ namespace UnityEngine.SceneManagement
 			try
 			{
 				registered[index].Value();
-				foreach (GameObject root in EngineHost.RootObjects().Where(r => !before.Contains(r)).ToArray()) EngineHost.FillSerializedFields(root);
+				EngineHost.Fill(EngineHost.RootObjects().Where(r => !before.Contains(r)).ToArray());
 			}
 			finally { EngineHost.suspendWake--; }
 			foreach (GameObject root in EngineHost.RootObjects().Where(r => !before.Contains(r)).ToArray()) EngineHost.Wake(root);
 			sceneLoaded?.Invoke(active, mode);
 			foreach (GameObject root in EngineHost.RootObjects().ToArray())
 				foreach (MonoBehaviour b in root.GetComponentsInChildren<MonoBehaviour>()) b.CallByName("OnLevelWasLoaded", index);
+			// The load's frame ends here: what its scripts destroyed goes before any Start.
+			if (!EngineHost.inFrame) EngineHost.FlushDestroys();
 		}
 
 		public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
