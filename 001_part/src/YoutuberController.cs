@@ -399,6 +399,11 @@ public class YoutuberController
 		hunger = Mathf.Clamp(hunger + amount, 0f, 100f);
 	}
 
+	public void Sleep(float amount)
+	{
+		energy = Mathf.Clamp(energy + amount, 0f, 100f);
+	}
+
 	public void motivationIncrease(float amount)
 	{
 		motivation = Mathf.Clamp(motivation + amount, 0f, 100f);
