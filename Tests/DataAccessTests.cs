@@ -1,0 +1,100 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	// The data-access classes on a new game made in the temporary database, as the shops, the
+	// friend list and the channel screen call them.
+	public class DataAccessTests
+	{
+		[Fact]
+		public void BoughtConsoleAndFoodBecomeOwnedRowsAndCostTheirPrice()
+		{
+			Engine engine = TestWorld.NewGame();
+			float money = engine.Money;
+			DAO.Gaming_platforms_owneds owned = new DAO.Gaming_platforms_owneds();
+			string sql = "select * from gaming_platforms_owned where id_savegame={0} and id_platform={1}";
+
+			// The start money does not reach the tablet's price: nothing is bought.
+			engine.purchaseConsole(GamingPlatformDAO.GamingPlatform.TabletB1G1, 0);
+			owned.GetBySqlStatement(sql, Engine.GetSavegame(), 3);
+			Assert.Empty(owned);
+			Assert.Equal(money, engine.Money);
+
+			engine.AddMoney(200f);
+			money += 200f;
+			engine.purchaseConsole(GamingPlatformDAO.GamingPlatform.TabletB1G1, 0);
+			owned.GetBySqlStatement(sql, Engine.GetSavegame(), 3);
+			Assert.Equal((long)StoreDAO.PuchaseState.Delivering, owned.Single().Purchasestate);
+			Assert.Single(DeliveryDataDAO.GetNotDelivered(), d => d.Reference_id1 == 3);
+			Assert.Equal(money - 249.99f, engine.Money, 2);
+
+			engine.PurchaseFood(FoodData.TYPE.SANDWICH, 3);
+			engine.PurchaseFood(FoodData.TYPE.SANDWICH, 2);
+			Assert.Equal(5, FoodDAO.GetOwned(FoodData.TYPE.SANDWICH).Quantity);
+			Assert.Single(FoodDAO.GetOwneds(), o => o.Id_food == 2);
+			Assert.Equal(money - 249.99f - 25f, engine.Money, 2);
+		}
+
+		[Fact]
+		public void AFriendsRelationRisesAndIsReadBackFromTheDatabase()
+		{
+			TestWorld.NewGame();
+			Game.instance.youtubeGen = new GameObject("GenerateYoutubers").AddComponent<GenerateYoutubers>();
+			Game.instance.youtubeGen.Start();
+			DAO.Friend_data fd = FriendData.GetAll().First(f => f.Relation == (long)FriendData.EFriendRelation.Unknown);
+
+			FriendData.IncreaseRelation(fd);
+
+			DAO.Friend_datas rows = new DAO.Friend_datas();
+			rows.GetBySqlStatement("select * from friend_data where id={0}", fd.Id);
+			DAO.Friend_data read = rows.Single();
+			Assert.Equal((long)FriendData.EFriendRelation.Someone, read.Relation);
+			Assert.Equal(FriendData.GetNextLevel(read) * 0.1f, read.Level);
+			FriendData.InitFriendsAll();
+			Assert.Equal((long)FriendData.EFriendRelation.Someone, FriendData.GetByYoutuber((int)fd.Youtuber).Relation);
+		}
+
+		[Fact]
+		public void TheChannelsPublishedVideosAndItsRivalsAreReadBack()
+		{
+			Engine engine = TestWorld.NewGame();
+			DAO.Channel mine = ChannelDAO.getChannelsList(engine.youtuber.GetID()).Single();
+			Assert.Equal("Test channel", mine.Name);
+			long[] ids = new long[3];
+			VideoMaker.EState[] states = { VideoMaker.EState.Published, VideoMaker.EState.Editing, VideoMaker.EState.Ended };
+			for (int i = 0; i < 3; i++)
+			{
+				DAO.Video v = new DAO.Video();
+				v.Id_savegame = Engine.GetSavegame();
+				v.Id_channel = mine.Id;
+				v.Id_youtuber = engine.youtuber.GetID();
+				v.Status = (long)states[i];
+				v.Save();
+				ids[i] = v.Id;
+			}
+
+			Assert.Equal(new[] { ids[2], ids[0] }, ChannelDAO.GetLastVideos(mine.Id, 10).Select(v => v.Id));
+			DAO.Channels rivals = ChannelDAO.getOthersChannelsList();
+			Assert.Equal(30, rivals.Count);
+			Assert.DoesNotContain(rivals, c => c.Id_youtuber == engine.youtuber.GetID());
+			Assert.True(ChannelDAO.GetRanking(engine.youtuber.data) >= 1);
+		}
+
+		[Fact]
+		public void MissingRowsGiveNullOrRowNotFound()
+		{
+			TestWorld.NewGame();
+			Assert.Equal("PC", GamingPlatformDAO.GetPlatformById(32).Name);
+			Assert.Null(GamingPlatformDAO.GetPlatformById(999));
+			Assert.Null(ChannelDAO.getChannel(ChannelDAO.ChannelType.Gaming, 999999));
+
+			DAO.Video v = new DAO.Video();
+			v.Id_savegame = Engine.GetSavegame();
+			v.Save();
+			v.Delete();
+			Assert.Throws<DAO.RowNotFoundException>(() => new DAO.Video(v.Id));
+		}
+	}
+}
