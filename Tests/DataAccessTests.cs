@@ -4,12 +4,12 @@ using Xunit;
 
 namespace Tests
 {
-	// The data-access classes on a new game made in the temporary database, as the shops, the
+	// The data-access classes on a new game in its own save file, as the shops, the
 	// friend list and the channel screen call them.
 	public class DataAccessTests
 	{
 		[Fact]
-		public void BoughtConsoleAndFoodBecomeOwnedRowsAndCostTheirPrice()
+		public void BoughtConsoleGameAndFoodBecomeOwnedRowsAndCostTheirPrice()
 		{
 			Engine engine = TestWorld.NewGame();
 			float money = engine.Money;
@@ -30,11 +30,22 @@ namespace Tests
 			Assert.Single(DeliveryDataDAO.GetNotDelivered(), d => d.Reference_id1 == 3);
 			Assert.Equal(money - 249.99f, engine.Money, 2);
 
+			// What the engine's start and the house scene hold for the game shop.
+			engine.talentController.loadGamingTalents();
+			new GameObject("GameCaratulaGenerator").AddComponent<CaratulaGenerator>();
+			DAO.Gaming_game game = GamingGameLibraryDAO.GetActiveGames(engine.current_day, Engine.GetSavegame(), GamingGameLibraryDAO.ESortBy.Score, new GamingGameLibraryDAO.GamingGameGenre[0], new GamingPlatformDAO.GamingPlatform[0]).First(g => GamingGamesOwnedDAO.isGameOwned((int)g.Id) == StoreDAO.PuchaseState.NotOwned);
+			engine.AddMoney(100f);
+			float before = engine.Money;
+			engine.purchaseGame(game);
+			Assert.Equal(StoreDAO.PuchaseState.Delivering, GamingGamesOwnedDAO.isGameOwned((int)game.Id));
+			Assert.Equal(before - GamingGameLibraryDAO.GetEditionPrice(game), engine.Money, 2);
+
+			before = engine.Money;
 			engine.PurchaseFood(FoodData.TYPE.SANDWICH, 3);
 			engine.PurchaseFood(FoodData.TYPE.SANDWICH, 2);
 			Assert.Equal(5, FoodDAO.GetOwned(FoodData.TYPE.SANDWICH).Quantity);
 			Assert.Single(FoodDAO.GetOwneds(), o => o.Id_food == 2);
-			Assert.Equal(money - 249.99f - 25f, engine.Money, 2);
+			Assert.Equal(before - 25f, engine.Money, 2);
 		}
 
 		[Fact]
