@@ -54,6 +54,8 @@ namespace Tests
 			TestWorld.NewGame();
 			Game.instance.youtubeGen = new GameObject("GenerateYoutubers").AddComponent<GenerateYoutubers>();
 			Game.instance.youtubeGen.Start();
+			// A new game knows each rival once.
+			Assert.Equal(YoutuberDAO.GetOtherYoutubers().Select(y => y.Id).OrderBy(i => i), FriendData.GetAll().Select(f => f.Youtuber).OrderBy(i => i));
 			DAO.Friend_data fd = FriendData.GetAll().First(f => f.Relation == (long)FriendData.EFriendRelation.Unknown);
 
 			FriendData.IncreaseRelation(fd);

@@ -119,10 +119,11 @@ public class FriendData
         newOne.Id_savegame = Engine.GetSavegame();
         newOne.Affinity = UnityEngine.Random.Range(10, 50);
         newOne.Orders_failed = 0;
-        newOne.Save();
 
-        // Added to the cache after saving so callers of FindFriends see it without a reload.
+        // Added to the cache before saving so callers of FindFriends see it without a reload; a
+        // cache first filled after the save would already hold the row and get it twice.
         FriendsALL.Add(newOne);
+        newOne.Save();
 
         return newOne;
     }
