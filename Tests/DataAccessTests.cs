@@ -9,7 +9,7 @@ namespace Tests
 	public class DataAccessTests
 	{
 		[Fact]
-		public void BoughtConsoleGameAndFoodBecomeOwnedRowsAndCostTheirPrice()
+		public void BoughtConsoleGameAndFoodsBecomeOwnedRowsAndCostTheirPrice()
 		{
 			Engine engine = TestWorld.NewGame();
 			float money = engine.Money;
@@ -45,7 +45,10 @@ namespace Tests
 			engine.PurchaseFood(FoodData.TYPE.SANDWICH, 2);
 			Assert.Equal(5, FoodDAO.GetOwned(FoodData.TYPE.SANDWICH).Quantity);
 			Assert.Single(FoodDAO.GetOwneds(), o => o.Id_food == 2);
-			Assert.Equal(before - 25f, engine.Money, 2);
+			engine.PurchaseFood(FoodData.TYPE.CAFE, 1);
+			Assert.Equal(before - 28f, engine.Money, 2);
+			// The freezer offers what is owned and the endless water.
+			Assert.Equal(new long[] { 1, 2, 3 }, FoodDAO.GetOwnedFoods().Select(f => f.Id).OrderBy(i => i));
 		}
 
 		[Fact]

@@ -67,7 +67,7 @@ public static class FoodDAO
         }
 
         // With nothing owned the list is empty, giving "in ()".
-        dataList.GetBySqlStatement("select * from food_data where id in ({0})", allowedFoods);
+        dataList.GetBySqlStatement("select * from food_data where id in (" + allowedFoods + ")");
         dataList.AddRange(GetEndlessFoods());
 
         return dataList;
