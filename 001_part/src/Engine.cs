@@ -188,7 +188,11 @@ public class Engine
 		TechnologyDAO.AddPurchaseBasicPC(0);
 		GamingPlatformDAO.PurchaseConsoleImmeadiate((int)GamingPlatformDAO.GamingPlatform.PC, 0);
 		CardsDAO.createDefaultCards(savegame);
+		// Everyone starts unknown but for a few acquaintances and friends, who also follow the
+		// player on the social network.
 		FriendData.CreateInitialRelations();
+		FriendData.CreateRandomRelations(3, FriendData.EFriendRelation.Someone);
+		FriendData.CreateRandomRelations(2, FriendData.EFriendRelation.Friend);
 		StoryFactory.InitFactory();
 		// The first exam of the first house; the next ones are set when each is marked.
 		ExamDAO.ScheduleNewExam(this, current_day);
@@ -302,12 +306,13 @@ public class Engine
 		talentController.loadGamingTalents();
 		socialNetworkDAO.RechargeFriends();
 		socialNetworkDAO.RechargeMessages();
-		tutorial.Init();
 
 		last_hour = Mathf.FloorToInt(current_day * 24f);
 		last_day = Mathf.FloorToInt(current_day);
 		last_month = LocaleManager.getDateTime(current_day).Month;
 		hourly_delta = 0f;
+
+		tutorial.Init();
 	}
 
 	/// <summary>
