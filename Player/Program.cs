@@ -1,0 +1,140 @@
+// The start of the program: it does the engine's part and no more. It registers the scenes
+// (Scenes.cs), loads the first one as the engine would, and runs frames while it reads the
+// player's mouse and keyboard as typed lines from standard input:
+//   click <path>         click a UI object (or, with no click handler above it, a world object)
+//   type <path> <text>   type text into an input field
+//   select <path> <n>    pick option n of a dropdown
+//   key <KeyCode>        press and release a key
+//   wait [frames]        let frames pass (1 when not given)
+//   show [path]          list the active objects (under path) with their texts and values
+//   quit                 end (so does the end of the input)
+// A path is an object's name or "/Root/Child/...". "--quiet" (or PLAYER_QUIET=1) keeps the
+// game's own log off the console; PLAYER_DATA may name the folder of the temporary database
+// and the PlayerPrefs file.
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public static class Program
+{
+	public static int Main(string[] args)
+	{
+		if (args.Contains("--quiet") || Environment.GetEnvironmentVariable("PLAYER_QUIET") == "1")
+			Debug.enabled = false;
+		// The engine's per-user data folder, unless PLAYER_DATA names another.
+		string data = Environment.GetEnvironmentVariable("PLAYER_DATA");
+		if (!string.IsNullOrEmpty(data)) Application.persistentDataPath = data;
+		System.IO.Directory.CreateDirectory(Application.persistentDataPath);
+		Scenes.RegisterAll();
+		SceneManager.LoadScene(0);
+		string line;
+		while (!Application.quitRequested && (line = Console.ReadLine()) != null)
+		{
+			line = line.Trim();
+			if (line.Length == 0 || line.StartsWith("#")) continue;
+			if (line == "quit") break;
+			Console.WriteLine("> " + line);
+			Run(line);
+		}
+		return 0;
+	}
+
+	// Runs one typed line; what the player does takes effect within the frame that follows.
+	public static void Run(string line)
+	{
+		string[] parts = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+		string command = parts[0];
+		if (command == "wait")
+		{
+			EngineHost.RunFrames(parts.Length > 1 ? int.Parse(parts[1]) : 1);
+			return;
+		}
+		if (command == "show")
+		{
+			Show(parts.Length > 1 ? parts[1] : null);
+			return;
+		}
+		if (command == "key")
+		{
+			Input.Press((KeyCode)Enum.Parse(typeof(KeyCode), parts[1], true));
+			EngineHost.RunFrame();
+			return;
+		}
+		if (command != "click" && command != "type" && command != "select")
+		{
+			Console.WriteLine("unknown command: " + command);
+			return;
+		}
+		GameObject target = parts.Length > 1 ? EngineHost.Find(parts[1]) : null;
+		if (target == null)
+		{
+			Console.WriteLine("not shown: " + (parts.Length > 1 ? parts[1] : ""));
+			return;
+		}
+		if (command == "click")
+		{
+			if (target.GetComponentInParent<IPointerClickHandler>() != null)
+				EventSystem.Click(target);
+			else
+			{
+				Input.PointAt(target);
+				Input.Click(0);
+			}
+		}
+		else if (command == "type")
+		{
+			InputField field = target.GetComponent<InputField>();
+			EventSystem.current.SetSelectedGameObject(target);
+			field.text = parts.Length > 2 ? parts[2] : "";
+			field.EndEdit();
+		}
+		else
+		{
+			target.GetComponent<Dropdown>().value = int.Parse(parts[2]);
+		}
+		EngineHost.RunFrame();
+	}
+
+	static void Show(string path)
+	{
+		if (path != null)
+		{
+			GameObject go = EngineHost.Find(path);
+			if (go == null) Console.WriteLine("not shown: " + path);
+			else Show(go.transform, 0);
+			return;
+		}
+		foreach (GameObject root in EngineHost.RootObjects().Where(r => r.activeInHierarchy))
+			Show(root.transform, 0);
+	}
+
+	static void Show(Transform t, int depth)
+	{
+		if (!t.gameObject.activeInHierarchy) return;
+		Console.WriteLine(new string(' ', depth * 2) + t.name + Describe(t.gameObject));
+		foreach (Transform child in t) Show(child, depth + 1);
+	}
+
+	// What the player sees of an object: its text, field, toggle, slider or dropdown value, and
+	// whether a button can be pressed.
+	static string Describe(GameObject go)
+	{
+		string s = "";
+		Text text = go.GetComponent<Text>();
+		if (text != null && text.text != "") s += " \"" + text.text.Replace("\n", "\\n") + "\"";
+		InputField field = go.GetComponent<InputField>();
+		if (field != null) s += " [" + field.text + "]";
+		Toggle toggle = go.GetComponent<Toggle>();
+		if (toggle != null) s += toggle.isOn ? " (on)" : " (off)";
+		Slider slider = go.GetComponent<Slider>();
+		if (slider != null) s += " <" + slider.value + ">";
+		Dropdown dropdown = go.GetComponent<Dropdown>();
+		if (dropdown != null) s += " {" + (dropdown.value < dropdown.options.Count ? dropdown.value + ": " + dropdown.options[dropdown.value].text : "") + "}";
+		Selectable selectable = go.GetComponent<Selectable>();
+		if (selectable != null && !selectable.IsInteractable()) s += " (disabled)";
+		return s;
+	}
+}

@@ -1,0 +1,23 @@
+// Scene data of the house scenes (habitacio_marc_house0..5) and of the event places. Each holds
+// the objects that Game looks for when the scene loads (FindObjectOfType in Game.cUpdate).
+using UnityEngine;
+
+public static partial class Scenes
+{
+	static void House(int number)
+	{
+		Root<ItemsAssigner>("ItemsAssigner");
+		Root<CameraControllers>("Cameras");
+		Root<GenerateYoutubers>("GenerateYoutubers");
+		Root<ActionPositions>("ActionPositions");
+		Root<PlayerSpawn>("PlayerSpawn");
+	}
+
+	static void EventPlace(string name)
+	{
+		Root<CameraControllers>("Cameras");
+		Root<GenerateYoutubers>("GenerateYoutubers");
+		Root<ActionPositions>("ActionPositions");
+		Root<PlayerSpawn>("PlayerSpawn");
+	}
+}

@@ -1,0 +1,175 @@
+// Scene data: the scenes are not files here, so each scene the code loads by name is registered
+// with a small method that creates its root objects holding the project's own components, as the
+// scene file would. The engine then fills every other serialized field (EngineHost's scene fill).
+// What a scene file also holds and the fill cannot guess is set here: objects a script reads
+// with GetComponent, arrays the scripts walk, and the buttons' click calls.
+// The order is the build order: scene 0 starts, and CommonClon shows its children only in the
+// scenes built after "main" (the house and the event places).
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public static partial class Scenes
+{
+	public static void RegisterAll()
+	{
+		SceneManager.Register("start", Start);
+		SceneManager.Register("splashscreen", Splashscreen);
+		SceneManager.Register("Intro Cinematic 2", IntroCinematic);
+		SceneManager.Register("characterCreation", CharacterCreationScene);
+		SceneManager.Register("main", MainMenu);
+		for (int i = 0; i < 6; i++)
+		{
+			int house = i;
+			SceneManager.Register("habitacio_marc_house" + i, () => House(house));
+		}
+		foreach (string place in new[] { "cinema", "discoteca", "sala_actes", "convenciones1", "convenciones2", "convenciones3", "Cinematica Boda", "barco", "Photocall", "Photocall Eventos" })
+		{
+			string name = place;
+			SceneManager.Register(name, () => EventPlace(name));
+		}
+	}
+
+	// Scene 0: applies the saved settings and goes on to the splash screen.
+	static void Start()
+	{
+		Root<SceneQualtyChanger>("SceneQualtyChanger");
+	}
+
+	// The splash opens the database and goes to the menu; the loading screen, the cursor (with
+	// the sound and the analytics tracker) and the database stay for the whole game.
+	static void Splashscreen()
+	{
+		Root<Splashscreen>("Splashscreen");
+		Root<SqliteDatabase>("SqliteDatabase");
+		GameCursor cursor = Root<GameCursor>("GameCursor");
+		Child<SoundManager>(cursor.gameObject, "SoundManager");
+		Child<Tracker>(cursor.gameObject, "Tracker");
+		UILoading loading = Root<UILoading>("UILoading");
+		loading.screen = Child<UILoadingScreen>(loading.gameObject, "screen");
+		loading.progressBar = Child<Image>(loading.screen.gameObject, "progressBar");
+		loading.textPercent = Child<Text>(loading.screen.gameObject, "textPercent");
+		Root<EventSystem>("EventSystem");
+	}
+
+	static void IntroCinematic()
+	{
+		Root<IntroCinematicController>("IntroCinematic");
+	}
+
+	// The main menu's screens and confirmation popup, and CommonClon with what lives on through
+	// the game (its children show only in the scenes after this one).
+	static void MainMenu()
+	{
+		UIMainController menu = Root<UIMainController>("MainMenu");
+		GameObject canvas = menu.gameObject;
+
+		UIMain main = MenuScreen<UIMain>(canvas, "screenMain");
+		main.buttonContinue = Button(main.gameObject, "buttonContinue", main.OnButtonContinueClicked);
+		main.buttonNew = Button(main.gameObject, "buttonNew", main.OnButtonNewClicked);
+		main.buttonLoad = Button(main.gameObject, "buttonLoad", main.OnButtonLoadClicked);
+		Button(main.gameObject, "buttonOptions", main.OnButtonOptionsClicked);
+		Button(main.gameObject, "buttonQuit", main.OnButtonQuitClicked);
+		menu.screenMain = main;
+
+		UIMainLoad load = MenuScreen<UIMainLoad>(canvas, "screenLoad");
+		load.uiSlots = new UIMainPanelSlot[4];
+		for (int i = 0; i < load.uiSlots.Length; i++)
+		{
+			UIMainPanelSlot slot = Child<UIMainPanelSlot>(load.gameObject, "slot" + i);
+			slot.slot = i;
+			slot.buttonLoad = Button(slot.gameObject, "buttonLoad", slot.OnButtonLoadClicked);
+			slot.buttonDelete = Button(slot.gameObject, "buttonDelete", slot.OnButtonDeleteClicked);
+			load.uiSlots[i] = slot;
+		}
+		Button(load.gameObject, "buttonBack", load.OnButtonBackClicked);
+		menu.screenLoad = load;
+
+		UIMainOptions options = MenuScreen<UIMainOptions>(canvas, "screenOptions");
+		Button(options.gameObject, "buttonGame", options.ButtonGame);
+		Button(options.gameObject, "buttonGraphics", options.ButtonGraphics);
+		Button(options.gameObject, "buttonControls", options.ButtonControls);
+		Button(options.gameObject, "buttonBack", options.OnButtonBack);
+		menu.screenOptions = options;
+
+		UIMainGameOptions game = MenuScreen<UIMainGameOptions>(canvas, "screenGameOptions");
+		game.sliderGeneral = Child<Slider>(game.gameObject, "sliderGeneral");
+		game.sliderGeneral.onValueChanged.AddListener(v => game.OnSliderGeneralChanged());
+		game.sliderMusic = Child<Slider>(game.gameObject, "sliderMusic");
+		game.sliderMusic.onValueChanged.AddListener(v => game.OnSliderMusicChanged());
+		game.sliderEffects = Child<Slider>(game.gameObject, "sliderEffects");
+		game.sliderEffects.onValueChanged.AddListener(v => game.OnSliderEffectChanged());
+		game.dropLanguage = Child<Dropdown>(game.gameObject, "dropLanguage");
+		game.dropLanguage.onValueChanged.AddListener(v => game.OnLanguageChanged());
+		Button(game.gameObject, "buttonBack", game.OnButtonBack);
+		menu.screenGameOptions = game;
+
+		UIMainGraphicOptions graphics = MenuScreen<UIMainGraphicOptions>(canvas, "screenGraphicOptions");
+		graphics.buttonApply = Button(graphics.gameObject, "buttonApply", graphics.OnApplyButton);
+		graphics.dropdownRes = Child<Dropdown>(graphics.gameObject, "dropdownRes");
+		graphics.dropdownRes.onValueChanged.AddListener(graphics.ResolutionChanged);
+		foreach (string name in new[] { "dropdownShadows", "dropdownLighting", "dropdownGraphics" })
+			Child<Dropdown>(graphics.gameObject, name).onValueChanged.AddListener(v => graphics.OnSomethingchanged());
+		foreach (string name in new[] { "toggleWindowed", "toggleSync", "toggleAniso" })
+			Child<Toggle>(graphics.gameObject, name).onValueChanged.AddListener(v => graphics.OnSomethingchanged());
+		graphics.dropdownShadows = graphics.transform.Find("dropdownShadows").GetComponent<Dropdown>();
+		graphics.dropdownLighting = graphics.transform.Find("dropdownLighting").GetComponent<Dropdown>();
+		graphics.dropdownGraphics = graphics.transform.Find("dropdownGraphics").GetComponent<Dropdown>();
+		graphics.toggleWindowed = graphics.transform.Find("toggleWindowed").GetComponent<Toggle>();
+		graphics.toggleSync = graphics.transform.Find("toggleSync").GetComponent<Toggle>();
+		graphics.toggleAniso = graphics.transform.Find("toggleAniso").GetComponent<Toggle>();
+		Button(graphics.gameObject, "buttonBack", graphics.OnBackButton);
+		menu.screenGraphicOptions = graphics;
+
+		UIMainScreen controls = MenuScreen<UIMainScreen>(canvas, "screenControlOptions");
+		Button(controls.gameObject, "buttonBack", main.OnButtonOptionsClicked);
+		menu.screenControlOptions = controls;
+
+		UIMenuConfirmation popup = Child<UIMenuConfirmation>(canvas, "popupConfirmation");
+		popup.acceptBut = Child<Text>(Button(popup.gameObject, "buttonAccept", popup.OnButtonAccept).gameObject, "acceptBut");
+		popup.cancelBut = Child<Text>(Button(popup.gameObject, "buttonCancel", popup.OnButtonCancel).gameObject, "cancelBut");
+		menu.popupConfirmation = popup;
+
+		// The game's interface (UIController, whose screens are its children) and the game itself
+		// wait here, hidden, for the house.
+		CommonClon common = Root<CommonClon>("CommonClon");
+		common.gameObject.AddComponent<UIController>();
+		Child<EventSystem>(common.gameObject, "EventSystem");
+		Child<SqliteDatabase>(common.gameObject, "SqliteDatabase");
+		Child<Game>(common.gameObject, "Game");
+	}
+
+	// A menu screen plays its "in" and "out" animations.
+	static T MenuScreen<T>(GameObject parent, string name) where T : UIMainScreen
+	{
+		T screen = Child<T>(parent, name);
+		screen.gameObject.AddComponent<Animator>();
+		return screen;
+	}
+
+	// --- helpers: objects as a scene file holds them ---
+
+	public static T Root<T>(string name) where T : Component
+	{
+		return new GameObject(name).AddComponent<T>();
+	}
+
+	public static T Child<T>(GameObject parent, string name) where T : Component
+	{
+		GameObject go = new GameObject(name);
+		go.transform.SetParent(parent.transform, false);
+		return go.AddComponent<T>();
+	}
+
+	// A button with its image and its label, whose click calls the given method.
+	public static Button Button(GameObject parent, string name, UnityAction onClick)
+	{
+		Image image = Child<Image>(parent, name);
+		Button button = image.gameObject.AddComponent<Button>();
+		button.targetGraphic = image;
+		button.onClick.AddListener(onClick);
+		return button;
+	}
+}
