@@ -17,8 +17,6 @@ public static partial class Scenes
 		ui.textPasoPersonaje = new[] { Child<Text>(ui.gameObject, "textPasoPersonaje") };
 		ui.textPasoPersonalidad = new[] { Child<Text>(ui.gameObject, "textPasoPersonalidad") };
 		ui.textPasoCanales = new[] { Child<Text>(ui.gameObject, "textPasoCanales") };
-		ui.inputName = Child<InputField>(ui.gameObject, "inputName");
-		ui.inputChannel = Child<InputField>(ui.gameObject, "inputChannel");
 
 		ui.uiEditor = Child<UICCEditor>(ui.gameObject, "uiEditor");
 		Button(ui.uiEditor.gameObject, "buttonNext", ui.OnButtonNext);
@@ -27,12 +25,37 @@ public static partial class Scenes
 		ui.uiPersonality = Child<UICCPersonality>(ui.gameObject, "uiPersonality");
 		ui.uiPersonality.buttonNext = Button(ui.uiPersonality.gameObject, "buttonNext", ui.OnButtonNext);
 		Button(ui.uiPersonality.gameObject, "buttonPrevious", ui.OnButtonPrevious);
+		// One box a trait (the traits but None), each a button over its toggle.
+		ui.uiPersonality.boxes = new UICCPersonalityBox[6];
+		for (int i = 0; i < ui.uiPersonality.boxes.Length; i++)
+		{
+			int index = i;
+			UICCPersonality personality = ui.uiPersonality;
+			UICCPersonalityBox box = Button(personality.gameObject, "trait" + i, null).gameObject.AddComponent<UICCPersonalityBox>();
+			box.GetComponent<Button>().onClick.AddListener(box.OnClick);
+			box.cc = cc;
+			box.toggle = Child<Toggle>(box.gameObject, "toggle");
+			box.toggle.onValueChanged.AddListener(on => personality.OnToggleChanged(index));
+			personality.boxes[i] = box;
+		}
 
 		ui.uiChannels = Child<UICCCanales>(ui.gameObject, "uiChannels");
 		ui.uiChannels.buttonNext = Button(ui.uiChannels.gameObject, "buttonNext", ui.OnButtonNext);
 		Button(ui.uiChannels.gameObject, "buttonPrevious", ui.OnButtonPrevious);
+		// One box a channel type.
+		ui.uiChannels.boxes = new UICCCanalesBox[5];
+		for (int i = 0; i < ui.uiChannels.boxes.Length; i++)
+		{
+			UICCCanalesBox box = Button(ui.uiChannels.gameObject, "channel" + i, null).gameObject.AddComponent<UICCCanalesBox>();
+			box.GetComponent<Button>().onClick.AddListener(box.OnClick);
+			box.toggle = Child<Toggle>(box.gameObject, "toggle");
+			ui.uiChannels.boxes[i] = box;
+		}
 
 		ui.uiName = Child<UICCName>(ui.gameObject, "uiName");
+		// The name step's two fields are the ones the other steps and UICCMain fill and read.
+		ui.uiName.inputText = ui.inputName = Child<InputField>(ui.uiName.gameObject, "inputText");
+		ui.uiName.inputChannelName = ui.inputChannel = ui.uiChannels.inputChannelName = Child<InputField>(ui.uiName.gameObject, "inputChannelName");
 		ui.uiName.buttonNext = Button(ui.uiName.gameObject, "buttonNext", ui.OnButtonNext);
 		Button(ui.uiName.gameObject, "buttonPrevious", ui.OnButtonPrevious);
 		Button(ui.uiName.gameObject, "buttonRandomName", ui.generateRandomName);

@@ -1,5 +1,7 @@
 // Scene data of the house scenes (habitacio_marc_house0..5) and of the event places. Each holds
-// the objects that Game looks for when the scene loads (FindObjectOfType in Game.cUpdate).
+// the objects that Game looks for when the scene loads (FindObjectOfType in Game.cUpdate), and
+// its copy of CommonClon, whose waking shows CommonClon's children (the game and its interface)
+// and starts the game.
 using UnityEngine;
 
 public static partial class Scenes
@@ -11,6 +13,7 @@ public static partial class Scenes
 		Root<GenerateYoutubers>("GenerateYoutubers");
 		Root<ActionPositions>("ActionPositions");
 		Root<PlayerSpawn>("PlayerSpawn");
+		Root<CommonClon>("CommonClon");
 	}
 
 	static void EventPlace(string name)
@@ -19,5 +22,6 @@ public static partial class Scenes
 		Root<GenerateYoutubers>("GenerateYoutubers");
 		Root<ActionPositions>("ActionPositions");
 		Root<PlayerSpawn>("PlayerSpawn");
+		Root<CommonClon>("CommonClon");
 	}
 }

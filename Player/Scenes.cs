@@ -169,7 +169,7 @@ public static partial class Scenes
 		Image image = Child<Image>(parent, name);
 		Button button = image.gameObject.AddComponent<Button>();
 		button.targetGraphic = image;
-		button.onClick.AddListener(onClick);
+		if (onClick != null) button.onClick.AddListener(onClick);
 		return button;
 	}
 }

@@ -72,7 +72,7 @@ public class MathFuncs
 	public static int NormalizedRandom (int min, int max, int inverse_dispersion)
 	{
 		// max+1 with truncation keeps max reachable: (1, 3) draws from [1, 4) and yields 1 to 3.
-		int result = (int)NormalizedRandom (min, max + 1, inverse_dispersion);
+		int result = (int)NormalizedRandom ((float)min, (float)(max + 1), inverse_dispersion);
 		return result;
 	}
 
