@@ -19,12 +19,12 @@ public static partial class Scenes
 		ui.textPasoCanales = new[] { Child<Text>(ui.gameObject, "textPasoCanales") };
 
 		ui.uiEditor = Child<UICCEditor>(ui.gameObject, "uiEditor");
-		Button(ui.uiEditor.gameObject, "buttonNext", ui.OnButtonNext);
-		Button(ui.uiEditor.gameObject, "buttonPrevious", ui.OnButtonPrevious);
+		Button(ui.uiEditor.gameObject, "buttonNext", ui.OnButtonNext, "_button_next");
+		Button(ui.uiEditor.gameObject, "buttonPrevious", ui.OnButtonPrevious, "_button_previous");
 
 		ui.uiPersonality = Child<UICCPersonality>(ui.gameObject, "uiPersonality");
-		ui.uiPersonality.buttonNext = Button(ui.uiPersonality.gameObject, "buttonNext", ui.OnButtonNext);
-		Button(ui.uiPersonality.gameObject, "buttonPrevious", ui.OnButtonPrevious);
+		ui.uiPersonality.buttonNext = Button(ui.uiPersonality.gameObject, "buttonNext", ui.OnButtonNext, "_button_next");
+		Button(ui.uiPersonality.gameObject, "buttonPrevious", ui.OnButtonPrevious, "_button_previous");
 		// One box a trait (the traits but None), each a button over its toggle.
 		ui.uiPersonality.boxes = new UICCPersonalityBox[6];
 		for (int i = 0; i < ui.uiPersonality.boxes.Length; i++)
@@ -40,8 +40,8 @@ public static partial class Scenes
 		}
 
 		ui.uiChannels = Child<UICCCanales>(ui.gameObject, "uiChannels");
-		ui.uiChannels.buttonNext = Button(ui.uiChannels.gameObject, "buttonNext", ui.OnButtonNext);
-		Button(ui.uiChannels.gameObject, "buttonPrevious", ui.OnButtonPrevious);
+		ui.uiChannels.buttonNext = Button(ui.uiChannels.gameObject, "buttonNext", ui.OnButtonNext, "_button_next");
+		Button(ui.uiChannels.gameObject, "buttonPrevious", ui.OnButtonPrevious, "_button_previous");
 		// One box a channel type.
 		ui.uiChannels.boxes = new UICCCanalesBox[5];
 		for (int i = 0; i < ui.uiChannels.boxes.Length; i++)
@@ -56,8 +56,8 @@ public static partial class Scenes
 		// The name step's two fields are the ones the other steps and UICCMain fill and read.
 		ui.uiName.inputText = ui.inputName = Child<InputField>(ui.uiName.gameObject, "inputText");
 		ui.uiName.inputChannelName = ui.inputChannel = ui.uiChannels.inputChannelName = Child<InputField>(ui.uiName.gameObject, "inputChannelName");
-		ui.uiName.buttonNext = Button(ui.uiName.gameObject, "buttonNext", ui.OnButtonNext);
-		Button(ui.uiName.gameObject, "buttonPrevious", ui.OnButtonPrevious);
+		ui.uiName.buttonNext = Button(ui.uiName.gameObject, "buttonNext", ui.OnButtonNext, "_button_next");
+		Button(ui.uiName.gameObject, "buttonPrevious", ui.OnButtonPrevious, "_button_previous");
 		Button(ui.uiName.gameObject, "buttonRandomName", ui.generateRandomName);
 		Button(ui.uiName.gameObject, "buttonRandomChannel", ui.generateRandomChannel);
 	}

@@ -67,11 +67,11 @@ public static partial class Scenes
 		GameObject canvas = menu.gameObject;
 
 		UIMain main = MenuScreen<UIMain>(canvas, "screenMain");
-		main.buttonContinue = Button(main.gameObject, "buttonContinue", main.OnButtonContinueClicked);
-		main.buttonNew = Button(main.gameObject, "buttonNew", main.OnButtonNewClicked);
-		main.buttonLoad = Button(main.gameObject, "buttonLoad", main.OnButtonLoadClicked);
-		Button(main.gameObject, "buttonOptions", main.OnButtonOptionsClicked);
-		Button(main.gameObject, "buttonQuit", main.OnButtonQuitClicked);
+		main.buttonContinue = Button(main.gameObject, "buttonContinue", main.OnButtonContinueClicked, "_main_continue");
+		main.buttonNew = Button(main.gameObject, "buttonNew", main.OnButtonNewClicked, "_main_new_game");
+		main.buttonLoad = Button(main.gameObject, "buttonLoad", main.OnButtonLoadClicked, "_main_load");
+		Button(main.gameObject, "buttonOptions", main.OnButtonOptionsClicked, "_main_options");
+		Button(main.gameObject, "buttonQuit", main.OnButtonQuitClicked, "_main_exit");
 		menu.screenMain = main;
 
 		UIMainLoad load = MenuScreen<UIMainLoad>(canvas, "screenLoad");
@@ -80,18 +80,18 @@ public static partial class Scenes
 		{
 			UIMainPanelSlot slot = Child<UIMainPanelSlot>(load.gameObject, "slot" + i);
 			slot.slot = i;
-			slot.buttonLoad = Button(slot.gameObject, "buttonLoad", slot.OnButtonLoadClicked);
-			slot.buttonDelete = Button(slot.gameObject, "buttonDelete", slot.OnButtonDeleteClicked);
+			slot.buttonLoad = Button(slot.gameObject, "buttonLoad", slot.OnButtonLoadClicked, "_button_load");
+			slot.buttonDelete = Button(slot.gameObject, "buttonDelete", slot.OnButtonDeleteClicked, "_button_delete");
 			load.uiSlots[i] = slot;
 		}
-		Button(load.gameObject, "buttonBack", load.OnButtonBackClicked);
+		Button(load.gameObject, "buttonBack", load.OnButtonBackClicked, "_button_back");
 		menu.screenLoad = load;
 
 		UIMainOptions options = MenuScreen<UIMainOptions>(canvas, "screenOptions");
-		Button(options.gameObject, "buttonGame", options.ButtonGame);
-		Button(options.gameObject, "buttonGraphics", options.ButtonGraphics);
-		Button(options.gameObject, "buttonControls", options.ButtonControls);
-		Button(options.gameObject, "buttonBack", options.OnButtonBack);
+		Button(options.gameObject, "buttonGame", options.ButtonGame, "_options_game");
+		Button(options.gameObject, "buttonGraphics", options.ButtonGraphics, "_options_graphics");
+		Button(options.gameObject, "buttonControls", options.ButtonControls, "_options_controls");
+		Button(options.gameObject, "buttonBack", options.OnButtonBack, "_button_back");
 		menu.screenOptions = options;
 
 		UIMainGameOptions game = MenuScreen<UIMainGameOptions>(canvas, "screenGameOptions");
@@ -103,11 +103,11 @@ public static partial class Scenes
 		game.sliderEffects.onValueChanged.AddListener(v => game.OnSliderEffectChanged());
 		game.dropLanguage = Child<Dropdown>(game.gameObject, "dropLanguage");
 		game.dropLanguage.onValueChanged.AddListener(v => game.OnLanguageChanged());
-		Button(game.gameObject, "buttonBack", game.OnButtonBack);
+		Button(game.gameObject, "buttonBack", game.OnButtonBack, "_button_back");
 		menu.screenGameOptions = game;
 
 		UIMainGraphicOptions graphics = MenuScreen<UIMainGraphicOptions>(canvas, "screenGraphicOptions");
-		graphics.buttonApply = Button(graphics.gameObject, "buttonApply", graphics.OnApplyButton);
+		graphics.buttonApply = Button(graphics.gameObject, "buttonApply", graphics.OnApplyButton, "_button_apply");
 		graphics.dropdownRes = Child<Dropdown>(graphics.gameObject, "dropdownRes");
 		graphics.dropdownRes.onValueChanged.AddListener(graphics.ResolutionChanged);
 		foreach (string name in new[] { "dropdownShadows", "dropdownLighting", "dropdownGraphics" })
@@ -120,11 +120,11 @@ public static partial class Scenes
 		graphics.toggleWindowed = graphics.transform.Find("toggleWindowed").GetComponent<Toggle>();
 		graphics.toggleSync = graphics.transform.Find("toggleSync").GetComponent<Toggle>();
 		graphics.toggleAniso = graphics.transform.Find("toggleAniso").GetComponent<Toggle>();
-		Button(graphics.gameObject, "buttonBack", graphics.OnBackButton);
+		Button(graphics.gameObject, "buttonBack", graphics.OnBackButton, "_button_back");
 		menu.screenGraphicOptions = graphics;
 
 		UIMainScreen controls = MenuScreen<UIMainScreen>(canvas, "screenControlOptions");
-		Button(controls.gameObject, "buttonBack", main.OnButtonOptionsClicked);
+		Button(controls.gameObject, "buttonBack", main.OnButtonOptionsClicked, "_button_back");
 		menu.screenControlOptions = controls;
 
 		UIMenuConfirmation popup = Child<UIMenuConfirmation>(canvas, "popupConfirmation");
@@ -139,6 +139,7 @@ public static partial class Scenes
 		Child<EventSystem>(common.gameObject, "EventSystem");
 		Child<SqliteDatabase>(common.gameObject, "SqliteDatabase");
 		Child<Game>(common.gameObject, "Game");
+		Child<RealtimeCharacterGenerator>(common.gameObject, "RealtimeCharacterGenerator");
 	}
 
 	// A menu screen plays its "in" and "out" animations.
@@ -163,13 +164,20 @@ public static partial class Scenes
 		return go.AddComponent<T>();
 	}
 
-	// A button with its image and its label, whose click calls the given method.
-	public static Button Button(GameObject parent, string name, UnityAction onClick)
+	// A button with its image, whose click calls the given method, and with a label that shows
+	// the text of a locale key when one is given.
+	public static Button Button(GameObject parent, string name, UnityAction onClick, string label = null)
 	{
 		Image image = Child<Image>(parent, name);
 		Button button = image.gameObject.AddComponent<Button>();
 		button.targetGraphic = image;
 		if (onClick != null) button.onClick.AddListener(onClick);
+		if (label != null)
+		{
+			Text text = Child<Text>(button.gameObject, "label");
+			text.text = label;
+			text.gameObject.AddComponent<LocaleTextReplacer>();
+		}
 		return button;
 	}
 }
