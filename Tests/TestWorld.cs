@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -26,6 +27,52 @@ namespace Tests
 			SqliteDatabase.instance.StartDB(SqliteDatabase.getTempDBPath(), delegate () { called = true; });
 			Assert.True(EngineHost.RunUntil(() => called, 100000), "the database start never called back");
 			databaseReady = true;
+		}
+
+		static bool playerStarted;
+
+		// Starts the game as the program does (its scenes, scene 0, frames) and plays until the
+		// main menu shows; later calls go back to the main menu. Saves go to a fresh folder.
+		public static void ToMainMenu()
+		{
+			if (!playerStarted) StartFromSceneZero();
+			else if (UIMainController.instance == null)
+				Loader.LoadScene("main");
+			Assert.True(EngineHost.RunUntil(() => UIMainController.instance != null && UILoading.instance != null && !UILoading.instance.IsShowing(), 2000), "the main menu never showed");
+		}
+
+		// Loads scene 0 as the program's start does (the first time, after registering the scenes).
+		public static void StartFromSceneZero()
+		{
+			if (!playerStarted)
+			{
+				if (!databaseReady)
+				{
+					Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "tests-" + Guid.NewGuid().ToString("N"));
+					Directory.CreateDirectory(Application.persistentDataPath);
+					PlayerPrefs.Reload();
+					Debug.enabled = false;
+				}
+				string config = Path.Combine(Application.persistentDataPath, "config");
+				Directory.CreateDirectory(config);
+				Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", config);
+				Scenes.RegisterAll();
+				playerStarted = true;
+			}
+			SceneManager.LoadScene(0);
+		}
+
+		// Plays typed lines as the program reads them.
+		public static void Play(params string[] lines)
+		{
+			foreach (string line in lines) Program.Run(line);
+		}
+
+		public static string TextOf(string path)
+		{
+			GameObject go = EngineHost.Find(path);
+			Assert.True(go != null, path + " is not shown");
+			return go.GetComponent<UnityEngine.UI.Text>().text;
 		}
 	}
 }
