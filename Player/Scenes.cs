@@ -142,12 +142,19 @@ public static partial class Scenes
 		Child<RealtimeCharacterGenerator>(common.gameObject, "RealtimeCharacterGenerator");
 	}
 
-	// A menu screen plays its "in" and "out" animations.
+	// A menu screen plays its "in" and "out" animations, whose ends call back the screen (the
+	// clips' animation events): "in" tells it has come in, "out" hides it.
 	static T MenuScreen<T>(GameObject parent, string name) where T : UIMainScreen
 	{
 		T screen = Child<T>(parent, name);
-		screen.gameObject.AddComponent<Animator>();
+		Animator animator = screen.gameObject.AddComponent<Animator>();
+		animator.runtimeAnimatorController = new RuntimeAnimatorController { animationClips = new[] { Clip("in", "OnAnimationFinish_In"), Clip("out", "OnAnimationFinish_DisableImmediately") } };
 		return screen;
+	}
+
+	static AnimationClip Clip(string name, string endCall)
+	{
+		return new AnimationClip { name = name, events = new[] { new AnimationEvent { functionName = endCall, time = 1f } } };
 	}
 
 	// --- helpers: objects as a scene file holds them ---

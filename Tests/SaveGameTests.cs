@@ -36,6 +36,9 @@ namespace Tests
 		{
 			string first = NewGame("Ana");
 			Assert.StartsWith("Ana_", first);
+			// Saving, as the game's options screen does it, writes the date of the save.
+			Game.instance.Save(Game.slotToSave);
+			Assert.Equal(Engine.Get().lastSavedTime, new DAO.Savegame(Game.slotToSave).Save_date);
 			string second = NewGame("Bea");
 			Assert.StartsWith("Bea_", second);
 
@@ -61,6 +64,12 @@ namespace Tests
 			Assert.Equal(SqliteDatabase.getSaveGamePath(second), DAO.SQL.DBPATH);
 			Assert.Equal(Game.slotToSave, Game.slotToLoad);
 			Assert.Equal(Loader.Escenario.Casa1, Loader.ActualScene);
+
+			// Continue loads the newest save.
+			TestWorld.ToMainMenu();
+			TestWorld.Play("click buttonContinue");
+			Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "habitacio_marc_house0", 600), "Continue never loaded the save");
+			Assert.Equal(SqliteDatabase.getSaveGamePath(second), DAO.SQL.DBPATH);
 		}
 	}
 }
