@@ -16,8 +16,16 @@ public static partial class Scenes
 		Root<CommonClon>("CommonClon");
 	}
 
+	// Each place runs its event with its own Place.
 	static void EventPlace(string name)
 	{
+		if (name == "cinema") Root<Cine>("Place");
+		else if (name == "discoteca") Root<Discoteca>("Place");
+		else if (name == "sala_actes") Root<Actes>("Place");
+		else if (name.StartsWith("convenciones")) Root<Presentacio>("Place");
+		else if (name == "Cinematica Boda") Root<Wedding>("Place");
+		else if (name == "barco") Root<Barco>("Place");
+		else Root<Photocall>("Place");
 		Root<CameraControllers>("Cameras");
 		Root<GenerateYoutubers>("GenerateYoutubers");
 		Root<ActionPositions>("ActionPositions");
