@@ -1,13 +1,17 @@
 using System.Linq;
-using UnityEngine;
 using Xunit;
 
 namespace Tests
 {
 	// The data-access classes on a new game in its own save file, as the shops, the
 	// friend list and the channel screen call them.
-	public class DataAccessTests
+	public class DataAccessTests : System.IDisposable
 	{
+		public void Dispose()
+		{
+			TestWorld.EndGame();
+		}
+
 		[Fact]
 		public void BoughtConsoleGameAndFoodsBecomeOwnedRowsAndCostTheirPrice()
 		{
@@ -32,7 +36,7 @@ namespace Tests
 
 			// What the engine's start and the house scene hold for the game shop.
 			engine.talentController.loadGamingTalents();
-			new GameObject("GameCaratulaGenerator").AddComponent<CaratulaGenerator>();
+			TestWorld.Make<CaratulaGenerator>();
 			DAO.Gaming_game game = GamingGameLibraryDAO.GetActiveGames(engine.current_day, Engine.GetSavegame(), GamingGameLibraryDAO.ESortBy.Score, new GamingGameLibraryDAO.GamingGameGenre[0], new GamingPlatformDAO.GamingPlatform[0]).First(g => GamingGamesOwnedDAO.isGameOwned((int)g.Id) == StoreDAO.PuchaseState.NotOwned);
 			engine.AddMoney(100f);
 			float before = engine.Money;
@@ -55,7 +59,7 @@ namespace Tests
 		public void AFriendsRelationRisesAndIsReadBackFromTheDatabase()
 		{
 			TestWorld.NewGame();
-			Game.instance.youtubeGen = new GameObject("GenerateYoutubers").AddComponent<GenerateYoutubers>();
+			Game.instance.youtubeGen = TestWorld.Make<GenerateYoutubers>();
 			Game.instance.youtubeGen.Start();
 			// A new game knows each rival once.
 			Assert.Equal(YoutuberDAO.GetOtherYoutubers().Select(y => y.Id).OrderBy(i => i), FriendData.GetAll().Select(f => f.Youtuber).OrderBy(i => i));

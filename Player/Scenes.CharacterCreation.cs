@@ -1,0 +1,64 @@
+// Scene data of "characterCreation": the avatar being made (CharacterCreation with its
+// customizer) and the four steps of UICCMain, each with its Next and Previous buttons.
+using UnityEngine;
+using UnityEngine.UI;
+
+public static partial class Scenes
+{
+	static void CharacterCreationScene()
+	{
+		Root<AvatarCombination>("AvatarCombination");
+		CharacterCreation cc = Root<CharacterCreation>("Player");
+		cc.customizer = cc.gameObject.AddComponent<PlayerCustomizer>();
+		new GameObject("Body").transform.SetParent(cc.transform, false);
+
+		UICCMain ui = Root<UICCMain>("UICCMain");
+		ui.cc = cc;
+		ui.textPasoPersonaje = new[] { Child<Text>(ui.gameObject, "textPasoPersonaje") };
+		ui.textPasoPersonalidad = new[] { Child<Text>(ui.gameObject, "textPasoPersonalidad") };
+		ui.textPasoCanales = new[] { Child<Text>(ui.gameObject, "textPasoCanales") };
+
+		ui.uiEditor = Child<UICCEditor>(ui.gameObject, "uiEditor");
+		Button(ui.uiEditor.gameObject, "buttonNext", ui.OnButtonNext, "_button_next");
+		Button(ui.uiEditor.gameObject, "buttonPrevious", ui.OnButtonPrevious, "_button_previous");
+
+		ui.uiPersonality = Child<UICCPersonality>(ui.gameObject, "uiPersonality");
+		ui.uiPersonality.buttonNext = Button(ui.uiPersonality.gameObject, "buttonNext", ui.OnButtonNext, "_button_next");
+		Button(ui.uiPersonality.gameObject, "buttonPrevious", ui.OnButtonPrevious, "_button_previous");
+		// One box a trait (the traits but None), each a button over its toggle.
+		ui.uiPersonality.boxes = new UICCPersonalityBox[6];
+		for (int i = 0; i < ui.uiPersonality.boxes.Length; i++)
+		{
+			int index = i;
+			UICCPersonality personality = ui.uiPersonality;
+			UICCPersonalityBox box = Button(personality.gameObject, "trait" + i, null).gameObject.AddComponent<UICCPersonalityBox>();
+			box.GetComponent<Button>().onClick.AddListener(box.OnClick);
+			box.cc = cc;
+			box.toggle = Child<Toggle>(box.gameObject, "toggle");
+			box.toggle.onValueChanged.AddListener(on => personality.OnToggleChanged(index));
+			personality.boxes[i] = box;
+		}
+
+		ui.uiChannels = Child<UICCCanales>(ui.gameObject, "uiChannels");
+		ui.uiChannels.buttonNext = Button(ui.uiChannels.gameObject, "buttonNext", ui.OnButtonNext, "_button_next");
+		Button(ui.uiChannels.gameObject, "buttonPrevious", ui.OnButtonPrevious, "_button_previous");
+		// One box a channel type.
+		ui.uiChannels.boxes = new UICCCanalesBox[5];
+		for (int i = 0; i < ui.uiChannels.boxes.Length; i++)
+		{
+			UICCCanalesBox box = Button(ui.uiChannels.gameObject, "channel" + i, null).gameObject.AddComponent<UICCCanalesBox>();
+			box.GetComponent<Button>().onClick.AddListener(box.OnClick);
+			box.toggle = Child<Toggle>(box.gameObject, "toggle");
+			ui.uiChannels.boxes[i] = box;
+		}
+
+		ui.uiName = Child<UICCName>(ui.gameObject, "uiName");
+		// The name step's two fields are the ones the other steps and UICCMain fill and read.
+		ui.uiName.inputText = ui.inputName = Child<InputField>(ui.uiName.gameObject, "inputText");
+		ui.uiName.inputChannelName = ui.inputChannel = ui.uiChannels.inputChannelName = Child<InputField>(ui.uiName.gameObject, "inputChannelName");
+		ui.uiName.buttonNext = Button(ui.uiName.gameObject, "buttonNext", ui.OnButtonNext, "_button_next");
+		Button(ui.uiName.gameObject, "buttonPrevious", ui.OnButtonPrevious, "_button_previous");
+		Button(ui.uiName.gameObject, "buttonRandomName", ui.generateRandomName);
+		Button(ui.uiName.gameObject, "buttonRandomChannel", ui.generateRandomChannel);
+	}
+}
