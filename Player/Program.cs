@@ -74,6 +74,14 @@ public static class Program
 			Console.WriteLine("not shown: " + (parts.Length > 1 ? parts[1] : ""));
 			return;
 		}
+		// As in the engine, an exception in what the input calls is logged and the game goes on.
+		try { Act(command, target, parts); }
+		catch (Exception e) { Debug.LogException(e); }
+		EngineHost.RunFrame();
+	}
+
+	static void Act(string command, GameObject target, string[] parts)
+	{
 		if (command == "click")
 		{
 			if (target.GetComponentInParent<IPointerClickHandler>() != null)
@@ -95,7 +103,6 @@ public static class Program
 		{
 			target.GetComponent<Dropdown>().value = int.Parse(parts[2]);
 		}
-		EngineHost.RunFrame();
 	}
 
 	static void Show(string path)

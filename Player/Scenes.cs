@@ -5,6 +5,7 @@
 // with GetComponent, arrays the scripts walk, and the buttons' click calls.
 // The order is the build order: scene 0 starts, and CommonClon shows its children only in the
 // scenes built after "main" (the house and the event places).
+using System.Linq;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -110,16 +111,20 @@ public static partial class Scenes
 		graphics.buttonApply = Button(graphics.gameObject, "buttonApply", graphics.OnApplyButton, "_button_apply");
 		graphics.dropdownRes = Child<Dropdown>(graphics.gameObject, "dropdownRes");
 		graphics.dropdownRes.onValueChanged.AddListener(graphics.ResolutionChanged);
-		foreach (string name in new[] { "dropdownShadows", "dropdownLighting", "dropdownGraphics" })
-			Child<Dropdown>(graphics.gameObject, name).onValueChanged.AddListener(v => graphics.OnSomethingchanged());
-		foreach (string name in new[] { "toggleWindowed", "toggleSync", "toggleAniso" })
-			Child<Toggle>(graphics.gameObject, name).onValueChanged.AddListener(v => graphics.OnSomethingchanged());
-		graphics.dropdownShadows = graphics.transform.Find("dropdownShadows").GetComponent<Dropdown>();
-		graphics.dropdownLighting = graphics.transform.Find("dropdownLighting").GetComponent<Dropdown>();
-		graphics.dropdownGraphics = graphics.transform.Find("dropdownGraphics").GetComponent<Dropdown>();
-		graphics.toggleWindowed = graphics.transform.Find("toggleWindowed").GetComponent<Toggle>();
-		graphics.toggleSync = graphics.transform.Find("toggleSync").GetComponent<Toggle>();
-		graphics.toggleAniso = graphics.transform.Find("toggleAniso").GetComponent<Toggle>();
+		// The quality levels, lighting and shadows offered, as locale keys the screen translates.
+		graphics.dropdownGraphics = Options(graphics.gameObject, "dropdownGraphics", "_quality_", 6);
+		graphics.dropdownLighting = Options(graphics.gameObject, "dropdownLighting", "_lighting_", 2);
+		graphics.dropdownShadows = Options(graphics.gameObject, "dropdownShadows", "_shadows_", 3);
+		foreach (Dropdown d in new[] { graphics.dropdownGraphics, graphics.dropdownLighting, graphics.dropdownShadows })
+			d.onValueChanged.AddListener(v => graphics.OnSomethingchanged());
+		graphics.labelAttributeShadows = Child<Text>(graphics.dropdownShadows.gameObject, "label");
+		graphics.toggleWindowed = Child<Toggle>(graphics.gameObject, "toggleWindowed");
+		graphics.toggleSync = Child<Toggle>(graphics.gameObject, "toggleSync");
+		graphics.toggleAniso = Child<Toggle>(graphics.gameObject, "toggleAniso");
+		// The post-processing effects: antialiasing, bloom, ambient occlusion.
+		graphics.togglePostProcessings = new[] { Child<Toggle>(graphics.gameObject, "toggleFXAA"), Child<Toggle>(graphics.gameObject, "toggleBloom"), Child<Toggle>(graphics.gameObject, "toggleSSAO") };
+		foreach (Toggle t in new[] { graphics.toggleWindowed, graphics.toggleSync, graphics.toggleAniso }.Concat(graphics.togglePostProcessings))
+			t.onValueChanged.AddListener(v => graphics.OnSomethingchanged());
 		Button(graphics.gameObject, "buttonBack", graphics.OnBackButton, "_button_back");
 		menu.screenGraphicOptions = graphics;
 
@@ -155,6 +160,14 @@ public static partial class Scenes
 	static AnimationClip Clip(string name, string endCall)
 	{
 		return new AnimationClip { name = name, events = new[] { new AnimationEvent { functionName = endCall, time = 1f } } };
+	}
+
+	// A dropdown whose options are the locale keys prefix0, prefix1...
+	static Dropdown Options(GameObject parent, string name, string prefix, int count)
+	{
+		Dropdown dropdown = Child<Dropdown>(parent, name);
+		for (int i = 0; i < count; i++) dropdown.options.Add(new Dropdown.OptionData(prefix + i));
+		return dropdown;
 	}
 
 	// --- helpers: objects as a scene file holds them ---
