@@ -19,6 +19,38 @@ public static partial class Scenes
 		ui.textPasoCanales = new[] { Child<Text>(ui.gameObject, "textPasoCanales") };
 
 		ui.uiEditor = Child<UICCEditor>(ui.gameObject, "uiEditor");
+		UICCEditor editor = ui.uiEditor;
+		editor.cc = cc;
+		// The tabs: sex and skin, then one a kind of piece, in the order the editor numbers them.
+		editor.buttons = new[] {
+			Button(editor.gameObject, "tabSex", editor.OnButtonSex), Button(editor.gameObject, "tabHair", editor.OnButtonHair),
+			Button(editor.gameObject, "tabEyes", editor.OnButtonEyes), Button(editor.gameObject, "tabMouth", editor.OnButtonMouth),
+			Button(editor.gameObject, "tabBeard", editor.OnButtonBeard), Button(editor.gameObject, "tabHat", editor.OnButtonHat),
+			Button(editor.gameObject, "tabTorso", editor.OnButtonTorso), Button(editor.gameObject, "tabLegs", editor.OnButtonLegs),
+			Button(editor.gameObject, "tabShoes", editor.OnButtonShoes), Button(editor.gameObject, "tabGlasses", editor.OnButtonGlasses),
+			Button(editor.gameObject, "tabAccessories", editor.OnButtonAccessories) };
+		// The scrolled lists the boxes and swatches go in.
+		editor.trContent = Child<RectTransform>(editor.gameObject, "trContent");
+		editor.trContentColor = Child<RectTransform>(editor.gameObject, "trContentColor");
+		// The templates the editor copies: a piece box (a button, with its hover hidden until the
+		// pointer is over it) and a colour swatch.
+		UICCEditorBox template = Button(editor.gameObject, "originalEditorBox", null).gameObject.AddComponent<UICCEditorBox>();
+		template.button = template.GetComponent<Button>();
+		template.button.onClick.AddListener(template.OnButtonClicked);
+		template.hover = Child<UIClothHover>(template.gameObject, "hover");
+		template.hover.gameObject.SetActive(false);
+		editor.originalEditorBox = template.gameObject;
+		UICCColorBox swatch = Button(editor.gameObject, "originalColorBox", null).gameObject.AddComponent<UICCColorBox>();
+		swatch.button = swatch.GetComponent<Button>();
+		swatch.button.onClick.AddListener(swatch.OnButtonClick);
+		editor.originalColorBox = swatch.gameObject;
+		foreach (string sex in new[] { "boxMale", "boxFemale" })
+		{
+			UICCEditorBox b = Button(editor.gameObject, sex, null).gameObject.AddComponent<UICCEditorBox>();
+			b.button = b.GetComponent<Button>();
+			b.button.onClick.AddListener(b.OnButtonClicked);
+			if (sex == "boxMale") editor.boxMale = b; else editor.boxFemale = b;
+		}
 		Button(ui.uiEditor.gameObject, "buttonNext", ui.OnButtonNext, "_button_next");
 		Button(ui.uiEditor.gameObject, "buttonPrevious", ui.OnButtonPrevious, "_button_previous");
 
