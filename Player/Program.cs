@@ -8,7 +8,8 @@
 //   wait [frames]        let frames pass (1 when not given)
 //   show [path]          list the active objects (under path) with their texts and values
 //   quit                 end (so does the end of the input)
-// A path is an object's name or "/Root/Child/...". "--quiet" (or PLAYER_QUIET=1) keeps the
+// Each command is echoed, and each scene the game goes to told. A path is an object's name or
+// "/Root/Child/...". "--quiet" (or PLAYER_QUIET=1) keeps the
 // game's own log off the console; PLAYER_DATA may name the folder of the temporary database
 // and the PlayerPrefs file.
 using System;
@@ -30,6 +31,8 @@ public static class Program
 		System.IO.Directory.CreateDirectory(Application.persistentDataPath);
 		Scenes.RegisterAll();
 		SceneManager.LoadScene(0);
+		string scene = SceneManager.GetActiveScene().name;
+		Console.WriteLine("scene: " + scene);
 		string line;
 		while (!Application.quitRequested && (line = Console.ReadLine()) != null)
 		{
@@ -38,6 +41,12 @@ public static class Program
 			if (line == "quit") break;
 			Console.WriteLine("> " + line);
 			Run(line);
+			// Each scene the game goes to is told.
+			if (SceneManager.GetActiveScene().name != scene)
+			{
+				scene = SceneManager.GetActiveScene().name;
+				Console.WriteLine("scene: " + scene);
+			}
 		}
 		return 0;
 	}
