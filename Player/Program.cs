@@ -8,9 +8,9 @@
 //   wait [frames]        let frames pass (1 when not given)
 //   show [path]          list the active objects (under path) with their texts and values
 //   quit                 end (so does the end of the input)
-// A path is an object's name or "/Root/Child/...". "--quiet" (or PLAYER_QUIET=1) keeps the
-// game's own log off the console; PLAYER_DATA may name the folder of the temporary database
-// and the PlayerPrefs file.
+// Each command is echoed, and each scene the game goes to told. A path is an object's name or
+// "/Root/Child/...". "--quiet" (or PLAYER_QUIET=1) keeps the game's own log off the console;
+// PLAYER_DATA may name the folder of the temporary database and the PlayerPrefs file.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -30,6 +30,8 @@ public static class Program
 		System.IO.Directory.CreateDirectory(Application.persistentDataPath);
 		Scenes.RegisterAll();
 		SceneManager.LoadScene(0);
+		string scene = SceneManager.GetActiveScene().name;
+		Console.WriteLine("scene: " + scene);
 		string line;
 		while (!Application.quitRequested && (line = Console.ReadLine()) != null)
 		{
@@ -38,6 +40,12 @@ public static class Program
 			if (line == "quit") break;
 			Console.WriteLine("> " + line);
 			Run(line);
+			// Each scene the game goes to is told.
+			if (SceneManager.GetActiveScene().name != scene)
+			{
+				scene = SceneManager.GetActiveScene().name;
+				Console.WriteLine("scene: " + scene);
+			}
 		}
 		return 0;
 	}
@@ -74,6 +82,14 @@ public static class Program
 			Console.WriteLine("not shown: " + (parts.Length > 1 ? parts[1] : ""));
 			return;
 		}
+		// As in the engine, an exception in what the input calls is logged and the game goes on.
+		try { Act(command, target, parts); }
+		catch (Exception e) { Debug.LogException(e); }
+		EngineHost.RunFrame();
+	}
+
+	static void Act(string command, GameObject target, string[] parts)
+	{
 		if (command == "click")
 		{
 			if (target.GetComponentInParent<IPointerClickHandler>() != null)
@@ -95,7 +111,6 @@ public static class Program
 		{
 			target.GetComponent<Dropdown>().value = int.Parse(parts[2]);
 		}
-		EngineHost.RunFrame();
 	}
 
 	static void Show(string path)
