@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -26,6 +27,108 @@ namespace Tests
 			SqliteDatabase.instance.StartDB(SqliteDatabase.getTempDBPath(), delegate () { called = true; });
 			Assert.True(EngineHost.RunUntil(() => called, 100000), "the database start never called back");
 			databaseReady = true;
+		}
+
+		// Runs a database coroutine to its end without running frames.
+		static void Open(string path)
+		{
+			System.Collections.Generic.Stack<System.Collections.IEnumerator> steps = new System.Collections.Generic.Stack<System.Collections.IEnumerator>();
+			steps.Push(SqliteDatabase.instance.cStartDB(path, null));
+			while (steps.Count > 0)
+			{
+				if (!steps.Peek().MoveNext()) steps.Pop();
+				else if (steps.Peek().Current is System.Collections.IEnumerator inner) steps.Push(inner);
+			}
+		}
+
+		static System.Collections.Generic.List<GameObject> made = new System.Collections.Generic.List<GameObject>();
+		static string pathBefore;
+		static Engine engineBefore;
+
+		// An object of the house scene that a test needs, gone again at EndGame.
+		public static T Make<T>() where T : Component
+		{
+			GameObject go = new GameObject(typeof(T).Name);
+			made.Add(go);
+			return go.AddComponent<T>();
+		}
+
+		// A new game in a save file of its own, as the house scene's Game starts it after
+		// character creation: the Game object holds the engine and the engine makes the save.
+		public static Engine NewGame()
+		{
+			StartDatabase();
+			pathBefore = DAO.SQL.DBPATH;
+			Open(Path.Combine(Application.persistentDataPath, Guid.NewGuid().ToString("N") + SqliteDatabase.DBDefaultExtension));
+			if (Game.instance == null)
+			{
+				Make<AvatarCombination>();
+				Make<Game>();
+			}
+			engineBefore = Game.instance.GetEngine();
+			Game.createdYoutuber = new YoutuberController();
+			Game.createdYoutuber.Init("Tester", new AvatarData(), YoutuberDAO.Perks.Undefined);
+			Game.newChannelName = "Test channel";
+			Engine engine = new Engine();
+			Game.instance.SetEngine(engine);
+			engine.createNewGame(ChannelDAO.ChannelType.Gaming);
+			return engine;
+		}
+
+		// Leaves things as before NewGame; the temporary database is built afresh, as at a start.
+		public static void EndGame()
+		{
+			if (Game.instance != null) Game.instance.SetEngine(engineBefore);
+			foreach (GameObject go in made) UnityEngine.Object.DestroyImmediate(go);
+			made.Clear();
+			if (pathBefore == SqliteDatabase.getTempDBPath()) File.Delete(pathBefore);
+			Open(pathBefore);
+		}
+
+		static bool playerStarted;
+
+		// Starts the game as the program does (its scenes, scene 0, frames) and plays until the
+		// main menu shows; later calls go back to the main menu. Saves go to a fresh folder.
+		public static void ToMainMenu()
+		{
+			if (!playerStarted) StartFromSceneZero();
+			else if (UIMainController.instance == null)
+				Loader.LoadScene("main");
+			Assert.True(EngineHost.RunUntil(() => UIMainController.instance != null && UILoading.instance != null && !UILoading.instance.IsShowing(), 2000), "the main menu never showed");
+		}
+
+		// Loads scene 0 as the program's start does (the first time, after registering the scenes).
+		public static void StartFromSceneZero()
+		{
+			if (!playerStarted)
+			{
+				if (!databaseReady)
+				{
+					Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "tests-" + Guid.NewGuid().ToString("N"));
+					Directory.CreateDirectory(Application.persistentDataPath);
+					PlayerPrefs.Reload();
+					Debug.enabled = false;
+				}
+				string config = Path.Combine(Application.persistentDataPath, "config");
+				Directory.CreateDirectory(config);
+				Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", config);
+				Scenes.RegisterAll();
+				playerStarted = true;
+			}
+			SceneManager.LoadScene(0);
+		}
+
+		// Plays typed lines as the program reads them.
+		public static void Play(params string[] lines)
+		{
+			foreach (string line in lines) Program.Run(line);
+		}
+
+		public static string TextOf(string path)
+		{
+			GameObject go = EngineHost.Find(path);
+			Assert.True(go != null, path + " is not shown");
+			return go.GetComponent<UnityEngine.UI.Text>().text;
 		}
 	}
 }
