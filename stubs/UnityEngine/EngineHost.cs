@@ -1,5 +1,9 @@
 // Stand-in for the UnityEngine engine (not available here): the engine's frame loop. The start
 // (Player) and the tests drive it with RunFrame; it calls the scripts as the engine would.
+// What the start has in place of the engine's editor and devices: SceneManager.Register (the
+// scenes), FillSerializedFields (scene data), Resources.AddPrefab (prefabs), Input.Press, Click,
+// Scroll, Move and PointAt (keyboard and mouse for one frame), EventSystem.Click (a click on the
+// UI), InputField.EndEdit (leaving a field), Application.quitRequested (the game asked to quit).
 using System;
 using System.Collections;
 using System.Collections.Generic;
