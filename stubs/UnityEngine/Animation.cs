@@ -143,16 +143,6 @@ namespace UnityEngine
 		public int GetInteger(string name) { return parameters.TryGetValue(name, out object v) && v is int i ? i : 0; }
 		public void SetFloat(string name, float value) { parameters[name] = value; }
 		public float GetFloat(string name) { return parameters.TryGetValue(name, out object v) && v is float f ? f : 0f; }
-		// Moves the current states on by deltaTime seconds.
-		public void Update(float deltaTime)
-		{
-			foreach (int layer in new List<int>(states.Keys))
-			{
-				AnimatorStateInfo s = states[layer];
-				s.offset += deltaTime * s.speed / s.length;
-				states[layer] = s;
-			}
-		}
 		// Stops playback: the states' time stands still until a state is played again.
 		public void Stop()
 		{

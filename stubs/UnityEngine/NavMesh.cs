@@ -45,7 +45,6 @@ namespace UnityEngine
 		public ObstacleAvoidanceType obstacleAvoidanceType = ObstacleAvoidanceType.HighQualityObstacleAvoidance;
 		public Vector3 velocity { get; private set; }
 		public bool isOnNavMesh { get { return isActiveAndEnabled; } }
-		public Vector3 destination { get { return _destination; } set { SetDestination(value); } }
 		public float remainingDistance { get { return hasPath ? Vector3.Distance(transform.position, _destination) : 0f; } }
 
 		public bool SetDestination(Vector3 target)

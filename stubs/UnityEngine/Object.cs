@@ -39,9 +39,7 @@ namespace UnityEngine
 		public static void DestroyObject(Object obj) { Destroy(obj); }
 
 		// A copy of the object; for a GameObject or Component, of its whole tree (see Cloner).
-		public static Object Instantiate(Object original) { return Cloner.Instantiate(original); }
 		public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Instantiate(original); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Cloner.Instantiate(original, position, rotation); }
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Cloner.Instantiate(original, position, rotation); }
 
 		// Live objects in the loaded scenes (active ones only, as in the engine).

@@ -30,7 +30,6 @@ namespace UnityEngine
 
 	public class Collider2D : Behaviour
 	{
-		public bool isTrigger;
 	}
 	public class Rigidbody2D : Component
 	{
@@ -38,17 +37,13 @@ namespace UnityEngine
 		public bool isKinematic;
 		public void AddForce(Vector2 force) { velocity += force; }
 	}
-	public class Collision2D
-	{
-		public GameObject gameObject { get; internal set; }
-	}
+	public class Collision2D { }
 
 	public struct RaycastHit
 	{
 		public Collider collider { get; internal set; }
 		public Vector3 point { get; internal set; }
 		public float distance { get; internal set; }
-		public Transform transform { get { return collider != null ? collider.transform : null; } }
 	}
 
 	public static class Physics

@@ -33,8 +33,6 @@ namespace UnityEngine
 			this.height = height;
 			pixels = new Color[width * height];
 		}
-		public Color[] GetPixels() { return (Color[])pixels.Clone(); }
-		public void SetPixels(Color[] colors) { pixels = (Color[])colors.Clone(); }
 		// A block of pixels, row by row from (x, y).
 		public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight)
 		{
@@ -102,7 +100,6 @@ namespace UnityEngine
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; }
 		public void Pause() { isPlaying = false; }
-		public void Stop() { isPlaying = false; }
 	}
 
 	public class Sprite : Object
@@ -143,7 +140,6 @@ namespace UnityEngine
 		public Color GetColor(string name) { return Get(name, Color.white); }
 		public void SetFloat(string name, float value) { props[name] = value; }
 		public void SetInt(string name, int value) { props[name] = (float)value; }
-		public float GetFloat(string name) { return Get(name, 0f); }
 		public void SetTexture(string name, Texture value) { props[name] = value; }
 		public Texture GetTexture(string name) { return Get<Texture>(name, null); }
 		public void SetTextureOffset(string name, Vector2 value) { props[name + "_ST"] = value; }
@@ -223,7 +219,6 @@ namespace UnityEngine
 		bool _enabled = true;
 		public bool enabled { get { return _enabled; } set { _enabled = value; } }
 		public bool receiveShadows = true;
-		public int sortingOrder;
 		public Rendering.ShadowCastingMode shadowCastingMode = Rendering.ShadowCastingMode.On;
 		Material[] _materials = { new Material((Shader)null) };
 		// The engine gives a renderer its own copy of a shared material when .material is read.
@@ -237,7 +232,6 @@ namespace UnityEngine
 	public class SpriteRenderer : Renderer
 	{
 		public Sprite sprite;
-		public Color color = Color.white;
 	}
 	public class SkinnedMeshRenderer : Renderer
 	{
@@ -253,7 +247,6 @@ namespace UnityEngine
 
 	public class Light : Behaviour
 	{
-		public Color color = Color.white;
 	}
 
 	// Lighting is not computed; the emissive colour given to a renderer is kept on its material.
@@ -300,7 +293,6 @@ namespace UnityEngine
 		}
 		public float fieldOfView = 60f;
 		public RenderTexture targetTexture;
-		public float aspect { get { return (float)Screen.width / Screen.height; } }
 		public void Render() { }
 
 		// A ray from the camera's position along its forward axis.

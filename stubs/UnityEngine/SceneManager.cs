@@ -101,7 +101,6 @@ namespace UnityEngine
 			work();
 			return true;
 		}
-		public float progress { get { return _done ? 1f : 0.9f; } }
 		public override bool keepWaiting { get { return !_done; } }
 	}
 }

@@ -18,7 +18,6 @@ namespace UnityEngine.UI
 	}
 	public abstract class HorizontalOrVerticalLayoutGroup : LayoutGroup
 	{
-		public float spacing;
 	}
 	public class VerticalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
 	public class HorizontalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
