@@ -1,4 +1,4 @@
-// Scene data of the house scenes (habitacio_marc_house0..5) and of the event places. Each holds
+// Scene data of the event places (the house scenes are in Scenes.House.cs). Each holds
 // the objects that Game looks for when the scene loads (FindObjectOfType in Game.cUpdate), and
 // its copy of CommonClon, whose waking shows CommonClon's children (the game and its interface)
 // and starts the game.
@@ -6,16 +6,6 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	static void House(int number)
-	{
-		Root<ItemsAssigner>("ItemsAssigner");
-		Root<CameraControllers>("Cameras");
-		Root<GenerateYoutubers>("GenerateYoutubers");
-		Root<ActionPositions>("ActionPositions");
-		Root<PlayerSpawn>("PlayerSpawn");
-		Root<CommonClon>("CommonClon");
-	}
-
 	// Each place runs its event with its own Place.
 	static void EventPlace(string name)
 	{
