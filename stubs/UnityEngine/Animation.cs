@@ -2,7 +2,8 @@
 // asset here, so the Animator keeps its parameters and a current state per layer: Play sets the
 // state; a trigger moves to the state of the trigger's name (the controllers name their states
 // after the triggers that lead to them); a state's tag is its name; the entry state is "idle".
-// A state lasts one second of normalized time and no transition takes time.
+// A state lasts one second of normalized time and no transition takes time; a state a trigger led
+// to plays once and then goes back to the entry state.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -61,6 +62,7 @@ namespace UnityEngine
 		readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
 		readonly Dictionary<int, AnimatorStateInfo> states = new Dictionary<int, AnimatorStateInfo>();
 		readonly Dictionary<int, string> names = new Dictionary<int, string>();
+		readonly HashSet<int> playOnce = new HashSet<int>();
 
 		public float speed = 1f;
 		public AnimatorCullingMode cullingMode;
@@ -86,6 +88,7 @@ namespace UnityEngine
 			names[StringToHash(stateName)] = stateName;
 			if (layer < 0) layer = 0;
 			states[layer] = new AnimatorStateInfo { name = stateName, speed = speed, startTime = Time.time, offset = normalizedTime };
+			playOnce.Remove(layer);
 		}
 		public void Play(int stateNameHash, int layer, float normalizedTime) { Play(NameOf(stateNameHash), layer, normalizedTime); }
 		// With no controller asset every state the code names can be played.
@@ -93,7 +96,7 @@ namespace UnityEngine
 
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
 		{
-			if (!states.TryGetValue(layerIndex, out AnimatorStateInfo s)) { Play("idle", layerIndex, 0f); s = states[layerIndex]; }
+			if (!states.TryGetValue(layerIndex, out AnimatorStateInfo s) || (playOnce.Contains(layerIndex) && s.normalizedTime >= 1f)) { Play("idle", layerIndex, 0f); s = states[layerIndex]; }
 			return s;
 		}
 		public bool IsInTransition(int layerIndex) { return false; }
@@ -104,7 +107,7 @@ namespace UnityEngine
 		public AnimatorClipInfo[] GetNextAnimatorClipInfo(int layerIndex) { return new AnimatorClipInfo[0]; }
 
 		// The transition a trigger starts happens at once, which uses the trigger up.
-		public void SetTrigger(string name) { Play(name, 0, 0f); parameters[name] = false; }
+		public void SetTrigger(string name) { Play(name, 0, 0f); playOnce.Add(0); parameters[name] = false; }
 		public void ResetTrigger(string name) { parameters[name] = false; }
 		public void SetBool(string name, bool value) { parameters[name] = value; }
 		public bool GetBool(string name) { return parameters.TryGetValue(name, out object v) && v is bool b && b; }
