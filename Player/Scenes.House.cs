@@ -11,7 +11,11 @@ public static partial class Scenes
 	static void House(int number)
 	{
 		Root<ItemsAssigner>("ItemsAssigner");
-		Root<CameraControllers>("Cameras");
+		// The main camera picks the clicked furniture and characters, moves, rotates and zooms.
+		CameraControllers cameras = Root<CameraControllers>("Cameras");
+		cameras.mainCamera = Child<Camera>(cameras.gameObject, "mainCamera");
+		cameras.mainCamera.tag = "MainCamera";
+		cameras.mainCamera.gameObject.AddComponent<MousePick>();
 		Root<GenerateYoutubers>("GenerateYoutubers");
 		ActionPositions positions = Root<ActionPositions>("ActionPositions");
 		positions.trDoorEntrance = Point(positions.gameObject, "trDoorEntrance");
@@ -22,6 +26,11 @@ public static partial class Scenes
 		Furniture<TDoor>("door", new Vector3(0f, 0f, -4f));
 		Furniture<TBed>("bed", new Vector3(3f, 0f, 2f));
 		Furniture<TFreezer>("freezer", new Vector3(-3f, 0f, 2f));
+		// The canvas of the circular menus that clicked objects open.
+		UISpawner spawner = Root<Canvas>("UISpawner").gameObject.AddComponent<UISpawner>();
+		spawner.originalCircularPanel = Child<UICircularMenu>(spawner.gameObject, "circularMenu").gameObject;
+		spawner.uiBoxRelacioStatus = Child<UIBoxRelacioStatus>(spawner.gameObject, "uiBoxRelacioStatus");
+		spawner.uiBoxRelacioStatus.gameObject.SetActive(false);
 		Root<CommonClon>("CommonClon");
 
 		Game game = CommonClon.instance.GetComponentInChildren<Game>(true);
