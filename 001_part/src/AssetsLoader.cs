@@ -4,8 +4,8 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Imágenes de la interfaz por su ruta en Resources ("Other/arrow_face", "Store/Cloth/...").
-/// cLoadUIImages registra las rutas del índice "ui_images" (una por línea); cada sprite se carga
-/// la primera vez que se pide.
+/// Cada sprite se carga la primera vez que se pide; cLoadUIImages precarga las rutas del índice
+/// "ui_images" (una por línea), si lo hay.
 /// </summary>
 public class AssetsLoader
 {
@@ -13,6 +13,7 @@ public class AssetsLoader
 	{
 		public string path;
 		private Sprite _sprite;
+		private bool loaded = false;
 
 		public UIImage(string _path)
 		{
@@ -23,15 +24,45 @@ public class AssetsLoader
 		{
 			get
 			{
-				if (_sprite == null)
+				if (!loaded)
+				{
 					_sprite = Resources.Load<Sprite>(path);
+					loaded = true;
+				}
 				return _sprite;
 			}
 		}
 	}
 
+	/// <summary>
+	/// Las imágenes por ruta; una ruta está si Resources tiene su sprite.
+	/// </summary>
+	public class UIImages
+	{
+		private Dictionary<string, UIImage> cache = new Dictionary<string, UIImage>();
+
+		public UIImage this[string path]
+		{
+			get
+			{
+				UIImage image;
+				if (!cache.TryGetValue(path, out image))
+				{
+					image = new UIImage(path);
+					cache.Add(path, image);
+				}
+				return image;
+			}
+		}
+
+		public bool ContainsKey(string path)
+		{
+			return this[path].sprite != null;
+		}
+	}
+
 	private const string indexResource = "ui_images";
-	private const int entriesPerFrame = 100;
+	private const int imagesPerFrame = 20;
 
 	private static AssetsLoader _instance = null;
 
@@ -45,24 +76,26 @@ public class AssetsLoader
 		}
 	}
 
-	public static Dictionary<string, UIImage> images = new Dictionary<string, UIImage>();
+	public static UIImages images = new UIImages();
 
-	private bool loaded = false;
+	private bool preloaded = false;
 
 	public IEnumerator cLoadUIImages()
 	{
-		if (loaded)
+		if (preloaded)
 			yield break;
+		preloaded = true;
 		TextAsset index = Resources.Load<TextAsset>(indexResource);
+		if (index == null)
+			yield break;
 		string[] lines = index.text.Split('\n');
 		for (int i = 0; i < lines.Length; i++)
 		{
 			string path = lines[i].Trim();
-			if (path.Length > 0 && !images.ContainsKey(path))
-				images.Add(path, new UIImage(path));
-			if (i % entriesPerFrame == entriesPerFrame - 1)
+			if (path.Length > 0 && images[path].sprite == null)
+				Debug.LogError("Could not find image: " + path);
+			if (i % imagesPerFrame == imagesPerFrame - 1)
 				yield return null;
 		}
-		loaded = true;
 	}
 }
