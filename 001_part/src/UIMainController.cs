@@ -38,8 +38,8 @@ public class UIMainController : MonoBehaviour {
 		screenGameOptions.gameObject.SetActive(false);
 		screenControlOptions.gameObject.SetActive(false);
 		popupConfirmation.gameObject.SetActive(false);
-		ChangeScreen(MAIN_SCREEN.MAIN);
 		UILoading.instance.HideLoading();
+		ChangeScreen(MAIN_SCREEN.MAIN);
 	}
 
 	void OnDestroy() {
