@@ -19,8 +19,7 @@ namespace DAO
 			Duration = 4,
 			Name = 5,
 			Param1 = 6,
-			Param2 = 7,
-			Param3 = 8
+			Param2 = 7
 		}
 	}
 }

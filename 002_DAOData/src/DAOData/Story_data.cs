@@ -18,7 +18,6 @@ abstract public class Story_data
     private string _name;
     private long _param1;
     private long _param2;
-    private long _param3;
     private bool _isDirty;
     private readonly string _connectionString;
     readonly string ConnectionString = Universal.GetConnectionString();
@@ -33,8 +32,7 @@ abstract public class Story_data
         {Fields.Duration,true },
         {Fields.Name,true },
         {Fields.Param1,true },
-        {Fields.Param2,true },
-        {Fields.Param3,true }
+        {Fields.Param2,true }
     };
     private readonly Dictionary<Fields, string> _internalNameDictionary = new Dictionary<Fields, string>()
     {
@@ -45,8 +43,7 @@ abstract public class Story_data
         {Fields.Duration,"duration" },
         {Fields.Name,"name" },
         {Fields.Param1,"param1" },
-        {Fields.Param2,"param2" },
-        {Fields.Param3,"param3" }
+        {Fields.Param2,"param2" }
     };
     long _oldPrimaryKeyValue;
     #endregion
@@ -181,19 +178,6 @@ abstract public class Story_data
             UnsetNull(Fields.Param2);
         }
     }
-    public virtual long Param3
-    {
-        get
-        {
-            return _param3;
-        }
-        set
-        {
-            _param3=value;
-            _isDirty=true;
-            UnsetNull(Fields.Param3);
-        }
-    }
     #endregion
     #region Public Methods
     protected void Fill(System.Data.DataRow dr)
@@ -311,20 +295,6 @@ abstract public class Story_data
             _isReadOnly = true;
             SetNull(Fields.Param2);
         }
-        if(HasField(_internalNameDictionary[Fields.Param3],dr))
-        {
-            if(dr[_internalNameDictionary[Fields.Param3]] == System.DBNull.Value) SetNull(Fields.Param3);
-            else
-            {
-                Param3 = ((long)dr[_internalNameDictionary[Fields.Param3]]);
-                UnsetNull(Fields.Param3);
-            }
-        }
-        else
-        {
-            _isReadOnly = true;
-            SetNull(Fields.Param3);
-        }
     }
     #endregion
     #region Nullable Fields
@@ -401,12 +371,6 @@ abstract public class Story_data
                     {
                          Param2 = (long)(reader["param2"]);
                          UnsetNull(Fields.Param2);
-                    }
-                    if(!HasField("param3",reader) || reader.IsDBNull(reader.GetOrdinal("param3"))) SetNull(Fields.Param3);
-                    else
-                    {
-                         Param3 = (long)(reader["param3"]);
-                         UnsetNull(Fields.Param3);
                     }
                 }
             }
