@@ -14,7 +14,7 @@ public static partial class Scenes
 		// The main camera picks the clicked furniture and characters, moves, rotates and zooms.
 		CameraControllers cameras = Root<CameraControllers>("Cameras");
 		cameras.mainCamera = Child<Camera>(cameras.gameObject, "mainCamera");
-		cameras.mainCamera.tag = "MainCamera";
+		cameras.mainCamera.gameObject.tag = "MainCamera";
 		cameras.mainCamera.gameObject.AddComponent<MousePick>();
 		Root<GenerateYoutubers>("GenerateYoutubers");
 		ActionPositions positions = Root<ActionPositions>("ActionPositions");
@@ -36,11 +36,27 @@ public static partial class Scenes
 		Game game = CommonClon.instance.GetComponentInChildren<Game>(true);
 		if (game.prefabPlayer == null || game.prefabPlayer.GetComponent<PlayerStateManager>() == null)
 		{
+			// The scene file holds no visitors (Game sets those references when one comes in) and
+			// its prefabs are the character assets: the fill's children for them go.
+			for (int i = game.transform.childCount - 1; i >= 0; i--)
+				Object.DestroyImmediate(game.transform.GetChild(i).gameObject);
+			game.momReference = game.companionReference = game.loverReference = null;
 			game.prefabPlayer = Character("prefabPlayer");
 			game.prefabMom = Character("prefabMom");
 			game.prefabChacha = Character("prefabChacha");
 			game.prefabTechnician = Character("prefabTechnician");
 			game.prefabArrow = Character("prefabArrow");
+		}
+		// The cover generator that new games of the market are drawn with (its camera, title and
+		// the background and console pictures).
+		if (Resources.Load("Prefabs/GameCaratulaGenerator") == null)
+		{
+			GameObject covers = Resources.AddPrefab("Prefabs/GameCaratulaGenerator");
+			covers.AddComponent<Camera>();
+			CaratulaGenerator generator = covers.AddComponent<CaratulaGenerator>();
+			generator.text = Child<UnityEngine.UI.Text>(covers, "text");
+			generator.bgRenderer = Child<MeshRenderer>(covers, "background");
+			generator.conRenderer = Child<MeshRenderer>(covers, "console");
 		}
 	}
 
@@ -74,12 +90,20 @@ public static partial class Scenes
 		manager.actionQueue = new System.Collections.Generic.List<OrderQueue>();
 		manager.eventMinigameController = new System.Collections.Generic.List<EventMiniGameController>();
 		manager.outlines = new OutlineObject[0];
-		GameObject bones = Resources.AddPrefab("Prefabs/Bip001");
+		smc.originalRoot = Skeleton(Resources.AddPrefab("Prefabs/Bip001"));
+		smc.root = Skeleton(Point(smc.gameObject, "Bip001").gameObject);
+		return prefab;
+	}
+
+	// The skeleton's bones that the code reaches: the eyes (the face's animator) and the hands.
+	static GameObject Skeleton(GameObject bones)
+	{
 		BipedBones biped = bones.AddComponent<BipedBones>();
 		biped.eyeBone = Child<Animator>(bones, "eye").transform;
 		biped.headBone = biped.eyeBone;
-		smc.originalRoot = bones;
-		return prefab;
+		biped.handBoneR = Point(bones, "handR");
+		biped.handBoneL = Point(bones, "handL");
+		return bones;
 	}
 
 	static Transform Point(GameObject parent, string name)
