@@ -5,6 +5,7 @@
 // game. The characters Game instantiates are prefabs (assets outside the scene) whose look is
 // blank art.
 using UnityEngine;
+using UnityEngine.UI;
 
 public static partial class Scenes
 {
@@ -16,6 +17,8 @@ public static partial class Scenes
 		cameras.mainCamera = Child<Camera>(cameras.gameObject, "mainCamera");
 		cameras.mainCamera.gameObject.tag = "MainCamera";
 		cameras.mainCamera.gameObject.AddComponent<MousePick>();
+		cameras.mainCamera.transform.position = new Vector3(0f, 5f, -6f);
+		cameras.mainCamera.gameObject.AddComponent<CameraMove>().target = new GameObject("cameraTarget").transform;
 		Root<GenerateYoutubers>("GenerateYoutubers");
 		ActionPositions positions = Root<ActionPositions>("ActionPositions");
 		positions.trDoorEntrance = Point(positions.gameObject, "trDoorEntrance");
@@ -23,6 +26,7 @@ public static partial class Scenes
 		positions.trStartingPlayer = Point(positions.gameObject, "trStartingPlayer");
 		Root<PlayerSpawn>("PlayerSpawn").isMainPlayer = true;
 		Root<Door>("Door");
+		Furniture<TFloor>("floor", new Vector3(1f, 0f, -2f));
 		Furniture<TDoor>("door", new Vector3(0f, 0f, -4f));
 		Furniture<TBed>("bed", new Vector3(3f, 0f, 2f));
 		Furniture<TFreezer>("freezer", new Vector3(-3f, 0f, 2f));
@@ -47,6 +51,10 @@ public static partial class Scenes
 			game.prefabTechnician = Character("prefabTechnician");
 			game.prefabArrow = Character("prefabArrow");
 		}
+		// The game's screens the house needs that the interface does not hold yet: the options
+		// (pause) and the comparison with the next house.
+		Screen<UIOptionsScreen>(UIController.EPopup.Options, options => Button(options.gameObject, "buttonClose", options.OnButtonClose, "_button_back"));
+		Screen<UIInfoHouse>(UIController.EPopup.InfoHouse, info => info.move_button.onClick.AddListener(info.OnMoveButton));
 		// The cover generator that new games of the market are drawn with (its camera, title and
 		// the background and console pictures).
 		if (Resources.Load("Prefabs/GameCaratulaGenerator") == null)
@@ -57,6 +65,21 @@ public static partial class Scenes
 			generator.text = Child<UnityEngine.UI.Text>(covers, "text");
 			generator.bgRenderer = Child<MeshRenderer>(covers, "background");
 			generator.conRenderer = Child<MeshRenderer>(covers, "console");
+		}
+	}
+
+	// A screen of the game's interface (UIController's child, hidden until shown), as the scene
+	// file would hold it.
+	static void Screen<T>(UIController.EPopup popup, System.Action<T> buttons) where T : UIGenericScreen
+	{
+		UIController ui = CommonClon.instance.GetComponent<UIController>();
+		if (ui.popups[(int)popup] == null)
+		{
+			T screen = Child<T>(ui.gameObject, popup.ToString());
+			screen.gameObject.SetActive(false);
+			EngineHost.FillSerializedFields(screen.gameObject);
+			buttons(screen);
+			ui.popups[(int)popup] = screen;
 		}
 	}
 

@@ -12,17 +12,16 @@ namespace Tests
 
 		static Game ToHouse()
 		{
-			// Back through the main menu: a new game the first time (through character creation),
-			// then Continue, which loads the newest save, so the save slots do not fill up.
+			// Back through the main menu to a new game through character creation. The saves of
+			// the earlier games go (all but the one the database is open on), as the load screen
+			// deletes them, so the four slots do not fill up.
 			TestWorld.ToMainMenu();
-			if (SqliteDatabase.getSavegamesList().Count > 0)
-				TestWorld.Play("click buttonContinue");
-			else
-			{
-				TestWorld.Play("click buttonNew", "wait 100", "click /UICCMain/uiEditor/buttonNext", "click trait2",
-					"click /UICCMain/uiPersonality/buttonNext", "click /UICCMain/uiChannels/buttonNext",
-					"type inputText Ana", "click /UICCMain/uiName/buttonNext");
-			}
+			foreach (string save in SqliteDatabase.getSavegamesList())
+				if (SqliteDatabase.getSaveGamePath(save) != DAO.SQL.DBPATH)
+					System.IO.File.Delete(SqliteDatabase.getSaveGamePath(save));
+			TestWorld.Play("click buttonNew", "wait 100", "click /UICCMain/uiEditor/buttonNext", "click trait2",
+				"click /UICCMain/uiPersonality/buttonNext", "click /UICCMain/uiChannels/buttonNext",
+				"type inputText Ana", "click /UICCMain/uiName/buttonNext");
 			Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "habitacio_marc_house0", 1000), "the house never came");
 			Assert.True(EngineHost.RunUntil(() => Game.instance.loaded && !UILoading.instance.IsShowing(), 1000), "the house never loaded");
 			return Game.instance;
@@ -84,6 +83,24 @@ namespace Tests
 			Assert.True(EngineHost.RunUntil(() => game.momReference.GetComponent<AI_Mom>() != null, 300), "mom never came");
 			Assert.True(EngineHost.RunUntil(() => game.player[0].currentStateEnum == EPlayerStates.PS_Bronca, 3000), "no scolding");
 			Assert.Equal(EPlayerStates.PS_Bronca, game.momReference.currentStateEnum);
+		}
+	
+		[Fact]
+		public void J11_TheNextHouseIsComparedAndMovedToAndItsRentIsCharged()
+		{
+			Engine e = ToHouse().GetEngine();
+			e.narrativa.DEBUG_CompletarPaso(Narrativa.EPaso.Casa1_Cambiar);
+			e.AddMoney(HouseData.moneyReq[1]);
+			// What the door's "house info" entry opens.
+			UIController.instance.ShowScreen(UIController.EPopup.InfoHouse);
+			Assert.Equal("Shared flat", TestWorld.TextOf("titleCasa_der"));
+			Assert.Equal("$80.00", TestWorld.TextOf("precioAlq_der"));
+			float money = e.Money;
+			TestWorld.Play("click move_button");
+			Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "habitacio_marc_house1" && Game.instance.loaded, 1000), "never moved");
+			Assert.Equal(1, Engine.Get().current_house);
+			Assert.Equal(Loader.Escenario.Casa2, Loader.ActualScene);
+			Assert.Equal(money - HouseData.moneyReq[1], Engine.Get().Money);
 		}
 	}
 }
