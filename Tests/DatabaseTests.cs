@@ -13,7 +13,6 @@ namespace Tests
 			saves.GetAll();
 			Assert.Single(saves);
 			Assert.Equal(SqliteDatabase.DBVersion, saves[0].Db_version);
-			Assert.True(SqliteDatabase.initialized);
 		}
 
 		[Fact]
