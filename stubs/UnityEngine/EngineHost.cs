@@ -83,6 +83,13 @@ namespace UnityEngine
 		}
 
 		static List<Component> sceneComponents;
+		static readonly HashSet<(Component, string)> leftEmpty = new HashSet<(Component, string)>();
+
+		// Stand-in for a reference the scene file leaves at None: the fill passes these fields by.
+		public static void LeaveEmpty(Component c, params string[] fields)
+		{
+			foreach (string f in fields) leftEmpty.Add((c, f));
+		}
 
 		internal static void Fill(GameObject[] roots)
 		{
@@ -101,7 +108,7 @@ namespace UnityEngine
 							if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false)) continue;
 							// A mask left at nothing is set to everything, as a picking mask in a scene is.
 							if (f.FieldType == typeof(LayerMask) && ((LayerMask)f.GetValue(c)).value == 0) f.SetValue(c, (LayerMask)(-1));
-							if (f.GetValue(c) != null) continue;
+							if (f.GetValue(c) != null || leftEmpty.Contains((c, f.Name))) continue;
 							if (typeof(Object).IsAssignableFrom(f.FieldType) && f.IsDefined(typeof(HideInInspector), false)) continue;
 							object v = SceneValue(c, f.Name, f.FieldType, todo, 0);
 							if (v != null) f.SetValue(c, v);
