@@ -117,6 +117,12 @@ namespace UnityEngine
 				result = dst;
 				return true;
 			}
+			if (value is Events.UnityEvent ev)
+			{
+				result = Activator.CreateInstance(value.GetType());
+				ev.CopyTo((Events.UnityEvent)result, map);
+				return true;
+			}
 			if (!SerializableType(declared)) return false;
 			if (value == null) return true;
 			if (value is Object o) { result = map.TryGetValue(o, out object c) ? c : o; return true; }

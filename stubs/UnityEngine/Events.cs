@@ -13,6 +13,15 @@ namespace UnityEngine.Events
 		public void AddListener(UnityAction call) { listeners.Add(call); }
 		public void RemoveAllListeners() { listeners.Clear(); }
 		public void Invoke() { foreach (UnityAction a in listeners.ToArray()) a(); }
+
+		// Instantiate: the calls to objects (the scene file's persistent calls) go with the copy,
+		// those to an object of the copied tree turned to its copy; other listeners stay behind.
+		internal void CopyTo(UnityEvent copy, Dictionary<object, object> map)
+		{
+			foreach (UnityAction a in listeners)
+				if (a.Target is Object o)
+					copy.listeners.Add(map.TryGetValue(o, out object c) ? (UnityAction)System.Delegate.CreateDelegate(typeof(UnityAction), c, a.Method) : a);
+		}
 	}
 
 	public class UnityEvent<T0>
