@@ -7,10 +7,9 @@ public static partial class Scenes
 {
 	static void CharacterCreationScene()
 	{
-		Root<AvatarCombination>("AvatarCombination");
+		AvatarCombinationRoot();
 		CharacterCreation cc = Root<CharacterCreation>("Player");
-		cc.customizer = cc.gameObject.AddComponent<PlayerCustomizer>();
-		new GameObject("Body").transform.SetParent(cc.transform, false);
+		cc.customizer = Customizer(cc.gameObject);
 
 		UICCMain ui = Root<UICCMain>("UICCMain");
 		ui.cc = cc;
@@ -49,6 +48,8 @@ public static partial class Scenes
 			UICCEditorBox b = Button(editor.gameObject, sex, null).gameObject.AddComponent<UICCEditorBox>();
 			b.button = b.GetComponent<Button>();
 			b.button.onClick.AddListener(b.OnButtonClicked);
+			// The sex boxes have no hover.
+			EngineHost.LeaveEmpty(b, "hover");
 			if (sex == "boxMale") editor.boxMale = b; else editor.boxFemale = b;
 		}
 		Button(ui.uiEditor.gameObject, "buttonNext", ui.OnButtonNext, "_button_next");
@@ -92,5 +93,77 @@ public static partial class Scenes
 		Button(ui.uiName.gameObject, "buttonPrevious", ui.OnButtonPrevious, "_button_previous");
 		Button(ui.uiName.gameObject, "buttonRandomName", ui.generateRandomName);
 		Button(ui.uiName.gameObject, "buttonRandomChannel", ui.generateRandomChannel);
+	}
+
+	// The customizer that dresses a character: its combiner "root_smr" (with the body's animator)
+	// holds the pieces and a copy of the skeleton prefab, made when the first piece is put on.
+	public static PlayerCustomizer Customizer(GameObject character)
+	{
+		PlayerCustomizer customizer = character.AddComponent<PlayerCustomizer>();
+		customizer.smc = Child<SkinnedMeshCombiner>(character, "root_smr");
+		customizer.smc.gameObject.AddComponent<Animator>();
+		customizer.smc.originalRoot = Skeleton();
+		EngineHost.LeaveEmpty(customizer.smc, "root");
+		return customizer;
+	}
+
+	// The skeleton prefab (a blank placeholder): Bip001 with the head's eye bone, whose animator
+	// plays the face.
+	static GameObject Skeleton()
+	{
+		GameObject skeleton = Resources.Load("Avatar/Bip001") as GameObject;
+		if (skeleton != null) return skeleton;
+		skeleton = Resources.AddPrefab("Avatar/Bip001");
+		BipedBones bones = skeleton.AddComponent<BipedBones>();
+		bones.eyeBone = Child<Animator>(skeleton, "Bip001 Head").transform;
+		return skeleton;
+	}
+
+	// The avatar piece catalogue, as the scene's AvatarCombination holds it: for each part and sex,
+	// the models (counts below), each with its texture variations and each variation's colours.
+	// Model 0 of the parts one may go without (hair, beard, hat, glasses, neck, piercing) is
+	// none: no prefab. The others are blank placeholder prefabs, a skinned mesh bound to the
+	// piece's own Bip001, and one blank texture.
+	public static AvatarCombination AvatarCombinationRoot()
+	{
+		AvatarCombination combination = Root<AvatarCombination>("AvatarCombination");
+		Color[] skins = new Color[11], hairs = { Color.black, new Color(0.35f, 0.2f, 0.1f), new Color(0.9f, 0.8f, 0.4f), new Color(0.7f, 0.25f, 0.1f), new Color(0.5f, 0.5f, 0.5f) }, clothes = { Color.white, Color.red, new Color(0f, 0f, 1f) };
+		for (int i = 0; i < skins.Length; i++) skins[i] = Color.Lerp(new Color(0.35f, 0.2f, 0.12f), new Color(1f, 0.87f, 0.77f), i / 10f);
+		//                 skin body hair brows eyes mouth beard torso legs shoes hat glasses neck piercing
+		int[] models =     { 1,  1,   2,   1,    4,   1,    2,    2,    2,   2,    2,  2,      2,   2 };
+		int[] variations = { 1,  1,   1,   1,    1,   7,    1,    1,    1,   1,    1,  1,      1,   1 };
+		Color[][] colours = { skins, clothes, hairs, hairs, null, null, hairs, clothes, clothes, clothes, clothes, clothes, clothes, clothes };
+		System.Collections.Generic.List<AvatarCombination.PieceList> lists = new System.Collections.Generic.List<AvatarCombination.PieceList>();
+		foreach (PieceData.Sex sex in new[] { PieceData.Sex.Male, PieceData.Sex.Female })
+			foreach (PieceData.Type type in PieceData.PieceDataValuesHelper)
+			{
+				int t = (int)type;
+				bool optional = type == PieceData.Type.hair || type == PieceData.Type.beard || type >= PieceData.Type.hat;
+				PieceData[] pieces = new PieceData[models[t]];
+				for (int m = 0; m < pieces.Length; m++)
+				{
+					pieces[m] = new PieceData { type = type, sex = sex, prefabPath = "" };
+					if (type != PieceData.Type.skin && !(optional && m == 0)) pieces[m].prefabPath = PiecePrefab("Avatar/" + type + "_" + (int)sex + "_" + m, type);
+					for (int v = 0; v < variations[t]; v++)
+						pieces[m].variacionsData.Add(new PieceData.Variacion { texture_path = "Avatar/blank", color = new System.Collections.Generic.List<Color>(colours[t] ?? new Color[0]) });
+				}
+				lists.Add(new AvatarCombination.PieceList { type = type, sex = sex, pieces = pieces });
+			}
+		combination.combinations = lists.ToArray();
+		return combination;
+	}
+
+	// A piece's placeholder prefab: its mesh skinned to its own Bip001; the body's material is
+	// the skin.
+	static string PiecePrefab(string path, PieceData.Type type)
+	{
+		if (Resources.Load(path) != null) return path;
+		GameObject prefab = Resources.AddPrefab(path);
+		SkinnedMeshRenderer mesh = Child<SkinnedMeshRenderer>(prefab, "mesh");
+		mesh.material.name = type == PieceData.Type.body ? "skin" : "cloth";
+		mesh.rootBone = new GameObject("Bip001").transform;
+		mesh.rootBone.SetParent(prefab.transform, false);
+		mesh.bones = new[] { mesh.rootBone };
+		return path;
 	}
 }
