@@ -160,7 +160,7 @@ public static partial class Scenes
 		if (Resources.Load(path) != null) return path;
 		GameObject prefab = Resources.AddPrefab(path);
 		SkinnedMeshRenderer mesh = Child<SkinnedMeshRenderer>(prefab, "mesh");
-		mesh.material.name = type == PieceData.Type.body ? "skin" : "cloth";
+		mesh.material = new Material(Shader.Find("Standard")) { name = type == PieceData.Type.body ? "skin" : "cloth" };
 		mesh.rootBone = new GameObject("Bip001").transform;
 		mesh.rootBone.SetParent(prefab.transform, false);
 		mesh.bones = new[] { mesh.rootBone };
