@@ -216,7 +216,7 @@ namespace UnityEngine
 		internal static void AddOperation(AsyncOperation op) { operations.Add(op); }
 
 		// Runs one frame: Start for new scripts, FixedUpdate, Update, the agents' walk, coroutines
-		// and Invoke, LateUpdate, then the destroys that were asked for and the scene loads.
+		// and Invoke, LateUpdate, OnGUI, then the destroys that were asked for and the scene loads.
 		public static void RunFrame()
 		{
 			inFrame = true;
@@ -242,6 +242,8 @@ namespace UnityEngine
 				foreach (GameObject o in objects.ToArray().Where(o => !o.destroyed && o.activeInHierarchy))
 					foreach (Animator a in o.GetComponents<Animator>()) if (a.enabled && !a.destroyed) a.FireEvents();
 				foreach (MonoBehaviour b in LiveBehaviours()) if (b.started && !b.destroyed && b.isActiveAndEnabled) b.CallByName("LateUpdate");
+				foreach (MonoBehaviour b in LiveBehaviours()) if (b.started && !b.destroyed && b.isActiveAndEnabled) b.CallByName("OnGUI");
+				GUI.EndFrame();
 				Input.EndFrame();
 				foreach (var td in timedDestroy.Where(t => t.Value <= Time.time).ToArray()) { timedDestroy.Remove(td); destroyQueue.Add(td.Key); }
 				FlushDestroys();
