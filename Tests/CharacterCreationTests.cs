@@ -69,5 +69,120 @@ namespace Tests
 			Assert.Equal("Ana Tube", Assert.Single(channels).Name);
 			Assert.Equal((int)ChannelDAO.ChannelType.Gaming, Assert.Single(channels).Type);
 		}
+	
+		// J38: the developer panels, which no game scene loads, built as their scenes hold them.
+		// The avatar tester shows a row a part and its buttons change the avatar and tell the
+		// cloth editor, which keeps a cloth_item row per piece in the shipped database (here a
+		// copy); the pieces tester turns its parts; the facial parser lists the face events; the
+		// return button goes to the house.
+		[Fact]
+		public void DeveloperPanelsChangeWhatTheySay()
+		{
+			TestWorld.ToMainMenu();
+			string dataPath = Application.dataPath, dbPath = DAO.SQL.DBPATH;
+			Application.dataPath = System.IO.Path.Combine(Application.persistentDataPath, "Assets");
+			foreach (string file in System.IO.Directory.GetFiles(dataPath, "*", System.IO.SearchOption.AllDirectories))
+			{
+				string copy = System.IO.Path.Combine(Application.dataPath, System.IO.Path.GetRelativePath(dataPath, file));
+				System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(copy));
+				System.IO.File.Copy(file, copy, true);
+			}
+			try
+			{
+				Scenes.AvatarCombinationRoot();
+				CharacterCustomizerTest tester = Scenes.Root<CharacterCustomizerTest>("CharacterCustomizerTest");
+				tester.showCustomizer = true;
+				tester.customizer = Scenes.Customizer(Scenes.Child<Transform>(tester.gameObject, "Player").gameObject);
+				tester.content = Scenes.Child<RectTransform>(tester.gameObject, "content");
+				UITestKAKA info = Scenes.Child<UITestKAKA>(tester.gameObject, "info");
+				info.label = Scenes.Child<Text>(info.gameObject, "label");
+				tester.info = info.gameObject;
+				UIClothPropertiesEditor editor = tester.editor = Scenes.Child<UIClothPropertiesEditor>(tester.gameObject, "editor");
+				editor.home = Scenes.Child<Dropdown>(editor.gameObject, "home");
+				for (int i = 0; i < 6; i++) editor.home.options.Add(new Dropdown.OptionData("house" + i));
+				editor.price = Scenes.Child<InputField>(editor.gameObject, "price");
+				editor.price.onValueChanged.AddListener(v => editor.priceChanged());
+				EngineHost.FillSerializedFields(tester.gameObject);
+				Assert.True(EngineHost.RunUntil(() => !tester.goLoading.activeSelf && editor.dresscode.options.Count > 0, 1000), "the avatar tester never loaded");
+				EngineHost.RunFrame();
+				Text hair = tester.content.GetChild((int)PieceData.Type.hair).GetComponent<UITestKAKA>().label;
+				Assert.Equal("hair\nmodel = 1\nvar = 0\ncolor = 0", hair.text);
+
+				// Hair type: the next model (none), the hair taken off, the editor on its row.
+				GUI.Press("hair type");
+				EngineHost.RunFrames(2);
+				Assert.Equal("hair\nmodel = 0\nvar = 0\ncolor = 0", hair.text);
+				Assert.Null(tester.customizer.transform.Find("root_smr/hair_0_1"));
+				Assert.Equal("0#2##Avatar/blank#0", editor.KeyText.text);
+				Assert.Equal(14, editor.dataresult.text.Split(',').Length);
+				// A price typed in the editor is saved when the next piece is shown.
+				TestWorld.Play("type /CharacterCustomizerTest/editor/price 30");
+				GUI.Press("torso color");
+				EngineHost.RunFrames(2);
+				DAO.Cloth_items row = new DAO.Cloth_items();
+				row.GetBySqlStatement("select * from cloth_item where key={0}", "0#2##Avatar/blank#0");
+				Assert.Equal(30, (int)Assert.Single(row).Price);
+				Assert.Equal(Color.red, tester.customizer.transform.Find("root_smr/torso_0_0/mesh").GetComponent<Renderer>().material.color);
+				GUI.Press("Sex");
+				EngineHost.RunFrames(2);
+				Assert.Equal(AvatarData.ESex.Female, tester.avatar.sex);
+				Assert.NotNull(tester.customizer.transform.Find("root_smr/body_1_0"));
+				Object.Destroy(tester.gameObject);
+			}
+			finally
+			{
+				Application.dataPath = dataPath;
+				IEnumeratorRun(SqliteDatabase.instance.cStartDB(dbPath, null));
+			}
+
+			// The pieces tester: each button shows the next of its parts; skin tints the head.
+			ChangingPieces pieces = Scenes.Root<ChangingPieces>("ChangingPieces");
+			foreach (var parts in new[] { pieces.hair, pieces.head, pieces.eyebrows, pieces.eyes, pieces.mouth, pieces.torso, pieces.legs, pieces.shoes, pieces.xtra })
+				for (int i = 0; i < 2; i++) parts.Add(Scenes.Child<MeshRenderer>(pieces.gameObject, "part" + i).gameObject);
+			EngineHost.FillSerializedFields(pieces.gameObject);
+			EngineHost.RunFrame();
+			Assert.True(pieces.hair[0].activeSelf && !pieces.hair[1].activeSelf);
+			GUI.Press("hair");
+			EngineHost.RunFrame();
+			Assert.True(!pieces.hair[0].activeSelf && pieces.hair[1].activeSelf);
+			GUI.Press("skin");
+			EngineHost.RunFrame();
+			Assert.Equal(new Color(0.859375f, 0.78125f, 0.78125f, 1f), pieces.head[0].GetComponent<Renderer>().material.color);
+			Object.Destroy(pieces.gameObject);
+
+			// The facial parser logs the clips with a face event and the faces they play.
+			GameObject holder = new GameObject("FacialParser");
+			holder.SetActive(false);
+			holder.AddComponent<FacialParser>().AnimList = new System.Collections.Generic.List<AnimationClip> {
+				new AnimationClip { name = "anim_laugh", events = new[] { new AnimationEvent { functionName = "PlayFaceAnimation", stringParameter = "face_laugh" } } },
+				new AnimationClip { name = "anim_walk", events = new AnimationEvent[0] } };
+			System.IO.StringWriter log = new System.IO.StringWriter();
+			System.IO.TextWriter console = System.Console.Out;
+			System.Console.SetOut(log);
+			Debug.enabled = true;
+			try { holder.SetActive(true); }
+			finally { Debug.enabled = false; System.Console.SetOut(console); }
+			Assert.Contains("anim_laugh\n", log.ToString());
+			Assert.Contains("face_laugh\n", log.ToString());
+			Assert.DoesNotContain("anim_walk", log.ToString());
+			Object.Destroy(holder);
+
+			// The return button of the developer scene goes to the first house.
+			TestSelrelia back = Scenes.Root<TestSelrelia>("TestSelrelia");
+			Scenes.Button(back.gameObject, "buttonRoom", back.ButtonReturnToRoom0);
+			TestWorld.Play("click buttonRoom");
+			Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "habitacio_marc_house0", 600), "the house never loaded");
+		}
+
+		static void IEnumeratorRun(System.Collections.IEnumerator routine)
+		{
+			System.Collections.Generic.Stack<System.Collections.IEnumerator> steps = new System.Collections.Generic.Stack<System.Collections.IEnumerator>();
+			steps.Push(routine);
+			while (steps.Count > 0)
+			{
+				if (!steps.Peek().MoveNext()) steps.Pop();
+				else if (steps.Peek().Current is System.Collections.IEnumerator inner) steps.Push(inner);
+			}
+		}
 	}
 }
