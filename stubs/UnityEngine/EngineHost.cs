@@ -87,6 +87,13 @@ namespace UnityEngine
 		}
 
 		static List<Component> sceneComponents;
+		static readonly HashSet<(Component, string)> leftEmpty = new HashSet<(Component, string)>();
+
+		// Stand-in for a reference the scene file leaves at None: the fill passes these fields by.
+		public static void LeaveEmpty(Component c, params string[] fields)
+		{
+			foreach (string f in fields) leftEmpty.Add((c, f));
+		}
 
 		internal static void Fill(GameObject[] roots)
 		{
@@ -105,7 +112,7 @@ namespace UnityEngine
 							if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false)) continue;
 							// A mask left at nothing is set to everything, as a picking mask in a scene is.
 							if (f.FieldType == typeof(LayerMask) && ((LayerMask)f.GetValue(c)).value == 0) f.SetValue(c, (LayerMask)(-1));
-							if (f.GetValue(c) != null) continue;
+							if (f.GetValue(c) != null || leftEmpty.Contains((c, f.Name))) continue;
 							if (typeof(Object).IsAssignableFrom(f.FieldType) && f.IsDefined(typeof(HideInInspector), false)) continue;
 							object v = SceneValue(c, f.Name, f.FieldType, todo, 0);
 							if (v != null) f.SetValue(c, v);
@@ -213,7 +220,7 @@ namespace UnityEngine
 		internal static void AddOperation(AsyncOperation op) { operations.Add(op); }
 
 		// Runs one frame: Start for new scripts, FixedUpdate, Update, the agents' walk, coroutines
-		// and Invoke, LateUpdate, then the destroys that were asked for and the scene loads.
+		// and Invoke, LateUpdate, OnGUI, then the destroys that were asked for and the scene loads.
 		public static void RunFrame()
 		{
 			inFrame = true;
@@ -239,6 +246,8 @@ namespace UnityEngine
 				foreach (GameObject o in objects.ToArray().Where(o => !o.destroyed && o.activeInHierarchy))
 					foreach (Animator a in o.GetComponents<Animator>()) if (a.enabled && !a.destroyed) a.FireEvents();
 				foreach (MonoBehaviour b in LiveBehaviours()) if (b.started && !b.destroyed && b.isActiveAndEnabled) b.CallByName("LateUpdate");
+				foreach (MonoBehaviour b in LiveBehaviours()) if (b.started && !b.destroyed && b.isActiveAndEnabled) b.CallByName("OnGUI");
+				GUI.EndFrame();
 				Input.EndFrame();
 				foreach (var td in timedDestroy.Where(t => t.Value <= Time.time).ToArray()) { timedDestroy.Remove(td); destroyQueue.Add(td.Key); }
 				FlushDestroys();
