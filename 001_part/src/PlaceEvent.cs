@@ -43,6 +43,10 @@ public class PlaceEvent : Place
 
         yield return new WaitForSeconds(5.0f); // Let players read the popup
 
+        // The summary of the event (its comments and the new friends); home once it is closed.
+        UIController.instance.ShowScreen(UIController.EPopup.EventComplete);
+        yield return new WaitUntil(() => !UIController.instance.popups[(int)UIController.EPopup.EventComplete].gameObject.activeSelf);
+
         yield return StartCoroutine(base.cEnd());
     }
 
