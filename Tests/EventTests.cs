@@ -1,4 +1,6 @@
 using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 namespace Tests
@@ -60,6 +62,41 @@ namespace Tests
 			StoryFactory.CheckVideoGaming(video);
 			Assert.DoesNotContain(story, StoryFactory.activeStories);
 			Assert.Equal(1, new DAO.Story(story.data.Id).Complete);
+		}
+	}
+
+	// J30 in the game: an accepted (paid) invitation starts on its day, and out of the door its
+	// place loads with the invited friend and other guests; a youtuber met there is a new friend.
+	public class EventPlaceTests
+	{
+		[Fact]
+		public void AcceptedInvitationLoadsItsPlaceWithItsGuests()
+		{
+			TestWorld.ToMainMenu();
+			TestWorld.Play("click buttonNew", "wait 100", "click /UICCMain/uiEditor/buttonNext", "click trait2",
+				"click /UICCMain/uiPersonality/buttonNext", "click /UICCMain/uiChannels/buttonNext",
+				"type inputText Ana", "click /UICCMain/uiName/buttonNext");
+			Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "habitacio_marc_house0" && Game.instance.loaded, 2000), "the house never loaded");
+			Engine engine = Engine.Get();
+			engine.tutorial.istutorialActive = false;
+			DAO.Friend_data friend = FriendData.GetAll().First(f => f.Relation > 0);
+			DAO.Event party = EventDAO.CreateDisco(engine.current_day + 0.01f);
+			party.Friends_ids = friend.Youtuber + "_x_x";
+			party.Save();
+			engine.events.SyncEvents();
+			PlayerStateManager player = Game.instance.player[0];
+			Assert.True(EngineHost.RunUntil(() => player.IsOrderEnqueued(OrderActions.EOrderActions.OA_GoParty), 600), "the party never started");
+
+			// Out of the door, as the order to go to the party leaves it.
+			player.currentOrderQueue = new OrderQueue(OrderActions.EOrderActions.OA_GoParty, player, Game.instance.tObjects.Find(o => o is TDoor), YoutuberController.YoutuberAction.EventParty);
+			Game.instance.OnPlayerExitDoor(engine.youtuber);
+			Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "discoteca" && Game.instance.loaded, 2000), "the disco never loaded");
+			Assert.Equal(1, new DAO.Event(party.Id).Assisted);
+			Assert.Contains(Game.instance.friends, f => f.youtuberID == friend.Youtuber);
+			PlayerStateManager guest = Game.instance.friends.First(f => FriendData.GetByYoutuber(f.youtuberID).Relation == 0);
+			Assert.True(Game.instance.friends.Count > 1);
+			FriendData.IncreaseLevel(FriendData.GetByYoutuber(guest.youtuberID), 1f);
+			Assert.Contains(guest.youtuberID, engine.eventController.GetNewFriends());
 		}
 	}
 }
