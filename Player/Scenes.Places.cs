@@ -14,7 +14,7 @@ public static partial class Scenes
 		if (name == "cinema") Root<Cine>("Place");
 		else if (name == "discoteca") Root<Discoteca>("Place");
 		else if (name == "sala_actes") Root<Actes>("Place");
-		else if (name.StartsWith("convenciones")) Root<Presentacio>("Place");
+		else if (name.StartsWith("convenciones")) Fair(Root<Presentacio>("Place"));
 		else if (name == "Cinematica Boda") Root<Wedding>("Place");
 		else if (name == "barco") Root<Barco>("Place");
 		else Root<Photocall>("Place");
@@ -48,6 +48,38 @@ public static partial class Scenes
 			}
 		}
 		Root<CommonClon>("CommonClon");
+	}
+
+	// The fair's places: the pro youtuber's with the bodyguard who keeps him (a character as
+	// the player's), the stands that sell consoles and games, the consoles to play, the idle
+	// visitors and the invited friends.
+	static void Fair(Presentacio fair)
+	{
+		fair.positionPro = Spot(fair.gameObject, "positionPro", new Vector3(0f, 0f, 8f));
+		fair.positionsIdle = Spots(fair.gameObject, "positionIdle", 3, new Vector3(-3f, 0f, 4f));
+		fair.positionsPlay = Spots(fair.gameObject, "positionPlay", 2, new Vector3(3f, 0f, 4f));
+		fair.friendPositions = Spots(fair.gameObject, "friendPosition", 3, new Vector3(0f, 0f, -3f));
+		fair.positionsInterviewer = Spots(fair.gameObject, "positionInterviewer", 1, new Vector3(5f, 0f, 0f));
+		fair.positionsInterviewePassive = Spots(fair.gameObject, "positionInterviewed", 1, new Vector3(6f, 0f, 0f));
+		fair.positionsStores = new PlayerSpawn[2];
+		for (int i = 0; i < 2; i++)
+		{
+			fair.positionsStores[i] = Child<PlayerSpawn>(fair.gameObject, "store" + i);
+			fair.positionsStores[i].sellsConsole = i == 0;
+			fair.positionsStores[i].sellsGames = i == 1;
+		}
+		fair.matConsoleLogo = new Material(Shader.Find("Standard"));
+		GameObject guard = Object.Instantiate(CommonClon.instance.GetComponentInChildren<Game>(true).prefabPlayer);
+		guard.name = "segurata";
+		guard.AddComponent<AI_Segurata>();
+		fair.segurata = guard.GetComponent<PlayerStateManager>();
+	}
+
+	static Transform[] Spots(GameObject parent, string name, int count, Vector3 first)
+	{
+		Transform[] spots = new Transform[count];
+		for (int i = 0; i < count; i++) spots[i] = Spot(parent, name + i, first + Vector3.right * i);
+		return spots;
 	}
 
 	static Transform Spot(GameObject parent, string name, Vector3 position)
