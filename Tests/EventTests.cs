@@ -75,7 +75,7 @@ namespace Tests
 			TestWorld.ToMainMenu();
 			TestWorld.Play("click buttonNew", "wait 100", "click /UICCMain/uiEditor/buttonNext", "click trait2",
 				"click /UICCMain/uiPersonality/buttonNext", "click /UICCMain/uiChannels/buttonNext",
-				"type inputText Ana", "click /UICCMain/uiName/buttonNext");
+				"type inputText Ana", "type inputChannelName Ana Tube", "click /UICCMain/uiName/buttonNext");
 			Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "habitacio_marc_house0" && Game.instance.loaded, 2000), "the house never loaded");
 			Engine engine = Engine.Get();
 			engine.tutorial.istutorialActive = false;
