@@ -6,20 +6,87 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	// Each place runs its event with its own Place.
+	// Each place runs its event with its own Place. The player comes in at the main spawn; the
+	// guests stand at the other spawns (one of them sells things), on the dance floor and at the
+	// bar; the cinema has its seats in a row. The door's entrance is where arriving friends appear.
 	static void EventPlace(string name)
 	{
 		if (name == "cinema") Root<Cine>("Place");
 		else if (name == "discoteca") Root<Discoteca>("Place");
 		else if (name == "sala_actes") Root<Actes>("Place");
-		else if (name.StartsWith("convenciones")) Root<Presentacio>("Place");
+		else if (name.StartsWith("convenciones")) Fair(Root<Presentacio>("Place"));
 		else if (name == "Cinematica Boda") Root<Wedding>("Place");
 		else if (name == "barco") Root<Barco>("Place");
 		else Root<Photocall>("Place");
+		Root<ItemsAssigner>("ItemsAssigner");
 		Root<CameraControllers>("Cameras");
 		Root<GenerateYoutubers>("GenerateYoutubers");
-		Root<ActionPositions>("ActionPositions");
-		Root<PlayerSpawn>("PlayerSpawn");
+		ActionPositions positions = Root<ActionPositions>("ActionPositions");
+		positions.trDoorEntrance = Spot(positions.gameObject, "trDoorEntrance", new Vector3(0f, 0f, -6f));
+		positions.trStartingPlayer = Spot(positions.gameObject, "trStartingPlayer", new Vector3(0f, 0f, -5f));
+		positions.trDanceFloor = new Transform[4];
+		positions.trDiscoIdle = new Transform[4];
+		for (int i = 0; i < 4; i++)
+		{
+			positions.trDanceFloor[i] = Spot(positions.gameObject, "trDanceFloor" + i, new Vector3(i - 1.5f, 0f, 3f));
+			positions.trDiscoIdle[i] = Spot(positions.gameObject, "trDiscoIdle" + i, new Vector3(i - 1.5f, 0f, 6f));
+		}
+		Root<PlayerSpawn>("PlayerSpawn").isMainPlayer = true;
+		for (int i = 0; i < 6; i++)
+		{
+			PlayerSpawn guest = Root<PlayerSpawn>("GuestSpawn" + i);
+			guest.transform.position = new Vector3(i * 1.5f - 4f, 0f, 1f);
+			guest.sellsStuff = i == 0;
+		}
+		if (name == "cinema")
+		{
+			for (int i = 0; i < 8; i++)
+			{
+				TMovieSeat seat = Root<TMovieSeat>("seat" + i);
+				seat.transform.position = new Vector3(i - 4f, 0f, 2f);
+				seat.trStart = Spot(seat.gameObject, "trStart", new Vector3(0f, 0f, -0.5f));
+			}
+		}
 		Root<CommonClon>("CommonClon");
+	}
+
+	// The fair's places: the pro youtuber's with the bodyguard who keeps him (a character as
+	// the player's), the stands that sell consoles and games, the consoles to play, the idle
+	// visitors and the invited friends.
+	static void Fair(Presentacio fair)
+	{
+		fair.positionPro = Spot(fair.gameObject, "positionPro", new Vector3(0f, 0f, 8f));
+		fair.positionsIdle = Spots(fair.gameObject, "positionIdle", 3, new Vector3(-3f, 0f, 4f));
+		fair.positionsPlay = Spots(fair.gameObject, "positionPlay", 2, new Vector3(3f, 0f, 4f));
+		fair.friendPositions = Spots(fair.gameObject, "friendPosition", 3, new Vector3(0f, 0f, -3f));
+		fair.positionsInterviewer = Spots(fair.gameObject, "positionInterviewer", 1, new Vector3(5f, 0f, 0f));
+		fair.positionsInterviewePassive = Spots(fair.gameObject, "positionInterviewed", 1, new Vector3(6f, 0f, 0f));
+		fair.positionsStores = new PlayerSpawn[2];
+		for (int i = 0; i < 2; i++)
+		{
+			fair.positionsStores[i] = Child<PlayerSpawn>(fair.gameObject, "store" + i);
+			fair.positionsStores[i].sellsConsole = i == 0;
+			fair.positionsStores[i].sellsGames = i == 1;
+		}
+		fair.matConsoleLogo = new Material(Shader.Find("Standard"));
+		GameObject guard = Object.Instantiate(CommonClon.instance.GetComponentInChildren<Game>(true).prefabPlayer);
+		guard.name = "segurata";
+		guard.AddComponent<AI_Segurata>();
+		fair.segurata = guard.GetComponent<PlayerStateManager>();
+	}
+
+	static Transform[] Spots(GameObject parent, string name, int count, Vector3 first)
+	{
+		Transform[] spots = new Transform[count];
+		for (int i = 0; i < count; i++) spots[i] = Spot(parent, name + i, first + Vector3.right * i);
+		return spots;
+	}
+
+	static Transform Spot(GameObject parent, string name, Vector3 position)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.SetParent(parent.transform, false);
+		go.transform.localPosition = position;
+		return go.transform;
 	}
 }
