@@ -1,0 +1,97 @@
+using Xunit;
+
+namespace Tests
+{
+	// Missions, life objectives, courses and exams, work and the opening tutorial on a new game,
+	// through the engine's subsystems as the house calls them. There is no house here: Game's
+	// handlers of the engine's events, which walk the house's player, are off.
+	public class GoalTests : System.IDisposable
+	{
+		Engine engine;
+
+		public GoalTests()
+		{
+			engine = TestWorld.NewGame();
+			Game.instance.enabled = false;
+		}
+
+		public void Dispose()
+		{
+			Game.instance.enabled = true;
+			Loader.ActualScene = Loader.Escenario.Unknown;
+			TestWorld.EndGame();
+		}
+
+		[Fact]
+		public void MissionAndLifeObjectiveAreCompletedAndClaimed()
+		{
+			UISpawner.static_labelComplete = TestWorld.Make<UnityEngine.UI.Text>();
+			engine.missions.ReloadMissions();
+			DAO.Mission mission = engine.missions.activeMission;
+			DAO.Mission_data data = new DAO.Mission_data(mission.Id_mission);
+			MissionDAO.SetProgressByObjective(data.Objective, (int)data.Milestone);
+			Assert.True(MissionDAO.CheckIfCompleted((int)mission.Id));
+			Assert.Equal(1, new DAO.Mission(mission.Id).Completed);
+			Assert.Equal(LocaleManager.getLiteral("_mission_completed"), UISpawner.static_labelComplete.text);
+
+			// The second perk's objective: the cash box reaches its first milestone.
+			engine.youtuber.perks = (YoutuberDAO.Perks)2;
+			engine.lifeObjectives.Init();
+			engine.lifeObjectives.SetValueObjective(LifeObjectivesDAO.OBJ_CAJA, 600f);
+			Assert.Equal(1f, engine.lifeObjectives.GetObjectivePercentage(LifeObjectivesDAO.OBJ_CAJA));
+		}
+
+		[Fact]
+		public void CourseIsStudiedToItsEndAndTheExamIsMarked()
+		{
+			// The exams are kept in the first house; the new game schedules the first one.
+			Loader.ActualScene = Loader.Escenario.Casa1;
+			ExamDAO.ScheduleNewExam(engine, engine.current_day);
+			YoutuberController me = engine.youtuber;
+			engine.courses.ReUpdate();
+			engine.courses.StartCourse(engine.courses.GetCourse(Courses.CourseType.NarrationScript_bas));
+			me.JumpState(YoutuberController.YoutuberAction.Coursing);
+			for (int i = 0; i < 100 && me.action == YoutuberController.YoutuberAction.Coursing; i++)
+			{
+				me.Sleep(100f);
+				me.Update(0.1f);
+			}
+			Assert.Equal(YoutuberController.YoutuberAction.Idle, me.action);
+			Assert.True(engine.courses.GetActualProgress(me.GetID()) >= 1f);
+			engine.courses.CompleteCourse(me.GetID());
+			Assert.True(engine.courses.HasCourse(Courses.CourseType.NarrationScript_bas, me.GetID()));
+
+			// Five study sessions before the exam, then the exam is taken and marked.
+			ExamDAO.Init();
+			for (int i = 0; i < 5; i++)
+			{
+				me.JumpState(YoutuberController.YoutuberAction.Studying);
+				me.Update(0.5f);
+			}
+			Assert.Equal(5, ExamDAO.GetNext().Times_study_month);
+			DAO.Exam exam = ExamDAO.GetNext();
+			ExamDAO.ExamFinished(true);
+			float mark = ExamDAO.GetMark(exam);
+			Assert.InRange(mark, 3f, 5f);
+			// An exam not gone to is marked -99.
+			exam.Done = 0;
+			Assert.Equal(-99f, ExamDAO.GetMark(exam));
+		}
+
+		[Fact]
+		public void DaysWorkIsDoneAndPaid()
+		{
+			WorkData.Work[] jobs = engine.jobs.GetDailyJobs();
+			Assert.Equal(WorkData.MaxJobsPerDay, jobs.Length);
+			Assert.All(jobs, j => Assert.Equal(0, j.scenary));
+			float money = engine.Money;
+			YoutuberController me = engine.youtuber;
+			me.SetFutureWork(jobs[0]);
+			me.SetJobRemainningTime(jobs[0].time / 24f);
+			me.JumpState(YoutuberController.YoutuberAction.DoingJob);
+			me.Update(jobs[0].time / 24f + 0.01f);
+			Assert.Equal(money + jobs[0].awardMoney, engine.Money, 2);
+			Assert.Equal(YoutuberController.YoutuberAction.Idle, me.action);
+		}
+	}
+}
