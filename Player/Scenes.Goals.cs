@@ -2,7 +2,10 @@
 // its canvas and the holder of its prefabs: the opening tutorial's overlay (UITutorial) with the
 // slots its lessons use (a tooltip, an objective box with its objective template and a hint box
 // for each lesson slot, id 1 and 2, and the third tooltip ShowTooltip clamps to) and its popup
-// with the OK button. The fill gives every other field its object.
+// with the OK button; the panel of missions, life objectives, stories and narrative objectives
+// (UILifeObjectives: a tab each, rows of title, progress, check, details and claim buttons) and
+// the mission details it opens (UIMissionHover, UIController's missionBrief). The fill gives
+// every other field its object.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -43,5 +46,40 @@ public static partial class Scenes
 		tutorial.popuptitle = Child<Text>(tutorial.popuptitleBox, "title");
 		tutorial.popupText = Child<Text>(tutorial.popup, "text");
 		Button(tutorial.popup, "buttonOk", tutorial.ButtonPopupOK, "_button_accept");
+
+		UILifeObjectives goals = Child<UILifeObjectives>(canvas, "lifeObjectives");
+		goals.activeTabs = new System.Collections.Generic.List<GameObject>();
+		goals.alertasUIMissions = new System.Collections.Generic.List<GameObject>();
+		goals.numAlertasMissions = new System.Collections.Generic.List<Text>();
+		goals.highlights = new GameObject[3];
+		for (int i = 0; i < 3; i++)
+		{
+			int tab = i;
+			Button button = Button(goals.gameObject, "tab" + i, () => goals.tabButtonClicked(tab));
+			goals.activeTabs.Add(Child<Image>(button.gameObject, "active").gameObject);
+			goals.alertasUIMissions.Add(Child<Image>(button.gameObject, "alert").gameObject);
+			goals.numAlertasMissions.Add(Child<Text>(goals.alertasUIMissions[i], "number"));
+			goals.highlights[i] = Child<Image>(button.gameObject, "highlight").gameObject;
+		}
+		goals.activeMissions = new System.Collections.Generic.List<GameObject>();
+		goals.misTitleTexts = new System.Collections.Generic.List<Text>();
+		goals.misProgressTexts = new System.Collections.Generic.List<Text>();
+		goals.misChecks = new System.Collections.Generic.List<Image>();
+		goals.plusButtons = new System.Collections.Generic.List<GameObject>();
+		goals.rewardButtons = new System.Collections.Generic.List<GameObject>();
+		for (int i = 0; i < 6; i++)
+		{
+			int row = i;
+			GameObject go = Child<LayoutElement>(goals.gameObject, "row" + i).gameObject;
+			goals.activeMissions.Add(go);
+			goals.misTitleTexts.Add(Child<Text>(go, "title"));
+			goals.misProgressTexts.Add(Child<Text>(go, "progress"));
+			goals.misChecks.Add(Child<Image>(go, "check"));
+			goals.plusButtons.Add(Button(go, "buttonPlus", () => goals.plusButtonClicked(row)).gameObject);
+			goals.rewardButtons.Add(Button(go, "buttonReward", () => goals.claimMission(row)).gameObject);
+			go.SetActive(false);
+		}
+		UIMissionHover brief = ui.missionBrief = goals.missionBrief = Child<UIMissionHover>(canvas, "missionBrief");
+		Button(brief.gameObject, "buttonClose", brief.CloseWindow);
 	}
 }
