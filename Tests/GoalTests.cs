@@ -93,5 +93,21 @@ namespace Tests
 			Assert.Equal(money + jobs[0].awardMoney, engine.Money, 2);
 			Assert.Equal(YoutuberController.YoutuberAction.Idle, me.action);
 		}
+
+		[Fact]
+		public void OpeningLessonsRunInOrderAndASaveThatFinishedThemKeepsTheTutorialOff()
+		{
+			TutorialManager tutorial = engine.tutorial;
+			Assert.Equal(new[] { typeof(TutorialStateMove), typeof(TutorialStateVideo), typeof(TutorialStateEstudiar), typeof(TutorialStateTienda) }, tutorial.tutorialsStart.ConvertAll(t => t.GetType()));
+			Assert.Equal(string.Empty, engine.savegameData.Tutorial);
+
+			// The save records the last lesson finished; the fourth ends the opening lessons.
+			engine.savegameData.Tutorial = "3";
+			tutorial.Init();
+			Assert.False(tutorial.istutorialActive);
+			Assert.True(tutorial.IsCompleted<TutorialStateEstudiar>());
+			tutorial.CompleteObjective(TutorialState.EObjective.MuevePersonaje);
+			Assert.Null(tutorial.actualTutorial);
+		}
 	}
 }
