@@ -5,7 +5,8 @@
 // with the OK button; the panel of missions, life objectives, stories and narrative objectives
 // (UILifeObjectives: a tab each, rows of title, progress, check, details and claim buttons) and
 // the mission details it opens (UIMissionHover, UIController's missionBrief). The fill gives
-// every other field its object.
+// every other field its object. Also the exam's mark popup (UIGenericPopupMarkExam) with its
+// envelope and close button.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -81,5 +82,10 @@ public static partial class Scenes
 		}
 		UIMissionHover brief = ui.missionBrief = goals.missionBrief = Child<UIMissionHover>(canvas, "missionBrief");
 		Button(brief.gameObject, "buttonClose", brief.CloseWindow);
+
+		UIGenericPopupMarkExam mark = ui.popMarkExam = Child<UIGenericPopupMarkExam>(canvas, "popMarkExam");
+		mark.animatorEnvelope = Child<Animator>(mark.gameObject, "envelope");
+		Button(mark.gameObject, "buttonClose", mark.ButtonClose, "_button_accept");
+		mark.gameObject.SetActive(false);
 	}
 }
