@@ -4,19 +4,24 @@ namespace Tests
 {
 	// Missions, life objectives, courses and exams, work and the opening tutorial on a new game,
 	// through the engine's subsystems as the house calls them. There is no house here: Game's
-	// handlers of the engine's events, which walk the house's player, are off.
+	// handlers of the engine's events, which walk the house's player, are off, and a house that
+	// another test left loading is taken as loaded.
 	public class GoalTests : System.IDisposable
 	{
 		Engine engine;
+		bool loading;
 
 		public GoalTests()
 		{
 			engine = TestWorld.NewGame();
 			Game.instance.enabled = false;
+			loading = Game.instance.loading;
+			Game.instance.loading = false;
 		}
 
 		public void Dispose()
 		{
+			Game.instance.loading = loading;
 			Game.instance.enabled = true;
 			Loader.ActualScene = Loader.Escenario.Unknown;
 			TestWorld.EndGame();
