@@ -103,6 +103,7 @@ public static partial class Scenes
 		customizer.smc = Child<SkinnedMeshCombiner>(character, "root_smr");
 		customizer.smc.gameObject.AddComponent<Animator>();
 		customizer.smc.originalRoot = Skeleton();
+		customizer.animatorsBasic = new System.Collections.Generic.List<Animator>();
 		EngineHost.LeaveEmpty(customizer.smc, "root");
 		return customizer;
 	}

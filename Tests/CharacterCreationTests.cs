@@ -51,14 +51,14 @@ namespace Tests
 			// Both names: Next waits for each.
 			TestWorld.Play("type inputText ", "type inputChannelName Ana Tube");
 			Assert.False(Interactable("/UICCMain/uiName/buttonNext"));
-			TestWorld.Play("type inputText Ana", "type inputChannelName ");
+			TestWorld.Play("type inputText Zoe", "type inputChannelName ");
 			Assert.False(Interactable("/UICCMain/uiName/buttonNext"));
 			TestWorld.Play("type inputChannelName Ana Tube", "click /UICCMain/uiName/buttonNext");
 
-			Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "habitacio_marc_house0" && Engine.Get() != null && Engine.Get().youtuber != null && Engine.Get().youtuber.GetID() > 0, 1000), "the house never loaded the new youtuber");
+			Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "habitacio_marc_house0" && Engine.Get() != null && Engine.Get().youtuber != null && Engine.Get().youtuber.name == "Zoe" && Game.instance.loaded, 1000), "the house never loaded the new youtuber");
 			int id = Engine.Get().youtuber.GetID();
 			DAO.Youtuber saved = new DAO.Youtuber(id);
-			Assert.Equal("Ana", saved.Name);
+			Assert.Equal("Zoe", saved.Name);
 			Assert.Equal((long)trait, (long)saved.Perks);
 			DAO.Avatar_pieces pieces = AvataDataDAO.GetAvatarPieces(id);
 			Assert.Equal(PieceData.PieceDataValuesHelper.Length, pieces.Count);
@@ -73,7 +73,8 @@ namespace Tests
 		// J38: the developer panels, which no game scene loads, built as their scenes hold them.
 		// The avatar tester shows a row a part and its buttons change the avatar and tell the
 		// cloth editor, which keeps a cloth_item row per piece in the shipped database (here a
-		// copy); the pieces tester turns its parts; the facial parser lists the face events; the
+		// copy) and writes the avatar's code, which the preview creator shows; the random player
+		// dresses itself; the pieces tester turns its parts; the facial parser lists the face events; the
 		// return button goes to the house.
 		[Fact]
 		public void DeveloperPanelsChangeWhatTheySay()
@@ -128,6 +129,23 @@ namespace Tests
 				Assert.Equal(AvatarData.ESex.Female, tester.avatar.sex);
 				Assert.NotNull(tester.customizer.transform.Find("root_smr/body_1_0"));
 				Object.Destroy(tester.gameObject);
+
+				// The avatar code the editor wrote shows its avatar in the preview creator.
+				CustomPlayerCreator preview = new GameObject("CustomPlayerCreator").AddComponent<CustomPlayerCreator>();
+				preview.customizer = Scenes.Customizer(preview.gameObject);
+				preview.anim = preview.customizer.smc.GetComponent<Animator>();
+				preview.data = editor.dataresult.text;
+				Assert.True(EngineHost.RunUntil(() => preview.avatar != null, 100), "the preview never loaded");
+				Assert.Equal(1, preview.avatar.GetPiece(PieceData.Type.torso).Color);
+				Assert.Equal(Color.red, preview.transform.Find("root_smr/torso_0_0/mesh").GetComponent<Renderer>().material.color);
+				Object.Destroy(preview.gameObject);
+
+				// The random player dresses itself as a random avatar.
+				MakeRandomPlayer random = new GameObject("MakeRandomPlayer").AddComponent<MakeRandomPlayer>();
+				PlayerCustomizer randomCustomizer = Scenes.Customizer(random.gameObject);
+				Assert.True(EngineHost.RunUntil(() => randomCustomizer.GetCurrentAvatar() != null, 100), "the random player was never dressed");
+				Assert.NotNull(random.transform.Find("root_smr/body_" + (int)randomCustomizer.GetCurrentAvatar().sex + "_0"));
+				Object.Destroy(random.gameObject);
 			}
 			finally
 			{
