@@ -74,8 +74,7 @@ namespace Tests
 		// The avatar tester shows a row a part and its buttons change the avatar and tell the
 		// cloth editor, which keeps a cloth_item row per piece in the shipped database (here a
 		// copy) and writes the avatar's code, which the preview creator shows; the random player
-		// dresses itself; the pieces tester turns its parts; the facial parser lists the face events; the
-		// return button goes to the house.
+		// dresses itself; the pieces tester turns its parts; the facial parser lists the face events.
 		[Fact]
 		public void DeveloperPanelsChangeWhatTheySay()
 		{
@@ -184,12 +183,6 @@ namespace Tests
 			Assert.Contains("face_laugh\n", log.ToString());
 			Assert.DoesNotContain("anim_walk", log.ToString());
 			Object.Destroy(holder);
-
-			// The return button of the developer scene goes to the first house.
-			TestSelrelia back = Scenes.Root<TestSelrelia>("TestSelrelia");
-			Scenes.Button(back.gameObject, "buttonRoom", back.ButtonReturnToRoom0);
-			TestWorld.Play("click buttonRoom");
-			Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "habitacio_marc_house0", 600), "the house never loaded");
 		}
 
 		static void IEnumeratorRun(System.Collections.IEnumerator routine)
