@@ -28,6 +28,8 @@ public static class Program
 		string data = Environment.GetEnvironmentVariable("PLAYER_DATA");
 		if (!string.IsNullOrEmpty(data)) Application.persistentDataPath = data;
 		System.IO.Directory.CreateDirectory(Application.persistentDataPath);
+		// The user's application-data folder, under which the game keeps its saves, exists on a desktop.
+		System.IO.Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.DoNotVerify));
 		Scenes.RegisterAll();
 		SceneManager.LoadScene(0);
 		string scene = SceneManager.GetActiveScene().name;

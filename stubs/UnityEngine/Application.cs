@@ -23,6 +23,6 @@ namespace UnityEngine
 		public static void Quit() { quitRequested = true; }
 
 		// Kept per user, as the engine does; the start or a test may point it elsewhere.
-		public static string persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), companyName, productName);
+		public static string persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify), companyName, productName);
 	}
 }
