@@ -18,6 +18,7 @@ namespace Tests
 		public void CreationWalksItsStepsAndSavesTheYoutuber()
 		{
 			TestWorld.ToMainMenu();
+			TestWorld.ClearSaves();
 			TestWorld.Play("click buttonNew");
 			Assert.True(EngineHost.RunUntil(() => EngineHost.Find("/UICCMain/uiEditor/buttonNext") != null && !UILoading.instance.IsShowing(), 600), "character creation never showed");
 			CharacterCreation cc = Object.FindObjectOfType<CharacterCreation>();

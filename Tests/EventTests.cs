@@ -73,6 +73,7 @@ namespace Tests
 		public void AcceptedInvitationLoadsItsPlaceWithItsGuests()
 		{
 			TestWorld.ToMainMenu();
+			TestWorld.ClearSaves();
 			TestWorld.Play("click buttonNew", "wait 100", "click /UICCMain/uiEditor/buttonNext", "click trait2",
 				"click /UICCMain/uiPersonality/buttonNext", "click /UICCMain/uiChannels/buttonNext",
 				"type inputText Ana", "type inputChannelName Ana Tube", "click /UICCMain/uiName/buttonNext");

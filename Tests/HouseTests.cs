@@ -12,13 +12,9 @@ namespace Tests
 
 		static Game ToHouse()
 		{
-			// Back through the main menu to a new game through character creation. The saves of
-			// the earlier games go (all but the one the database is open on), as the load screen
-			// deletes them, so the four slots do not fill up.
+			// Back through the main menu to a new game through character creation.
 			TestWorld.ToMainMenu();
-			foreach (string save in SqliteDatabase.getSavegamesList())
-				if (SqliteDatabase.getSaveGamePath(save) != DAO.SQL.DBPATH)
-					System.IO.File.Delete(SqliteDatabase.getSaveGamePath(save));
+			TestWorld.ClearSaves();
 			TestWorld.Play("click buttonNew", "wait 100", "click /UICCMain/uiEditor/buttonNext", "click trait2",
 				"click /UICCMain/uiPersonality/buttonNext", "click /UICCMain/uiChannels/buttonNext",
 				"type inputText Ana", "type inputChannelName Ana Tube", "click /UICCMain/uiName/buttonNext");

@@ -31,6 +31,7 @@ namespace Tests
 			TestWorld.Play("click /MainMenu/screenOptions/buttonBack");
 
 			// New game: the intro (skipped with no video) and then character creation.
+			TestWorld.ClearSaves();
 			TestWorld.Play("click buttonNew");
 			Assert.Equal(-1, Game.slotToLoad);
 			Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "characterCreation", 600), "character creation never showed");

@@ -34,6 +34,8 @@ namespace Tests
 		[Fact]
 		public void SavesAreListedNewestFirstLoadedAndDeleted()
 		{
+			TestWorld.ToMainMenu();
+			TestWorld.ClearSaves();
 			string first = NewGame("Ana");
 			Assert.StartsWith("Ana_", first);
 			// Saving, as the game's options screen does it, writes the date of the save.

@@ -118,6 +118,15 @@ namespace Tests
 			SceneManager.LoadScene(0);
 		}
 
+		// The saves of earlier tests go (all but the one the database is open on), as the load
+		// screen deletes them, so that the four slots do not fill up and New game starts one.
+		public static void ClearSaves()
+		{
+			foreach (string save in SqliteDatabase.getSavegamesList())
+				if (SqliteDatabase.getSaveGamePath(save) != DAO.SQL.DBPATH)
+					File.Delete(SqliteDatabase.getSaveGamePath(save));
+		}
+
 		// Plays typed lines as the program reads them.
 		public static void Play(params string[] lines)
 		{
