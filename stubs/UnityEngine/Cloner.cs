@@ -117,6 +117,16 @@ namespace UnityEngine
 				result = dst;
 				return true;
 			}
+			if (value is Events.UnityEventBase e)
+			{
+				// The persistent calls go with the copy; a call on a component inside the copied
+				// tree calls that component's copy.
+				Events.UnityEventBase ce = (Events.UnityEventBase)Activator.CreateInstance(value.GetType());
+				foreach (Delegate d in e.persistent)
+					ce.persistent.Add(d.Target != null && map.TryGetValue(d.Target, out object t) ? Delegate.CreateDelegate(d.GetType(), t, d.Method) : d);
+				result = ce;
+				return true;
+			}
 			if (!SerializableType(declared)) return false;
 			if (value == null) return true;
 			if (value is Object o) { result = map.TryGetValue(o, out object c) ? c : o; return true; }

@@ -1,5 +1,6 @@
 // Stand-in for the UnityEngine engine (not available here): UnityEvent and UnityAction. The
-// listeners added from code run in the order they were added.
+// listeners added from code run in the order they were added, after the persistent calls (the
+// calls a scene or prefab holds, which a copy made by Instantiate keeps, pointed at the copy).
 using System.Collections.Generic;
 
 namespace UnityEngine.Events
@@ -7,21 +8,41 @@ namespace UnityEngine.Events
 	public delegate void UnityAction();
 	public delegate void UnityAction<T0>(T0 arg0);
 
-	public class UnityEvent
+	public abstract class UnityEventBase
+	{
+		internal readonly List<System.Delegate> persistent = new List<System.Delegate>();
+	}
+
+	public class UnityEvent : UnityEventBase
 	{
 		readonly List<UnityAction> listeners = new List<UnityAction>();
 		public void AddListener(UnityAction call) { listeners.Add(call); }
 		public void RemoveListener(UnityAction call) { listeners.Remove(call); }
 		public void RemoveAllListeners() { listeners.Clear(); }
-		public void Invoke() { foreach (UnityAction a in listeners.ToArray()) a(); }
+		public void Invoke()
+		{
+			foreach (UnityAction a in persistent.ToArray()) a();
+			foreach (UnityAction a in listeners.ToArray()) a();
+		}
 	}
 
-	public class UnityEvent<T0>
+	public class UnityEvent<T0> : UnityEventBase
 	{
 		readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
 		public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
 		public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
 		public void RemoveAllListeners() { listeners.Clear(); }
-		public void Invoke(T0 arg0) { foreach (UnityAction<T0> a in listeners.ToArray()) a(arg0); }
+		public void Invoke(T0 arg0)
+		{
+			foreach (UnityAction<T0> a in persistent.ToArray()) a(arg0);
+			foreach (UnityAction<T0> a in listeners.ToArray()) a(arg0);
+		}
+	}
+
+	// As the editor's UnityEventTools: a call the scene data holds, on a method of a component.
+	public static class UnityEventTools
+	{
+		public static void AddPersistentListener(UnityEvent e, UnityAction call) { e.persistent.Add(call); }
+		public static void AddPersistentListener<T0>(UnityEvent<T0> e, UnityAction<T0> call) { e.persistent.Add(call); }
 	}
 }
