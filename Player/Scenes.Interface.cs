@@ -1,0 +1,251 @@
+// Scene data of the game's interface, which CommonClon holds from the main menu on: UIController
+// with its screens (popups, by EPopup), its generic popups, the circular menus (UISpawner) and the
+// prefabs it copies (the web shop and the video editor, opened on the computer's monitor). The
+// fill gives every other field its object; set here is what it cannot guess: the objects a screen
+// shows or hides that are the objects of its parts, the item templates that the code copies (with
+// the components it takes from the copies), the slots the code walks, and the buttons' calls.
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+using EPopup = UIController.EPopup;
+
+public static partial class Scenes
+{
+	static void Interface(CommonClon common)
+	{
+		UIController ui = common.GetComponent<UIController>();
+		GameObject canvas = Child<Canvas>(common.gameObject, "UI").gameObject;
+		// The prefabs are not in the scene: they wait in a holder that is never shown.
+		GameObject prefabs = new GameObject("prefabs");
+		prefabs.transform.SetParent(common.transform, false);
+		prefabs.SetActive(false);
+
+		ui.popHomo = Child<UIGenericPopupHomo>(canvas, "popHomo");
+		Button(ui.popHomo.gameObject, "buttonOk", ui.popHomo.OnButtonOk, "_button_accept");
+		ui.popBi = Child<UIGenericPopupBi>(canvas, "popBi");
+		Button(ui.popBi.gameObject, "buttonOk", ui.popBi.OnButtonOk, "_button_accept");
+		Button(ui.popBi.gameObject, "buttonCancel", ui.popBi.OnButtonCancel, "_button_cancel");
+		ui.popHomo.gameObject.SetActive(false);
+		ui.popBi.gameObject.SetActive(false);
+
+		UISpawner spawner = Child<UISpawner>(canvas, "UISpawner");
+		spawner.canvas = spawner.gameObject.AddComponent<Canvas>();
+		spawner.originalCircularPanel = Child<UICircularMenu>(spawner.gameObject, "circularMenu").gameObject;
+
+		ShopPrefab(ui, prefabs);
+		ui.prefabUiEditor = Child<UIVideoEditor>(prefabs, "UIVideoEditor").gameObject;
+
+		// The screens, each hidden until the code that opens it shows it.
+		UIMyInfoScreen stats = Screen<UIMyInfoScreen>(ui, canvas, EPopup.Stats);
+		Button(stats.gameObject, "buttonClose", stats.OnButtonClose);
+		stats.talentsButton = Button(stats.gameObject, "buttonTalents", stats.ButtonTalents);
+		UITalentTree tree = Child<UITalentTree>(stats.gameObject, "talents");
+		tree.talentType = UITalentTree.treeType.Gaming;
+		stats.goTalents = tree.gameObject;
+		tree.talentBoxes = new UITalent[16];
+		for (int i = 0; i < tree.talentBoxes.Length; i++)
+		{
+			UITalent talent = tree.talentBoxes[i] = Child<UITalent>(tree.gameObject, "talent" + (i + 1));
+			talent.talentID = i + 1;
+			talent.buttonLevelup = Button(talent.gameObject, "buttonLevelup", talent.OnButtonRankUp);
+		}
+		Screen<UIChannelScreen>(ui, canvas, EPopup.Channel);
+
+		UIFriendsScreen friends = Screen<UIFriendsScreen>(ui, canvas, EPopup.Friends);
+		friends.content = Child<VerticalLayoutGroup>(friends.gameObject, "content").transform;
+		UIFriendElement friend = Child<UIFriendElement>(friends.content.gameObject, "friend");
+		friend.goButtonChat = Button(friend.gameObject, "buttonChat", null).gameObject;
+		Persist(friend.goButtonChat.GetComponent<Button>().onClick, friend.OnButtonChatPressed);
+		friends.prefab = friend.gameObject;
+		friends.popuplist_friend_channel = PopupList(friends.gameObject, "popupChannel");
+		friends.popuplist_friend_relation = PopupList(friends.gameObject, "popupRelation");
+		Button(friends.gameObject, "buttonClose", friends.OnButtonClose);
+
+		Screen<UIEventScreen>(ui, canvas, EPopup.Events);
+
+		UIFoodScreen food = Screen<UIFoodScreen>(ui, canvas, EPopup.Food);
+		food.trContent = Child<VerticalLayoutGroup>(food.gameObject, "content").transform;
+		food.origianlBoxItem = Child<UIFreezerItemBox>(food.trContent.gameObject, "food");
+		food.origianlBoxItem.btn = Button(food.origianlBoxItem.gameObject, "buttonEat", null);
+		Persist(food.origianlBoxItem.btn.onClick, food.origianlBoxItem.OnEatButton);
+		food.origianlBoxItem.gameObject.SetActive(false);
+		food.shopButton = Button(food.gameObject, "buttonStore", food.OnButtonStore);
+		Button(food.gameObject, "buttonClose", food.OnButtonClose);
+
+		UIClosetScreen closet = Screen<UIClosetScreen>(ui, canvas, EPopup.Closet);
+		closet.trContent = Child<VerticalLayoutGroup>(closet.gameObject, "content").transform;
+		UICCEditorBox piece = Child<UICCEditorBox>(prefabs, "closetItem");
+		piece.button = Button(piece.gameObject, "button", null);
+		Persist(piece.button.onClick, piece.OnButtonClicked);
+		closet.prefabEditorBoxItem = piece.gameObject;
+		closet.sectionsButtonsSelected = new Button[6];
+		for (int i = 0; i < closet.sectionsButtonsSelected.Length; i++)
+		{
+			int section = i;
+			closet.sectionsButtonsSelected[i] = Button(closet.gameObject, "section" + i, () => closet.OnButtonSectionClicked(section));
+		}
+		closet.buttonAccept = Button(closet.gameObject, "buttonAccept", closet.OnButtonAccept).gameObject;
+		closet.buttonClose = Button(closet.gameObject, "buttonClose", closet.OnButtonClose).gameObject;
+		closet.shopButton = Button(closet.gameObject, "buttonStore", closet.OnButtonStore);
+		closet.buttonStore = closet.shopButton.gameObject;
+
+		UICorusesScreen courses = Screen<UICorusesScreen>(ui, canvas, EPopup.Corses);
+		courses.trContent = Child<VerticalLayoutGroup>(courses.gameObject, "content").transform;
+		UICourseItem course = courses.origianlBoxItem = Child<UICourseItem>(prefabs, "course");
+		course.buttonStartCourse = Button(course.gameObject, "buttonStart", null);
+		Persist(course.buttonStartCourse.onClick, course.ButtonClick);
+		Button(courses.gameObject, "buttonClose", courses.OnButtonClose);
+		Screen<UICourseResult>(ui, canvas, EPopup.CourseResults);
+		Screen<UIGenericPopupExam>(ui, canvas, EPopup.ExamPreview);
+
+		UIWork work = Screen<UIWork>(ui, canvas, EPopup.Work);
+		work.workContainer = Child<VerticalLayoutGroup>(work.gameObject, "content").transform;
+		UIWorkBox job = Child<UIWorkBox>(prefabs, "job");
+		job.buttonAccept = Button(job.gameObject, "buttonAccept", null);
+		Persist(job.buttonAccept.onClick, job.ButtonAcceptJob);
+		work.workboxPrefab = job.gameObject;
+		Button(work.gameObject, "buttonClose", work.ButtonClose);
+
+		Screen<UIWeeklyExpenses>(ui, canvas, EPopup.WeeklyExpenses);
+
+		UIGamesCollection games = Screen<UIGamesCollection>(ui, canvas, EPopup.CollectionGames);
+		games.scrollParent = Child<HorizontalLayoutGroup>(games.gameObject, "content").transform;
+		UICollectionGameBox gameBox = Child<UICollectionGameBox>(prefabs, "gameBox");
+		gameBox.sellButton = Button(gameBox.gameObject, "buttonSell", null);
+		Persist(gameBox.sellButton.onClick, gameBox.OpenSellMenu);
+		gameBox.botonCrear = Button(gameBox.gameObject, "buttonCreate", null);
+		Persist(gameBox.botonCrear.onClick, gameBox.ButtonSelectGame);
+		games.videoEntryPrefab = gameBox.gameObject;
+		Button(games.gameObject, "buttonClose", games.OnButtonClose);
+		UIConsolesCollection consoles = Screen<UIConsolesCollection>(ui, canvas, EPopup.CollectionConsoles);
+
+		Screen<UIVideoCreativity>(ui, canvas, EPopup.VideoPlanning);
+		Screen<UIPromocionar>(ui, canvas, EPopup.Promocionar);
+		Screen<UISellItem>(ui, canvas, EPopup.SellItem);
+		Screen<UIOptionsScreen>(ui, canvas, EPopup.Options);
+		Screen<UITime>(ui, canvas, EPopup.TimeWait).gameObject.AddComponent<Animator>();
+		Screen<UIInfoPC>(ui, canvas, EPopup.InfoPC);
+		Screen<UIInfoHouse>(ui, canvas, EPopup.InfoHouse);
+		Screen<UICompleteEventScreen>(ui, canvas, EPopup.EventComplete);
+
+		UIMobileDevice mobile = Screen<UIMobileDevice>(ui, canvas, EPopup.Mobile);
+		mobile.wallButton = Button(mobile.gameObject, "buttonWall", mobile.ButtonOpenWall);
+		mobile.friendsButton = Button(mobile.gameObject, "buttonFriends", mobile.ButtonOpenFriends);
+		mobile.agendaButton = Button(mobile.gameObject, "buttonAgenda", mobile.ButtonOpenAgenda);
+		mobile.selfieButton = Button(mobile.gameObject, "buttonSelfie", mobile.ButtonOpenSelfie);
+		mobile.notificationsButton = Button(mobile.gameObject, "buttonNotifications", mobile.ButtonOpenNotifications);
+		mobile.wallScreen = Child<Image>(mobile.gameObject, "wall").gameObject;
+		mobile.wallContainer = Child<VerticalLayoutGroup>(mobile.wallScreen, "content").transform;
+		mobile.wallRowPrefab = Child<UIMobileWallBox>(prefabs, "wallRow").gameObject;
+		mobile.friendsScreen = Child<Image>(mobile.gameObject, "friends").gameObject;
+		mobile.friendsContainer = Child<VerticalLayoutGroup>(mobile.friendsScreen, "content").transform;
+		mobile.friendRowPrefab = Child<UIMobileFriendBox>(prefabs, "friendRow").gameObject;
+		mobile.agendaScreen = Child<Image>(mobile.gameObject, "agenda").gameObject;
+		mobile.agendaContainer = Child<VerticalLayoutGroup>(mobile.agendaScreen, "content").transform;
+		mobile.agendaRowPrefab = Child<UIMobileAgendaBox>(prefabs, "agendaRow").gameObject;
+		Button(mobile.agendaScreen, "buttonPrevMonth", mobile.ButtonAgendaPrevMonth);
+		Button(mobile.agendaScreen, "buttonNextMonth", mobile.ButtonAgendaNextMonth);
+		mobile.notificationsScreen = Child<Image>(mobile.gameObject, "notifications").gameObject;
+		mobile.notificationsContainer = Child<VerticalLayoutGroup>(mobile.notificationsScreen, "content").transform;
+		mobile.notificationsRowPrefab = Child<UIMobileNotificationBox>(prefabs, "notificationRow").gameObject;
+		mobile.selfieScreen = Child<Image>(mobile.gameObject, "selfie").gameObject;
+
+		Screen<UISelfieScreen>(ui, canvas, EPopup.Selfie);
+		ui.videoDetails = Screen<UIVideoDetailsScreen>(ui, canvas, EPopup.VideoDetails);
+		ui.videoComments = Screen<UIVideoComments>(ui, canvas, EPopup.VideoComments);
+		ui.videoResult = Screen<UIVideoResult>(ui, canvas, EPopup.VideoResult);
+		Screen<UIPartyScreen>(ui, canvas, EPopup.Party);
+		Screen<UIPromoteScreen>(ui, canvas, EPopup.Promote);
+		Screen<UIGenericScreen>(ui, canvas, EPopup.GenericPopup);
+	}
+
+	// The web shop's browser, its stores (each store's object is the one the browser shows) and
+	// the games store's item template and cart slots.
+	static void ShopPrefab(UIController ui, GameObject prefabs)
+	{
+		UIWebShopScreen shop = Child<UIWebShopScreen>(prefabs, "UIWebShop");
+		ui.prefabUiWebShop = shop.gameObject;
+		shop.urlDropdown = Child<Dropdown>(shop.gameObject, "urlDropdown");
+		UnityEventTools.AddPersistentListener(shop.urlDropdown.onValueChanged, shop.DropDownChange);
+		Persist(Button(shop.gameObject, "buttonClose", null).onClick, shop.OnButtonClose);
+		Persist(Button(shop.gameObject, "buttonHome", null).onClick, shop.OnButtonHome);
+		shop.amazingOn = Child<UIAmazingOnShop>(shop.gameObject, "amazingOn");
+		shop.uiAmazingOn = shop.amazingOn.gameObject;
+		shop.idea = Child<UIIdeaShop>(shop.gameObject, "idea");
+		shop.uiIdea = shop.idea.gameObject;
+		shop.newejj = Child<UINewejjShop>(shop.gameObject, "newejj");
+		shop.uiNewejj = shop.newejj.gameObject;
+		shop.superfood = Child<UISuperfoodShop>(shop.gameObject, "superfood");
+		shop.uiSuperfood = shop.superfood.gameObject;
+		shop.tobby = Child<UITobbyShop>(shop.gameObject, "tobby");
+		shop.uiTobby = shop.tobby.gameObject;
+		shop.consoles = Child<UIAllConsoles>(shop.gameObject, "consoles");
+		shop.uiConsoles = shop.consoles.gameObject;
+
+		UIAmazingOnShop games = shop.amazingOn;
+		games.trAmazingOnContent = Child<VerticalLayoutGroup>(games.gameObject, "content").transform;
+		UIGameItemBox item = games.originalGameItemBox = Child<UIGameItemBox>(games.gameObject, "game");
+		item.boxDigital = Child<UIGameEditionBox>(item.gameObject, "edition");
+		item.boxDigital.button = Button(item.boxDigital.gameObject, "buttonBuy", null);
+		Persist(item.boxDigital.button.onClick, item.boxDigital.OnButtonClicked);
+		item.gameObject.SetActive(false);
+		games.amazingOnConsole = Child<Dropdown>(games.gameObject, "dropdownConsole");
+		UnityEventTools.AddPersistentListener(games.amazingOnConsole.onValueChanged, v => games.OnDropdownConsoleChanged());
+		Persist(Button(games.gameObject, "buttonCart", null).onClick, games.AmzingOnCartClicked);
+		games.amazingOnCart = Child<Image>(games.gameObject, "cart").gameObject;
+		int slots = 3;
+		games.amazingOnCartItem = new GameObject[slots];
+		games.amazingOnCartItemTitle = new Text[slots];
+		games.amazingOnCartItemImage = new Image[slots];
+		games.amazingOnCartItemEdition = new Text[slots];
+		games.amazingOnCartItemPrice = new Text[slots];
+		games.amazingOnCartItemDate = new Text[slots];
+		for (int i = 0; i < slots; i++)
+		{
+			GameObject slot = games.amazingOnCartItem[i] = Child<Image>(games.amazingOnCart, "item" + i).gameObject;
+			games.amazingOnCartItemTitle[i] = Child<Text>(slot, "title");
+			games.amazingOnCartItemImage[i] = Child<Image>(slot, "image");
+			games.amazingOnCartItemEdition[i] = Child<Text>(slot, "edition");
+			games.amazingOnCartItemPrice[i] = Child<Text>(slot, "price");
+			games.amazingOnCartItemDate[i] = Child<Text>(slot, "date");
+			int index = i;
+			Persist(Button(slot, "buttonDelete", null).onClick, () => games.OnamazingOnDeleteClicked(index));
+		}
+		games.amazingOnCartPrice = Child<Text>(games.amazingOnCart, "price");
+		games.amazingOnCartPurchaseButton = Button(games.amazingOnCart, "buttonPurchase", null);
+		Persist(games.amazingOnCartPurchaseButton.onClick, games.OnAmazingOnPurchaseClicked);
+		Persist(Button(games.amazingOnCart, "buttonDeleteAll", null).onClick, games.OnAmazingOnDeleteAllClicked);
+		games.animCarritoText = games.gameObject.AddComponent<Animator>();
+	}
+
+	// A screen of UIController, at its place in popups, hidden.
+	static T Screen<T>(UIController ui, GameObject canvas, EPopup popup) where T : UIGenericScreen
+	{
+		T screen = Child<T>(canvas, popup.ToString());
+		ui.popups[(int)popup] = screen;
+		screen.gameObject.SetActive(false);
+		return screen;
+	}
+
+	// A drop-down list whose rows are copies of its item (a toggle with its label).
+	static UIPopupList PopupList(GameObject parent, string name)
+	{
+		UIPopupList list = Child<UIPopupList>(parent, name);
+		Persist(Button(list.gameObject, "button", null).onClick, list.OpenPopup);
+		list.panelList = Child<Image>(list.gameObject, "panel");
+		list.rectPanel = list.panelList.GetComponent<RectTransform>();
+		list.trpanelContent = Child<VerticalLayoutGroup>(list.panelList.gameObject, "content").GetComponent<RectTransform>();
+		UIPopupItem item = Child<UIPopupItem>(list.gameObject, "item");
+		item.gameObject.AddComponent<Toggle>();
+		item.label = Child<Text>(item.gameObject, "label");
+		item.gameObject.SetActive(false);
+		list.itemInstace = item.gameObject;
+		return list;
+	}
+
+	// A call the scene holds, which the copies of a template keep.
+	static void Persist(UnityEvent e, UnityAction call)
+	{
+		UnityEventTools.AddPersistentListener(e, call);
+	}
+}
