@@ -29,6 +29,62 @@ namespace Tests
 			databaseReady = true;
 		}
 
+		// Runs a database coroutine to its end without running frames.
+		static void Open(string path)
+		{
+			System.Collections.Generic.Stack<System.Collections.IEnumerator> steps = new System.Collections.Generic.Stack<System.Collections.IEnumerator>();
+			steps.Push(SqliteDatabase.instance.cStartDB(path, null));
+			while (steps.Count > 0)
+			{
+				if (!steps.Peek().MoveNext()) steps.Pop();
+				else if (steps.Peek().Current is System.Collections.IEnumerator inner) steps.Push(inner);
+			}
+		}
+
+		static System.Collections.Generic.List<GameObject> made = new System.Collections.Generic.List<GameObject>();
+		static string pathBefore;
+		static Engine engineBefore;
+
+		// An object of the house scene that a test needs, gone again at EndGame.
+		public static T Make<T>() where T : Component
+		{
+			GameObject go = new GameObject(typeof(T).Name);
+			made.Add(go);
+			return go.AddComponent<T>();
+		}
+
+		// A new game in a save file of its own, as the house scene's Game starts it after
+		// character creation: the Game object holds the engine and the engine makes the save.
+		public static Engine NewGame()
+		{
+			StartDatabase();
+			pathBefore = DAO.SQL.DBPATH;
+			Open(Path.Combine(Application.persistentDataPath, Guid.NewGuid().ToString("N") + SqliteDatabase.DBDefaultExtension));
+			if (Game.instance == null)
+			{
+				Make<AvatarCombination>();
+				Make<Game>();
+			}
+			engineBefore = Game.instance.GetEngine();
+			Game.createdYoutuber = new YoutuberController();
+			Game.createdYoutuber.Init("Tester", new AvatarData(), YoutuberDAO.Perks.Undefined);
+			Game.newChannelName = "Test channel";
+			Engine engine = new Engine();
+			Game.instance.SetEngine(engine);
+			engine.createNewGame(ChannelDAO.ChannelType.Gaming);
+			return engine;
+		}
+
+		// Leaves things as before NewGame; the temporary database is built afresh, as at a start.
+		public static void EndGame()
+		{
+			if (Game.instance != null) Game.instance.SetEngine(engineBefore);
+			foreach (GameObject go in made) UnityEngine.Object.DestroyImmediate(go);
+			made.Clear();
+			if (pathBefore == SqliteDatabase.getTempDBPath()) File.Delete(pathBefore);
+			Open(pathBefore);
+		}
+
 		static bool playerStarted;
 
 		// Starts the game as the program does (its scenes, scene 0, frames) and plays until the
