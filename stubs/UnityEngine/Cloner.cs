@@ -123,7 +123,7 @@ namespace UnityEngine
 				// tree calls that component's copy.
 				Events.UnityEventBase ce = (Events.UnityEventBase)Activator.CreateInstance(value.GetType());
 				foreach (Delegate d in e.persistent)
-					ce.persistent.Add(d.Target != null && map.TryGetValue(d.Target, out object t) ? Delegate.CreateDelegate(d.GetType(), t, d.Method) : d);
+					ce.persistent.Add(d.Target == null ? d : Delegate.CreateDelegate(d.GetType(), Retarget(d.Target, map), d.Method));
 				result = ce;
 				return true;
 			}
@@ -133,6 +133,18 @@ namespace UnityEngine
 			if (declared.IsValueType || value is string) { result = value; return true; }
 			result = CopyPlain(value, map);
 			return true;
+		}
+
+		// The object a persistent call calls: the copy of a component in the copied tree, or, for a
+		// call with its arguments (a lambda), a copy of them that names the copies.
+		static object Retarget(object target, Dictionary<object, object> map)
+		{
+			if (map.TryGetValue(target, out object mapped)) return mapped;
+			if (!target.GetType().IsDefined(typeof(System.Runtime.CompilerServices.CompilerGeneratedAttribute), false)) return target;
+			object copy = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(target.GetType());
+			foreach (FieldInfo f in target.GetType().GetFields(Fields))
+				f.SetValue(copy, f.GetValue(target) == null ? null : Retarget(f.GetValue(target), map));
+			return copy;
 		}
 
 		// A serializable plain class (or an engine asset) copied field by field.
