@@ -4,6 +4,7 @@
 // fill gives every other field its object; set here is what it cannot guess: the objects a screen
 // shows or hides that are the objects of its parts, the item templates that the code copies (with
 // the components it takes from the copies), the slots the code walks, and the buttons' calls.
+using System.Linq;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -33,6 +34,11 @@ public static partial class Scenes
 		spawner.originalCircularPanel = Child<UICircularMenu>(spawner.gameObject, "circularMenu").gameObject;
 
 		ShopPrefab(ui, prefabs);
+		// The cover generator that the shop's and the shelf's games ask for, made from its
+		// resource prefab on the first cover.
+		GameObject covers = Resources.AddPrefab("Prefabs/GameCaratulaGenerator");
+		covers.AddComponent<CaratulaGenerator>();
+		EngineHost.FillSerializedFields(covers);
 		ui.prefabUiEditor = Child<UIVideoEditor>(prefabs, "UIVideoEditor").gameObject;
 
 		// The screens, each hidden until the code that opens it shows it.
@@ -49,6 +55,16 @@ public static partial class Scenes
 			talent.talentID = i + 1;
 			talent.buttonLevelup = Button(talent.gameObject, "buttonLevelup", talent.OnButtonRankUp);
 		}
+		// A bar for each skill, a slot for each channel type.
+		stats.skills = Many<UICustomBar>(stats.gameObject, "skill", 5);
+		int types = System.Enum.GetValues(typeof(ChannelDAO.ChannelType)).Length;
+		stats.channels = Objects(Many<Image>(stats.gameObject, "channel", types));
+		stats.channelLvl = stats.channels.Select(c => Child<Image>(c, "level")).ToArray();
+		stats.tChannelLvl = stats.channels.Select(c => Child<Text>(c, "textLevel")).ToArray();
+		stats.tChannelName = stats.channels.Select(c => Child<Text>(c, "textName")).ToArray();
+		stats.channelImage = stats.channels.Select(c => Child<Image>(c, "icon")).ToArray();
+		stats.channelLocks = stats.channels.Select(c => Child<Image>(c, "lock").gameObject).ToArray();
+		stats.channelIcons = Sprites(types);
 		Screen<UIChannelScreen>(ui, canvas, EPopup.Channel);
 
 		UIFriendsScreen friends = Screen<UIFriendsScreen>(ui, canvas, EPopup.Friends);
@@ -56,6 +72,7 @@ public static partial class Scenes
 		UIFriendElement friend = Child<UIFriendElement>(friends.content.gameObject, "friend");
 		friend.goButtonChat = Button(friend.gameObject, "buttonChat", null).gameObject;
 		Persist(friend.goButtonChat.GetComponent<Button>().onClick, friend.OnButtonChatPressed);
+		friend.relationImages = Many<Image>(friend.gameObject, "relation", 7);
 		friends.prefab = friend.gameObject;
 		friends.popuplist_friend_channel = PopupList(friends.gameObject, "popupChannel");
 		friends.popuplist_friend_relation = PopupList(friends.gameObject, "popupRelation");
@@ -84,6 +101,12 @@ public static partial class Scenes
 			int section = i;
 			closet.sectionsButtonsSelected[i] = Button(closet.gameObject, "section" + i, () => closet.OnButtonSectionClicked(section));
 		}
+		int codes = System.Enum.GetValues(typeof(ClothDAO.Dresscode)).Length - 1;
+		int colours = System.Enum.GetValues(typeof(ClothDAO.DresscodeColor)).Length - 1;
+		closet.dresscodeTotals = Many<Text>(closet.gameObject, "dresscodeTotal", codes).ToList();
+		closet.dresscodeSums = Many<Text>(closet.gameObject, "dresscodeSum", codes).ToList();
+		closet.dresscolorTotals = Many<Text>(closet.gameObject, "dresscolorTotal", colours).ToList();
+		closet.dresscolorSums = Many<Text>(closet.gameObject, "dresscolorSum", colours).ToList();
 		closet.buttonAccept = Button(closet.gameObject, "buttonAccept", closet.OnButtonAccept).gameObject;
 		closet.buttonClose = Button(closet.gameObject, "buttonClose", closet.OnButtonClose).gameObject;
 		closet.shopButton = Button(closet.gameObject, "buttonStore", closet.OnButtonStore);
@@ -94,6 +117,14 @@ public static partial class Scenes
 		UICourseItem course = courses.origianlBoxItem = Child<UICourseItem>(prefabs, "course");
 		course.buttonStartCourse = Button(course.gameObject, "buttonStart", null);
 		Persist(course.buttonStartCourse.onClick, course.ButtonClick);
+		course.textHovers = Many<Text>(course.gameObject, "hover", 3);
+		course.imageAttributes = Many<Image>(course.gameObject, "attribute", 3);
+		course.labelAttributes = course.imageAttributes.Select(a => Child<Text>(a.gameObject, "label")).ToArray();
+		course.BgAttributes = course.imageAttributes.Select(a => Child<Image>(a.gameObject, "background")).ToArray();
+		course.stars = Objects(Many<Image>(course.gameObject, "star", 3));
+		course.colorAttributes = new Color32[] { new Color32(255, 255, 255, 255), new Color32(255, 255, 255, 255), new Color32(255, 255, 255, 255), new Color32(255, 255, 255, 255), new Color32(255, 255, 255, 255) };
+		courses.spriteAttributes = Sprites(5);
+		courses.spriteCourseIcons = Sprites(8);
 		Button(courses.gameObject, "buttonClose", courses.OnButtonClose);
 		Screen<UICourseResult>(ui, canvas, EPopup.CourseResults);
 		Screen<UIGenericPopupExam>(ui, canvas, EPopup.ExamPreview);
@@ -103,6 +134,7 @@ public static partial class Scenes
 		UIWorkBox job = Child<UIWorkBox>(prefabs, "job");
 		job.buttonAccept = Button(job.gameObject, "buttonAccept", null);
 		Persist(job.buttonAccept.onClick, job.ButtonAcceptJob);
+		job.works = Sprites(15);
 		work.workboxPrefab = job.gameObject;
 		Button(work.gameObject, "buttonClose", work.ButtonClose);
 
@@ -115,6 +147,24 @@ public static partial class Scenes
 		Persist(gameBox.sellButton.onClick, gameBox.OpenSellMenu);
 		gameBox.botonCrear = Button(gameBox.gameObject, "buttonCreate", null);
 		Persist(gameBox.botonCrear.onClick, gameBox.ButtonSelectGame);
+		// Five stars, three trends (down, flat, up) and a box for each of the six video types.
+		gameBox.stars = Many<Image>(gameBox.gameObject, "star", 5);
+		gameBox.starsHovers = Objects(Many<Text>(gameBox.gameObject, "starsHover", 5));
+		gameBox.trend = Objects(Many<Image>(gameBox.gameObject, "trend", 3));
+		gameBox.tendenciesHovers = Objects(Many<Text>(gameBox.gameObject, "trendHover", 3));
+		gameBox.boxes = new Button[6];
+		for (int i = 0; i < 6; i++)
+		{
+			int type = i;
+			gameBox.boxes[i] = Button(gameBox.gameObject, "videoType" + i, null);
+			Persist(gameBox.boxes[i].onClick, () => gameBox.SelectVideoType(type));
+		}
+		gameBox.numberVideos = gameBox.boxes.Select(b => Child<Text>(b.gameObject, "number")).ToArray();
+		gameBox.videosText = gameBox.boxes.Select(b => Child<Text>(b.gameObject, "videos")).ToArray();
+		gameBox.lockets = gameBox.boxes.Select(b => Child<Image>(b.gameObject, "lock")).ToArray();
+		gameBox.selecteds = gameBox.boxes.Select(b => Child<Image>(b.gameObject, "selected")).ToArray();
+		gameBox.imageTypes = gameBox.boxes.Select(b => Child<Image>(b.gameObject, "image")).ToArray();
+		gameBox.textTypes = gameBox.boxes.Select(b => Child<Text>(b.gameObject, "text")).ToArray();
 		games.videoEntryPrefab = gameBox.gameObject;
 		Button(games.gameObject, "buttonClose", games.OnButtonClose);
 		UIConsolesCollection consoles = Screen<UIConsolesCollection>(ui, canvas, EPopup.CollectionConsoles);
@@ -123,7 +173,11 @@ public static partial class Scenes
 		Screen<UIPromocionar>(ui, canvas, EPopup.Promocionar);
 		Screen<UISellItem>(ui, canvas, EPopup.SellItem);
 		Screen<UIOptionsScreen>(ui, canvas, EPopup.Options);
-		Screen<UITime>(ui, canvas, EPopup.TimeWait).gameObject.AddComponent<Animator>();
+		UITime wait = Screen<UITime>(ui, canvas, EPopup.TimeWait);
+		wait.gameObject.AddComponent<Animator>();
+		wait.sound = Child<PlayerSoundManager>(wait.gameObject, "sound");
+		wait.sound.audioSourcePrefab = Child<AudioSource>(prefabs, "audioSource").gameObject;
+		wait.sound.soundEffects = new[] { new PlayerSoundManager.NamedAudio { name = "time", audio = new AudioClip { name = "time" }, loop = true, vol = 1f } };
 		Screen<UIInfoPC>(ui, canvas, EPopup.InfoPC);
 		Screen<UIInfoHouse>(ui, canvas, EPopup.InfoHouse);
 		Screen<UICompleteEventScreen>(ui, canvas, EPopup.EventComplete);
@@ -181,6 +235,14 @@ public static partial class Scenes
 		shop.uiTobby = shop.tobby.gameObject;
 		shop.consoles = Child<UIAllConsoles>(shop.gameObject, "consoles");
 		shop.uiConsoles = shop.consoles.gameObject;
+		// The main page links to each store; a store that is not open yet shows its blocker.
+		shop.uiMain = Child<Image>(shop.gameObject, "main").gameObject;
+		Persist(Button(shop.uiMain, "buttonAmazingOn", null).onClick, shop.OpenAmazingOn);
+		shop.activer_Idea = Link(shop.uiMain, "buttonIdea", shop.OpenIdea, out shop.blocker_Idea);
+		shop.activer_Newejj = Link(shop.uiMain, "buttonNewejj", shop.OpenNewejj, out shop.blocker_Newejj);
+		shop.activer_Superfood = Link(shop.uiMain, "buttonSuperfood", shop.OpenSuperfood, out shop.blocker_Superfood);
+		shop.activer_Tobby = Link(shop.uiMain, "buttonTobby", shop.OpenTobby, out shop.blocker_Tobby);
+		shop.activer_Consoles = Link(shop.uiMain, "buttonConsoles", shop.OpenConsoles, out shop.blocker_Consoles);
 
 		UIAmazingOnShop games = shop.amazingOn;
 		games.trAmazingOnContent = Child<VerticalLayoutGroup>(games.gameObject, "content").transform;
@@ -188,6 +250,15 @@ public static partial class Scenes
 		item.boxDigital = Child<UIGameEditionBox>(item.gameObject, "edition");
 		item.boxDigital.button = Button(item.boxDigital.gameObject, "buttonBuy", null);
 		Persist(item.boxDigital.button.onClick, item.boxDigital.OnButtonClicked);
+		// Five stars, a hover for each number of stars and one for each market trend.
+		item.stars = Child<HorizontalLayoutGroup>(item.gameObject, "stars").gameObject;
+		item.hoverStars = new GameObject[6];
+		for (int i = 0; i < 6; i++)
+		{
+			if (i < 5) Child<Image>(item.stars, "star" + i);
+			item.hoverStars[i] = Child<Text>(item.gameObject, "hoverStars" + i).gameObject;
+		}
+		item.hovers = new[] { Child<Text>(item.gameObject, "hoverLow").gameObject, Child<Text>(item.gameObject, "hoverMid").gameObject, Child<Text>(item.gameObject, "hoverHigh").gameObject };
 		item.gameObject.SetActive(false);
 		games.amazingOnConsole = Child<Dropdown>(games.gameObject, "dropdownConsole");
 		UnityEventTools.AddPersistentListener(games.amazingOnConsole.onValueChanged, v => games.OnDropdownConsoleChanged());
@@ -216,6 +287,30 @@ public static partial class Scenes
 		Persist(games.amazingOnCartPurchaseButton.onClick, games.OnAmazingOnPurchaseClicked);
 		Persist(Button(games.amazingOnCart, "buttonDeleteAll", null).onClick, games.OnAmazingOnDeleteAllClicked);
 		games.animCarritoText = games.gameObject.AddComponent<Animator>();
+	}
+
+	static GameObject Link(GameObject page, string name, UnityAction open, out GameObject blocker)
+	{
+		Button link = Button(page, name, null);
+		Persist(link.onClick, open);
+		blocker = Child<Image>(page, name + "Locked").gameObject;
+		return link.gameObject;
+	}
+
+	// Slots of a kind, in order.
+	static T[] Many<T>(GameObject parent, string name, int count) where T : Component
+	{
+		return Enumerable.Range(0, count).Select(i => Child<T>(parent, name + i)).ToArray();
+	}
+
+	static GameObject[] Objects<T>(T[] components) where T : Component
+	{
+		return components.Select(c => c.gameObject).ToArray();
+	}
+
+	static Sprite[] Sprites(int count)
+	{
+		return Enumerable.Range(0, count).Select(i => Sprite.Create(new Texture2D(1, 1), new Rect(0f, 0f, 1f, 1f), new Vector2(0.5f, 0.5f))).ToArray();
 	}
 
 	// A screen of UIController, at its place in popups, hidden.
