@@ -50,7 +50,7 @@ public class UIFriendElement : MonoBehaviour {
 
         Friend_data friendingi = FriendData.GetByYoutuber(youIndex);
 		// A relation of 0 or less shows an empty bar and the "Unknown" label.
-		if(friendingi.Relation > 0)
+		if(friendingi != null && friendingi.Relation > 0)
 		{
 			double valorBarra = friendingi.Level/FriendData.GetNextLevel(friendingi);
 			Debug.Log ("(" + youIndex + " Level:" + friendingi.Level + " Relation:" + friendingi.Relation + " factor:" + friendingi.Factor);
