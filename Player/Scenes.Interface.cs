@@ -141,8 +141,14 @@ public static partial class Scenes
 		Screen<UIWeeklyExpenses>(ui, canvas, EPopup.WeeklyExpenses);
 
 		UIGamesCollection games = Screen<UIGamesCollection>(ui, canvas, EPopup.CollectionGames);
-		games.scrollParent = Child<HorizontalLayoutGroup>(games.gameObject, "content").transform;
+		// The shelf's games scroll sideways and snap to the one in the middle.
+		ScrollRect scroll = Child<ScrollRect>(games.gameObject, "scroll");
+		scroll.content = Child<HorizontalLayoutGroup>(scroll.gameObject, "content").GetComponent<RectTransform>();
+		games.scrollSnap = scroll.gameObject.AddComponent<ScrollRectSnap>();
+		games.scrollSnap.ScreensContainer = scroll.content;
+		games.scrollParent = scroll.content;
 		UICollectionGameBox gameBox = Child<UICollectionGameBox>(prefabs, "gameBox");
+		gameBox.gameObject.AddComponent<Canvas>();
 		gameBox.sellButton = Button(gameBox.gameObject, "buttonSell", null);
 		Persist(gameBox.sellButton.onClick, gameBox.OpenSellMenu);
 		gameBox.botonCrear = Button(gameBox.gameObject, "buttonCreate", null);
@@ -196,7 +202,12 @@ public static partial class Scenes
 		mobile.friendRowPrefab = Child<UIMobileFriendBox>(prefabs, "friendRow").gameObject;
 		mobile.agendaScreen = Child<Image>(mobile.gameObject, "agenda").gameObject;
 		mobile.agendaContainer = Child<VerticalLayoutGroup>(mobile.agendaScreen, "content").transform;
-		mobile.agendaRowPrefab = Child<UIMobileAgendaBox>(prefabs, "agendaRow").gameObject;
+		UIMobileAgendaBox agendaRow = Child<UIMobileAgendaBox>(prefabs, "agendaRow");
+		agendaRow.eventImages = Sprites(16);
+		agendaRow.topExamLevel = Many<Image>(agendaRow.gameObject, "examLevel", 5);
+		agendaRow.dressCodes = Sprites(System.Enum.GetValues(typeof(ClothDAO.Dresscode)).Length);
+		agendaRow.dressColors = Sprites(System.Enum.GetValues(typeof(ClothDAO.DresscodeColor)).Length);
+		mobile.agendaRowPrefab = agendaRow.gameObject;
 		Button(mobile.agendaScreen, "buttonPrevMonth", mobile.ButtonAgendaPrevMonth);
 		Button(mobile.agendaScreen, "buttonNextMonth", mobile.ButtonAgendaNextMonth);
 		mobile.notificationsScreen = Child<Image>(mobile.gameObject, "notifications").gameObject;
