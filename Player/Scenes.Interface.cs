@@ -54,6 +54,7 @@ public static partial class Scenes
 			UITalent talent = tree.talentBoxes[i] = Child<UITalent>(tree.gameObject, "talent" + (i + 1));
 			talent.talentID = i + 1;
 			talent.buttonLevelup = Button(talent.gameObject, "buttonLevelup", talent.OnButtonRankUp);
+			talent.descriptionRank2 = Child<Text>(Child<Image>(talent.gameObject, "ranks").gameObject, "descriptionRank2");
 		}
 		// A bar for each skill, a slot for each channel type.
 		stats.skills = Many<UICustomBar>(stats.gameObject, "skill", 5);
@@ -65,6 +66,11 @@ public static partial class Scenes
 		stats.channelImage = stats.channels.Select(c => Child<Image>(c, "icon")).ToArray();
 		stats.channelLocks = stats.channels.Select(c => Child<Image>(c, "lock").gameObject).ToArray();
 		stats.channelIcons = Sprites(types);
+		// Another youtuber's relation with the player: its status and the actions on offer.
+		stats.relationInfo = Child<UIMyInfoRelation>(stats.gameObject, "relation");
+		stats.relationInfo.imgsFriendStatus = Objects(Many<Image>(stats.relationInfo.gameObject, "status", 8));
+		stats.relationInfo.buttonBlues = Enumerable.Range(0, 8).Select(i => Button(stats.relationInfo.gameObject, "action" + i, null).gameObject).ToArray();
+		foreach (GameObject action in stats.relationInfo.buttonBlues) Child<Text>(action, "Text");
 		Screen<UIChannelScreen>(ui, canvas, EPopup.Channel);
 
 		UIFriendsScreen friends = Screen<UIFriendsScreen>(ui, canvas, EPopup.Friends);

@@ -1,0 +1,178 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+using EPopup = UIController.EPopup;
+
+namespace Tests
+{
+	// The game's screens, opened by the code that opens them and worked through their own
+	// handlers, in a new game played to the house as the program plays it.
+	public class ScreenTests : System.IDisposable
+	{
+		// Each test plays its own new game; the menu comes back after it.
+		public void Dispose()
+		{
+			TestWorld.ToMainMenu();
+		}
+
+		// New game, character creation and the house; the load shows every screen once and
+		// hides it again. The house's games shelf is made when the house scene holds none.
+		static Engine InHouse()
+		{
+			{
+				TestWorld.ToMainMenu();
+				// A new game needs a free slot: the oldest saves go.
+				while (GameSaver.GetAllSlots().Count >= 4)
+					TestWorld.Play("click buttonLoad", "wait 30", "click /MainMenu/screenLoad/slot3/buttonDelete", "click buttonAccept", "click /MainMenu/screenLoad/buttonBack", "wait 30");
+				TestWorld.Play("click buttonNew");
+				Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "characterCreation", 600));
+				TestWorld.Play("wait 100", "click /UICCMain/uiEditor/buttonNext", "click trait2", "click /UICCMain/uiPersonality/buttonNext", "click /UICCMain/uiChannels/buttonNext", "type inputText Ana", "click /UICCMain/uiName/buttonNext", "wait 300");
+			}
+			if (Game.instance.loading)
+			{
+				UIController.instance.ShowAllScreens();
+				EngineHost.RunFrames(1);
+				UIController.instance.HideAllScreens();
+				Game.instance.loading = false;
+			}
+			Engine engine = Game.instance.GetEngine();
+			if (engine.gamesShelf == null)
+			{
+				GameObject shelf = new GameObject("GameShelf");
+				shelf.SetActive(false);
+				engine.gamesShelf = shelf.AddComponent<GameShelf>();
+				EngineHost.FillSerializedFields(shelf);
+				shelf.SetActive(true);
+			}
+			return engine;
+		}
+
+		static T Open<T>(EPopup popup) where T : UIGenericScreen
+		{
+			UIController.instance.ShowScreen(popup);
+			EngineHost.RunFrames(2);
+			return (T)UIController.instance.popups[(int)popup];
+		}
+
+		// J22, J23, J36: the games store from the computer, as TMonitor opens it.
+		[Fact]
+		public void TheGamesStoreSellsAGameIntoADelivery()
+		{
+			Engine engine = InHouse();
+			UIController ui = UIController.instance;
+			GameObject go = (GameObject)Object.Instantiate(ui.prefabUiWebShop);
+			go.transform.SetParent(ui.transform, false);
+			UIWebShopScreen shop = go.GetComponent<UIWebShopScreen>();
+			ui.popups[(int)EPopup.Shop] = shop;
+			shop.gameObject.SetActive(true);
+			shop.CustomFillData();
+			ui.ShowScreen(EPopup.Shop);
+			TestWorld.Play("click buttonAmazingOn");
+
+			// An empty cart buys nothing.
+			float money = engine.Money;
+			int deliveries = DeliveryDataDAO.GetNotDelivered().Count;
+			shop.amazingOn.OnAmazingOnPurchaseClicked();
+			Assert.Equal(money, engine.Money);
+
+			// A game of an owned console into the cart, and bought.
+			UIGameItemBox item = go.GetComponentsInChildren<UIGameItemBox>().First(b => b.name != "game" && GamingGamesOwnedDAO.isGameOwned((int)b.GetGame().Id) == StoreDAO.PuchaseState.NotOwned);
+			item.boxDigital.button.onClick.Invoke();
+			Assert.True(shop.amazingOn.itemsOnCart());
+			engine.AddMoney(500f);
+			money = engine.Money;
+			shop.amazingOn.OnAmazingOnPurchaseClicked();
+			Assert.True(engine.Money < money);
+			Assert.Equal(deliveries + 1, DeliveryDataDAO.GetNotDelivered().Count);
+			Assert.Equal(StoreDAO.PuchaseState.Delivering, GamingGamesOwnedDAO.isGameOwned((int)item.GetGame().Id));
+			UIController.instance.HideActiveScreen();
+		}
+
+		// J24: the shelf's collection lists each owned game.
+		[Fact]
+		public void TheGamesCollectionListsTheOwnedGames()
+		{
+			InHouse();
+			UIGamesCollection games = Open<UIGamesCollection>(EPopup.CollectionGames);
+			EngineHost.RunFrames(5);
+			string[] shown = games.GetComponentsInChildren<UICollectionGameBox>().Select(b => b.nombre.text).ToArray();
+			Assert.NotEmpty(shown);
+			Assert.Equal(GamingGamesOwnedDAO.GetGamesOwned(StoreDAO.PuchaseState.Purchased).Select(o => new DAO.Gaming_game(((DAOData.Gaming_game_owned)o).Id_game).Name).OrderBy(n => n), shown.OrderBy(n => n));
+			UIController.instance.HideActiveScreen();
+		}
+
+		// J27: the friends screen ranks the other youtubers and the player.
+		[Fact]
+		public void TheFriendsScreenRanksEveryYoutuber()
+		{
+			InHouse();
+			UIFriendsScreen friends = Open<UIFriendsScreen>(EPopup.Friends);
+			string[] names = friends.content.GetComponentsInChildren<UIFriendElement>().Select(f => f.textName.text).ToArray();
+			Assert.Equal(YoutuberDAO.GetOtherYoutubers().Count + 1, names.Length);
+			Assert.Contains("Ana", names);
+			friends.OnButtonClose();
+		}
+
+		// J29, J20: another youtuber's profile; the player's talent tree raises a rank.
+		[Fact]
+		public void AProfileShowsItsYoutuberAndATalentRankRises()
+		{
+			Engine engine = InHouse();
+			UIMyInfoScreen info = (UIMyInfoScreen)UIController.instance.popups[(int)EPopup.Stats];
+			YoutuberController other = YoutuberDAO.GetYoutuberController(YoutuberDAO.GetOtherYoutubers()[0].Id);
+			info.SetYoutuber(other);
+			Open<UIMyInfoScreen>(EPopup.Stats);
+			info.OnButtonClose();
+
+			info.SetYoutuber(engine.youtuber);
+			engine.youtuber.talentPoints++;
+			int points = engine.youtuber.talentPoints;
+			Open<UIMyInfoScreen>(EPopup.Stats);
+			TestWorld.Play("click buttonTalents");
+			Talent gameplay = engine.talentController.gamingTalents.talentsGaming[TalentTreeGaming.TalentType.Gameplay];
+			Assert.Equal(0, gameplay.rank);
+			TestWorld.Play("click /CommonClon/UI/Stats/talents/talent1/buttonLevelup");
+			Assert.Equal(1, gameplay.rank);
+			Assert.Equal(points - 1, engine.youtuber.talentPoints);
+			info.OnButtonClose();
+		}
+
+		// J28: the phone's agenda shows the coming exam; its friends list the known youtubers.
+		[Fact]
+		public void ThePhoneShowsTheAgendaAndTheFriends()
+		{
+			InHouse();
+			UIMobileDevice mobile = Open<UIMobileDevice>(EPopup.Mobile);
+			TestWorld.Play("click buttonAgenda");
+			Assert.Contains(mobile.agendaContainer.GetComponentsInChildren<UIMobileAgendaBox>(), a => a.message.text == LocaleManager.getLiteral("_agenda_exam"));
+			TestWorld.Play("click buttonFriends");
+			EngineHost.RunFrames(5);
+			Assert.NotEmpty(mobile.friendsContainer.GetComponentsInChildren<UIMobileFriendBox>());
+			UIController.instance.HideActiveScreen();
+		}
+
+		// J33: a course is bought from the courses screen.
+		[Fact]
+		public void ACourseIsBoughtFromTheCoursesScreen()
+		{
+			Engine engine = InHouse();
+			engine.AddMoney(500f);
+			UICorusesScreen courses = Open<UICorusesScreen>(EPopup.Courses);
+			float money = engine.Money;
+			TestWorld.Play("click buttonStart");
+			Assert.True(engine.Money < money);
+			Assert.False(courses.gameObject.activeSelf);
+		}
+
+		// J34: the work screen offers the day's jobs.
+		[Fact]
+		public void TheWorkScreenOffersJobs()
+		{
+			InHouse();
+			UIWork work = Open<UIWork>(EPopup.Work);
+			Assert.NotEmpty(work.workContainer.GetComponentsInChildren<UIWorkBox>());
+			work.ButtonClose();
+		}
+	}
+}
