@@ -145,6 +145,7 @@ public static partial class Scenes
 		Child<SqliteDatabase>(common.gameObject, "SqliteDatabase");
 		Child<Game>(common.gameObject, "Game");
 		Child<RealtimeCharacterGenerator>(common.gameObject, "RealtimeCharacterGenerator");
+		VideoScreens(common.GetComponent<UIController>());
 	}
 
 	// A menu screen plays its "in" and "out" animations, whose ends call back the screen (the

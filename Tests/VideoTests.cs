@@ -1,0 +1,172 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests
+{
+	// J14-J16: making a video, the recording mini-game and the channel, through the project's
+	// classes and the video screens as the interface holds them (Scenes.VideoScreens).
+	public class VideoTests
+	{
+		// The interface's controller with the video screens, filled as a scene is.
+		static UIController Interface()
+		{
+			UIController ui = TestWorld.Make<UIController>();
+			Scenes.VideoScreens(ui);
+			EngineHost.FillSerializedFields(ui.gameObject);
+			return ui;
+		}
+
+		// The player as the house holds it (kept still: only who it is is read).
+		static PlayerStateManager Player(Engine engine)
+		{
+			PlayerStateManager player = TestWorld.Make<PlayerStateManager>();
+			player.gameObject.SetActive(false);
+			player.youtuber = engine.youtuber;
+			player.youtuberID = (int)engine.youtuber.GetID();
+			Game.instance.player = new[] { player };
+			return player;
+		}
+
+		static string PathOf(Transform t)
+		{
+			return t.parent == null ? "/" + t.name : PathOf(t.parent) + "/" + t.name;
+		}
+
+		// J14: a gameplay video of an owned game goes from thinking to recording, gets a clip
+		// from an owned card, and the editor (the monitor's copy) publishes only with clips.
+		[Fact]
+		public void AVideoIsRecordedAndTheEditorPublishesOnlyWithClips()
+		{
+			Engine engine = TestWorld.NewGame();
+			try
+			{
+				UIController ui = Interface();
+				// As the house's engine start does.
+				ChannelDAO.Init();
+				DAO.Channel channel = ChannelDAO.getChannel(ChannelDAO.ChannelType.Gaming);
+				DAO.Gaming_games games = new DAO.Gaming_games();
+				games.GetBySqlStatement("select * from gaming_game where id_savegame={0}", engine.savegameData.Id);
+				VideoMaker video = new VideoMaker(VideoMaker.VideoType.Gameplay, (int)channel.Id, engine.youtuber.GetID(), games[0]);
+				engine.videoMaker.Add(video);
+				Player(engine);
+				video.NextStep();
+				Assert.Equal(VideoMaker.EState.Thinking, video.status);
+				// The planning screen's start: the house's computer group, webcam and mic.
+				video.CreateVideo(1f, 1, 1, 1, 1);
+				video.NextStep();
+				Assert.Equal(VideoMaker.EState.Recording, video.status);
+
+				// The editor copied as the monitor copies it, over a video with no clips.
+				engine.currentWorkingVideoMaker = video;
+				UIVideoEditor editor = Object.Instantiate(ui.prefabUiEditor).GetComponent<UIVideoEditor>();
+				editor.transform.SetParent(ui.transform, false);
+				editor.gameObject.SetActive(true);
+				editor.CustomFillData();
+				Assert.False(editor.publishButton.interactable);
+				editor.OnPublishButton();
+				Assert.False(ui.videoResult.gameObject.activeSelf);
+
+				// A clip from an owned card, dropped on the timeline, lets it publish.
+				DAO.Action_card card = CardsDAO.getRandomOwnedCard(CardsDAO.CardSection.Start, engine.savegameData.Id, video.channelType, 1, new List<long>());
+				Assert.NotNull(card);
+				video.addClip(new VideoMaker.ClipData(card, null, 0, true, 1, 1));
+				editor.CustomFillData();
+				ClipMaker clip = editor.clipsContainer.GetComponentInChildren<ClipMaker>();
+				editor.editor.SlotDrop(clip, Vector2.zero);
+				Assert.Equal(1, editor.editor.GetClipCount());
+				Assert.True(editor.publishButton.interactable);
+			}
+			finally { TestWorld.EndGame(); }
+		}
+
+		// J15: the recording mini-game (the puzzle) plays its rounds from clicks on its tiles and
+		// ends with the boards solved as its score.
+		[Fact]
+		public void ThePuzzlePlaysItsRoundsToAScoreFromClicks()
+		{
+			Engine engine = TestWorld.NewGame();
+			try
+			{
+				UIController ui = Interface();
+				Player(engine);
+				// The house has loaded.
+				bool loading = Game.instance.loading;
+				Game.instance.loading = false;
+				UIVideoMiniGame mini = ui.GetComponentInChildren<UIVideoMiniGame>(true);
+				mini.gameObject.SetActive(true);
+				TestWorld.Play("click " + PathOf(mini.startGameTelon.transform) + "/buttonStart");
+				MiniGameAbstract game = UIVideoMiniGame.GetActualGame();
+				Assert.True(game.HasStarted());
+				int solved = 0;
+				for (int round = 1; round <= 3; round++)
+				{
+					TestWorld.Play("wait 100");
+					Assert.Equal(round, game.GetRound());
+					// One board solved in the round, tile by tile.
+					foreach (int tile in Solve(game.transform.Find("board")))
+						TestWorld.Play("click " + PathOf(game.transform.Find("board/" + tile)));
+					solved++;
+					Assert.Equal(solved.ToString(), game.GetPoints());
+					TestWorld.Play("wait 900");
+				}
+				Assert.True(mini.endGameTelon.activeSelf);
+				Game.instance.loading = loading;
+			}
+			finally { Game.instance.player = null; TestWorld.EndGame(); }
+		}
+
+		// The tiles to click, in order, to put the board's tiles back in order (read from where
+		// the tiles stand).
+		static List<int> Solve(Transform board)
+		{
+			int[] cells = new int[9];
+			foreach (Transform tile in board)
+			{
+				if (!tile.gameObject.activeSelf) continue;
+				int col = Mathf.RoundToInt(tile.localPosition.x / 0.4f) + 1, row = 1 - Mathf.RoundToInt(tile.localPosition.y / 0.4f);
+				cells[row * 3 + col] = int.Parse(tile.name);
+			}
+			string start = string.Concat(cells), goal = "123456780";
+			Dictionary<string, string> from = new Dictionary<string, string> { { start, null } };
+			Queue<string> todo = new Queue<string>(new[] { start });
+			while (!from.ContainsKey(goal))
+			{
+				string s = todo.Dequeue();
+				int gap = s.IndexOf('0');
+				foreach (int n in new[] { gap - 3, gap + 3, gap % 3 > 0 ? gap - 1 : -1, gap % 3 < 2 ? gap + 1 : -1 })
+				{
+					if (n < 0 || n > 8) continue;
+					char[] next = s.ToCharArray();
+					next[gap] = s[n];
+					next[n] = '0';
+					string k = new string(next);
+					if (from.ContainsKey(k)) continue;
+					from[k] = s;
+					todo.Enqueue(k);
+				}
+			}
+			List<int> clicks = new List<int>();
+			for (string s = goal; from[s] != null; s = from[s])
+				clicks.Insert(0, s[from[s].IndexOf('0')] - '0');
+			return clicks;
+		}
+
+		// J16: the channel's rivals are ranked by their channels, the player's among them.
+		[Fact]
+		public void TheChannelIsRankedAmongTheRivals()
+		{
+			Engine engine = TestWorld.NewGame();
+			try
+			{
+				DAO.Channels ranking = ChannelDAO.getRankingChannels();
+				Assert.True(ranking.Count > 1);
+				int position = ChannelDAO.GetRanking(YoutuberDAO.GetYoutuber(engine.youtuber.GetID()));
+				Assert.InRange(position, 1, ranking.Count);
+			}
+			finally { TestWorld.EndGame(); }
+		}
+	}
+}
