@@ -124,6 +124,7 @@ namespace UnityEngine
 				Events.UnityEventBase ce = (Events.UnityEventBase)Activator.CreateInstance(value.GetType());
 				foreach (Delegate d in e.persistent)
 					ce.persistent.Add(d.Target == null ? d : Delegate.CreateDelegate(d.GetType(), Retarget(d.Target, map), d.Method));
+				if (e is Events.UnityEvent ev) ev.CopyTo((Events.UnityEvent)ce, map);
 				result = ce;
 				return true;
 			}
