@@ -1,7 +1,6 @@
 // Scene data of the game's interface, which CommonClon holds from the main menu on: UIController
-// with its screens (popups, by EPopup), its generic popups, the circular menus (UISpawner) and the
-// prefabs it copies (the web shop and the video editor, opened on the computer's monitor). The
-// fill gives every other field its object; set here is what it cannot guess: the objects a screen
+// with its screens (popups, by EPopup), its generic popups and the prefabs it copies (the web
+// shop and the video editor, opened on the computer's monitor). The fill gives every other field its object; set here is what it cannot guess: the objects a screen
 // shows or hides that are the objects of its parts, the item templates that the code copies (with
 // the components it takes from the copies), the slots the code walks, and the buttons' calls.
 using System.Linq;
@@ -29,16 +28,7 @@ public static partial class Scenes
 		ui.popHomo.gameObject.SetActive(false);
 		ui.popBi.gameObject.SetActive(false);
 
-		UISpawner spawner = Child<UISpawner>(canvas, "UISpawner");
-		spawner.canvas = spawner.gameObject.AddComponent<Canvas>();
-		spawner.originalCircularPanel = Child<UICircularMenu>(spawner.gameObject, "circularMenu").gameObject;
-
 		ShopPrefab(ui, prefabs);
-		// The cover generator that the shop's and the shelf's games ask for, made from its
-		// resource prefab on the first cover.
-		GameObject covers = Resources.AddPrefab("Prefabs/GameCaratulaGenerator");
-		covers.AddComponent<CaratulaGenerator>();
-		EngineHost.FillSerializedFields(covers);
 		ui.prefabUiEditor = Child<UIVideoEditor>(prefabs, "UIVideoEditor").gameObject;
 
 		// The screens, each hidden until the code that opens it shows it.

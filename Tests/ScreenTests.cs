@@ -8,34 +8,20 @@ namespace Tests
 {
 	// The game's screens, opened by the code that opens them and worked through their own
 	// handlers, in a new game played to the house as the program plays it.
-	public class ScreenTests : System.IDisposable
+	public class ScreenTests
 	{
-		// Each test plays its own new game; the menu comes back after it.
-		public void Dispose()
-		{
-			TestWorld.ToMainMenu();
-		}
-
-		// New game, character creation and the house; the load shows every screen once and
-		// hides it again. The house's games shelf is made when the house scene holds none.
+		// The house, with a game. The house's games shelf is made when the
+		// house scene holds none.
 		static Engine InHouse()
 		{
-			{
-				TestWorld.ToMainMenu();
-				// A new game needs a free slot: the oldest saves go.
-				while (GameSaver.GetAllSlots().Count >= 4)
-					TestWorld.Play("click buttonLoad", "wait 30", "click /MainMenu/screenLoad/slot3/buttonDelete", "click buttonAccept", "click /MainMenu/screenLoad/buttonBack", "wait 30");
-				TestWorld.Play("click buttonNew");
-				Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "characterCreation", 600));
-				TestWorld.Play("wait 100", "click /UICCMain/uiEditor/buttonNext", "click trait2", "click /UICCMain/uiPersonality/buttonNext", "click /UICCMain/uiChannels/buttonNext", "type inputText Ana", "click /UICCMain/uiName/buttonNext", "wait 300");
-			}
-			if (Game.instance.loading)
-			{
-				UIController.instance.ShowAllScreens();
-				EngineHost.RunFrames(1);
-				UIController.instance.HideAllScreens();
-				Game.instance.loading = false;
-			}
+			// As HouseTests: Continue loads the newest save; the first time a new game is made.
+			TestWorld.ToMainMenu();
+			if (SqliteDatabase.getSavegamesList().Count > 0)
+				TestWorld.Play("click buttonContinue");
+			else
+				TestWorld.Play("click buttonNew", "wait 100", "click /UICCMain/uiEditor/buttonNext", "click trait2", "click /UICCMain/uiPersonality/buttonNext", "click /UICCMain/uiChannels/buttonNext", "type inputText Ana", "click /UICCMain/uiName/buttonNext");
+			Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "habitacio_marc_house0", 1000), "the house never came");
+			Assert.True(EngineHost.RunUntil(() => Game.instance.loaded && !Game.instance.loading, 2000), "the house never loaded");
 			Engine engine = Game.instance.GetEngine();
 			if (engine.gamesShelf == null)
 			{
@@ -106,11 +92,11 @@ namespace Tests
 		[Fact]
 		public void TheFriendsScreenRanksEveryYoutuber()
 		{
-			InHouse();
+			Engine engine = InHouse();
 			UIFriendsScreen friends = Open<UIFriendsScreen>(EPopup.Friends);
 			string[] names = friends.content.GetComponentsInChildren<UIFriendElement>().Select(f => f.textName.text).ToArray();
 			Assert.Equal(YoutuberDAO.GetOtherYoutubers().Count + 1, names.Length);
-			Assert.Contains("Ana", names);
+			Assert.Contains(engine.youtuber.name, names);
 			friends.OnButtonClose();
 		}
 
@@ -130,10 +116,11 @@ namespace Tests
 			int points = engine.youtuber.talentPoints;
 			Open<UIMyInfoScreen>(EPopup.Stats);
 			TestWorld.Play("click buttonTalents");
-			Talent gameplay = engine.talentController.gamingTalents.talentsGaming[TalentTreeGaming.TalentType.Gameplay];
-			Assert.Equal(0, gameplay.rank);
-			TestWorld.Play("click /CommonClon/UI/Stats/talents/talent1/buttonLevelup");
-			Assert.Equal(1, gameplay.rank);
+			// The first talent that can rise.
+			UITalent box = info.GetComponentsInChildren<UITalent>().First(t => t.buttonLevelup.gameObject.activeInHierarchy);
+			int rank = box.talent.rank;
+			TestWorld.Play("click /CommonClon/UI/Stats/talents/" + box.name + "/buttonLevelup");
+			Assert.Equal(rank + 1, box.talent.rank);
 			Assert.Equal(points - 1, engine.youtuber.talentPoints);
 			info.OnButtonClose();
 		}
