@@ -1,0 +1,353 @@
+// Scene data of the game's interface, which CommonClon holds from the main menu on: UIController
+// with its screens (popups, by EPopup), its generic popups and the prefabs it copies (the web
+// shop and the video editor, opened on the computer's monitor). The fill gives every other field its object; set here is what it cannot guess: the objects a screen
+// shows or hides that are the objects of its parts, the item templates that the code copies (with
+// the components it takes from the copies), the slots the code walks, and the buttons' calls.
+using System.Linq;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+using EPopup = UIController.EPopup;
+
+public static partial class Scenes
+{
+	static void Interface(CommonClon common)
+	{
+		UIController ui = common.GetComponent<UIController>();
+		GameObject canvas = Child<Canvas>(common.gameObject, "UI").gameObject;
+		// The prefabs are not in the scene: they wait in a holder that is never shown.
+		GameObject prefabs = new GameObject("prefabs");
+		prefabs.transform.SetParent(common.transform, false);
+		prefabs.SetActive(false);
+
+		ui.popHomo = Child<UIGenericPopupHomo>(canvas, "popHomo");
+		Button(ui.popHomo.gameObject, "buttonOk", ui.popHomo.OnButtonOk, "_button_accept");
+		ui.popBi = Child<UIGenericPopupBi>(canvas, "popBi");
+		Button(ui.popBi.gameObject, "buttonOk", ui.popBi.OnButtonOk, "_button_accept");
+		Button(ui.popBi.gameObject, "buttonCancel", ui.popBi.OnButtonCancel, "_button_cancel");
+		ui.popHomo.gameObject.SetActive(false);
+		ui.popBi.gameObject.SetActive(false);
+
+		ShopPrefab(ui, prefabs);
+		ui.prefabUiEditor = Child<UIVideoEditor>(prefabs, "UIVideoEditor").gameObject;
+
+		// The screens, each hidden until the code that opens it shows it.
+		UIMyInfoScreen stats = Screen<UIMyInfoScreen>(ui, canvas, EPopup.Stats);
+		Button(stats.gameObject, "buttonClose", stats.OnButtonClose);
+		stats.talentsButton = Button(stats.gameObject, "buttonTalents", stats.ButtonTalents);
+		UITalentTree tree = Child<UITalentTree>(stats.gameObject, "talents");
+		tree.talentType = UITalentTree.treeType.Gaming;
+		stats.goTalents = tree.gameObject;
+		tree.talentBoxes = new UITalent[16];
+		for (int i = 0; i < tree.talentBoxes.Length; i++)
+		{
+			UITalent talent = tree.talentBoxes[i] = Child<UITalent>(tree.gameObject, "talent" + (i + 1));
+			talent.talentID = i + 1;
+			talent.buttonLevelup = Button(talent.gameObject, "buttonLevelup", talent.OnButtonRankUp);
+			talent.descriptionRank2 = Child<Text>(Child<Image>(talent.gameObject, "ranks").gameObject, "descriptionRank2");
+		}
+		// A bar for each skill, a slot for each channel type.
+		stats.skills = Many<UICustomBar>(stats.gameObject, "skill", 5);
+		int types = System.Enum.GetValues(typeof(ChannelDAO.ChannelType)).Length;
+		stats.channels = Objects(Many<Image>(stats.gameObject, "channel", types));
+		stats.channelLvl = stats.channels.Select(c => Child<Image>(c, "level")).ToArray();
+		stats.tChannelLvl = stats.channels.Select(c => Child<Text>(c, "textLevel")).ToArray();
+		stats.tChannelName = stats.channels.Select(c => Child<Text>(c, "textName")).ToArray();
+		stats.channelImage = stats.channels.Select(c => Child<Image>(c, "icon")).ToArray();
+		stats.channelLocks = stats.channels.Select(c => Child<Image>(c, "lock").gameObject).ToArray();
+		stats.channelIcons = Sprites(types);
+		// Another youtuber's relation with the player: its status and the actions on offer.
+		stats.relationInfo = Child<UIMyInfoRelation>(stats.gameObject, "relation");
+		stats.relationInfo.imgsFriendStatus = Objects(Many<Image>(stats.relationInfo.gameObject, "status", 8));
+		stats.relationInfo.buttonBlues = Enumerable.Range(0, 8).Select(i => Button(stats.relationInfo.gameObject, "action" + i, null).gameObject).ToArray();
+		foreach (GameObject action in stats.relationInfo.buttonBlues) Child<Text>(action, "Text");
+		Screen<UIChannelScreen>(ui, canvas, EPopup.Channel);
+
+		UIFriendsScreen friends = Screen<UIFriendsScreen>(ui, canvas, EPopup.Friends);
+		friends.content = Child<VerticalLayoutGroup>(friends.gameObject, "content").transform;
+		UIFriendElement friend = Child<UIFriendElement>(friends.content.gameObject, "friend");
+		friend.goButtonChat = Button(friend.gameObject, "buttonChat", null).gameObject;
+		Persist(friend.goButtonChat.GetComponent<Button>().onClick, friend.OnButtonChatPressed);
+		friend.relationImages = Many<Image>(friend.gameObject, "relation", 7);
+		friends.prefab = friend.gameObject;
+		friends.popuplist_friend_channel = PopupList(friends.gameObject, "popupChannel");
+		friends.popuplist_friend_relation = PopupList(friends.gameObject, "popupRelation");
+		Button(friends.gameObject, "buttonClose", friends.OnButtonClose);
+
+		Screen<UIEventScreen>(ui, canvas, EPopup.Events);
+
+		UIFoodScreen food = Screen<UIFoodScreen>(ui, canvas, EPopup.Food);
+		food.trContent = Child<VerticalLayoutGroup>(food.gameObject, "content").transform;
+		food.origianlBoxItem = Child<UIFreezerItemBox>(food.trContent.gameObject, "food");
+		food.origianlBoxItem.btn = Button(food.origianlBoxItem.gameObject, "buttonEat", null);
+		Persist(food.origianlBoxItem.btn.onClick, food.origianlBoxItem.OnEatButton);
+		food.origianlBoxItem.gameObject.SetActive(false);
+		food.shopButton = Button(food.gameObject, "buttonStore", food.OnButtonStore);
+		Button(food.gameObject, "buttonClose", food.OnButtonClose);
+
+		UIClosetScreen closet = Screen<UIClosetScreen>(ui, canvas, EPopup.Closet);
+		closet.trContent = Child<VerticalLayoutGroup>(closet.gameObject, "content").transform;
+		UICCEditorBox piece = Child<UICCEditorBox>(prefabs, "closetItem");
+		piece.button = Button(piece.gameObject, "button", null);
+		Persist(piece.button.onClick, piece.OnButtonClicked);
+		closet.prefabEditorBoxItem = piece.gameObject;
+		closet.sectionsButtonsSelected = new Button[6];
+		for (int i = 0; i < closet.sectionsButtonsSelected.Length; i++)
+		{
+			int section = i;
+			closet.sectionsButtonsSelected[i] = Button(closet.gameObject, "section" + i, () => closet.OnButtonSectionClicked(section));
+		}
+		int codes = System.Enum.GetValues(typeof(ClothDAO.Dresscode)).Length - 1;
+		int colours = System.Enum.GetValues(typeof(ClothDAO.DresscodeColor)).Length - 1;
+		closet.dresscodeTotals = Many<Text>(closet.gameObject, "dresscodeTotal", codes).ToList();
+		closet.dresscodeSums = Many<Text>(closet.gameObject, "dresscodeSum", codes).ToList();
+		closet.dresscolorTotals = Many<Text>(closet.gameObject, "dresscolorTotal", colours).ToList();
+		closet.dresscolorSums = Many<Text>(closet.gameObject, "dresscolorSum", colours).ToList();
+		closet.buttonAccept = Button(closet.gameObject, "buttonAccept", closet.OnButtonAccept).gameObject;
+		closet.buttonClose = Button(closet.gameObject, "buttonClose", closet.OnButtonClose).gameObject;
+		closet.shopButton = Button(closet.gameObject, "buttonStore", closet.OnButtonStore);
+		closet.buttonStore = closet.shopButton.gameObject;
+
+		UICorusesScreen courses = Screen<UICorusesScreen>(ui, canvas, EPopup.Corses);
+		courses.trContent = Child<VerticalLayoutGroup>(courses.gameObject, "content").transform;
+		UICourseItem course = courses.origianlBoxItem = Child<UICourseItem>(prefabs, "course");
+		course.buttonStartCourse = Button(course.gameObject, "buttonStart", null);
+		Persist(course.buttonStartCourse.onClick, course.ButtonClick);
+		course.textHovers = Many<Text>(course.gameObject, "hover", 3);
+		course.imageAttributes = Many<Image>(course.gameObject, "attribute", 3);
+		course.labelAttributes = course.imageAttributes.Select(a => Child<Text>(a.gameObject, "label")).ToArray();
+		course.BgAttributes = course.imageAttributes.Select(a => Child<Image>(a.gameObject, "background")).ToArray();
+		course.stars = Objects(Many<Image>(course.gameObject, "star", 3));
+		course.colorAttributes = new Color32[] { new Color32(255, 255, 255, 255), new Color32(255, 255, 255, 255), new Color32(255, 255, 255, 255), new Color32(255, 255, 255, 255), new Color32(255, 255, 255, 255) };
+		courses.spriteAttributes = Sprites(5);
+		courses.spriteCourseIcons = Sprites(8);
+		Button(courses.gameObject, "buttonClose", courses.OnButtonClose);
+		Screen<UICourseResult>(ui, canvas, EPopup.CourseResults);
+		Screen<UIGenericPopupExam>(ui, canvas, EPopup.ExamPreview);
+
+		UIWork work = Screen<UIWork>(ui, canvas, EPopup.Work);
+		work.workContainer = Child<VerticalLayoutGroup>(work.gameObject, "content").transform;
+		UIWorkBox job = Child<UIWorkBox>(prefabs, "job");
+		job.buttonAccept = Button(job.gameObject, "buttonAccept", null);
+		Persist(job.buttonAccept.onClick, job.ButtonAcceptJob);
+		job.works = Sprites(15);
+		work.workboxPrefab = job.gameObject;
+		Button(work.gameObject, "buttonClose", work.ButtonClose);
+
+		Screen<UIWeeklyExpenses>(ui, canvas, EPopup.WeeklyExpenses);
+
+		UIGamesCollection games = Screen<UIGamesCollection>(ui, canvas, EPopup.CollectionGames);
+		// The shelf's games scroll sideways and snap to the one in the middle.
+		ScrollRect scroll = Child<ScrollRect>(games.gameObject, "scroll");
+		scroll.content = Child<HorizontalLayoutGroup>(scroll.gameObject, "content").GetComponent<RectTransform>();
+		games.scrollSnap = scroll.gameObject.AddComponent<ScrollRectSnap>();
+		games.scrollSnap.ScreensContainer = scroll.content;
+		games.scrollParent = scroll.content;
+		UICollectionGameBox gameBox = Child<UICollectionGameBox>(prefabs, "gameBox");
+		gameBox.gameObject.AddComponent<Canvas>();
+		gameBox.sellButton = Button(gameBox.gameObject, "buttonSell", null);
+		Persist(gameBox.sellButton.onClick, gameBox.OpenSellMenu);
+		gameBox.botonCrear = Button(gameBox.gameObject, "buttonCreate", null);
+		Persist(gameBox.botonCrear.onClick, gameBox.ButtonSelectGame);
+		// Five stars, three trends (down, flat, up) and a box for each of the six video types.
+		gameBox.stars = Many<Image>(gameBox.gameObject, "star", 5);
+		gameBox.starsHovers = Objects(Many<Text>(gameBox.gameObject, "starsHover", 5));
+		gameBox.trend = Objects(Many<Image>(gameBox.gameObject, "trend", 3));
+		gameBox.tendenciesHovers = Objects(Many<Text>(gameBox.gameObject, "trendHover", 3));
+		gameBox.boxes = new Button[6];
+		for (int i = 0; i < 6; i++)
+		{
+			int type = i;
+			gameBox.boxes[i] = Button(gameBox.gameObject, "videoType" + i, null);
+			Persist(gameBox.boxes[i].onClick, () => gameBox.SelectVideoType(type));
+		}
+		gameBox.numberVideos = gameBox.boxes.Select(b => Child<Text>(b.gameObject, "number")).ToArray();
+		gameBox.videosText = gameBox.boxes.Select(b => Child<Text>(b.gameObject, "videos")).ToArray();
+		gameBox.lockets = gameBox.boxes.Select(b => Child<Image>(b.gameObject, "lock")).ToArray();
+		gameBox.selecteds = gameBox.boxes.Select(b => Child<Image>(b.gameObject, "selected")).ToArray();
+		gameBox.imageTypes = gameBox.boxes.Select(b => Child<Image>(b.gameObject, "image")).ToArray();
+		gameBox.textTypes = gameBox.boxes.Select(b => Child<Text>(b.gameObject, "text")).ToArray();
+		games.videoEntryPrefab = gameBox.gameObject;
+		Button(games.gameObject, "buttonClose", games.OnButtonClose);
+		UIConsolesCollection consoles = Screen<UIConsolesCollection>(ui, canvas, EPopup.CollectionConsoles);
+
+		Screen<UIVideoCreativity>(ui, canvas, EPopup.VideoPlanning);
+		Screen<UIPromocionar>(ui, canvas, EPopup.Promocionar);
+		Screen<UISellItem>(ui, canvas, EPopup.SellItem);
+		Screen<UIOptionsScreen>(ui, canvas, EPopup.Options);
+		UITime wait = Screen<UITime>(ui, canvas, EPopup.TimeWait);
+		wait.gameObject.AddComponent<Animator>();
+		wait.sound = Child<PlayerSoundManager>(wait.gameObject, "sound");
+		wait.sound.audioSourcePrefab = Child<AudioSource>(prefabs, "audioSource").gameObject;
+		wait.sound.soundEffects = new[] { new PlayerSoundManager.NamedAudio { name = "time", audio = new AudioClip { name = "time" }, loop = true, vol = 1f } };
+		Screen<UIInfoPC>(ui, canvas, EPopup.InfoPC);
+		Screen<UIInfoHouse>(ui, canvas, EPopup.InfoHouse);
+		Screen<UICompleteEventScreen>(ui, canvas, EPopup.EventComplete);
+
+		UIMobileDevice mobile = Screen<UIMobileDevice>(ui, canvas, EPopup.Mobile);
+		mobile.wallButton = Button(mobile.gameObject, "buttonWall", mobile.ButtonOpenWall);
+		mobile.friendsButton = Button(mobile.gameObject, "buttonFriends", mobile.ButtonOpenFriends);
+		mobile.agendaButton = Button(mobile.gameObject, "buttonAgenda", mobile.ButtonOpenAgenda);
+		mobile.selfieButton = Button(mobile.gameObject, "buttonSelfie", mobile.ButtonOpenSelfie);
+		mobile.notificationsButton = Button(mobile.gameObject, "buttonNotifications", mobile.ButtonOpenNotifications);
+		mobile.wallScreen = Child<Image>(mobile.gameObject, "wall").gameObject;
+		mobile.wallContainer = Child<VerticalLayoutGroup>(mobile.wallScreen, "content").transform;
+		mobile.wallRowPrefab = Child<UIMobileWallBox>(prefabs, "wallRow").gameObject;
+		mobile.friendsScreen = Child<Image>(mobile.gameObject, "friends").gameObject;
+		mobile.friendsContainer = Child<VerticalLayoutGroup>(mobile.friendsScreen, "content").transform;
+		mobile.friendRowPrefab = Child<UIMobileFriendBox>(prefabs, "friendRow").gameObject;
+		mobile.agendaScreen = Child<Image>(mobile.gameObject, "agenda").gameObject;
+		mobile.agendaContainer = Child<VerticalLayoutGroup>(mobile.agendaScreen, "content").transform;
+		UIMobileAgendaBox agendaRow = Child<UIMobileAgendaBox>(prefabs, "agendaRow");
+		agendaRow.eventImages = Sprites(16);
+		agendaRow.topExamLevel = Many<Image>(agendaRow.gameObject, "examLevel", 5);
+		agendaRow.dressCodes = Sprites(System.Enum.GetValues(typeof(ClothDAO.Dresscode)).Length);
+		agendaRow.dressColors = Sprites(System.Enum.GetValues(typeof(ClothDAO.DresscodeColor)).Length);
+		mobile.agendaRowPrefab = agendaRow.gameObject;
+		Button(mobile.agendaScreen, "buttonPrevMonth", mobile.ButtonAgendaPrevMonth);
+		Button(mobile.agendaScreen, "buttonNextMonth", mobile.ButtonAgendaNextMonth);
+		mobile.notificationsScreen = Child<Image>(mobile.gameObject, "notifications").gameObject;
+		mobile.notificationsContainer = Child<VerticalLayoutGroup>(mobile.notificationsScreen, "content").transform;
+		mobile.notificationsRowPrefab = Child<UIMobileNotificationBox>(prefabs, "notificationRow").gameObject;
+		mobile.selfieScreen = Child<Image>(mobile.gameObject, "selfie").gameObject;
+
+		Screen<UISelfieScreen>(ui, canvas, EPopup.Selfie);
+		ui.videoDetails = Screen<UIVideoDetailsScreen>(ui, canvas, EPopup.VideoDetails);
+		ui.videoComments = Screen<UIVideoComments>(ui, canvas, EPopup.VideoComments);
+		ui.videoResult = Screen<UIVideoResult>(ui, canvas, EPopup.VideoResult);
+		Screen<UIPartyScreen>(ui, canvas, EPopup.Party);
+		Screen<UIPromoteScreen>(ui, canvas, EPopup.Promote);
+		Screen<UIGenericScreen>(ui, canvas, EPopup.GenericPopup);
+	}
+
+	// The web shop's browser, its stores (each store's object is the one the browser shows) and
+	// the games store's item template and cart slots.
+	static void ShopPrefab(UIController ui, GameObject prefabs)
+	{
+		UIWebShopScreen shop = Child<UIWebShopScreen>(prefabs, "UIWebShop");
+		ui.prefabUiWebShop = shop.gameObject;
+		shop.urlDropdown = Child<Dropdown>(shop.gameObject, "urlDropdown");
+		UnityEventTools.AddPersistentListener(shop.urlDropdown.onValueChanged, shop.DropDownChange);
+		Persist(Button(shop.gameObject, "buttonClose", null).onClick, shop.OnButtonClose);
+		Persist(Button(shop.gameObject, "buttonHome", null).onClick, shop.OnButtonHome);
+		shop.amazingOn = Child<UIAmazingOnShop>(shop.gameObject, "amazingOn");
+		shop.uiAmazingOn = shop.amazingOn.gameObject;
+		shop.idea = Child<UIIdeaShop>(shop.gameObject, "idea");
+		shop.uiIdea = shop.idea.gameObject;
+		shop.newejj = Child<UINewejjShop>(shop.gameObject, "newejj");
+		shop.uiNewejj = shop.newejj.gameObject;
+		shop.superfood = Child<UISuperfoodShop>(shop.gameObject, "superfood");
+		shop.uiSuperfood = shop.superfood.gameObject;
+		shop.tobby = Child<UITobbyShop>(shop.gameObject, "tobby");
+		shop.uiTobby = shop.tobby.gameObject;
+		shop.consoles = Child<UIAllConsoles>(shop.gameObject, "consoles");
+		shop.uiConsoles = shop.consoles.gameObject;
+		// The main page links to each store; a store that is not open yet shows its blocker.
+		shop.uiMain = Child<Image>(shop.gameObject, "main").gameObject;
+		Persist(Button(shop.uiMain, "buttonAmazingOn", null).onClick, shop.OpenAmazingOn);
+		shop.activer_Idea = Link(shop.uiMain, "buttonIdea", shop.OpenIdea, out shop.blocker_Idea);
+		shop.activer_Newejj = Link(shop.uiMain, "buttonNewejj", shop.OpenNewejj, out shop.blocker_Newejj);
+		shop.activer_Superfood = Link(shop.uiMain, "buttonSuperfood", shop.OpenSuperfood, out shop.blocker_Superfood);
+		shop.activer_Tobby = Link(shop.uiMain, "buttonTobby", shop.OpenTobby, out shop.blocker_Tobby);
+		shop.activer_Consoles = Link(shop.uiMain, "buttonConsoles", shop.OpenConsoles, out shop.blocker_Consoles);
+
+		UIAmazingOnShop games = shop.amazingOn;
+		games.trAmazingOnContent = Child<VerticalLayoutGroup>(games.gameObject, "content").transform;
+		UIGameItemBox item = games.originalGameItemBox = Child<UIGameItemBox>(games.gameObject, "game");
+		item.boxDigital = Child<UIGameEditionBox>(item.gameObject, "edition");
+		item.boxDigital.button = Button(item.boxDigital.gameObject, "buttonBuy", null);
+		Persist(item.boxDigital.button.onClick, item.boxDigital.OnButtonClicked);
+		// Five stars, a hover for each number of stars and one for each market trend.
+		item.stars = Child<HorizontalLayoutGroup>(item.gameObject, "stars").gameObject;
+		item.hoverStars = new GameObject[6];
+		for (int i = 0; i < 6; i++)
+		{
+			if (i < 5) Child<Image>(item.stars, "star" + i);
+			item.hoverStars[i] = Child<Text>(item.gameObject, "hoverStars" + i).gameObject;
+		}
+		item.hovers = new[] { Child<Text>(item.gameObject, "hoverLow").gameObject, Child<Text>(item.gameObject, "hoverMid").gameObject, Child<Text>(item.gameObject, "hoverHigh").gameObject };
+		item.gameObject.SetActive(false);
+		games.amazingOnConsole = Child<Dropdown>(games.gameObject, "dropdownConsole");
+		UnityEventTools.AddPersistentListener(games.amazingOnConsole.onValueChanged, v => games.OnDropdownConsoleChanged());
+		Persist(Button(games.gameObject, "buttonCart", null).onClick, games.AmzingOnCartClicked);
+		games.amazingOnCart = Child<Image>(games.gameObject, "cart").gameObject;
+		int slots = 3;
+		games.amazingOnCartItem = new GameObject[slots];
+		games.amazingOnCartItemTitle = new Text[slots];
+		games.amazingOnCartItemImage = new Image[slots];
+		games.amazingOnCartItemEdition = new Text[slots];
+		games.amazingOnCartItemPrice = new Text[slots];
+		games.amazingOnCartItemDate = new Text[slots];
+		for (int i = 0; i < slots; i++)
+		{
+			GameObject slot = games.amazingOnCartItem[i] = Child<Image>(games.amazingOnCart, "item" + i).gameObject;
+			games.amazingOnCartItemTitle[i] = Child<Text>(slot, "title");
+			games.amazingOnCartItemImage[i] = Child<Image>(slot, "image");
+			games.amazingOnCartItemEdition[i] = Child<Text>(slot, "edition");
+			games.amazingOnCartItemPrice[i] = Child<Text>(slot, "price");
+			games.amazingOnCartItemDate[i] = Child<Text>(slot, "date");
+			int index = i;
+			Persist(Button(slot, "buttonDelete", null).onClick, () => games.OnamazingOnDeleteClicked(index));
+		}
+		games.amazingOnCartPrice = Child<Text>(games.amazingOnCart, "price");
+		games.amazingOnCartPurchaseButton = Button(games.amazingOnCart, "buttonPurchase", null);
+		Persist(games.amazingOnCartPurchaseButton.onClick, games.OnAmazingOnPurchaseClicked);
+		Persist(Button(games.amazingOnCart, "buttonDeleteAll", null).onClick, games.OnAmazingOnDeleteAllClicked);
+		games.animCarritoText = games.gameObject.AddComponent<Animator>();
+	}
+
+	static GameObject Link(GameObject page, string name, UnityAction open, out GameObject blocker)
+	{
+		Button link = Button(page, name, null);
+		Persist(link.onClick, open);
+		blocker = Child<Image>(page, name + "Locked").gameObject;
+		return link.gameObject;
+	}
+
+	// Slots of a kind, in order.
+	static T[] Many<T>(GameObject parent, string name, int count) where T : Component
+	{
+		return Enumerable.Range(0, count).Select(i => Child<T>(parent, name + i)).ToArray();
+	}
+
+	static GameObject[] Objects<T>(T[] components) where T : Component
+	{
+		return components.Select(c => c.gameObject).ToArray();
+	}
+
+	static Sprite[] Sprites(int count)
+	{
+		return Enumerable.Range(0, count).Select(i => Sprite.Create(new Texture2D(1, 1), new Rect(0f, 0f, 1f, 1f), new Vector2(0.5f, 0.5f))).ToArray();
+	}
+
+	// A screen of UIController, at its place in popups, hidden.
+	static T Screen<T>(UIController ui, GameObject canvas, EPopup popup) where T : UIGenericScreen
+	{
+		T screen = Child<T>(canvas, popup.ToString());
+		ui.popups[(int)popup] = screen;
+		screen.gameObject.SetActive(false);
+		return screen;
+	}
+
+	// A drop-down list whose rows are copies of its item (a toggle with its label).
+	static UIPopupList PopupList(GameObject parent, string name)
+	{
+		UIPopupList list = Child<UIPopupList>(parent, name);
+		Persist(Button(list.gameObject, "button", null).onClick, list.OpenPopup);
+		list.panelList = Child<Image>(list.gameObject, "panel");
+		list.rectPanel = list.panelList.GetComponent<RectTransform>();
+		list.trpanelContent = Child<VerticalLayoutGroup>(list.panelList.gameObject, "content").GetComponent<RectTransform>();
+		UIPopupItem item = Child<UIPopupItem>(list.gameObject, "item");
+		item.gameObject.AddComponent<Toggle>();
+		item.label = Child<Text>(item.gameObject, "label");
+		item.gameObject.SetActive(false);
+		list.itemInstace = item.gameObject;
+		return list;
+	}
+
+	// A call the scene holds, which the copies of a template keep.
+	static void Persist(UnityEvent e, UnityAction call)
+	{
+		UnityEventTools.AddPersistentListener(e, call);
+	}
+}
