@@ -90,6 +90,12 @@ public static partial class Scenes
 		effect.gameObject.SetActive(false);
 		editor.effectsItemsPrefab = effect.gameObject;
 
+		// The video covers' generator, made from its resource prefab on the first cover.
+		GameObject covers = Resources.AddPrefab("Prefabs/VideoCaratulaGenerator");
+		covers.AddComponent<Camera>();
+		covers.AddComponent<VideoCaratulaGenerator>();
+		EngineHost.FillSerializedFields(covers);
+
 		UIVideoResult result = ui.videoResult = VideoScreen<UIVideoResult>(ui, canvas, EPopup.VideoResult);
 		result.goButtonPublish = Call(result.gameObject, "buttonPublish", result.publishButton).gameObject;
 		result.goButtonCancel = Call(result.gameObject, "buttonClose", result.OnButtonClose).gameObject;

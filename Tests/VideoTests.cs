@@ -13,6 +13,7 @@ namespace Tests
 		// The interface's controller with the video screens, filled as a scene is.
 		static UIController Interface()
 		{
+			if (UnityEngine.EventSystems.EventSystem.current == null) TestWorld.Make<UnityEngine.EventSystems.EventSystem>();
 			UIController ui = TestWorld.Make<UIController>();
 			Scenes.VideoScreens(ui);
 			EngineHost.FillSerializedFields(ui.gameObject);
@@ -82,18 +83,87 @@ namespace Tests
 			finally { TestWorld.EndGame(); }
 		}
 
+		// J14: the edited video is published from the result screen; then it renders, uploads and
+		// is published, and gathers views with the days.
+		[Fact]
+		public void APublishedVideoRendersUploadsAndGathersViews()
+		{
+			Engine engine = TestWorld.NewGame();
+			try
+			{
+				UIController ui = Interface();
+				// As the house's start (Engine.InitEngine) does.
+				ChannelDAO.Init();
+				engine.narrativa.Init();
+				engine.talentController.loadGamingTalents();
+				Player(engine);
+				// A new youtuber's skills are 0 (they grow with videos and courses), which scores
+				// a first video 0: skills as a few courses leave them.
+				engine.youtuber.scripting = engine.youtuber.acting = engine.youtuber.editing = engine.youtuber.sound = engine.youtuber.effects = 10f;
+				TComputer computer = TestWorld.Make<TComputer>();
+				computer.gameObject.SetActive(false);
+				Game.instance.tObjects = new List<TObject> { computer };
+				DAO.Gaming_games games = new DAO.Gaming_games();
+				games.GetBySqlStatement("select * from gaming_game where id_savegame={0}", engine.savegameData.Id);
+				VideoMaker video = new VideoMaker(VideoMaker.VideoType.Gameplay, (int)ChannelDAO.getChannel(ChannelDAO.ChannelType.Gaming).Id, engine.youtuber.GetID(), games[0]);
+				engine.videoMaker.Add(video);
+				video.NextStep();
+				// As the planning screen's start does, with the name typed in it.
+				video.data.Title = "First video";
+				video.CreateVideo(1f, computer.GetGroup(), 1, 1, 1);
+				video.NextStep();
+				video.NextStep();
+				Assert.Equal(VideoMaker.EState.Editing, video.status);
+				DAO.Action_card card = CardsDAO.getRandomOwnedCard(CardsDAO.CardSection.Start, engine.savegameData.Id, video.channelType, 1, new List<long>());
+				video.addClip(new VideoMaker.ClipData(card, null, 0, true, 1, 1));
+
+				// Edited: the clip on the timeline, then published from the editor (its copy's button
+				// keeps the template's call, so the copy is called as its button would).
+				engine.currentWorkingVideoMaker = video;
+				UIVideoEditor editor = Object.Instantiate(ui.prefabUiEditor).GetComponent<UIVideoEditor>();
+				editor.transform.SetParent(ui.transform, false);
+				editor.gameObject.SetActive(true);
+				editor.CustomFillData();
+				editor.editor.SlotDrop(editor.clipsContainer.GetComponentInChildren<ClipMaker>(), Vector2.zero);
+				editor.OnPublishButton();
+				Assert.True(video.getAbsoluteScore() > 0);
+				TestWorld.Play("wait 600");
+				Assert.True(ui.videoResult.goButtonPublish.activeInHierarchy, "publish not shown " + ui.videoResult.gameObject.activeInHierarchy);
+				TestWorld.Play("click " + PathOf(ui.videoResult.goButtonPublish.transform));
+				// Published: the videos box of the game's screen (when it is shown) starts rendering.
+				Assert.True(video.status == VideoMaker.EState.Pending || video.status == VideoMaker.EState.Rendering);
+				if (video.status == VideoMaker.EState.Pending) video.finishPublish(engine.current_day);
+				for (int i = 0; i < 200 && video.status != VideoMaker.EState.Comments; i++)
+					video.UpdateCurrentState(engine.current_day += 0.05f, 0.05f);
+				Assert.Equal(VideoMaker.EState.Comments, video.status);
+				// Its comments, on their screen (with the commenters' photos that the house makes);
+				// the box of the video ends their phase.
+				Game.instance.youtubeGen = TestWorld.Make<GenerateYoutubers>();
+				TestWorld.Play("wait");
+				ui.ShowVideoComments(video.data);
+				Assert.True(ui.videoComments.commentRows[0].gameObject.activeSelf);
+				video.NextStep();
+				Assert.Equal(VideoMaker.EState.Published, video.status);
+				long views = video.data.Views;
+				for (int i = 0; i < 40; i++)
+					video.UpdateCurrentState(engine.current_day += 0.05f, 0.05f);
+				Assert.True(video.data.Views > views);
+			}
+			finally { Game.instance.player = null; Game.instance.tObjects = null; Game.instance.youtubeGen = null; TestWorld.EndGame(); }
+		}
+
 		// J15: the recording mini-game (the puzzle) plays its rounds from clicks on its tiles and
 		// ends with the boards solved as its score.
 		[Fact]
 		public void ThePuzzlePlaysItsRoundsToAScoreFromClicks()
 		{
 			Engine engine = TestWorld.NewGame();
+			bool loading = Game.instance.loading;
 			try
 			{
 				UIController ui = Interface();
 				Player(engine);
 				// The house has loaded.
-				bool loading = Game.instance.loading;
 				Game.instance.loading = false;
 				UIVideoMiniGame mini = ui.GetComponentInChildren<UIVideoMiniGame>(true);
 				mini.gameObject.SetActive(true);
@@ -113,9 +183,8 @@ namespace Tests
 					TestWorld.Play("wait 900");
 				}
 				Assert.True(mini.endGameTelon.activeSelf);
-				Game.instance.loading = loading;
 			}
-			finally { Game.instance.player = null; TestWorld.EndGame(); }
+			finally { Game.instance.loading = loading; Game.instance.player = null; TestWorld.EndGame(); }
 		}
 
 		// The tiles to click, in order, to put the board's tiles back in order (read from where
