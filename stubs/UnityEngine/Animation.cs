@@ -5,7 +5,8 @@
 // No transition takes time. A state plays the controller's clip of its name when there is one
 // (the start may give an animator a controller with clips): it lasts the clip's length (else one
 // second) and the clip's animation events call their functions on the object's scripts when the
-// state's time passes them, as in the engine.
+// state's time passes them, as in the engine. A state a trigger led to plays once and then goes
+// back to the entry state.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -66,6 +67,7 @@ namespace UnityEngine
 		readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
 		readonly Dictionary<int, AnimatorStateInfo> states = new Dictionary<int, AnimatorStateInfo>();
 		readonly Dictionary<int, string> names = new Dictionary<int, string>();
+		readonly HashSet<int> playOnce = new HashSet<int>();
 		// How many of the current clip's events each layer has fired.
 		readonly Dictionary<int, int> fired = new Dictionary<int, int>();
 
@@ -97,6 +99,7 @@ namespace UnityEngine
 			float length = clip != null && clip.length > 0f ? clip.length : 1f;
 			states[layer] = new AnimatorStateInfo { name = stateName, speed = speed, startTime = Time.time, offset = normalizedTime, length = length, clip = clip };
 			fired[layer] = clip == null ? 0 : clip.events.Count(e => e.time < normalizedTime * length);
+			playOnce.Remove(layer);
 		}
 
 		// Called by the frame loop after Update: fires the events the states' time has passed.
@@ -123,7 +126,7 @@ namespace UnityEngine
 
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
 		{
-			if (!states.TryGetValue(layerIndex, out AnimatorStateInfo s)) { Play("idle", layerIndex, 0f); s = states[layerIndex]; }
+			if (!states.TryGetValue(layerIndex, out AnimatorStateInfo s) || (playOnce.Contains(layerIndex) && s.normalizedTime >= 1f)) { Play("idle", layerIndex, 0f); s = states[layerIndex]; }
 			return s;
 		}
 		public bool IsInTransition(int layerIndex) { return false; }
@@ -135,7 +138,7 @@ namespace UnityEngine
 		public AnimatorClipInfo[] GetNextAnimatorClipInfo(int layerIndex) { return new AnimatorClipInfo[0]; }
 
 		// The transition a trigger starts happens at once, which uses the trigger up.
-		public void SetTrigger(string name) { Play(name, 0, 0f); parameters[name] = false; }
+		public void SetTrigger(string name) { Play(name, 0, 0f); playOnce.Add(0); parameters[name] = false; }
 		public void ResetTrigger(string name) { parameters[name] = false; }
 		public void SetBool(string name, bool value) { parameters[name] = value; }
 		public bool GetBool(string name) { return parameters.TryGetValue(name, out object v) && v is bool b && b; }
