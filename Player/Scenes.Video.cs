@@ -21,6 +21,12 @@ public static partial class Scenes
 		planning.buttonStart = Call(planning.gameObject, "buttonStart", planning.StartVideoButton);
 		planning.buttonNext = Call(planning.gameObject, "buttonNext", planning.ButtonNext);
 		Call(planning.gameObject, "buttonClose", planning.ButtonClose);
+		// Made by hand or by the collaborator: a side each, with its check mark and label.
+		CustomToggle toggle = planning.toggle = Child<CustomToggle>(planning.gameObject, "toggleAutomatic");
+		toggle.checkmarks = new[] { new GameObject("checkManual"), new GameObject("checkAutomatic") };
+		foreach (GameObject check in toggle.checkmarks) check.transform.SetParent(toggle.transform, false);
+		toggle.labels = VideoRows<Text>(toggle.gameObject, "label", 2);
+		Call(toggle.gameObject, "button", toggle.OnButtonPress);
 
 		// The recording mini-game: the puzzle, played with clicks on its tiles.
 		UIVideoMiniGame mini = Child<UIVideoMiniGame>(canvas, "UIVideoMiniGame");
@@ -95,6 +101,23 @@ public static partial class Scenes
 		covers.AddComponent<Camera>();
 		covers.AddComponent<VideoCaratulaGenerator>();
 		EngineHost.FillSerializedFields(covers);
+
+		// The portraits of the youtubers (the comments' and popups' faces): a figure, dressed as
+		// each youtuber asked for, that the instance's camera films.
+		RealtimeCharacterGenerator studio = ui.GetComponentInChildren<RealtimeCharacterGenerator>(true);
+		if (studio != null)
+		{
+			RealtimeCharacterInstance portrait = studio.prefabInstance = Child<RealtimeCharacterInstance>(studio.gameObject, "instance");
+			portrait.camera = Child<Camera>(portrait.gameObject, "camera");
+			portrait.player = new GameObject("figure");
+			portrait.player.transform.SetParent(portrait.transform, false);
+			PlayerCustomizer figure = portrait.player.AddComponent<PlayerCustomizer>();
+			figure.smc = Child<SkinnedMeshCombiner>(portrait.player, "root_smr");
+			figure.smc.gameObject.AddComponent<Animator>();
+			figure.animatorsBasic = new System.Collections.Generic.List<Animator>();
+			figure.smc.originalRoot = Skeleton(Point(portrait.gameObject, "Bip001").gameObject);
+			figure.smc.root = Skeleton(Point(figure.smc.gameObject, "Bip001").gameObject);
+		}
 
 		UIVideoResult result = ui.videoResult = VideoScreen<UIVideoResult>(ui, canvas, EPopup.VideoResult);
 		result.goButtonPublish = Call(result.gameObject, "buttonPublish", result.publishButton).gameObject;

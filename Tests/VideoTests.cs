@@ -31,6 +31,26 @@ namespace Tests
 			return player;
 		}
 
+		// What the tests set on the game (the house's players, objects, portraits, loading, the
+		// interface), to
+		// leave it as it was.
+		static object[] Keep()
+		{
+			Game g = Game.instance;
+			return new object[] { g.player, g.tObjects, g.youtubeGen, g.loading, UIController.instance };
+		}
+
+		static void Restore(object[] kept)
+		{
+			Game g = Game.instance;
+			g.player = (PlayerStateManager[])kept[0];
+			g.tObjects = (List<TObject>)kept[1];
+			g.youtubeGen = (GenerateYoutubers)kept[2];
+			g.loading = (bool)kept[3];
+			UIController.instance = (UIController)kept[4];
+			TestWorld.EndGame();
+		}
+
 		static string PathOf(Transform t)
 		{
 			return t.parent == null ? "/" + t.name : PathOf(t.parent) + "/" + t.name;
@@ -42,6 +62,7 @@ namespace Tests
 		public void AVideoIsRecordedAndTheEditorPublishesOnlyWithClips()
 		{
 			Engine engine = TestWorld.NewGame();
+			object[] kept = Keep();
 			try
 			{
 				UIController ui = Interface();
@@ -80,7 +101,7 @@ namespace Tests
 				Assert.Equal(1, editor.editor.GetClipCount());
 				Assert.True(editor.publishButton.interactable);
 			}
-			finally { TestWorld.EndGame(); }
+			finally { Restore(kept); }
 		}
 
 		// J14: the edited video is published from the result screen; then it renders, uploads and
@@ -89,6 +110,7 @@ namespace Tests
 		public void APublishedVideoRendersUploadsAndGathersViews()
 		{
 			Engine engine = TestWorld.NewGame();
+			object[] kept = Keep();
 			try
 			{
 				UIController ui = Interface();
@@ -149,7 +171,7 @@ namespace Tests
 					video.UpdateCurrentState(engine.current_day += 0.05f, 0.05f);
 				Assert.True(video.data.Views > views);
 			}
-			finally { Game.instance.player = null; Game.instance.tObjects = null; Game.instance.youtubeGen = null; TestWorld.EndGame(); }
+			finally { Restore(kept); }
 		}
 
 		// J15: the recording mini-game (the puzzle) plays its rounds from clicks on its tiles and
@@ -158,7 +180,7 @@ namespace Tests
 		public void ThePuzzlePlaysItsRoundsToAScoreFromClicks()
 		{
 			Engine engine = TestWorld.NewGame();
-			bool loading = Game.instance.loading;
+			object[] kept = Keep();
 			try
 			{
 				UIController ui = Interface();
@@ -184,7 +206,7 @@ namespace Tests
 				}
 				Assert.True(mini.endGameTelon.activeSelf);
 			}
-			finally { Game.instance.loading = loading; Game.instance.player = null; TestWorld.EndGame(); }
+			finally { Restore(kept); }
 		}
 
 		// The tiles to click, in order, to put the board's tiles back in order (read from where
@@ -228,6 +250,7 @@ namespace Tests
 		public void TheChannelIsRankedAmongTheRivals()
 		{
 			Engine engine = TestWorld.NewGame();
+			object[] kept = Keep();
 			try
 			{
 				DAO.Channels ranking = ChannelDAO.getRankingChannels();
@@ -235,7 +258,7 @@ namespace Tests
 				int position = ChannelDAO.GetRanking(YoutuberDAO.GetYoutuber(engine.youtuber.GetID()));
 				Assert.InRange(position, 1, ranking.Count);
 			}
-			finally { TestWorld.EndGame(); }
+			finally { Restore(kept); }
 		}
 	}
 }
