@@ -137,9 +137,9 @@ public static partial class Scenes
 		details.prefabGraphicBar.SetActive(false);
 
 		UIPromocionar promo = VideoScreen<UIPromocionar>(ui, canvas, EPopup.Promocionar);
-		promo.buttonPromo1 = Call(promo.gameObject, "buttonPromo1", () => promo.onButtonPromo(1));
-		promo.buttonPromo2 = Call(promo.gameObject, "buttonPromo2", () => promo.onButtonPromo(2));
-		promo.buttonPromo3 = Call(promo.gameObject, "buttonPromo3", () => promo.onButtonPromo(3));
+		promo.buttonPromo1 = Call(promo.gameObject, "buttonPromo1", () => promo.onButtonPromo(0));
+		promo.buttonPromo2 = Call(promo.gameObject, "buttonPromo2", () => promo.onButtonPromo(1));
+		promo.buttonPromo3 = Call(promo.gameObject, "buttonPromo3", () => promo.onButtonPromo(2));
 		Call(promo.gameObject, "buttonClose", promo.OnButtonClose);
 
 		UIStrikeResolvePopup strike = ui.popup_resolve != null ? ui.popup_resolve : ui.popup_resolve = Child<UIStrikeResolvePopup>(canvas, "popup_resolve");

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests
 {
-	// J14-J16: making a video, the recording mini-game and the channel, through the project's
+	// J14-J16, J19, J20: making a video, the recording mini-game, the channel, networks and talents, through the project's
 	// classes and the video screens as the interface holds them (Scenes.VideoScreens).
 	public class VideoTests
 	{
@@ -257,6 +257,49 @@ namespace Tests
 				Assert.True(ranking.Count > 1);
 				int position = ChannelDAO.GetRanking(YoutuberDAO.GetYoutuber(engine.youtuber.GetID()));
 				Assert.InRange(position, 1, ranking.Count);
+			}
+			finally { Restore(kept); }
+		}
+
+		// J20: a talent point raises a gaming talent a rank, kept in the save; with no points left
+		// the next one is refused.
+		[Fact]
+		public void ATalentPointRaisesATalentAndNoPointsRefuse()
+		{
+			Engine engine = TestWorld.NewGame();
+			object[] kept = Keep();
+			try
+			{
+				engine.talentController.loadGamingTalents();
+				engine.youtuber.talentPoints = 1;
+				Assert.True(engine.talentController.rankUp(1, (int)UITalentTree.treeType.Gaming));
+				Assert.Equal(0, engine.youtuber.talentPoints);
+				DAO.Talent_tree_owneds owned = new DAO.Talent_tree_owneds();
+				owned.GetBySqlStatement("select * from talent_tree_owned where id_talent={0} and id_savegame={1}", 1, Engine.GetSavegame());
+				Assert.Equal(1, Assert.Single(owned).Rank);
+				Assert.False(engine.talentController.rankUp(1, (int)UITalentTree.treeType.Gaming));
+			}
+			finally { Restore(kept); }
+		}
+
+		// J19: the best network the channel's subscribers reach takes it in; its member stats grow
+		// with a video's figures.
+		[Fact]
+		public void TheChannelJoinsTheBestNetworkItReaches()
+		{
+			Engine engine = TestWorld.NewGame();
+			object[] kept = Keep();
+			try
+			{
+				ChannelDAO.Init();
+				engine.narrativa.Init();
+				DAO.Channel channel = ChannelDAO.getChannel(ChannelDAO.ChannelType.Gaming);
+				DAO.Network network = NetworkDAO.FindBestNetwork(1000000);
+				Assert.NotNull(network);
+				NetworkDAO.JoinNetwork(engine.youtuber.GetID(), channel.Id, network.Id);
+				Assert.Equal(network.Id, NetworkDAO.GetNetwork(channel).Id);
+				NetworkDAO.UpdateNetworkMemberStats(channel.Id, 500, 20, 3f);
+				Assert.Equal(500, NetworkDAO.GetNetworkChannel(channel.Id).Month_views);
 			}
 			finally { Restore(kept); }
 		}
