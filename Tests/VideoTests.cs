@@ -6,13 +6,14 @@ using Xunit;
 
 namespace Tests
 {
-	// J14-J16: making a video, the recording mini-game and the channel, through the project's
+	// J14-J16, J19, J20: making a video, the recording mini-game, the channel, networks and talents, through the project's
 	// classes and the video screens as the interface holds them (Scenes.VideoScreens).
 	public class VideoTests
 	{
 		// The interface's controller with the video screens, filled as a scene is.
 		static UIController Interface()
 		{
+			if (UnityEngine.EventSystems.EventSystem.current == null) TestWorld.Make<UnityEngine.EventSystems.EventSystem>();
 			UIController ui = TestWorld.Make<UIController>();
 			Scenes.VideoScreens(ui);
 			EngineHost.FillSerializedFields(ui.gameObject);
@@ -30,6 +31,26 @@ namespace Tests
 			return player;
 		}
 
+		// What the tests set on the game (the house's players, objects, portraits, loading, the
+		// interface), to
+		// leave it as it was.
+		static object[] Keep()
+		{
+			Game g = Game.instance;
+			return new object[] { g.player, g.tObjects, g.youtubeGen, g.loading, UIController.instance };
+		}
+
+		static void Restore(object[] kept)
+		{
+			Game g = Game.instance;
+			g.player = (PlayerStateManager[])kept[0];
+			g.tObjects = (List<TObject>)kept[1];
+			g.youtubeGen = (GenerateYoutubers)kept[2];
+			g.loading = (bool)kept[3];
+			UIController.instance = (UIController)kept[4];
+			TestWorld.EndGame();
+		}
+
 		static string PathOf(Transform t)
 		{
 			return t.parent == null ? "/" + t.name : PathOf(t.parent) + "/" + t.name;
@@ -41,6 +62,7 @@ namespace Tests
 		public void AVideoIsRecordedAndTheEditorPublishesOnlyWithClips()
 		{
 			Engine engine = TestWorld.NewGame();
+			object[] kept = Keep();
 			try
 			{
 				UIController ui = Interface();
@@ -79,7 +101,77 @@ namespace Tests
 				Assert.Equal(1, editor.editor.GetClipCount());
 				Assert.True(editor.publishButton.interactable);
 			}
-			finally { TestWorld.EndGame(); }
+			finally { Restore(kept); }
+		}
+
+		// J14: the edited video is published from the result screen; then it renders, uploads and
+		// is published, and gathers views with the days.
+		[Fact]
+		public void APublishedVideoRendersUploadsAndGathersViews()
+		{
+			Engine engine = TestWorld.NewGame();
+			object[] kept = Keep();
+			try
+			{
+				UIController ui = Interface();
+				// As the house's start (Engine.InitEngine) does.
+				ChannelDAO.Init();
+				engine.narrativa.Init();
+				engine.talentController.loadGamingTalents();
+				Player(engine);
+				// A new youtuber's skills are 0 (they grow with videos and courses), which scores
+				// a first video 0: skills as a few courses leave them.
+				engine.youtuber.scripting = engine.youtuber.acting = engine.youtuber.editing = engine.youtuber.sound = engine.youtuber.effects = 10f;
+				TComputer computer = TestWorld.Make<TComputer>();
+				computer.gameObject.SetActive(false);
+				Game.instance.tObjects = new List<TObject> { computer };
+				DAO.Gaming_games games = new DAO.Gaming_games();
+				games.GetBySqlStatement("select * from gaming_game where id_savegame={0}", engine.savegameData.Id);
+				VideoMaker video = new VideoMaker(VideoMaker.VideoType.Gameplay, (int)ChannelDAO.getChannel(ChannelDAO.ChannelType.Gaming).Id, engine.youtuber.GetID(), games[0]);
+				engine.videoMaker.Add(video);
+				video.NextStep();
+				// As the planning screen's start does, with the name typed in it.
+				video.data.Title = "First video";
+				video.CreateVideo(1f, computer.GetGroup(), 1, 1, 1);
+				video.NextStep();
+				video.NextStep();
+				Assert.Equal(VideoMaker.EState.Editing, video.status);
+				DAO.Action_card card = CardsDAO.getRandomOwnedCard(CardsDAO.CardSection.Start, engine.savegameData.Id, video.channelType, 1, new List<long>());
+				video.addClip(new VideoMaker.ClipData(card, null, 0, true, 1, 1));
+
+				// Edited: the clip on the timeline, then published from the editor (its copy's button
+				// keeps the template's call, so the copy is called as its button would).
+				engine.currentWorkingVideoMaker = video;
+				UIVideoEditor editor = Object.Instantiate(ui.prefabUiEditor).GetComponent<UIVideoEditor>();
+				editor.transform.SetParent(ui.transform, false);
+				editor.gameObject.SetActive(true);
+				editor.CustomFillData();
+				editor.editor.SlotDrop(editor.clipsContainer.GetComponentInChildren<ClipMaker>(), Vector2.zero);
+				editor.OnPublishButton();
+				Assert.True(video.getAbsoluteScore() > 0);
+				TestWorld.Play("wait 600");
+				Assert.True(ui.videoResult.goButtonPublish.activeInHierarchy, "publish not shown " + ui.videoResult.gameObject.activeInHierarchy);
+				TestWorld.Play("click " + PathOf(ui.videoResult.goButtonPublish.transform));
+				// Published: the videos box of the game's screen (when it is shown) starts rendering.
+				Assert.True(video.status == VideoMaker.EState.Pending || video.status == VideoMaker.EState.Rendering);
+				if (video.status == VideoMaker.EState.Pending) video.finishPublish(engine.current_day);
+				for (int i = 0; i < 200 && video.status != VideoMaker.EState.Comments; i++)
+					video.UpdateCurrentState(engine.current_day += 0.05f, 0.05f);
+				Assert.Equal(VideoMaker.EState.Comments, video.status);
+				// Its comments, on their screen (with the commenters' photos that the house makes);
+				// the box of the video ends their phase.
+				Game.instance.youtubeGen = TestWorld.Make<GenerateYoutubers>();
+				TestWorld.Play("wait");
+				ui.ShowVideoComments(video.data);
+				Assert.True(ui.videoComments.commentRows[0].gameObject.activeSelf);
+				video.NextStep();
+				Assert.Equal(VideoMaker.EState.Published, video.status);
+				long views = video.data.Views;
+				for (int i = 0; i < 40; i++)
+					video.UpdateCurrentState(engine.current_day += 0.05f, 0.05f);
+				Assert.True(video.data.Views > views);
+			}
+			finally { Restore(kept); }
 		}
 
 		// J15: the recording mini-game (the puzzle) plays its rounds from clicks on its tiles and
@@ -88,12 +180,12 @@ namespace Tests
 		public void ThePuzzlePlaysItsRoundsToAScoreFromClicks()
 		{
 			Engine engine = TestWorld.NewGame();
+			object[] kept = Keep();
 			try
 			{
 				UIController ui = Interface();
 				Player(engine);
 				// The house has loaded.
-				bool loading = Game.instance.loading;
 				Game.instance.loading = false;
 				UIVideoMiniGame mini = ui.GetComponentInChildren<UIVideoMiniGame>(true);
 				mini.gameObject.SetActive(true);
@@ -113,9 +205,8 @@ namespace Tests
 					TestWorld.Play("wait 900");
 				}
 				Assert.True(mini.endGameTelon.activeSelf);
-				Game.instance.loading = loading;
 			}
-			finally { Game.instance.player = null; TestWorld.EndGame(); }
+			finally { Restore(kept); }
 		}
 
 		// The tiles to click, in order, to put the board's tiles back in order (read from where
@@ -159,6 +250,7 @@ namespace Tests
 		public void TheChannelIsRankedAmongTheRivals()
 		{
 			Engine engine = TestWorld.NewGame();
+			object[] kept = Keep();
 			try
 			{
 				DAO.Channels ranking = ChannelDAO.getRankingChannels();
@@ -166,7 +258,50 @@ namespace Tests
 				int position = ChannelDAO.GetRanking(YoutuberDAO.GetYoutuber(engine.youtuber.GetID()));
 				Assert.InRange(position, 1, ranking.Count);
 			}
-			finally { TestWorld.EndGame(); }
+			finally { Restore(kept); }
+		}
+
+		// J20: a talent point raises a gaming talent a rank, kept in the save; with no points left
+		// the next one is refused.
+		[Fact]
+		public void ATalentPointRaisesATalentAndNoPointsRefuse()
+		{
+			Engine engine = TestWorld.NewGame();
+			object[] kept = Keep();
+			try
+			{
+				engine.talentController.loadGamingTalents();
+				engine.youtuber.talentPoints = 1;
+				Assert.True(engine.talentController.rankUp(1, (int)UITalentTree.treeType.Gaming));
+				Assert.Equal(0, engine.youtuber.talentPoints);
+				DAO.Talent_tree_owneds owned = new DAO.Talent_tree_owneds();
+				owned.GetBySqlStatement("select * from talent_tree_owned where id_talent={0} and id_savegame={1}", 1, Engine.GetSavegame());
+				Assert.Equal(1, Assert.Single(owned).Rank);
+				Assert.False(engine.talentController.rankUp(1, (int)UITalentTree.treeType.Gaming));
+			}
+			finally { Restore(kept); }
+		}
+
+		// J19: the best network the channel's subscribers reach takes it in; its member stats grow
+		// with a video's figures.
+		[Fact]
+		public void TheChannelJoinsTheBestNetworkItReaches()
+		{
+			Engine engine = TestWorld.NewGame();
+			object[] kept = Keep();
+			try
+			{
+				ChannelDAO.Init();
+				engine.narrativa.Init();
+				DAO.Channel channel = ChannelDAO.getChannel(ChannelDAO.ChannelType.Gaming);
+				DAO.Network network = NetworkDAO.FindBestNetwork(1000000);
+				Assert.NotNull(network);
+				NetworkDAO.JoinNetwork(engine.youtuber.GetID(), channel.Id, network.Id);
+				Assert.Equal(network.Id, NetworkDAO.GetNetwork(channel).Id);
+				NetworkDAO.UpdateNetworkMemberStats(channel.Id, 500, 20, 3f);
+				Assert.Equal(500, NetworkDAO.GetNetworkChannel(channel.Id).Month_views);
+			}
+			finally { Restore(kept); }
 		}
 	}
 }
