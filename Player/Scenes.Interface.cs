@@ -174,14 +174,16 @@ public static partial class Scenes
 		Screen<UIVideoCreativity>(ui, canvas, EPopup.VideoPlanning);
 		Screen<UIPromocionar>(ui, canvas, EPopup.Promocionar);
 		Screen<UISellItem>(ui, canvas, EPopup.SellItem);
-		Screen<UIOptionsScreen>(ui, canvas, EPopup.Options);
+		UIOptionsScreen pause = Screen<UIOptionsScreen>(ui, canvas, EPopup.Options);
+		Button(pause.gameObject, "buttonClose", pause.OnButtonClose, "_button_back");
 		UITime wait = Screen<UITime>(ui, canvas, EPopup.TimeWait);
 		wait.gameObject.AddComponent<Animator>();
 		wait.sound = Child<PlayerSoundManager>(wait.gameObject, "sound");
 		wait.sound.audioSourcePrefab = Child<AudioSource>(prefabs, "audioSource").gameObject;
 		wait.sound.soundEffects = new[] { new PlayerSoundManager.NamedAudio { name = "time", audio = new AudioClip { name = "time" }, loop = true, vol = 1f } };
 		Screen<UIInfoPC>(ui, canvas, EPopup.InfoPC);
-		Screen<UIInfoHouse>(ui, canvas, EPopup.InfoHouse);
+		UIInfoHouse house = Screen<UIInfoHouse>(ui, canvas, EPopup.InfoHouse);
+		house.move_button = Button(house.gameObject, "move_button", house.OnMoveButton);
 		Screen<UICompleteEventScreen>(ui, canvas, EPopup.EventComplete);
 
 		UIMobileDevice mobile = Screen<UIMobileDevice>(ui, canvas, EPopup.Mobile);
@@ -218,6 +220,7 @@ public static partial class Scenes
 		Screen<UIPartyScreen>(ui, canvas, EPopup.Party);
 		Screen<UIPromoteScreen>(ui, canvas, EPopup.Promote);
 		Screen<UIGenericScreen>(ui, canvas, EPopup.GenericPopup);
+		VideoScreens(ui);
 	}
 
 	// The web shop's browser, its stores (each store's object is the one the browser shows) and

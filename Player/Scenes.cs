@@ -146,7 +146,6 @@ public static partial class Scenes
 		Child<Game>(common.gameObject, "Game");
 		Child<RealtimeCharacterGenerator>(common.gameObject, "RealtimeCharacterGenerator");
 		Interface(common);
-		VideoScreens(common.GetComponent<UIController>());
 	}
 
 	// A menu screen plays its "in" and "out" animations, whose ends call back the screen (the

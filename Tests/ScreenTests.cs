@@ -14,12 +14,11 @@ namespace Tests
 		// house scene holds none.
 		static Engine InHouse()
 		{
-			// As HouseTests: Continue loads the newest save; the first time a new game is made.
+			// As HouseTests: a new game of its own (the newest save may be another test's, in
+			// another house), in a slot that the saves of earlier tests leave free.
 			TestWorld.ToMainMenu();
-			if (SqliteDatabase.getSavegamesList().Count > 0)
-				TestWorld.Play("click buttonContinue");
-			else
-				TestWorld.Play("click buttonNew", "wait 100", "click /UICCMain/uiEditor/buttonNext", "click trait2", "click /UICCMain/uiPersonality/buttonNext", "click /UICCMain/uiChannels/buttonNext", "type inputText Ana", "click /UICCMain/uiName/buttonNext");
+			TestWorld.ClearSaves();
+			TestWorld.Play("click buttonNew", "wait 100", "click /UICCMain/uiEditor/buttonNext", "click trait2", "click /UICCMain/uiPersonality/buttonNext", "click /UICCMain/uiChannels/buttonNext", "type inputText Ana", "click /UICCMain/uiName/buttonNext");
 			Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "habitacio_marc_house0", 1000), "the house never came");
 			Assert.True(EngineHost.RunUntil(() => Game.instance.loaded && !Game.instance.loading, 2000), "the house never loaded");
 			Engine engine = Game.instance.GetEngine();
