@@ -48,6 +48,9 @@ namespace Tests
 			g.youtubeGen = (GenerateYoutubers)kept[2];
 			g.loading = (bool)kept[3];
 			UIController.instance = (UIController)kept[4];
+			// A screen the game opened meanwhile (the pause that a minute without input shows,
+			// in the puzzle's long rounds) closes, so that the house takes clicks again.
+			if (UIController.instance != null) UIController.instance.HideActiveScreen();
 			TestWorld.EndGame();
 		}
 
