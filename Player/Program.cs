@@ -52,9 +52,14 @@ public static class Program
 		return 0;
 	}
 
+	static float nudge = 2f;
+
 	// Runs one typed line; what the player does takes effect within the frame that follows.
 	public static void Run(string line)
 	{
+		// The player's hand moves the mouse a little with each line: the game pauses itself after
+		// a minute without any movement (UIRec).
+		Input.mousePosition += new Vector3(nudge = -nudge, 0f, 0f);
 		string[] parts = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
 		string command = parts[0];
 		if (command == "wait")

@@ -51,10 +51,6 @@ public static partial class Scenes
 			game.prefabTechnician = Character("prefabTechnician");
 			game.prefabArrow = Character("prefabArrow");
 		}
-		// The game's screens the house needs that the interface does not hold yet: the options
-		// (pause) and the comparison with the next house.
-		Screen<UIOptionsScreen>(UIController.EPopup.Options, options => Button(options.gameObject, "buttonClose", options.OnButtonClose, "_button_back"));
-		Screen<UIInfoHouse>(UIController.EPopup.InfoHouse, info => info.move_button.onClick.AddListener(info.OnMoveButton));
 		// The cover generator that new games of the market are drawn with (its camera, title and
 		// the background and console pictures).
 		if (Resources.Load("Prefabs/GameCaratulaGenerator") == null)
@@ -65,21 +61,6 @@ public static partial class Scenes
 			generator.text = Child<UnityEngine.UI.Text>(covers, "text");
 			generator.bgRenderer = Child<MeshRenderer>(covers, "background");
 			generator.conRenderer = Child<MeshRenderer>(covers, "console");
-		}
-	}
-
-	// A screen of the game's interface (UIController's child, hidden until shown), as the scene
-	// file would hold it.
-	static void Screen<T>(UIController.EPopup popup, System.Action<T> buttons) where T : UIGenericScreen
-	{
-		UIController ui = CommonClon.instance.GetComponent<UIController>();
-		if (ui.popups[(int)popup] == null)
-		{
-			T screen = Child<T>(ui.gameObject, popup.ToString());
-			screen.gameObject.SetActive(false);
-			EngineHost.FillSerializedFields(screen.gameObject);
-			buttons(screen);
-			ui.popups[(int)popup] = screen;
 		}
 	}
 

@@ -127,18 +127,10 @@ namespace Tests
 					File.Delete(SqliteDatabase.getSaveGamePath(save));
 		}
 
-		static float nudge = 2f;
-
-		// Plays typed lines as the program reads them. The player's hand moves the mouse a little
-		// with each line, as a player's does: the game pauses itself after a minute without any
-		// movement (UIRec), which the tests' long runs of frames would otherwise reach.
+		// Plays typed lines as the program reads them.
 		public static void Play(params string[] lines)
 		{
-			foreach (string line in lines)
-			{
-				Input.mousePosition += new Vector3(nudge = -nudge, 0f, 0f);
-				Program.Run(line);
-			}
+			foreach (string line in lines) Program.Run(line);
 		}
 
 		public static string TextOf(string path)
