@@ -27,6 +27,7 @@ public static partial class Scenes
 		Button(ui.popBi.gameObject, "buttonCancel", ui.popBi.OnButtonCancel, "_button_cancel");
 		ui.popHomo.gameObject.SetActive(false);
 		ui.popBi.gameObject.SetActive(false);
+		Goals(ui, canvas, prefabs);
 
 		ShopPrefab(ui, prefabs);
 		ui.prefabUiEditor = Child<UIVideoEditor>(prefabs, "UIVideoEditor").gameObject;
@@ -221,6 +222,7 @@ public static partial class Scenes
 		Screen<UIPromoteScreen>(ui, canvas, EPopup.Promote);
 		Screen<UIGenericScreen>(ui, canvas, EPopup.GenericPopup);
 		VideoScreens(ui);
+		EventScreens(ui);
 	}
 
 	// The web shop's browser, its stores (each store's object is the one the browser shows) and
