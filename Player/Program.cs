@@ -9,7 +9,7 @@
 //   show [path]          list the active objects (under path) with their texts and values
 //   quit                 end (so does the end of the input)
 // Each command is echoed, and each scene the game goes to told. A path is an object's name or
-// "/Root/Child/...". "--quiet" (or PLAYER_QUIET=1) keeps the game's own log off the console;
+// "/Root/Child/...", and "name#n" the n-th shown object of that name. "--quiet" (or PLAYER_QUIET=1) keeps the game's own log off the console;
 // PLAYER_DATA may name the folder of the temporary database and the PlayerPrefs file.
 using System;
 using System.Linq;

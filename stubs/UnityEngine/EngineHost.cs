@@ -29,8 +29,22 @@ namespace UnityEngine
 		public static IEnumerable<GameObject> RootObjects() { return AllObjects().Where(o => o.transform.parent == null); }
 
 		// Finds an active object by name, or by a path "/Root/Child" from a root object.
+		// A name ending in "#n" is the n-th active object of that name (from 1), for the copies that
+		// a screen makes of one template; in a path, the n-th such child of the path before it.
 		public static GameObject Find(string name)
 		{
+			int hash = name.LastIndexOf('#');
+			if (hash > 0 && int.TryParse(name.Substring(hash + 1), out int n))
+			{
+				string path = name.Substring(0, hash);
+				int slash = path.LastIndexOf('/');
+				GameObject parent = slash > 0 ? Find(path.Substring(0, slash)) : null;
+				if (slash > 0 && parent == null) return null;
+				string last = path.Substring(slash + 1);
+				System.Collections.Generic.IEnumerable<GameObject> all = parent != null
+					? parent.transform.Cast<Transform>().Select(t => t.gameObject) : AllObjects();
+				return all.Where(o => o.name == last && o.activeInHierarchy).ElementAtOrDefault(n - 1);
+			}
 			if (name.Contains("/"))
 			{
 				string[] parts = name.TrimStart('/').Split(new[] { '/' }, 2);
