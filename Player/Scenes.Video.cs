@@ -109,14 +109,7 @@ public static partial class Scenes
 		{
 			RealtimeCharacterInstance portrait = studio.prefabInstance = Child<RealtimeCharacterInstance>(studio.gameObject, "instance");
 			portrait.camera = Child<Camera>(portrait.gameObject, "camera");
-			portrait.player = new GameObject("figure");
-			portrait.player.transform.SetParent(portrait.transform, false);
-			PlayerCustomizer figure = portrait.player.AddComponent<PlayerCustomizer>();
-			figure.smc = Child<SkinnedMeshCombiner>(portrait.player, "root_smr");
-			figure.smc.gameObject.AddComponent<Animator>();
-			figure.animatorsBasic = new System.Collections.Generic.List<Animator>();
-			figure.smc.originalRoot = Skeleton(Point(portrait.gameObject, "Bip001").gameObject);
-			figure.smc.root = Skeleton(Point(figure.smc.gameObject, "Bip001").gameObject);
+			portrait.player = Figure(portrait.gameObject);
 		}
 
 		UIVideoResult result = ui.videoResult = VideoScreen<UIVideoResult>(ui, canvas, EPopup.VideoResult);
@@ -142,6 +135,32 @@ public static partial class Scenes
 		promo.buttonPromo3 = Call(promo.gameObject, "buttonPromo3", () => promo.onButtonPromo(2));
 		Call(promo.gameObject, "buttonClose", promo.OnButtonClose);
 
+		// The experience sparks (the house's spawner takes them from here, as the fill does) fly
+		// from the character to the bar; each spark is an animated copy of the template.
+		UIExpParticlesFX exp = Child<RectTransform>(canvas, "uiExpParticles").gameObject.AddComponent<UIExpParticlesFX>();
+		exp.originalPrefab = Child<RectTransform>(exp.gameObject, "spark").gameObject;
+		exp.originalPrefab.AddComponent<Animator>();
+		exp.originalPrefab.AddComponent<ParticleFX>();
+		// The level-up notice (its button opens the popup) and the popup's reward slots, one
+		// picture for each kind of reward.
+		UIInfoLevelUp notice = Child<UIInfoLevelUp>(canvas, "uiInfoLevelUp");
+		notice.objImage = Child<Image>(notice.gameObject, "image").gameObject;
+		notice.btnLevelUp = Call(notice.gameObject, "buttonLevelUp", notice.NotificationClicked);
+		UIGenericPopupLevelup levelup = ui.popLevelup = Child<UIGenericPopupLevelup>(canvas, "popLevelup");
+		levelup.gameObject.SetActive(false);
+		levelup.animator = levelup.gameObject.AddComponent<Animator>();
+		levelup.content = Child<RectTransform>(levelup.gameObject, "content");
+		levelup.list = new System.Collections.Generic.List<GameObject>();
+		for (int i = 0; i < 8; i++)
+		{
+			UILevelUpItem slot = Child<UILevelUpItem>(levelup.content.gameObject, "reward" + i);
+			slot.image = Child<Image>(slot.gameObject, "image");
+			slot.textNum = Child<Text>(Child<Image>(slot.gameObject, "badge").gameObject, "number");
+			levelup.list.Add(slot.gameObject);
+		}
+		levelup.listSprites = new System.Collections.Generic.List<Sprite>(SkillArt(System.Enum.GetValues(typeof(UIGenericPopup.Data.DataLevelUpItem.IconTypes)).Length));
+		Call(levelup.gameObject, "buttonClose", levelup.ButtonClose);
+
 		UIStrikeResolvePopup strike = ui.popup_resolve != null ? ui.popup_resolve : ui.popup_resolve = Child<UIStrikeResolvePopup>(canvas, "popup_resolve");
 		strike.gameObject.SetActive(false);
 		Call(strike.gameObject, "buttonLeave", strike.ButtonLeave);
@@ -163,14 +182,30 @@ public static partial class Scenes
 		return screen;
 	}
 
+	// A figure that a portrait's camera films, dressed as each youtuber asks for: its customizer
+	// with the body's animator and mesh combiner, over the skeleton (the house's portrait studio,
+	// GenerateYoutubers.player, is one too).
+	public static GameObject Figure(GameObject parent)
+	{
+		GameObject player = new GameObject("figure");
+		player.transform.SetParent(parent.transform, false);
+		PlayerCustomizer figure = player.AddComponent<PlayerCustomizer>();
+		figure.smc = Child<SkinnedMeshCombiner>(player, "root_smr");
+		figure.smc.gameObject.AddComponent<Animator>();
+		figure.animatorsBasic = new System.Collections.Generic.List<Animator>();
+		figure.smc.originalRoot = Skeleton(Point(parent, "Bip001").gameObject);
+		figure.smc.root = Skeleton(Point(figure.smc.gameObject, "Bip001").gameObject);
+		return player;
+	}
+
 	static Button Call(GameObject parent, string name, UnityAction call)
 	{
 		return Button(parent, name, call);
 	}
 
-	static Sprite[] SkillArt()
+	static Sprite[] SkillArt(int count = 5)
 	{
-		Sprite[] art = new Sprite[5];
+		Sprite[] art = new Sprite[count];
 		for (int i = 0; i < art.Length; i++) art[i] = Sprite.Create(new Texture2D(1, 1), new Rect(0f, 0f, 1f, 1f), new Vector2(0.5f, 0.5f));
 		return art;
 	}

@@ -264,6 +264,82 @@ namespace Tests
 			finally { Restore(kept); }
 		}
 
+		// The house, entered as the program enters it (a new game from the menu through character
+		// creation), as HouseTests do.
+		static Game ToHouse()
+		{
+			TestWorld.ToMainMenu();
+			TestWorld.ClearSaves();
+			TestWorld.Play("click buttonNew", "wait 100", "click /UICCMain/uiEditor/buttonNext", "click trait2",
+				"click /UICCMain/uiPersonality/buttonNext", "click /UICCMain/uiChannels/buttonNext",
+				"type inputText Ana", "type inputChannelName Ana Tube", "click /UICCMain/uiName/buttonNext");
+			Assert.True(EngineHost.RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "habitacio_marc_house0", 1000), "the house never came");
+			Assert.True(EngineHost.RunUntil(() => Game.instance.loaded && !UILoading.instance.IsShowing(), 1000), "the house never loaded");
+			return Game.instance;
+		}
+
+		// A gameplay video of the player's first game, made by the player.
+		static VideoMaker NewVideo(Engine engine)
+		{
+			DAO.Gaming_games games = new DAO.Gaming_games();
+			games.GetBySqlStatement("select * from gaming_game where id_savegame={0}", engine.savegameData.Id);
+			VideoMaker video = new VideoMaker(VideoMaker.VideoType.Gameplay, (int)ChannelDAO.getChannel(ChannelDAO.ChannelType.Gaming).Id, engine.youtuber.GetID(), games[0]);
+			engine.videoMaker.Add(video);
+			return video;
+		}
+
+		// J21: an ended video's reward flies as experience sparks from the player to the bar; their
+		// landing pays the experience, a level is reached, and its notice opens the level-up popup.
+		[Fact]
+		public void J21_AVideosExperienceReachesALevelUpPopup()
+		{
+			Engine engine = ToHouse().GetEngine();
+			VideoMaker video = NewVideo(engine);
+			video.data.Views = 100000;
+			video.status = VideoMaker.EState.Ended;
+			int level = engine.youtuber.mainLevel;
+			video.NextStep();
+			Assert.Equal(VideoMaker.EState.Reward, video.status);
+			Assert.True(EngineHost.RunUntil(() => video.status == VideoMaker.EState.Finish, 300), "the sparks never landed");
+			Assert.True(engine.youtuber.mainLevel > level);
+			// During the tutorial the notice only closes; after it, it opens the popup.
+			Assert.True(engine.tutorial.istutorialActive);
+			TestWorld.Play("click buttonLevelUp");
+			Assert.False(UIController.instance.popLevelup.gameObject.activeSelf);
+			Assert.False(UIController.instance.GetComponentInChildren<UIInfoLevelUp>().btnLevelUp.interactable);
+			engine.youtuber.AddMainExp(1000000);
+			engine.tutorial.istutorialActive = false;
+			TestWorld.Play("click buttonLevelUp");
+			UIGenericPopupLevelup popup = UIController.instance.popLevelup;
+			Assert.True(popup.gameObject.activeSelf);
+			Assert.EndsWith(" " + engine.youtuber.mainLevel, popup.level2.text);
+			// The first reward is the talent point.
+			Assert.Equal("1", popup.list[0].GetComponent<UILevelUpItem>().textNum.text);
+			TestWorld.Play("click /CommonClon/UI/popLevelup/buttonClose");
+			Assert.False(popup.gameObject.activeSelf);
+		}
+
+		// J37: a game's cover, a video's cover (with the youtuber's portrait) and a youtuber's live
+		// portrait are drawn (blank art) and handed back at their sizes.
+		[Fact]
+		public void J37_CoversAndPortraitsAreDrawn()
+		{
+			Engine engine = ToHouse().GetEngine();
+			// The house's portrait studio films a figure (the line asked of the house's builder).
+			if (Game.instance.youtubeGen.player.GetComponent<PlayerCustomizer>() == null)
+				Game.instance.youtubeGen.player = Scenes.Figure(Game.instance.youtubeGen.gameObject);
+			VideoMaker video = NewVideo(engine);
+			Texture game = null, cover = null;
+			RenderTexture live = null;
+			CaratulaGenerator.Instance.GetCaratulaForGame(video.game, null, (t, d) => game = t);
+			VideoCaratulaGenerator.Instance.GetCaratulaForVideo(engine.youtuber, video.game, null, (t, d) => cover = t);
+			RealtimeCharacterGenerator.Instance.GetRT(engine.youtuber, (rt, id) => live = rt);
+			Assert.True(EngineHost.RunUntil(() => game != null && cover != null && live != null, 100), "a picture never came");
+			Assert.Equal(512, game.height);
+			Assert.Equal(256, cover.height);
+			Assert.Equal(1024, live.width);
+		}
+
 		// J20: a talent point raises a gaming talent a rank, kept in the save; with no points left
 		// the next one is refused.
 		[Fact]
