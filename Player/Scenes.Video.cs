@@ -124,7 +124,11 @@ public static partial class Scenes
 		Call(details.gameObject, "buttonClose", details.OnButtonClose);
 		Call(details.gameObject, "buttonNextComment", details.OnButtonNextComment);
 		Call(details.gameObject, "buttonPrevComment", details.OnButtonPrevComment);
-		details.prefabComment = Child<UIVideoDetailsComment>(details.gameObject, "commentTemplate").gameObject;
+		// A comment slides in and out (its animator); its face opens the commenter's profile.
+		UIVideoDetailsComment comment = Child<UIVideoDetailsComment>(details.gameObject, "commentTemplate");
+		comment.gameObject.AddComponent<Animator>();
+		UnityEventTools.AddPersistentListener(Button(comment.gameObject, "buttonProfile", null).onClick, comment.verPerfil);
+		details.prefabComment = comment.gameObject;
 		details.prefabComment.SetActive(false);
 		details.prefabGraphicBar = Child<Image>(details.gameObject, "barTemplate").gameObject;
 		details.prefabGraphicBar.SetActive(false);
@@ -163,10 +167,86 @@ public static partial class Scenes
 
 		UIStrikeResolvePopup strike = ui.popup_resolve != null ? ui.popup_resolve : ui.popup_resolve = Child<UIStrikeResolvePopup>(canvas, "popup_resolve");
 		strike.gameObject.SetActive(false);
-		Call(strike.gameObject, "buttonLeave", strike.ButtonLeave);
-		Call(strike.gameObject, "buttonDelete", strike.ButtonDelete);
-		Call(strike.gameObject, "buttonPay", strike.ButtonPay);
-		Call(strike.gameObject, "buttonNetwork", strike.ButtonNetwork);
+		strike.button_leave = Call(strike.gameObject, "buttonLeave", strike.ButtonLeave);
+		strike.button_delete_video = Call(strike.gameObject, "buttonDelete", strike.ButtonDelete);
+		strike.button_pay = Call(strike.gameObject, "buttonPay", strike.ButtonPay);
+		Child<Text>(strike.button_pay.gameObject, "Text");
+		strike.button_network = Call(strike.gameObject, "buttonNetwork", strike.ButtonNetwork);
+		ChannelScreen(ui, canvas);
+	}
+
+	// The channel: the top bar (totals, strikes alert, the button to the channel) and the channel
+	// screen with a section for each channel and its tabs: summary (0), videos (1), ranking (2).
+	static void ChannelScreen(UIController ui, GameObject canvas)
+	{
+		UIGame game = ui.uiGame = ui.uiGame ?? Child<UIGame>(ui.gameObject, "uiGame");
+		game.goBoxRec = Child<Image>(game.gameObject, "boxRec").gameObject;
+		UIRec rec = game.uiRec = Child<UIRec>(game.goBoxRec, "uiRec");
+		rec.subscribers_status = VideoRows<Image>(rec.gameObject, "status", 4);
+		rec.alert_strikes = Child<Image>(rec.gameObject, "alertStrikes").gameObject;
+		rec.buttonPause = Call(rec.gameObject, "buttonPause", rec.TogglePause);
+		Call(rec.gameObject, "buttonMyChannel", rec.OnMyChannelButtonClicked);
+
+		UIChannelScreen screen = VideoScreen<UIChannelScreen>(ui, canvas, EPopup.Channel);
+		int types = System.Enum.GetValues(typeof(ChannelDAO.ChannelType)).Length;
+		screen.channelSections = new GameObject[types];
+		for (int i = 0; i < types; i++)
+		{
+			int section = i;
+			GameObject button = screen.channelSections[i] = Call(screen.gameObject, "channel" + i, () => screen.OnButtonSectionClicked(section)).gameObject;
+			Child<Text>(button, "Text");
+			Child<Image>(button, "Selected");
+		}
+		Call(screen.gameObject, "buttonClose", screen.OnButtonClose);
+
+		UIChannelScreenSectionInfo info = Child<UIChannelScreenSectionInfo>(screen.gameObject, "tabInfo");
+		info.status_icons = SkillArt(4);
+		info.rankingAlias = VideoRows<Text>(info.gameObject, "rankingAlias", 3);
+		info.rankingChannel = VideoRows<Text>(info.gameObject, "rankingChannel", 3);
+		info.rankingNumber = VideoRows<Text>(info.gameObject, "rankingNumber", 3);
+		info.rankingAvatar = VideoRows<Image>(info.gameObject, "rankingAvatar", 3);
+		// A strike's row: its video's title and the button that resolves it.
+		info.strikeResolveButtons = new GameObject[3];
+		info.strikeResolveVideoTitles = new Text[3];
+		for (int i = 0; i < 3; i++)
+		{
+			int strikeRow = i;
+			info.strikeResolveButtons[i] = Call(info.gameObject, "buttonResolve" + i, () => info.ButtonResolveClicked(strikeRow)).gameObject;
+			info.strikeResolveVideoTitles[i] = Child<Text>(info.strikeResolveButtons[i], "title");
+		}
+		info.network_icons = SkillArt(2);
+
+		UIChannelScreenSectionVideos videos = Child<UIChannelScreenSectionVideos>(screen.gameObject, "tabVideos");
+		videos.parent = screen;
+		videos.videosContainer = Child<VerticalLayoutGroup>(videos.gameObject, "content").transform;
+		// A video's card (the scene's calls, which its copies keep): its details, its strike.
+		UIBoxVideo box = Child<UIBoxVideo>(videos.videosContainer.gameObject, "boxVideo");
+		box.buttonVideo = Button(box.gameObject, "buttonVideo", null);
+		UnityEventTools.AddPersistentListener(box.buttonVideo.onClick, box.OnVideoClick);
+		box.strikeButton = Button(box.gameObject, "buttonStrike", null).gameObject;
+		UnityEventTools.AddPersistentListener(box.strikeButton.GetComponent<Button>().onClick, box.OnStrikeButtonClick);
+		box.gameObject.SetActive(false);
+		videos.boxVideoPrefab = box.gameObject;
+
+		UIChannelScreenSectionRanking ranking = Child<UIChannelScreenSectionRanking>(screen.gameObject, "tabRanking");
+		ranking.rankingContainer = Child<VerticalLayoutGroup>(ranking.gameObject, "content").transform;
+		UIBoxRanking row = Child<UIBoxRanking>(ranking.gameObject, "boxRanking");
+		row.gameObject.AddComponent<Image>();
+		row.network_icons = SkillArt(2);
+		row.channelTypeSprites = SkillArt(types);
+		row.gameObject.SetActive(false);
+		ranking.boxRankingPrefab = row.gameObject;
+
+		screen.tabs = new UIChannelScreenSection[] { info, videos, ranking };
+		screen.tabsBackgrounds = new GameObject[3];
+		screen.ButtonsTabs = new GameObject[3];
+		for (int i = 0; i < 3; i++)
+		{
+			int tab = i;
+			screen.tabsBackgrounds[i] = Child<Image>(screen.gameObject, "tabBackground" + i).gameObject;
+			screen.ButtonsTabs[i] = Child<Image>(screen.gameObject, "tabSelected" + i).gameObject;
+			Call(screen.gameObject, "buttonTab" + i, () => screen.OnButtonTabClicked(tab));
+		}
 	}
 
 	// A screen of UIController at its place in popups: the interface's, or a new one, hidden.

@@ -275,6 +275,9 @@ namespace Tests
 				"type inputText Ana", "type inputChannelName Ana Tube", "click /UICCMain/uiName/buttonNext");
 			Assert.True(EngineHost.RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "habitacio_marc_house0", 1000), "the house never came");
 			Assert.True(EngineHost.RunUntil(() => Game.instance.loaded && !UILoading.instance.IsShowing(), 1000), "the house never loaded");
+			// The house's portrait studio films a figure (the line asked of the house's builder).
+			if (Game.instance.youtubeGen.player.GetComponent<PlayerCustomizer>() == null)
+				Game.instance.youtubeGen.player = Scenes.Figure(Game.instance.youtubeGen.gameObject);
 			return Game.instance;
 		}
 
@@ -325,9 +328,6 @@ namespace Tests
 		public void J37_CoversAndPortraitsAreDrawn()
 		{
 			Engine engine = ToHouse().GetEngine();
-			// The house's portrait studio films a figure (the line asked of the house's builder).
-			if (Game.instance.youtubeGen.player.GetComponent<PlayerCustomizer>() == null)
-				Game.instance.youtubeGen.player = Scenes.Figure(Game.instance.youtubeGen.gameObject);
 			VideoMaker video = NewVideo(engine);
 			Texture game = null, cover = null;
 			RenderTexture live = null;
@@ -338,6 +338,46 @@ namespace Tests
 			Assert.Equal(512, game.height);
 			Assert.Equal(256, cover.height);
 			Assert.Equal(1024, live.width);
+		}
+
+		// J17: a video uploaded with copyrighted clips gets a strike; the top bar tells of it and
+		// opens the channel, whose summary lists it; the video's card in the videos tab opens its
+		// details, and its strike button the popup that resolves it by paying the fine.
+		[Fact]
+		public void J17_AStruckVideosDetailsOpenFromTheChannelAndItsFineResolvesIt()
+		{
+			Engine engine = ToHouse().GetEngine();
+			VideoMaker video = NewVideo(engine);
+			video.NextStep();
+			video.CreateVideo(1f, 1, 1, 1, 1);
+			video.data.Title = "Struck";
+			// Edited with copyrighted clips (as setEditionScore sums them), then uploaded.
+			video.data.Copyright = 20;
+			video.data.Upload_time = 0.01f;
+			video.status = VideoMaker.EState.Uploading;
+			video.UpdateCurrentState(engine.current_day, 0.05f);
+			Assert.Equal(1, video.data.Strike);
+			UIController ui = UIController.instance;
+			TestWorld.Play("wait 40");
+			Assert.True(ui.uiGame.uiRec.alert_strikes.activeSelf);
+			TestWorld.Play("click buttonMyChannel");
+			Assert.Equal("Struck", TestWorld.TextOf("/CommonClon/UI/Channel/tabInfo/buttonResolve0/title"));
+			TestWorld.Play("click /CommonClon/UI/Channel/buttonTab1", "click /CommonClon/UI/Channel/tabVideos/content/boxVideo(Clone)/buttonVideo");
+			Assert.True(ui.videoDetails.gameObject.activeSelf);
+			Assert.Equal("Struck", ui.videoDetails.title.text);
+			TestWorld.Play("click /CommonClon/UI/VideoDetails/buttonClose", "click buttonMyChannel", "click /CommonClon/UI/Channel/buttonTab1");
+
+			// The fine is four times the copyright times the level.
+			engine.AddMoney(10000);
+			float money = engine.Money;
+			TestWorld.Play("click /CommonClon/UI/Channel/tabVideos/content/boxVideo(Clone)/buttonStrike");
+			Assert.True(ui.popup_resolve.gameObject.activeSelf);
+			Assert.True(engine.game_paused);
+			TestWorld.Play("click /CommonClon/UI/popup_resolve/buttonPay");
+			Assert.Equal(money - 4 * 20 * engine.youtuber.mainLevel, engine.Money);
+			Assert.Equal(3, new DAO.Video(video.data.Id).Strike_fixed);
+			Assert.False(ui.popup_resolve.gameObject.activeSelf);
+			Assert.False(ui.GetComponentInChildren<UIBoxVideo>().strikeButton.activeSelf);
 		}
 
 		// J20: a talent point raises a gaming talent a rank, kept in the save; with no points left

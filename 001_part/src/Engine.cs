@@ -29,7 +29,7 @@ public class Engine
 	const float kSecondsPerDay = 600f;
 	const float kFastSecondsPerDay = 20f;
 	const float kStartMoney = 100f;
-	const int kRivals = 30;
+	const int kRivals = 49;
 
 	static int savegame = 0;
 	static Engine lastEngine = null;
