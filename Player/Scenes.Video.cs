@@ -187,6 +187,23 @@ public static partial class Scenes
 		rec.buttonPause = Call(rec.gameObject, "buttonPause", rec.TogglePause);
 		Call(rec.gameObject, "buttonMyChannel", rec.OnMyChannelButtonClicked);
 
+		// The cards of the videos on their way (the scene's calls, which the copies keep): the
+		// strike to resolve, the promotion, the result; a chart bar and a comment face a day.
+		UIGameBoxVideosControl cards = game.uiBoxVideos = Child<UIGameBoxVideosControl>(game.gameObject, "uiBoxVideos");
+		cards.trContent = Child<VerticalLayoutGroup>(cards.gameObject, "content").transform;
+		UIGameBoxVideo card = Child<UIGameBoxVideo>(cards.trContent.gameObject, "boxVideo");
+		card.animBox = card.gameObject.AddComponent<Animator>();
+		card.promoteButton = Button(card.gameObject, "buttonPromote", null);
+		UnityEventTools.AddPersistentListener(card.promoteButton.onClick, card.OnPromote);
+		card.goButtonResults = Button(card.gameObject, "buttonResults", null).gameObject;
+		UnityEventTools.AddPersistentListener(card.goButtonResults.GetComponent<Button>().onClick, card.OnButtonViewResult);
+		card.panelStrikedVideo = Child<Image>(card.gameObject, "panelStrike").gameObject;
+		UnityEventTools.AddPersistentListener(Button(card.panelStrikedVideo, "buttonResolve", null).onClick, card.OnButtonResolveStrike);
+		card.progress_bars = new System.Collections.Generic.List<Image>(VideoRows<Image>(card.gameObject, "barViews", 8));
+		card.progress_bars_subscribers = new System.Collections.Generic.List<Image>(VideoRows<Image>(card.gameObject, "barSubscribers", 8));
+		card.comments = VideoRows<Image>(card.gameObject, "comment", 5);
+		cards.originalBoxVideo = card.gameObject;
+
 		UIChannelScreen screen = VideoScreen<UIChannelScreen>(ui, canvas, EPopup.Channel);
 		int types = System.Enum.GetValues(typeof(ChannelDAO.ChannelType)).Length;
 		screen.channelSections = new GameObject[types];

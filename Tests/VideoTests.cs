@@ -380,6 +380,41 @@ namespace Tests
 			Assert.False(ui.GetComponentInChildren<UIBoxVideo>().strikeButton.activeSelf);
 		}
 
+		// J18: a video on its way shows its card; the card's promotion opens the promotion screen,
+		// whose first tier (from level 2) is refused without money and bought with it: the price
+		// (five times the level) paid, the video's views multiplied by 1.1 to 1.2 from then on.
+		[Fact]
+		public void J18_APromotionIsBoughtFromTheVideosCard()
+		{
+			Engine engine = ToHouse().GetEngine();
+			engine.tutorial.istutorialActive = false;
+			engine.youtuber.AddMainExp(YoutuberController.getExperienciePerLevel(3));
+			Assert.True(engine.youtuber.mainLevel >= 2);
+			VideoMaker video = NewVideo(engine);
+			video.NextStep();
+			video.CreateVideo(1f, 1, 1, 1, 1);
+			video.data.Title = "Promoted";
+			video.status = VideoMaker.EState.Pending;
+			TestWorld.Play("wait");
+			Assert.NotEqual(VideoMaker.EState.Pending, video.status);
+			const string card = "/CommonClon/uiGame/uiBoxVideos/content/boxVideo(Clone)/";
+			engine.SpendMoney(engine.Money);
+			TestWorld.Play("click " + card + "buttonPromote");
+			UIPromocionar promo = (UIPromocionar)UIController.instance.popups[(int)UIController.EPopup.Promocionar];
+			Assert.True(promo.gameObject.activeSelf);
+			Assert.False(promo.buttonPromo1.interactable);
+			TestWorld.Play("click /CommonClon/UI/Promocionar/buttonClose");
+
+			engine.AddMoney(1000);
+			TestWorld.Play("click " + card + "buttonPromote");
+			Assert.True(promo.buttonPromo1.interactable);
+			TestWorld.Play("click /CommonClon/UI/Promocionar/buttonPromo1");
+			Assert.Equal(1000 - 5 * engine.youtuber.mainLevel, engine.Money);
+			Assert.False(promo.gameObject.activeSelf);
+			Assert.False(video.isPromobable);
+			Assert.InRange(new DAO.Video(video.data.Id).Promo_factor, 1.1f, 1.2f);
+		}
+
 		// J20: a talent point raises a gaming talent a rank, kept in the save; with no points left
 		// the next one is refused.
 		[Fact]
