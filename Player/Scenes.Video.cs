@@ -48,6 +48,49 @@ public static partial class Scenes
 		cards.gameObject.SetActive(false);
 		cards.nextButton = Call(cards.gameObject, "buttonNext", cards.ButtonNext);
 		Call(cards.gameObject, "buttonClose", cards.ButtonClose);
+		// The card game: the clip's animations (a played card's clip comes in, its match and
+		// skill show, the process completes), the situations' row, the hand, the clip slots and
+		// the four skill scores with the audience bars (five bands each) and target arrows.
+		cards.anima = cards.gameObject.AddComponent<Animator>();
+		cards.anima.runtimeAnimatorController = new RuntimeAnimatorController { animationClips = System.Array.ConvertAll(new[] { "ClipIdle", "ClipIn", "ClipIconSuccess", "ClipIconError", "AnimNum", "ShowClipTransition", "SkillIconSuccess", "SkillIconError", "ProcessComplete" }, n => new AnimationClip { name = n }) };
+		cards.situationsContainer = Child<RectTransform>(cards.gameObject, "situations");
+		cards.cardsContainer = Child<HorizontalLayoutGroup>(cards.gameObject, "hand").transform;
+		cards.clipContainer = Child<HorizontalLayoutGroup>(cards.gameObject, "clipSlots").transform;
+		cards.clipBox = Clip(cards.gameObject, "clipBox");
+		cards.clipBox.gameObject.SetActive(true);
+		cards.clip_start_transform = cards.clipBox.GetComponent<RectTransform>();
+		GameObject cardPrefabs = new GameObject("cardPrefabs");
+		cardPrefabs.transform.SetParent(cards.transform, false);
+		cardPrefabs.SetActive(false);
+		cards.emptySlotPrefab = Child<Image>(cardPrefabs, "clipSlot").gameObject;
+		UISituationBox situation = Child<UISituationBox>(cardPrefabs, "situation");
+		situation.anim = situation.gameObject.AddComponent<Animator>();
+		situation.skill_colors = new Color[5];
+		situation.skill_icons = SkillArt();
+		situation.types = SkillArt(4);
+		cards.situationPrefab = situation.gameObject;
+		// A card of the hand: its click plays it, and the end of its "AddCard" animation hands it
+		// to the game (the animation's event).
+		Button cardButton = Button(cardPrefabs, "card", null);
+		UICardBox card = cardButton.gameObject.AddComponent<UICardBox>();
+		UnityEventTools.AddPersistentListener(cardButton.onClick, card.CardClicked);
+		card.gameObject.AddComponent<Animator>().runtimeAnimatorController = new RuntimeAnimatorController { animationClips = new[] { new AnimationClip { name = "RenoveCard" }, Clip("AddCard", "EndCardDestroy") } };
+		card.skillImageColor = VideoRows<Image>(card.gameObject, "skillColor", 2);
+		card.skillColor = new Color[5];
+		card.skillIcons = SkillArt();
+		card.sections = SkillArt(4);
+		cards.cardPrefab = card.gameObject;
+		cards.totalScores = VideoRows<Text>(cards.gameObject, "score", 4);
+		cards.barAnims = System.Array.ConvertAll(cards.totalScores, t => t.gameObject.AddComponent<Animator>());
+		cards.bar1 = VideoRows<Image>(cards.gameObject, "barAge", 5);
+		cards.bar2 = VideoRows<Image>(cards.gameObject, "barSex", 5);
+		cards.bar3 = VideoRows<Image>(cards.gameObject, "barTone", 5);
+		cards.bar4 = VideoRows<Image>(cards.gameObject, "barStyle", 5);
+		RectTransform targets = Child<RectTransform>(cards.gameObject, "targets");
+		cards.pos1 = Child<RectTransform>(targets.gameObject, "targetAge");
+		cards.pos2 = Child<RectTransform>(targets.gameObject, "targetSex");
+		cards.pos3 = Child<RectTransform>(targets.gameObject, "targetTone");
+		cards.pos4 = Child<RectTransform>(targets.gameObject, "targetStyle");
 
 		// The editor the monitor copies: clips to drop on the timeline, effects to drop on its slot.
 		if (ui.prefabUiEditor == null)
@@ -77,16 +120,7 @@ public static partial class Scenes
 		Call(editor.gameObject, "buttonClose", editor.closeButton);
 		editor.clipsContainer = Child<RectTransform>(editor.gameObject, "clips");
 		editor.effectsContainer = Child<RectTransform>(editor.gameObject, "effects").gameObject;
-		ClipMaker clip = Child<ClipMaker>(editor.gameObject, "clip");
-		clip.gameObject.AddComponent<DragHandler>();
-		// Three cuts on each side (white, scene, black), under their own holder; an icon and a
-		// colour a skill (script, acting, video, audio, edition).
-		clip.labels_in = VideoRows<Image>(Child<RectTransform>(clip.gameObject, "in").gameObject, "label", 3);
-		clip.labels_out = VideoRows<Image>(Child<RectTransform>(clip.gameObject, "out").gameObject, "label", 3);
-		clip.skillImageColor = VideoRows<Image>(clip.gameObject, "skillColor", 2);
-		clip.skillIcons = SkillArt();
-		clip.skillColor = new Color[5];
-		clip.gameObject.SetActive(false);
+		ClipMaker clip = Clip(editor.gameObject, "clip");
 		editor.defaultClip = clip.gameObject;
 		UIVideoEditorEffectsItem effect = Button(editor.gameObject, "effect", null).gameObject.AddComponent<UIVideoEditorEffectsItem>();
 		effect.gameObject.AddComponent<DragHandler>();
@@ -293,6 +327,21 @@ public static partial class Scenes
 		figure.smc.originalRoot = Skeleton(Point(parent, "Bip001").gameObject);
 		figure.smc.root = Skeleton(Point(figure.smc.gameObject, "Bip001").gameObject);
 		return player;
+	}
+
+	// A clip, dragged in the editor: three cuts on each side (white, scene, black), under their
+	// own holder; an icon and a colour a skill (script, acting, video, audio, edition).
+	static ClipMaker Clip(GameObject parent, string name)
+	{
+		ClipMaker clip = Child<RectTransform>(parent, name).gameObject.AddComponent<ClipMaker>();
+		clip.gameObject.AddComponent<DragHandler>();
+		clip.labels_in = VideoRows<Image>(Child<RectTransform>(clip.gameObject, "in").gameObject, "label", 3);
+		clip.labels_out = VideoRows<Image>(Child<RectTransform>(clip.gameObject, "out").gameObject, "label", 3);
+		clip.skillImageColor = VideoRows<Image>(clip.gameObject, "skillColor", 2);
+		clip.skillIcons = SkillArt();
+		clip.skillColor = new Color[5];
+		clip.gameObject.SetActive(false);
+		return clip;
 	}
 
 	static Button Call(GameObject parent, string name, UnityAction call)

@@ -15,8 +15,13 @@ namespace Tests
 		{
 			if (UnityEngine.EventSystems.EventSystem.current == null) TestWorld.Make<UnityEngine.EventSystems.EventSystem>();
 			UIController ui = TestWorld.Make<UIController>();
+			// Built and filled before its scripts wake, as a scene is; the game's top bar and
+			// cards (which read the house's running game) stay out.
+			ui.gameObject.SetActive(false);
 			Scenes.VideoScreens(ui);
 			EngineHost.FillSerializedFields(ui.gameObject);
+			ui.uiGame.gameObject.SetActive(false);
+			ui.gameObject.SetActive(true);
 			return ui;
 		}
 
@@ -175,6 +180,48 @@ namespace Tests
 				Assert.True(video.data.Views > views);
 			}
 			finally { Restore(kept); }
+		}
+
+		// J14: the card game records a video: situations in a row, cards dealt to the hand; a card
+		// played (clicked) becomes the video's clip for its situation and costs its energy. With
+		// no energy for any card, the cards stay disabled and a click plays none; only Next is
+		// left, which moves the video on to editing.
+		[Fact]
+		public void TheCardGameRecordsAClipFromAPlayedCardAndRefusesWithoutEnergy()
+		{
+			Engine engine = ToHouse().GetEngine();
+			UIController ui = UIController.instance;
+			VideoMaker video = NewVideo(engine);
+			video.NextStep();
+			video.CreateVideo(1f, 1, 1, 1, 1);
+			video.NextStep();
+			engine.currentWorkingVideoMaker = video;
+			UIVideoCardsGame game = ui.GetComponentInChildren<UIVideoCardsGame>(true);
+			long energy = video.data.Energy_points;
+			game.In();
+			TestWorld.Play("wait 60");
+			Assert.Equal(video.GetMaxClips(), game.situationsContainer.childCount);
+			UICardBox card = game.cardsContainer.GetComponentInChildren<UICardBox>();
+			Assert.True(card.GetComponent<Button>().interactable);
+			TestWorld.Play("click " + PathOf(card.transform), "wait 200");
+			Assert.Single(video.clips);
+			Assert.Equal(card.card.Id, video.clips[0].card.Id);
+			Assert.Equal((energy - card.card.Energy_cost).ToString(), game.energyText.text);
+
+			// Tired: no card costs little enough.
+			game.Out();
+			video.clips.Clear();
+			video.data.Energy_points = 0;
+			engine.currentWorkingVideoMaker = video;
+			game.In();
+			TestWorld.Play("wait 60");
+			card = game.cardsContainer.GetComponentInChildren<UICardBox>();
+			Assert.False(card.GetComponent<Button>().interactable);
+			TestWorld.Play("click " + PathOf(card.transform), "wait 60");
+			Assert.Empty(video.clips);
+			Assert.True(game.nextButton.interactable);
+			TestWorld.Play("click " + PathOf(game.nextButton.transform));
+			Assert.Equal(VideoMaker.EState.Editing, video.status);
 		}
 
 		// J15: the recording mini-game (the puzzle) plays its rounds from clicks on its tiles and
