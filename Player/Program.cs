@@ -4,6 +4,7 @@
 //   click <path>         click a UI object (or, with no click handler above it, a world object)
 //   type <path> <text>   type text into an input field
 //   select <path> <n>    pick option n of a dropdown
+//   drag <path> <to> [x] drag an object and drop it on another, x pixels along it (0 when not given)
 //   key <KeyCode>        press and release a key
 //   wait [frames]        let frames pass (1 when not given)
 //   show [path]          list the active objects (under path) with their texts and values
@@ -75,6 +76,22 @@ public static class Program
 		if (command == "key")
 		{
 			Input.Press((KeyCode)Enum.Parse(typeof(KeyCode), parts[1], true));
+			EngineHost.RunFrame();
+			return;
+		}
+		if (command == "drag")
+		{
+			string[] d = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+			GameObject from = EngineHost.Find(d[1]), to = d.Length > 2 ? EngineHost.Find(d[2]) : null;
+			if (from == null || to == null)
+			{
+				Console.WriteLine("not shown: " + (from == null ? d[1] : d.Length > 2 ? d[2] : ""));
+				return;
+			}
+			// The mouse goes down on the one, moves and comes up over the other.
+			Input.mousePosition = to.transform.position + new Vector3(d.Length > 3 ? float.Parse(d[3], System.Globalization.CultureInfo.InvariantCulture) : 0f, 0f, 0f);
+			try { EventSystem.Drag(from, to); }
+			catch (Exception e) { Debug.LogException(e); }
 			EngineHost.RunFrame();
 			return;
 		}

@@ -101,9 +101,11 @@ public static partial class Scenes
 			ui.prefabUiEditor = Child<UIVideoEditor>(prefabs, "UIVideoEditor").gameObject;
 		}
 		UIVideoEditor editor = ui.prefabUiEditor.GetComponent<UIVideoEditor>();
-		VideoEditManager timeline = editor.editor = Child<VideoEditManager>(editor.gameObject, "timeline");
+		// The timeline takes the clips dropped on it (its slot), in the order of their drop points.
+		VideoEditManager timeline = editor.editor = Child<RectTransform>(editor.gameObject, "timeline").gameObject.AddComponent<VideoEditManager>();
+		timeline.gameObject.AddComponent<Slot>().videoManager = timeline;
 		timeline.clipWidth = 100f;
-		timeline.separator = new GameObject("separator");
+		timeline.separator = new GameObject("Separator");
 		timeline.separator.transform.SetParent(timeline.transform, false);
 		timeline.render_points = Child<Text>(editor.gameObject, "renderPoints");
 		timeline.render_points_bar = Child<Image>(editor.gameObject, "renderPointsBar");
@@ -335,6 +337,7 @@ public static partial class Scenes
 	{
 		ClipMaker clip = Child<RectTransform>(parent, name).gameObject.AddComponent<ClipMaker>();
 		clip.gameObject.AddComponent<DragHandler>();
+		clip.gameObject.AddComponent<CanvasGroup>();
 		clip.labels_in = VideoRows<Image>(Child<RectTransform>(clip.gameObject, "in").gameObject, "label", 3);
 		clip.labels_out = VideoRows<Image>(Child<RectTransform>(clip.gameObject, "out").gameObject, "label", 3);
 		clip.skillImageColor = VideoRows<Image>(clip.gameObject, "skillColor", 2);

@@ -224,6 +224,48 @@ namespace Tests
 			Assert.Equal(VideoMaker.EState.Editing, video.status);
 		}
 
+		// J14: editing orders the clips: each clip dragged onto the timeline takes the place of its
+		// drop point (one clip's width a place), one dropped off the timeline goes back to the
+		// recorded clips.
+		[Fact]
+		public void TheEditorOrdersTheClipsByTheirDropPoints()
+		{
+			Engine engine = ToHouse().GetEngine();
+			VideoMaker video = NewVideo(engine);
+			video.NextStep();
+			video.CreateVideo(1f, 1, 1, 1, 1);
+			video.NextStep();
+			video.NextStep();
+			List<long> owned = new List<long>();
+			for (int i = 0; i < 2; i++)
+			{
+				DAO.Action_card card = CardsDAO.getRandomOwnedCard(CardsDAO.CardSection.MidVideo, engine.savegameData.Id, video.channelType, 1, owned);
+				owned.Add(card.Id);
+				video.addClip(new VideoMaker.ClipData(card, null, 0, true, 1, 1));
+			}
+			// As the computer's monitor opens it.
+			engine.currentWorkingVideoMaker = video;
+			UIVideoEditor editor = Object.Instantiate(UIController.instance.prefabUiEditor).GetComponent<UIVideoEditor>();
+			editor.transform.SetParent(UIController.instance.transform, false);
+			editor.gameObject.SetActive(true);
+			editor.CustomFillData();
+			ClipMaker[] clips = editor.clipsContainer.GetComponentsInChildren<ClipMaker>();
+			string timeline = PathOf(editor.editor.transform);
+			TestWorld.Play("wait", "drag " + PathOf(clips[0].transform) + " " + timeline, "drag " + PathOf(clips[1].transform) + " " + timeline + " 0");
+			Assert.True(Order(editor.editor).SequenceEqual(new[] { clips[1], clips[0] }));
+			TestWorld.Play("drag " + PathOf(clips[1].transform) + " " + timeline + " 150");
+			Assert.True(Order(editor.editor).SequenceEqual(new[] { clips[0], clips[1] }));
+			TestWorld.Play("drag " + PathOf(clips[0].transform) + " " + PathOf(editor.clipsContainer));
+			Assert.Same(editor.clipsContainer, clips[0].transform.parent);
+			Assert.Equal(1, editor.editor.GetClipCount());
+		}
+
+		// The clips on the timeline, in order.
+		static ClipMaker[] Order(VideoEditManager timeline)
+		{
+			return timeline.transform.Cast<Transform>().Select(t => t.GetComponent<ClipMaker>()).Where(c => c != null).ToArray();
+		}
+
 		// J15: the recording mini-game (the puzzle) plays its rounds from clicks on its tiles and
 		// ends with the boards solved as its score.
 		[Fact]

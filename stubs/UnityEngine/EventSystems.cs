@@ -57,6 +57,28 @@ namespace UnityEngine.EventSystems
 			return go != null && go.activeInHierarchy && go.transform is RectTransform;
 		}
 
+		// Stand-in for the player's drag and drop, as the engine's input module does it: the
+		// nearest object up from "from" that can be dragged gets OnBeginDrag and OnDrag, the
+		// nearest one up from "to" that takes drops gets OnDrop, then the dragged one OnEndDrag;
+		// the pointer is at the mouse, over "to".
+		public static void Drag(GameObject from, GameObject to)
+		{
+			Transform dragged = from.transform;
+			while (dragged != null && dragged.GetComponents<IBeginDragHandler>().Length == 0) dragged = dragged.parent;
+			if (dragged == null || !from.activeInHierarchy) return;
+			PointerEventData data = new PointerEventData(current) { button = PointerEventData.InputButton.Left, pointerPress = dragged.gameObject, pointerEnter = to, position = Input.mousePosition };
+			foreach (IBeginDragHandler h in dragged.GetComponents<IBeginDragHandler>()) h.OnBeginDrag(data);
+			foreach (IDragHandler h in dragged.GetComponents<IDragHandler>()) h.OnDrag(data);
+			for (Transform t = to.transform; t != null; t = t.parent)
+			{
+				IDropHandler[] drops = t.GetComponents<IDropHandler>();
+				if (drops.Length == 0) continue;
+				foreach (IDropHandler h in drops) h.OnDrop(data);
+				break;
+			}
+			foreach (IEndDragHandler h in dragged.GetComponents<IEndDragHandler>()) h.OnEndDrag(data);
+		}
+
 		// Stand-in for the player's click on a UI object, as the engine's input module does it:
 		// unless a canvas group above lets rays through, the click goes to the nearest object up
 		// from the target that handles clicks, which is selected and gets OnPointerClick.
