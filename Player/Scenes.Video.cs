@@ -1,7 +1,9 @@
 // Scene data of the video-making screens, as the interface holds them: the planning screen
 // (popups[VideoPlanning]), the recording mini-game and the card game (screens the interface holds
 // beside its popups), the editor that the computer's monitor copies (UIController.prefabUiEditor),
-// the result, comments and details screens, the promotion screens and the strike popup. A screen
+// the result, comments and details screens, the promotion screens and the strike popup, the
+// experience sparks and level-up notice and popup, the game's top bar and video cards, and the
+// channel screen. A screen
 // the interface already made is completed; one it lacks is made here, hidden. The fill gives every
 // other field its object; set here is what it cannot guess: the editor's timeline (which holds only
 // its clips and the separator), the templates the code copies, the rows it walks and the buttons'
