@@ -76,10 +76,12 @@ namespace UnityEngine.SceneManagement
 		}
 
 		// Destroys the scene's root objects.
+		// One scene is loaded at a time here, and the engine does not unload the last loaded scene:
+		// its objects stay until the next load replaces them.
 		public static bool UnloadScene(string sceneName)
 		{
-			foreach (GameObject root in EngineHost.RootObjects().Where(o => o.scene.name == sceneName).ToArray()) root.DestroyNow();
-			return true;
+			if (sceneName == active.name) Debug.LogError("Unloading the last loaded scene " + sceneName + " is not supported.");
+			return false;
 		}
 	}
 }
