@@ -81,6 +81,7 @@ public static partial class Scenes
 		food.trContent = Child<VerticalLayoutGroup>(food.gameObject, "content").transform;
 		food.origianlBoxItem = Child<UIFreezerItemBox>(food.trContent.gameObject, "food");
 		food.origianlBoxItem.btn = Button(food.origianlBoxItem.gameObject, "buttonEat", null);
+		food.origianlBoxItem.arrow = Many<Image>(food.origianlBoxItem.gameObject, "arrow", 3);
 		Persist(food.origianlBoxItem.btn.onClick, food.origianlBoxItem.OnEatButton);
 		food.origianlBoxItem.gameObject.SetActive(false);
 		food.shopButton = Button(food.gameObject, "buttonStore", food.OnButtonStore);

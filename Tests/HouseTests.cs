@@ -161,5 +161,77 @@ namespace Tests
 			// The month's rent and salary go (the new day may take its own spending too).
 			Assert.True(e.Money <= money - HouseData.alquiler[2] - salary + 0.01f);
 		}
+
+		// A new game moved to another house, as the house-info screen moves, with the tutorial
+		// behind it.
+		static Engine ToHouse(int number)
+		{
+			Engine e = ToHouse().GetEngine();
+			e.current_house = number;
+			Game.instance.loading = true;
+			Game.currentEngine = e;
+			Loader.LoadRoom();
+			Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "habitacio_marc_house" + number && Game.instance.loaded && !UILoading.instance.IsShowing(), 1000), "never moved");
+			Engine.Get().tutorial.istutorialActive = false;
+			return Engine.Get();
+		}
+
+		// Clicks the fridge, picks eat and waits for the food screen.
+		static PlayerStateManager OrderEat()
+		{
+			TestWorld.Play("click freezer");
+			Assert.Equal("Fridge", TestWorld.TextOf("/UISpawner/circularMenu/labelTitle"));
+			TestWorld.Play("click " + Menu);
+			PlayerStateManager p = Game.instance.player[0];
+			Assert.True(EngineHost.RunUntil(() => p.currentStateEnum == EPlayerStates.PS_UseFreezer, 300), "never reached the fridge");
+			return p;
+		}
+
+		static long Owned(FoodData.TYPE type) { return FoodDAO.GetOwned(type).Quantity; }
+
+		[Fact]
+		public void J9_EatingASandwichFromTheFridgeUsesOneUpFillsHungerAndEndsIdle()
+		{
+			Engine e = ToHouse(1);
+			FoodDAO.AddPurchaseFood(FoodDAO.GetFood(FoodData.TYPE.SANDWICH), 2);
+			e.youtuber.hunger = 30f;
+			PlayerStateManager p = OrderEat();
+			// Water (free), coffee (none) and sandwich (two).
+			Assert.Equal("2/10", TestWorld.TextOf("num#3"));
+			TestWorld.Play("click buttonEat#3");
+			Assert.Equal(1, Owned(FoodData.TYPE.SANDWICH));
+			Assert.True(EngineHost.RunUntil(() => p.root_animator_player.GetCurrentAnimatorStateInfo(0).IsName("anim_nevera_eat_idle"), 100), "never ate at the fridge");
+			Assert.True(EngineHost.RunUntil(() => p.currentStateEnum == EPlayerStates.PS_Idle && p.currentOrder == OrderActions.EOrderActions.OA_None, 600), "never done eating");
+			// Forty for the sandwich, less what the minutes at the fridge used.
+			Assert.InRange(e.youtuber.hunger, 68f, 70f);
+			Assert.True(p.root_animator_player.GetCurrentAnimatorStateInfo(0).IsTag("idle"));
+		}
+
+		[Fact]
+		public void J9_AFoodNoLongerOwnedCannotBeEatenAndClosingTheScreenEndsTheVisit()
+		{
+			Engine e = ToHouse(1);
+			e.youtuber.hunger = 30f;
+			PlayerStateManager p = OrderEat();
+			Assert.Equal("0/10", TestWorld.TextOf("num#3"));
+			TestWorld.Play("click buttonEat#3", "wait 150");
+			Assert.True(e.youtuber.hunger <= 30f);
+			Assert.Equal(0, Owned(FoodData.TYPE.SANDWICH));
+			TestWorld.Play("click Food/buttonClose#1");
+			Assert.True(EngineHost.RunUntil(() => p.currentStateEnum == EPlayerStates.PS_Idle && p.currentOrder == OrderActions.EOrderActions.OA_None, 300), "never left the fridge");
+		}
+
+		[Fact]
+		public void J9_InTheFirstHouseTheFridgeFeedsWithoutAScreenAndTheCharacterGoesBackToIdle()
+		{
+			Engine e = ToHouse().GetEngine();
+			e.tutorial.istutorialActive = false;
+			e.youtuber.hunger = 20f;
+			TestWorld.Play("click freezer", "click " + Menu);
+			PlayerStateManager p = Game.instance.player[0];
+			Assert.True(EngineHost.RunUntil(() => p.root_animator_player.GetCurrentAnimatorStateInfo(0).IsName("anim_nevera_eat_idle"), 600), "never reached the fridge");
+			Assert.True(EngineHost.RunUntil(() => p.currentOrder == OrderActions.EOrderActions.OA_None && p.currentStateEnum == EPlayerStates.PS_Idle, 900), "never done eating");
+			Assert.True(e.youtuber.hunger > 99f);
+		}
 	}
 }

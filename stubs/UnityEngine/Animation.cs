@@ -1,12 +1,15 @@
-// Stand-in for the UnityEngine engine (not available here): the Animator. There is no controller
-// asset here, so the Animator keeps its parameters and a current state per layer: Play sets the
-// state; a trigger moves to the state of the trigger's name (the controllers name their states
-// after the triggers that lead to them); a state's tag is its name; the entry state is "idle".
-// No transition takes time. A state plays the controller's clip of its name when there is one
-// (the start may give an animator a controller with clips): it lasts the clip's length (else one
-// second) and the clip's animation events call their functions on the object's scripts when the
-// state's time passes them, as in the engine. A state a trigger led to plays once and then goes
-// back to the entry state.
+// Stand-in for the UnityEngine engine (not available here): the Animator. It keeps its parameters
+// and a current state per layer: Play sets the state. A controller (the asset the start makes)
+// may hold states, each with its tag, and transitions: a state's own and the ones from any state,
+// taken after Update when all their conditions (triggers, which they use up, or bools) are set, or
+// at the end of the state's clip when they have none; the first state is the entry state, and a
+// state with no such transition loops. A trigger that no transition of the controller names moves
+// to the state of the trigger's name (the controllers name their states after the triggers that
+// lead to them), whose tag is its name; that state plays once and then goes back to the entry
+// state ("idle" with no controller states). No transition takes time. A state plays the
+// controller's clip of its name when there is one: it lasts the clip's length (else one second)
+// and the clip's animation events call their functions on the object's scripts when the state's
+// time passes them, as in the engine.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -19,6 +22,22 @@ namespace UnityEngine
 	public class RuntimeAnimatorController : Object
 	{
 		public AnimationClip[] animationClips = new AnimationClip[0];
+		public AnimatorState[] states = new AnimatorState[0];
+		public AnimatorStateTransition[] anyStateTransitions = new AnimatorStateTransition[0];
+	}
+
+	// A controller's state and the transitions that leave it.
+	public class AnimatorState
+	{
+		public string name, tag;
+		public AnimatorStateTransition[] transitions = new AnimatorStateTransition[0];
+	}
+
+	// Taken when every parameter named in conditions is set; with none, at the end of the state.
+	public class AnimatorStateTransition
+	{
+		public string destinationState;
+		public string[] conditions = new string[0];
 	}
 	public class Avatar : Object { }
 
@@ -42,7 +61,7 @@ namespace UnityEngine
 
 	public struct AnimatorStateInfo
 	{
-		internal string name;
+		internal string name, tag;
 		internal float startTime, speed, offset, length;
 		internal AnimationClip clip;
 		// A state played by its path ("Base Layer.Cloth.idle") is also known by its last name.
@@ -50,7 +69,7 @@ namespace UnityEngine
 		public int fullPathHash { get { return Animator.StringToHash(name); } }
 		public int shortNameHash { get { return Animator.StringToHash(shortName); } }
 		public bool IsName(string n) { return n == name || n == shortName || name.EndsWith("." + n) || n.EndsWith("." + shortName); }
-		public bool IsTag(string tag) { return tag == shortName; }
+		public bool IsTag(string tag) { return tag == (this.tag ?? shortName); }
 		public float normalizedTime { get { return offset + (Time.time - startTime) * speed / length; } }
 	}
 
@@ -68,6 +87,7 @@ namespace UnityEngine
 		readonly Dictionary<int, AnimatorStateInfo> states = new Dictionary<int, AnimatorStateInfo>();
 		readonly Dictionary<int, string> names = new Dictionary<int, string>();
 		readonly HashSet<int> playOnce = new HashSet<int>();
+		readonly HashSet<string> triggers = new HashSet<string>();
 		// How many of the current clip's events each layer has fired.
 		readonly Dictionary<int, int> fired = new Dictionary<int, int>();
 
@@ -97,14 +117,45 @@ namespace UnityEngine
 			string shortName = stateName.Substring(stateName.LastIndexOf('.') + 1);
 			AnimationClip clip = runtimeAnimatorController?.animationClips.FirstOrDefault(c => c != null && (c.name == stateName || c.name == shortName));
 			float length = clip != null && clip.length > 0f ? clip.length : 1f;
-			states[layer] = new AnimatorStateInfo { name = stateName, speed = speed, startTime = Time.time, offset = normalizedTime, length = length, clip = clip };
+			AnimatorState state = StateOf(stateName);
+			states[layer] = new AnimatorStateInfo { name = stateName, tag = state?.tag, speed = speed, startTime = Time.time, offset = normalizedTime, length = length, clip = clip };
 			fired[layer] = clip == null ? 0 : clip.events.Count(e => e.time < normalizedTime * length);
 			playOnce.Remove(layer);
 		}
 
-		// Called by the frame loop after Update: fires the events the states' time has passed.
+		AnimatorState[] controllerStates { get { return runtimeAnimatorController?.states ?? new AnimatorState[0]; } }
+		string entryState { get { return controllerStates.Length > 0 ? controllerStates[0].name : "idle"; } }
+		AnimatorState StateOf(string stateName)
+		{
+			string shortName = stateName.Substring(stateName.LastIndexOf('.') + 1);
+			return controllerStates.FirstOrDefault(s => s.name == stateName || s.name == shortName);
+		}
+		bool Named(string trigger)
+		{
+			return runtimeAnimatorController != null && runtimeAnimatorController.anyStateTransitions.Concat(controllerStates.SelectMany(s => s.transitions)).Any(t => t.conditions.Contains(trigger));
+		}
+
+		// The first transition of the base layer's state (those from any state first) that can be
+		// taken now.
+		void Transit()
+		{
+			if (controllerStates.Length == 0) return;
+			AnimatorStateInfo current = GetCurrentAnimatorStateInfo(0);
+			AnimatorState state = StateOf(current.name);
+			foreach (AnimatorStateTransition t in runtimeAnimatorController.anyStateTransitions.Concat(state?.transitions ?? new AnimatorStateTransition[0]))
+			{
+				if (t.conditions.Length == 0 ? current.normalizedTime < 1f : !t.conditions.All(GetBool)) continue;
+				foreach (string c in t.conditions) if (triggers.Contains(c)) parameters[c] = false;
+				Play(t.destinationState, 0, 0f);
+				return;
+			}
+		}
+
+		// Called by the frame loop after Update: takes the controller's transitions, then fires
+		// the events the states' time has passed.
 		internal void FireEvents()
 		{
+			Transit();
 			foreach (int layer in states.Keys.ToArray())
 			{
 				AnimatorStateInfo s = states[layer];
@@ -126,7 +177,7 @@ namespace UnityEngine
 
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
 		{
-			if (!states.TryGetValue(layerIndex, out AnimatorStateInfo s) || (playOnce.Contains(layerIndex) && s.normalizedTime >= 1f)) { Play("idle", layerIndex, 0f); s = states[layerIndex]; }
+			if (!states.TryGetValue(layerIndex, out AnimatorStateInfo s) || (playOnce.Contains(layerIndex) && s.normalizedTime >= 1f)) { Play(entryState, layerIndex, 0f); s = states[layerIndex]; }
 			return s;
 		}
 		public bool IsInTransition(int layerIndex) { return false; }
@@ -137,8 +188,14 @@ namespace UnityEngine
 		}
 		public AnimatorClipInfo[] GetNextAnimatorClipInfo(int layerIndex) { return new AnimatorClipInfo[0]; }
 
-		// The transition a trigger starts happens at once, which uses the trigger up.
-		public void SetTrigger(string name) { Play(name, 0, 0f); playOnce.Add(0); parameters[name] = false; }
+		// A trigger of the controller's transitions waits for them; any other moves at once to the
+		// state of its name, which uses it up.
+		public void SetTrigger(string name)
+		{
+			triggers.Add(name);
+			if (Named(name)) { parameters[name] = true; return; }
+			Play(name, 0, 0f); playOnce.Add(0); parameters[name] = false;
+		}
 		public void ResetTrigger(string name) { parameters[name] = false; }
 		public void SetBool(string name, bool value) { parameters[name] = value; }
 		public bool GetBool(string name) { return parameters.TryGetValue(name, out object v) && v is bool b && b; }

@@ -247,6 +247,7 @@ namespace UnityEngine
 				foreach (MonoBehaviour b in LiveBehaviours()) if (b.started && !b.destroyed && b.isActiveAndEnabled) b.CallByName("Update");
 				foreach (GameObject o in objects.ToArray().Where(o => !o.destroyed && o.activeInHierarchy))
 					foreach (NavMeshAgent agent in o.GetComponents<NavMeshAgent>()) if (agent.enabled) agent.Walk(Time.deltaTime);
+				Physics.Step(AllObjects());
 				// Coroutines run on while their object is active, even with the script disabled.
 				foreach (MonoBehaviour b in objects.ToArray().Where(o => !o.destroyed).SelectMany(o => o.components.OfType<MonoBehaviour>().ToArray()))
 				{

@@ -34,6 +34,12 @@ namespace UnityEngine
 			return go;
 		}
 
+		// Stand-in: keeps another asset the start makes (an animator controller) at a resource path.
+		public static void AddAsset(string path, Object asset)
+		{
+			prefabs[path] = asset;
+		}
+
 		// A resource is named without its extension, as in the engine: "locales/locales" finds
 		// Assets/Resources/locales/locales.txt or the file of that name with no extension.
 		static string Find(string path)
