@@ -233,5 +233,29 @@ namespace Tests
 			Assert.True(EngineHost.RunUntil(() => p.currentOrder == OrderActions.EOrderActions.OA_None && p.currentStateEnum == EPlayerStates.PS_Idle, 900), "never done eating");
 			Assert.True(e.youtuber.hunger > 99f);
 		}
+		[Fact]
+		public void J10_GoingUpTheStairsShowsTheUpperFloorAndComingDownHidesIt()
+		{
+			ToHouse(4);
+			PlayerStateManager p = Game.instance.player[0];
+			Renderer upper = GameObject.Find("floorUpper").GetComponentInChildren<Renderer>();
+			Assert.False(upper.enabled);
+			TestWorld.Play("click stairs");
+			Assert.Equal("Go upstairs", TestWorld.TextOf("/UISpawner/circularMenu/itemTemplate(Clone)/textFilter"));
+			TestWorld.Play("click " + Menu);
+			// Leaving the stairs' top trigger puts the character, and the view, on the upper floor.
+			Assert.True(EngineHost.RunUntil(() => Game.instance.currentActiveFloor == 1, 600), "never went up");
+			Assert.Equal(1, p.currentFloor);
+			Assert.True(EngineHost.RunUntil(() => p.currentStateEnum == EPlayerStates.PS_Idle && p.transform.position.y > 2.9f, 300), "never reached the landing");
+			Assert.True(upper.enabled);
+			Assert.True(GameObject.Find("floorUpper").GetComponent<Collider>().enabled);
+
+			TestWorld.Play("click stairs");
+			Assert.Equal("Go downstairs", TestWorld.TextOf("/UISpawner/circularMenu/itemTemplate(Clone)/textFilter"));
+			TestWorld.Play("click " + Menu);
+			Assert.True(EngineHost.RunUntil(() => p.currentFloor == 0 && Game.instance.currentActiveFloor == 0, 600), "never came down");
+			EngineHost.RunFrames(2);
+			Assert.False(upper.enabled);
+		}
 	}
 }
