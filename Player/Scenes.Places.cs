@@ -73,6 +73,7 @@ public static partial class Scenes
 		guard.name = "segurata";
 		guard.AddComponent<AI_Segurata>();
 		fair.segurata = guard.GetComponent<PlayerStateManager>();
+		ArcadeMachine(new Vector3(-5f, 0f, 4f));
 	}
 
 	static Transform[] Spots(GameObject parent, string name, int count, Vector3 first)

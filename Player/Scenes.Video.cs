@@ -43,6 +43,7 @@ public static partial class Scenes
 		puzzle.tilePrefab = Button(puzzle.gameObject, "tile", null, "");
 		puzzle.tilePrefab.gameObject.SetActive(false);
 		mini.miniGames = new System.Collections.Generic.List<MiniGameAbstract> { puzzle };
+		MiniGames(canvas, mini);
 
 		UIVideoCardsGame cards = Child<UIVideoCardsGame>(canvas, "UIVideoCardsGame");
 		cards.gameObject.SetActive(false);

@@ -244,6 +244,7 @@ namespace UnityEngine
 				foreach (MonoBehaviour b in LiveBehaviours())
 					if (!b.started && !b.destroyed && b.isActiveAndEnabled) { b.started = true; b.CallByName("Start"); }
 				foreach (MonoBehaviour b in LiveBehaviours()) if (b.started && !b.destroyed && b.isActiveAndEnabled) b.CallByName("FixedUpdate");
+				Physics2D.Simulate(Time.deltaTime);
 				foreach (MonoBehaviour b in LiveBehaviours()) if (b.started && !b.destroyed && b.isActiveAndEnabled) b.CallByName("Update");
 				foreach (GameObject o in objects.ToArray().Where(o => !o.destroyed && o.activeInHierarchy))
 					foreach (NavMeshAgent agent in o.GetComponents<NavMeshAgent>()) if (agent.enabled) agent.Walk(Time.deltaTime);

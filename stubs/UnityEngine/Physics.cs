@@ -28,17 +28,6 @@ namespace UnityEngine
 	public class SphereCollider : Collider { }
 	public class CapsuleCollider : Collider { }
 
-	public class Collider2D : Behaviour
-	{
-	}
-	public class Rigidbody2D : Component
-	{
-		public Vector2 velocity;
-		public bool isKinematic;
-		public void AddForce(Vector2 force) { velocity += force; }
-	}
-	public class Collision2D { }
-
 	public struct RaycastHit
 	{
 		public Collider collider { get; internal set; }

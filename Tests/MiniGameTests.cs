@@ -1,0 +1,158 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+namespace Tests
+{
+	// J15: the mini-games, in the house entered as the program enters it, started as the game
+	// starts them (the recording screen's copy, the controller's copy for the arcade machine) and
+	// played with the keys and the mouse that they read.
+	public class MiniGameTests
+	{
+		static Game ToHouse()
+		{
+			TestWorld.ToMainMenu();
+			TestWorld.ClearSaves();
+			TestWorld.Play("click buttonNew", "wait 100", "click /UICCMain/uiEditor/buttonNext", "click trait2",
+				"click /UICCMain/uiPersonality/buttonNext", "click /UICCMain/uiChannels/buttonNext",
+				"type inputText Ana", "type inputChannelName Ana Tube", "click /UICCMain/uiName/buttonNext");
+			Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "habitacio_marc_house0", 1000), "the house never came");
+			Assert.True(EngineHost.RunUntil(() => Game.instance.loaded && !UILoading.instance.IsShowing(), 1000), "the house never loaded");
+			// The tutorial's popups stay out of the way.
+			UIController.instance.HideActiveScreen();
+			return Game.instance;
+		}
+
+		// A copy of one of the arcade controller's games, shown as the arcade machine shows it.
+		static T Show<T>() where T : MiniGameAbstract
+		{
+			MiniGameController controller = Object.FindObjectOfType<MiniGameController>();
+			T game = Object.Instantiate(controller.miniGames.OfType<T>().First().gameObject).GetComponent<T>();
+			MiniGameController.ShowMiniGame(game);
+			return game;
+		}
+
+		static string PathOf(Transform t)
+		{
+			return t.parent == null ? "/" + t.name : PathOf(t.parent) + "/" + t.name;
+		}
+
+		static int score;
+
+		static void Scored(int points) { score = points; }
+
+		[Fact]
+		public void FlappyScoresAPointForEachGapPassedWithSpaceAndEndsWhenTheBirdFalls()
+		{
+			ToHouse();
+			UIVideoMiniGame mini = UIController.instance.GetComponentInChildren<UIVideoMiniGame>(true);
+			mini.miniGames = new System.Collections.Generic.List<MiniGameAbstract> { mini.transform.Find("flappy").GetComponent<MiniGameFlappy>() };
+			mini.gameObject.SetActive(true);
+			TestWorld.Play("click " + PathOf(mini.startGameTelon.transform) + "/buttonStart");
+			MiniGameAbstract game = UIVideoMiniGame.GetActualGame();
+			TestWorld.Play("click " + PathOf(game.transform) + "/countdown/buttonStart");
+			Transform bird = game.transform.Find("bird");
+			Rigidbody2D body = bird.GetComponent<Rigidbody2D>();
+			Assert.True(EngineHost.RunUntil(() => !body.isKinematic, 200), "the countdown never ended");
+			// Space when the bird is below the next gap and falling (a press lifts it from the next
+			// frame on).
+			bool pressed = false;
+			for (int frame = 0; frame < 300; frame++)
+			{
+				FlappyPipe next = Object.FindObjectsOfType<FlappyPipe>().Where(p => p.transform.localPosition.x > -0.2f).OrderBy(p => p.transform.localPosition.x).FirstOrDefault();
+				float gap = next != null ? next.transform.localPosition.y : 0f;
+				pressed = !pressed && bird.localPosition.y < gap - 0.1f && body.velocity.y < 0f;
+				TestWorld.Play(pressed ? "key Space" : "wait");
+			}
+			Assert.False(mini.endGameTelon.activeSelf);
+			Assert.True(int.Parse(game.GetPoints()) >= 5, "points " + game.GetPoints());
+			// Without Space the bird falls onto a pipe or the ground: the game is over.
+			Assert.True(EngineHost.RunUntil(() => mini.endGameTelon.activeSelf, 100), "the bird never fell");
+			Assert.True(body.isKinematic);
+			TestWorld.Play("click " + PathOf(mini.endGameTelon.transform) + "/buttonContinue");
+			Assert.False(mini.gameObject.activeSelf);
+		}
+
+		[Fact]
+		public void FallingScoresTheItemsCaughtWithTheMouseAndAFourthMissEndsTheRound()
+		{
+			ToHouse();
+			MiniGameFalling game = Show<MiniGameFalling>();
+			Transform catcher = game.transform.Find("catcher"), items = game.transform.Find("items");
+			Assert.True(EngineHost.RunUntil(() => items.Cast<Transform>().Any(t => t.gameObject.activeSelf), 200), "nothing fell");
+			// The mouse moves the catcher under the lowest item, a quarter of the screen for 1.2.
+			for (int frame = 0; frame < 300; frame++)
+			{
+				Transform lowest = items.Cast<Transform>().Where(t => t.gameObject.activeSelf).OrderBy(t => t.localPosition.y).FirstOrDefault();
+				if (lowest != null) Input.mousePosition += new Vector3((lowest.localPosition.x - catcher.localPosition.x) * Screen.width / 4f / 1.2f, 0f, 0f);
+				EngineHost.RunFrame();
+			}
+			Assert.Equal(1f, game.GetRound());
+			Assert.True(int.Parse(game.GetPoints()) >= 5, "points " + game.GetPoints());
+			Assert.Equal(0, game.GetFails());
+			// Left where it is, the catcher misses: the fourth miss starts the next round early.
+			Input.mousePosition = new Vector3(0f, 0f, 0f);
+			Assert.True(EngineHost.RunUntil(() => game.GetRound() == 2f, 300), "the round went on");
+			Assert.True(game.GetTimeLeft() > 10f);
+			MiniGameController.CloseCurrentMinigame();
+		}
+
+		[Fact]
+		public void InvadersScoreTheEnemiesShotAndFourHitsOnTheShipEndTheRound()
+		{
+			ToHouse();
+			MiniGameInvaders game = Show<MiniGameInvaders>();
+			Assert.True(EngineHost.RunUntil(() => game.GetComponentsInChildren<MiniGameInvadersEnemy>().Length == 18, 200), "no wave came");
+			// Space as often as the gun fires, while the rows sweep over the ship, until the fourth
+			// hit on the ship ends the round.
+			string points = "0";
+			int fails = 0;
+			float timeLeft = 0f;
+			for (int frame = 0; frame < 1200 && game.GetRound() == 1f; frame++)
+			{
+				points = game.GetPoints();
+				fails = game.GetFails();
+				timeLeft = game.GetTimeLeft();
+				TestWorld.Play(frame % 12 == 0 ? "key Space" : "wait");
+			}
+			Assert.Equal(2f, game.GetRound());
+			Assert.True(float.Parse(points) >= 30f, "points " + points);
+			// The round ended long before its time, with the ship hit (the hit that ended it
+			// counts in the round that is over).
+			Assert.InRange(fails, 1, MiniGameInvaders.MAX_HITS - 1);
+			Assert.True(timeLeft > 10f);
+			MiniGameController.CloseCurrentMinigame();
+		}
+
+		[Fact]
+		public void TheArcadeMachinesMenuPlaysAMiniGameToItsEndAndGivesItsScore()
+		{
+			Game house = ToHouse();
+			// The machine as a fair holds it, among the objects that the game found at the load.
+			Scenes.ArcadeMachine(new Vector3(-2f, 0f, 0f));
+			house.tObjects.AddRange(Object.FindObjectsOfType<TObject>().Where(t => !house.tObjects.Contains(t)));
+			EngineHost.RunFrames(2);
+			PlayerStateManager player = house.player[0];
+			TestWorld.Play("click arcade", "click /UISpawner/circularMenu/itemTemplate(Clone)/btn");
+			Assert.Equal(OrderActions.EOrderActions.OA_Recreativa, player.currentOrder);
+			Assert.True(EngineHost.RunUntil(() => MiniGameController.currentMiniGame != null, 600), "no mini-game came");
+			Assert.Equal(EPlayerStates.PS_Recreativa, player.currentStateEnum);
+			MiniGameAbstract game = MiniGameController.currentMiniGame;
+			Assert.Equal(60f, game.TOTAL_TIME);
+			Assert.False(house.cameras.mainCamera.GetComponent<MousePick>().enabled);
+			score = -1;
+			PlayerStateManager.event_MinigameCompleteWithScore += Scored;
+			try
+			{
+				// Played with no input, the game ends by its own rules and gives back the house.
+				Assert.True(EngineHost.RunUntil(() => MiniGameController.currentMiniGame == null, 8000), "the mini-game never ended");
+			}
+			finally { PlayerStateManager.event_MinigameCompleteWithScore -= Scored; }
+			Assert.Equal(0, score);
+			Assert.True(game == null);
+			Assert.True(house.cameras.mainCamera.GetComponent<MousePick>().enabled);
+			Assert.True(EngineHost.RunUntil(() => player.currentStateEnum != EPlayerStates.PS_Recreativa, 100));
+		}
+	}
+}
