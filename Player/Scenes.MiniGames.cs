@@ -85,6 +85,7 @@ public static partial class Scenes
 	{
 		TConsole pad = Furniture<TConsole>("arcadePad", position + Vector3.right);
 		pad.platform = GamingPlatformDAO.GamingPlatform.ConsoleB3G5;
+		EngineHost.LeaveEmpty(pad, "associatedTelevision");
 		pad.gameObject.AddComponent<ConsolePlay>().mando = Point(pad.gameObject, "mando");
 		return Furniture<TRecreativa>("arcade", position);
 	}
