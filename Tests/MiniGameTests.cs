@@ -154,5 +154,26 @@ namespace Tests
 			Assert.True(house.cameras.mainCamera.GetComponent<MousePick>().enabled);
 			Assert.True(EngineHost.RunUntil(() => player.currentStateEnum != EPlayerStates.PS_Recreativa, 100));
 		}
+
+		// The views curve of a published video (VideoMaker updates it each tick of the video's
+		// age and keeps it as text in the video's row).
+		[Fact]
+		public void TheJumpingSharkCurveRisesToItsDayThenFallsAndGoesOnTheSameAfterASave()
+		{
+			// 25 at the start, 5 more a day until day 15, then 3 less a day.
+			JumpingSharkGrafData views = JumpingSharkGrafData.PredefinedCurves[2].clone();
+			for (int day = 0; day < 10; day++) views.Update(1f);
+			Assert.Equal(75f, views.current_value, 3);
+			JumpingSharkGrafData saved = JumpingSharkGrafData.Parse(views.ToString());
+			for (int day = 0; day < 10; day++)
+			{
+				views.Update(1f);
+				saved.Update(1f);
+			}
+			// 100 at most, reached on day 15, then five days down.
+			Assert.Equal(85f, views.current_value, 3);
+			Assert.Equal(views.current_value, saved.current_value);
+			Assert.Equal(25f, JumpingSharkGrafData.PredefinedCurves[2].current_value);
+		}
 	}
 }
