@@ -11,6 +11,9 @@ namespace UnityEngine
 {
 	public class Collider2D : Behaviour
 	{
+		internal static readonly List<Collider2D> all = new List<Collider2D>();
+		public Collider2D() { all.Add(this); }
+
 		public bool isTrigger;
 		public Vector2 offset;
 		internal virtual Vector2 extent { get { return Vector2.zero; } }
@@ -39,6 +42,9 @@ namespace UnityEngine
 
 	public class Rigidbody2D : Component
 	{
+		internal static readonly List<Rigidbody2D> all = new List<Rigidbody2D>();
+		public Rigidbody2D() { all.Add(this); }
+
 		public Vector2 velocity;
 		public bool isKinematic;
 		public float gravityScale = 1f;
@@ -69,9 +75,10 @@ namespace UnityEngine
 
 		internal static void Simulate(float dt)
 		{
-			List<GameObject> live = EngineHost.AllObjects().Where(o => o.activeInHierarchy).ToList();
-			foreach (Rigidbody2D b in live.SelectMany(o => o.GetComponents<Rigidbody2D>()).ToArray()) b.Step(dt);
-			Collider2D[] colliders = live.SelectMany(o => o.GetComponents<Collider2D>()).Where(c => c.enabled).ToArray();
+			Rigidbody2D.all.RemoveAll(b => b.destroyed);
+			Collider2D.all.RemoveAll(c => c.destroyed);
+			foreach (Rigidbody2D b in Rigidbody2D.all.Where(b => b.gameObject.activeInHierarchy).ToArray()) b.Step(dt);
+			Collider2D[] colliders = Collider2D.all.Where(c => c.enabled && c.gameObject.activeInHierarchy).ToArray();
 			touching.RemoveWhere(p => p.Item1.destroyed || p.Item2.destroyed || !colliders.Contains(p.Item1) || !colliders.Contains(p.Item2));
 			for (int i = 0; i < colliders.Length; i++)
 				for (int j = i + 1; j < colliders.Length; j++)
