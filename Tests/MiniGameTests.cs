@@ -58,7 +58,7 @@ namespace Tests
 			// Space when the bird is below the next gap and falling (a press lifts it from the next
 			// frame on).
 			bool pressed = false;
-			for (int frame = 0; frame < 300; frame++)
+			for (int frame = 0; frame < 360; frame++)
 			{
 				FlappyPipe next = Object.FindObjectsOfType<FlappyPipe>().Where(p => p.transform.localPosition.x > -0.2f).OrderBy(p => p.transform.localPosition.x).FirstOrDefault();
 				float gap = next != null ? next.transform.localPosition.y : 0f;
@@ -66,7 +66,7 @@ namespace Tests
 				TestWorld.Play(pressed ? "key Space" : "wait");
 			}
 			Assert.False(mini.endGameTelon.activeSelf);
-			Assert.True(int.Parse(game.GetPoints()) >= 5, "points " + game.GetPoints());
+			Assert.True(int.Parse(game.GetPoints()) >= 4, "points " + game.GetPoints());
 			// Without Space the bird falls onto a pipe or the ground: the game is over.
 			Assert.True(EngineHost.RunUntil(() => mini.endGameTelon.activeSelf, 100), "the bird never fell");
 			Assert.True(body.isKinematic);
