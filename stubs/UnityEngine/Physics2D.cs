@@ -15,13 +15,12 @@ namespace UnityEngine
 		public Collider2D() { all.Add(this); }
 
 		public bool isTrigger;
-		public Vector2 offset;
 		internal virtual Vector2 extent { get { return Vector2.zero; } }
 		internal Rigidbody2D body { get { return GetComponentInParent<Rigidbody2D>(); } }
 
 		internal bool Overlaps(Collider2D other)
 		{
-			Vector2 a = (Vector2)transform.position + offset, b = (Vector2)other.transform.position + other.offset;
+			Vector2 a = transform.position, b = other.transform.position;
 			Vector3 sa = transform.lossyScale, sb = other.transform.lossyScale;
 			return Mathf.Abs(a.x - b.x) * 2f < Mathf.Abs(extent.x * sa.x) + Mathf.Abs(other.extent.x * sb.x)
 				&& Mathf.Abs(a.y - b.y) * 2f < Mathf.Abs(extent.y * sa.y) + Mathf.Abs(other.extent.y * sb.y);
@@ -47,7 +46,6 @@ namespace UnityEngine
 
 		public Vector2 velocity;
 		public bool isKinematic;
-		public float gravityScale = 1f;
 		Vector2 force;
 
 		// A force acts for one fixed step of the engine.
@@ -55,21 +53,17 @@ namespace UnityEngine
 
 		internal void Step(float dt)
 		{
-			if (!isKinematic) velocity += Physics2D.gravity * gravityScale * dt + force * Time.fixedDeltaTime;
+			if (!isKinematic) velocity += Physics2D.gravity * dt + force * Time.fixedDeltaTime;
 			force = Vector2.zero;
 			transform.position += (Vector3)(velocity * dt);
 		}
 	}
 
-	public class Collision2D
-	{
-		public Collider2D collider { get; internal set; }
-		public GameObject gameObject { get { return collider.gameObject; } }
-	}
+	public class Collision2D { }
 
 	public static class Physics2D
 	{
-		public static Vector2 gravity = new Vector2(0f, -9.81f);
+		internal static readonly Vector2 gravity = new Vector2(0f, -9.81f);
 
 		static readonly HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
 
@@ -95,8 +89,8 @@ namespace UnityEngine
 					}
 					else if ((ba != null && !ba.isKinematic) || (bb != null && !bb.isKinematic))
 					{
-						Send(a, "OnCollisionEnter2D", new Collision2D { collider = b });
-						Send(b, "OnCollisionEnter2D", new Collision2D { collider = a });
+						Send(a, "OnCollisionEnter2D", new Collision2D());
+						Send(b, "OnCollisionEnter2D", new Collision2D());
 					}
 				}
 		}
