@@ -7,6 +7,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 using EPopup = UIController.EPopup;
 
@@ -75,6 +76,81 @@ public static partial class Scenes
 		story.cambios = story.cajas.Select(c => Child<Text>(c, "change")).ToArray();
 		story.hovers = story.cajas.Select(c => Child<Text>(c, "hover")).ToArray();
 		story.gameObject.SetActive(false);
+		Phone(ui, game);
+	}
+
+	// The phone: the widget in the corner of the game (its apps' buttons open the phone's screen
+	// on their tab), the phone's new post with its send and cancel buttons, the rows its tabs copy
+	// (with their buttons), the friends picker of an event's invite slot, and the selfie camera
+	// with its buttons (it shows only while the camera is on).
+	static void Phone(UIController ui, UIGame game)
+	{
+		UIGameBoxMobile widget = Child<UIGameBoxMobile>(game.gameObject, "goMobile");
+		game.goMobile = widget.gameObject;
+		widget.content = Child<Image>(widget.gameObject, "content").gameObject;
+		widget.buttonSocial = Button(widget.content, "buttonSocial", widget.OpenNetworkButton);
+		widget.buttonFriends = Button(widget.content, "buttonFriends", widget.OpenFriendsButton);
+		widget.buttonAgenda = Button(widget.content, "buttonAgenda", widget.OpenAgendaButton);
+		widget.buttonSelfie = Button(widget.content, "buttonSelfie", widget.OpenSelfieButton);
+		widget.buttonNews = Button(widget.content, "buttonNews", widget.OpenNewsButton);
+
+		UIMobileDevice mobile = (UIMobileDevice)ui.popups[(int)EPopup.Mobile];
+		mobile.wallnewMessageContainer = Child<Image>(mobile.wallScreen, "newMessage").gameObject;
+		mobile.newWallText = Child<Text>(mobile.wallnewMessageContainer, "newWallText");
+		mobile.newWallimage = Child<Image>(mobile.wallnewMessageContainer, "newWallimage");
+		mobile.sendWall = Button(mobile.wallnewMessageContainer, "buttonSend", mobile.ButtonSendNewMessageWall);
+		mobile.cancelWall = Button(mobile.wallnewMessageContainer, "buttonCancel", mobile.ButtonCancelMessageWall);
+		UIMobileWallBox post = mobile.wallRowPrefab.GetComponent<UIMobileWallBox>();
+		Persist(Button(post.gameObject, "buttonProfile", null).onClick, post.ButtonOpenProfile);
+
+		UIMobileFriendBox friend = mobile.friendRowPrefab.GetComponent<UIMobileFriendBox>();
+		friend.chatButton = Button(friend.gameObject, "buttonChat", null).gameObject;
+		Persist(friend.chatButton.GetComponent<Button>().onClick, friend.OnButtonChatPressed);
+		friend.profileButton = Button(friend.gameObject, "buttonProfile", null).gameObject;
+		Persist(friend.profileButton.GetComponent<Button>().onClick, friend.ButtonViewPerfil);
+		friend.inviteButton = Button(friend.gameObject, "buttonInvite", null).gameObject;
+		Persist(friend.inviteButton.GetComponent<Button>().onClick, friend.OnButtonInvitePressed);
+		friend.relationImages = Slots<Image>(friend.gameObject, "relation", 8);
+
+		// An agenda row: its details (an event's pay button, attend and not-attend toggles and
+		// invite slots; an exam's marks) open from its detail button.
+		UIMobileAgendaBox row = mobile.agendaRowPrefab.GetComponent<UIMobileAgendaBox>();
+		row.detailButton = Button(row.gameObject, "buttonDetail", null);
+		Persist(row.detailButton.onClick, row.toggleDetail);
+		row.eventDetails = Child<Image>(row.gameObject, "eventDetails").gameObject;
+		row.buyButton = Button(row.eventDetails, "buttonBuy", null);
+		Persist(row.buyButton.onClick, row.toggleAssistEvent);
+		row.eventAssistToggle = Child<Toggle>(row.eventDetails, "toggleAssist");
+		UnityEventTools.AddPersistentListener(row.eventAssistToggle.onValueChanged, on => row.toggleAssistEvent());
+		row.eventNotAssistToggle = Child<Toggle>(row.eventDetails, "toggleNotAssist");
+		row.friend1Button = Button(row.eventDetails, "buttonFriend0", null);
+		row.friend2Button = Button(row.eventDetails, "buttonFriend1", null);
+		row.friend3Button = Button(row.eventDetails, "buttonFriend2", null);
+		Button[] slots = { row.friend1Button, row.friend2Button, row.friend3Button };
+		for (int i = 0; i < 3; i++)
+		{
+			int slot = i;
+			Persist(slots[i].onClick, () => row.buttonFriendClicked(slot));
+		}
+		row.avatarFriend = slots.Select(s => Child<Image>(s.gameObject, "avatar")).ToList();
+		row.plusFriends = slots.Select(s => Child<Text>(s.gameObject, "plus")).ToList();
+		row.hoverRelations = Slots<Text>(row.eventDetails, "hoverRelation", 3);
+		row.relationIcons = EventSprites(8);
+		row.examDetails = Child<Image>(row.gameObject, "examDetails").gameObject;
+
+		UIMobileEventFriends picker = mobile.eventFriendsScreen = Child<UIMobileEventFriends>(mobile.gameObject, "eventFriends");
+		picker.friendsParent = Child<VerticalLayoutGroup>(picker.gameObject, "content").transform;
+		picker.prefabFriends = mobile.friendRowPrefab;
+		picker.textNoFriends = Child<Text>(picker.gameObject, "textNoFriends").gameObject;
+		Button(picker.gameObject, "buttonClose", picker.OnCloseFriends);
+		picker.gameObject.SetActive(false);
+
+		UISelfieScreen selfie = (UISelfieScreen)ui.popups[(int)EPopup.Selfie];
+		Camera camera = Child<Camera>(ui.gameObject, "selfieCam");
+		mobile.selfieCam = camera.gameObject.AddComponent<SelfieCamera>();
+		Button(camera.gameObject, "buttonPhoto", selfie.OnTakePhoto);
+		Button(camera.gameObject, "buttonCancel", selfie.OnCancel);
+		camera.gameObject.SetActive(false);
 	}
 
 	// A coming event's box: its title, conditions, cost, dress code and three invite slots.

@@ -154,7 +154,7 @@ public class Events
 
         // Picks one of Name_num_literals localized names; the int Range upper bound is exclusive,
         // so with 3 the suffix is 1, 2 or 3.
-        string eventName = LocaleManager.getLiteral(eventToCreate.Name_literal + "_" + UnityEngine.Random.Range(1, eventToCreate.Name_num_literals + 1));
+        string eventName = LocaleManager.getLiteral(eventToCreate.Name_literal + "_" + UnityEngine.Random.Range(1, (int)eventToCreate.Name_num_literals + 1));
 
         // Persist first so newEvent.Id exists for the agenda row below.
         Event newEvent = EventDAO.CreateEvent(eventToCreate, day, "x_x_x",eventName);
