@@ -31,6 +31,13 @@ namespace Tests
 			return done();
 		}
 
+		// The agenda's rows, in the order shown.
+		static UIMobileAgendaBox[] Rows()
+		{
+			Transform rows = ((UIMobileDevice)UIController.instance.popups[(int)UIController.EPopup.Mobile]).agendaContainer;
+			return rows.Cast<Transform>().Where(r => r.gameObject.activeSelf).Select(r => r.GetComponent<UIMobileAgendaBox>()).ToArray();
+		}
+
 		static bool Shown(string path)
 		{
 			return EngineHost.Find(path) != null;
@@ -68,6 +75,44 @@ namespace Tests
 			engine.notifications.addMessage(SystemNotifications.NotificationType.News, "news item", null, 0f);
 			TestWorld.Play("click /CommonClon/UI/Mobile/buttonNotifications");
 			Assert.Equal("news item", TestWorld.TextOf("/CommonClon/UI/Mobile/notifications/content/notificationRow(Clone)/title"));
+		}
+
+		// J30: an invitation in the agenda, opened and paid for, with a friend invited through its
+		// slot, starts on its day and, out of the door, its place loads with the friend; one the
+		// player says no to stays unpaid and is dropped when its day passes.
+		[Fact]
+		public void J30_AnInvitationAcceptedInTheAgendaLoadsItsPlaceWithTheFriendAndOneDeclinedIsDropped()
+		{
+			Engine engine = ToHouse();
+			DAO.Friend_data friend = FriendData.GetAll().First(f => f.Relation > 0);
+			DAO.Event yacht = engine.events.createEventInBD(EventDAO.GetEventData(7), engine.current_day + 0.02f);
+			DAO.Event other = engine.events.createEventInBD(EventDAO.GetEventData(7), engine.current_day + 0.01f);
+			float money = engine.Money;
+			TestWorld.Play("wait 15", "click buttonAgenda");
+			Assert.Equal(new[] { "Party on a yacht", "Party on a yacht", "Exam" }, Rows().Select(r => r.message.text));
+			TestWorld.Play("click buttonDetail#1", "click toggleNotAssist", "click buttonDetail#1");
+			Assert.Equal(0, new DAO.Event(other.Id).Payed);
+
+			TestWorld.Play("click buttonDetail#2", "click buttonBuy");
+			Assert.Equal(1, new DAO.Event(yacht.Id).Payed);
+			Assert.Equal(money - yacht.Cost, engine.Money);
+			Assert.Equal("You are going", Rows()[1].second_line_message.text);
+			TestWorld.Play("click buttonFriend0");
+			Assert.True(Shown("/CommonClon/UI/Mobile/eventFriends"));
+			int row = FriendData.FindEqualOrBetterThan(FriendData.EFriendRelation.Unknown).FindIndex(f => f.Youtuber == friend.Youtuber);
+			TestWorld.Play("click buttonInvite#" + (row + 1));
+			Assert.Equal(friend.Youtuber + "_x_x", new DAO.Event(yacht.Id).Friends_ids);
+			Assert.False(Shown("/CommonClon/UI/Mobile/eventFriends"));
+			UIController.instance.HideScreen(UIController.EPopup.Mobile);
+
+			Assert.True(Until(() => engine.events.GetEvent((int)other.Id) == null, 600), "the declined invitation was kept");
+			PlayerStateManager player = Game.instance.player[0];
+			Assert.True(Until(() => player.IsOrderEnqueued(OrderActions.EOrderActions.OA_GoParty), 600), "the party never started");
+			// Out of the door, as the order to go to the party leaves it.
+			player.currentOrderQueue = new OrderQueue(OrderActions.EOrderActions.OA_GoParty, player, Game.instance.tObjects.Find(o => o is TDoor), YoutuberController.YoutuberAction.EventParty);
+			Game.instance.OnPlayerExitDoor(engine.youtuber);
+			Assert.True(Until(() => SceneManager.GetActiveScene().name == "barco" && Game.instance.loaded, 2000), "the yacht never loaded");
+			Assert.Contains(Game.instance.friends, f => f.youtuberID == friend.Youtuber);
 		}
 	}
 }
