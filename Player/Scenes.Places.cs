@@ -19,7 +19,18 @@ public static partial class Scenes
 		else if (name == "barco") Root<Barco>("Place");
 		else Root<Photocall>("Place");
 		Root<ItemsAssigner>("ItemsAssigner");
-		Root<CameraControllers>("Cameras");
+		// The main camera picks the clicked guests and things, as in the house; the circular menus
+		// open on their canvas.
+		CameraControllers cameras = Root<CameraControllers>("Cameras");
+		cameras.mainCamera = Child<Camera>(cameras.gameObject, "mainCamera");
+		cameras.mainCamera.gameObject.tag = "MainCamera";
+		cameras.mainCamera.gameObject.AddComponent<MousePick>();
+		cameras.mainCamera.transform.position = new Vector3(0f, 5f, -6f);
+		cameras.mainCamera.gameObject.AddComponent<CameraMove>().target = new GameObject("cameraTarget").transform;
+		UISpawner spawner = Root<Canvas>("UISpawner").gameObject.AddComponent<UISpawner>();
+		spawner.originalCircularPanel = Child<UICircularMenu>(spawner.gameObject, "circularMenu").gameObject;
+		spawner.uiBoxRelacioStatus = Child<UIBoxRelacioStatus>(spawner.gameObject, "uiBoxRelacioStatus");
+		spawner.uiBoxRelacioStatus.gameObject.SetActive(false);
 		Root<GenerateYoutubers>("GenerateYoutubers");
 		ActionPositions positions = Root<ActionPositions>("ActionPositions");
 		positions.trDoorEntrance = Spot(positions.gameObject, "trDoorEntrance", new Vector3(0f, 0f, -6f));
@@ -38,8 +49,19 @@ public static partial class Scenes
 			guest.transform.position = new Vector3(i * 1.5f - 4f, 0f, 1f);
 			guest.sellsStuff = i == 0;
 		}
+		// The photocall: the spot where the guests pose for the cameras, and the way out of it.
+		if (name.StartsWith("Photocall"))
+		{
+			TPoseFor pose = Furniture<TPoseFor>("photocall", new Vector3(0f, 0f, 3f));
+			pose.theCollider = pose.GetComponent<Collider>();
+			pose.sound = Child<PlayerSoundManager>(pose.gameObject, "sound");
+			// No guard keeps this photocall.
+			EngineHost.LeaveEmpty(pose, "associatedSecurity");
+			Furniture<TEventExiter>("exit", new Vector3(4f, 0f, 0f));
+		}
 		if (name == "cinema")
 		{
+			((Cine)Object.FindObjectOfType<Place>()).texVideo = new MovieTexture();
 			for (int i = 0; i < 8; i++)
 			{
 				TMovieSeat seat = Root<TMovieSeat>("seat" + i);

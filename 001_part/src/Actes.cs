@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -11,4 +12,18 @@ public class Actes : PlaceEvent
 	// gaming platform id or a game id, the other one -1. Static so they outlive the scene changes.
 	public static int consoleToPresent = -1;
 	public static int indexGameToPresentInGames = -1;
+
+	// The invited friends come along; the presentation goes on for the event's time.
+	public override IEnumerator cSetup()
+	{
+		yield return StartCoroutine(base.cSetup());
+		Game.instance.isParty = false;
+		Game.instance.isPartyOutside = true;
+		for (int i = 0; Game.instance.GetEngine().youtuber.currentFriendsParty != null && i < Game.instance.GetEngine().youtuber.currentFriendsParty.Length; i++)
+		{
+			DAO.Youtuber f = YoutuberDAO.GetYoutuber((int)Game.instance.GetEngine().youtuber.currentFriendsParty[i].Youtuber);
+			yield return StartCoroutine(Game.instance.SpawnPlayer(f, typeof(AI_Party), dresscode, dresscode_color));
+			people.Add(f);
+		}
+	}
 }
