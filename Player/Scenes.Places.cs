@@ -8,7 +8,7 @@ public static partial class Scenes
 {
 	// Each place runs its event with its own Place. The player comes in at the main spawn; the
 	// guests stand at the other spawns (one of them sells things), on the dance floor and at the
-	// bar; the cinema has its seats in a row. The door's entrance is where arriving friends appear.
+	// bar; the cinema has its rows of seats. The door's entrance is where arriving friends appear.
 	static void EventPlace(string name)
 	{
 		if (name == "cinema") Root<Cine>("Place");
@@ -62,11 +62,9 @@ public static partial class Scenes
 		if (name == "cinema")
 		{
 			((Cine)Object.FindObjectOfType<Place>()).texVideo = new MovieTexture();
-			for (int i = 0; i < 8; i++)
+			for (int i = 0; i < 40; i++)
 			{
-				TMovieSeat seat = Root<TMovieSeat>("seat" + i);
-				seat.transform.position = new Vector3(i - 4f, 0f, 2f);
-				seat.trStart = Spot(seat.gameObject, "trStart", new Vector3(0f, 0f, -0.5f));
+				Furniture<TMovieSeat>("seat" + i, new Vector3(i % 10 - 5f, 0f, 2f + i / 10)).trStart.localPosition = new Vector3(0f, 0f, -0.5f);
 			}
 		}
 		Root<CommonClon>("CommonClon");
