@@ -19,7 +19,7 @@ public static partial class Scenes
 		cameras.mainCamera.gameObject.AddComponent<MousePick>();
 		cameras.mainCamera.transform.position = new Vector3(0f, 5f, -6f);
 		cameras.mainCamera.gameObject.AddComponent<CameraMove>().target = new GameObject("cameraTarget").transform;
-		Root<GenerateYoutubers>("GenerateYoutubers");
+		GenerateYoutubers photos = Root<GenerateYoutubers>("GenerateYoutubers");
 		ActionPositions positions = Root<ActionPositions>("ActionPositions");
 		positions.trDoorEntrance = Point(positions.gameObject, "trDoorEntrance");
 		positions.trDoorEntrance.position = new Vector3(0f, 0f, -5f);
@@ -51,6 +51,8 @@ public static partial class Scenes
 			game.prefabTechnician = Character("prefabTechnician");
 			game.prefabArrow = Character("prefabArrow");
 		}
+		// The portraits' model: the character the photo generator copies and dresses for each one.
+		photos.player = game.prefabPlayer;
 		// The cover generator that new games of the market are drawn with (its camera, title and
 		// the background and console pictures).
 		if (Resources.Load("Prefabs/GameCaratulaGenerator") == null)

@@ -961,6 +961,7 @@ public class Narrativa {
             oldMe = new YoutuberController();
             oldMe.name = Engine.Get().youtuber.name;
             oldMe.avatar = Game.instance.GetNewAvatarFromDresscodes(Engine.Get().youtuber.avatar, 1, 2);
+            oldMe.Init(oldMe.name, oldMe.avatar, Engine.Get().youtuber.perks);
             oldMe.avatar.SetPiece(PieceData.Type.glasses, 1);
             oldMe.avatar.SetPiece(PieceData.Type.neck, 0);
             oldMe.avatar.SetPiece(PieceData.Type.hat, 0);

@@ -101,6 +101,9 @@ public class PlayerWalkingState : BasePlayerState
 
 		if (arrived)
 		{
+			// The player's walk to a point of the floor is the opening lesson's character move.
+			if (manager.currentOrderQueue.order == EOrderActions.OA_WalkTo && manager == Game.instance.GetSelectedPlayerStateManager())
+				Engine.Get().tutorial.CompleteObjective(TutorialState.EObjective.MuevePersonaje);
 			manager.ChangeState(EPlayerStates.PS_Idle);
 			return;
 		}

@@ -23,8 +23,13 @@ namespace UnityEngine
 
 		// A key pressed and released within the next frame: down, held and up in that frame.
 		public static void Press(KeyCode key) { keys.Add(key); }
-		// A mouse button (0 left, 1 right, 2 middle) clicked within the next frame.
-		public static void Click(int button) { buttons.Add(button); }
+		// A mouse button (0 left, 1 right, 2 middle) clicked within the next frame; pressed over a
+		// world object it takes the selection off the UI object selected before, as the input module does.
+		public static void Click(int button)
+		{
+			buttons.Add(button);
+			if (pointedAt != null && !(pointedAt.transform is RectTransform)) EventSystems.EventSystem.current.SetSelectedGameObject(null);
+		}
 		public static void Scroll(float delta) { mouseScrollDelta = new Vector2(0f, delta); }
 		// Mouse movement for the next frame, as the "Mouse X"/"Mouse Y" axes read it.
 		public static void Move(float x, float y) { axisX = x; axisY = y; }
