@@ -63,6 +63,7 @@ public static partial class Scenes
 
 		// The mini story asks, then shows what the answer changed: up to four results.
 		UIGenericPopupMiniHistoria story = ui.popMiniHistoria = Child<UIGenericPopupMiniHistoria>(ui.popHomo.transform.parent.gameObject, "popMiniHistoria");
+		story.animator = PopupAnimator(story.gameObject);
 		story.panelQuestion = Child<Image>(story.gameObject, "question").gameObject;
 		Button(story.panelQuestion, "buttonOk", story.OnButtonOk);
 		Button(story.panelQuestion, "buttonCancel", story.OnButtonCancel, "_button_cancel");

@@ -6,7 +6,8 @@
 // (UILifeObjectives: a tab each, rows of title, progress, check, details and claim buttons) and
 // the mission details it opens (UIMissionHover, UIController's missionBrief). The fill gives
 // every other field its object. Also the exam's mark popup (UIGenericPopupMarkExam) with its
-// envelope and close button.
+// envelope and close button, and the notices' popups: the animators of the one- and two-button
+// popups and the market's offer popups (one button, and accept or decline with the price).
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -14,6 +15,18 @@ public static partial class Scenes
 {
 	static void Goals(UIController ui, GameObject canvas, GameObject prefabs)
 	{
+		ui.popHomo.animator = PopupAnimator(ui.popHomo.gameObject);
+		ui.popBi.animator = PopupAnimator(ui.popBi.gameObject);
+		UIGenericPopupMarketHomo offer = ui.popMarketHomo = Child<UIGenericPopupMarketHomo>(canvas, "popMarketHomo");
+		offer.animator = PopupAnimator(offer.gameObject);
+		Button(offer.gameObject, "buttonOk", offer.OnButtonOk, "_button_accept");
+		offer.gameObject.SetActive(false);
+		UIGenericPopupMarketBi sale = ui.popMarketBi = Child<UIGenericPopupMarketBi>(canvas, "popMarketBi");
+		sale.animator = PopupAnimator(sale.gameObject);
+		sale.labelButtonOk = Child<Text>(Button(sale.gameObject, "buttonOk", sale.OnButtonOk).gameObject, "label");
+		Button(sale.gameObject, "buttonCancel", sale.OnButtonCancel, "_button_cancel");
+		sale.gameObject.SetActive(false);
+
 		UITutorial tutorial = ui.tutorial = Child<UITutorial>(canvas, "tutorial");
 		const int slots = 3;
 		tutorial.tooltips = new GameObject[slots];
@@ -87,5 +100,13 @@ public static partial class Scenes
 		mark.animatorEnvelope = Child<Animator>(mark.gameObject, "envelope");
 		Button(mark.gameObject, "buttonClose", mark.ButtonClose, "_button_accept");
 		mark.gameObject.SetActive(false);
+	}
+
+	// A popup plays its "in" and "out" clips, whose ends call it back: the end of "out" hides it.
+	static Animator PopupAnimator(GameObject popup)
+	{
+		Animator animator = popup.AddComponent<Animator>();
+		animator.runtimeAnimatorController = new RuntimeAnimatorController { animationClips = new[] { Clip("in", "OnAnimationInEnded"), Clip("out", "OnAnimationOutEnded") } };
+		return animator;
 	}
 }

@@ -1,3 +1,4 @@
+using UnityEngine;
 using Xunit;
 
 namespace Tests
@@ -113,6 +114,55 @@ namespace Tests
 			Assert.True(tutorial.IsCompleted<TutorialStateEstudiar>());
 			tutorial.CompleteObjective(TutorialState.EObjective.MuevePersonaje);
 			Assert.Null(tutorial.actualTutorial);
+		}
+	}
+
+	// The tutorial, the narrative and its mini stories, and the notices, in the house entered as
+	// the program enters it (a new game from the menu through character creation), played with
+	// the program's input lines.
+	public class GoalHouseTests
+	{
+		const string UI = "/CommonClon/UI/";
+
+		static Engine ToHouse()
+		{
+			TestWorld.ToMainMenu();
+			TestWorld.ClearSaves();
+			TestWorld.Play("click buttonNew", "wait 100", "click /UICCMain/uiEditor/buttonNext", "click trait2",
+				"click /UICCMain/uiPersonality/buttonNext", "click /UICCMain/uiChannels/buttonNext",
+				"type inputText Ana", "type inputChannelName Ana Tube", "click /UICCMain/uiName/buttonNext");
+			Assert.True(EngineHost.RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "habitacio_marc_house0", 1000), "the house never came");
+			Assert.True(EngineHost.RunUntil(() => Game.instance.loaded && !Game.instance.loading, 2000), "the house never loaded");
+			return Game.instance.GetEngine();
+		}
+
+		[Fact]
+		public void J35_TheFirstLessonIsPlayedWithTypedLinesAndTheVideoLessonFollows()
+		{
+			Engine e = ToHouse();
+			TutorialManager tutorial = e.tutorial;
+			UITutorial ui = UIController.instance.tutorial;
+			Assert.True(tutorial.IsActive<TutorialStateMove>());
+			// The old me welcomes the player by name.
+			Assert.True(EngineHost.RunUntil(() => ui.popup.activeInHierarchy, 100), "the welcome never showed");
+			Assert.Equal("Hi, Ana! I am you, some years from now. I have come back to help you become a great youtuber.", TestWorld.TextOf(UI + "tutorial/popup/text"));
+			TestWorld.Play("click " + UI + "tutorial/popup/buttonOk", "wait 20");
+			// The lesson's four objectives, in the tooltip's box.
+			Assert.True(EngineHost.RunUntil(() => ui.tooltips[0].activeInHierarchy, 100), "the lesson's tooltip never showed");
+			Assert.Equal(4, System.Linq.Enumerable.Count(ui.boxObjectsContainer[0].GetComponentsInChildren<UnityEngine.UI.Text>(), t => t.name == "objective0(Clone)"));
+
+			// The door's entries wait for their own lessons: its menu offers nothing now.
+			TestWorld.Play("click door");
+			Assert.Equal("Door", TestWorld.TextOf("/UISpawner/circularMenu/labelTitle"));
+			Assert.Null(EngineHost.Find("/UISpawner/circularMenu/itemTemplate(Clone)"));
+			TestWorld.Play("click /UISpawner/circularMenu/buttonCancel");
+
+			// Pan, rotate and zoom the camera, and walk to a point of the floor.
+			TestWorld.Play("key W", "key Q", "key Plus", "click floor");
+			Assert.True(EngineHost.RunUntil(() => tutorial.IsActive<TutorialStateVideo>(), 300), "the first lesson never ended");
+			Assert.Equal("0", e.savegameData.Tutorial);
+			Assert.True(EngineHost.RunUntil(() => ui.popup.activeInHierarchy, 100), "the video lesson never showed");
+			Assert.Equal(LocaleManager.getLiteral("tutorial_introduction_creation"), TestWorld.TextOf(UI + "tutorial/popup/text"));
 		}
 	}
 }
