@@ -101,6 +101,24 @@ namespace Tests
 		}
 
 		[Fact]
+		public void NewsWaitForTheTutorialsEndAndOneAtATimeWaitsToBeShown()
+		{
+			SystemNotifications news = engine.notifications;
+			SystemNotifications.NotificationType type = SystemNotifications.NotificationType.News;
+			engine.tutorial.istutorialActive = true;
+			news.addMessage(type, "dropped", null, 0);
+			Assert.Equal(0, news.GetNumMessages(type));
+			engine.tutorial.istutorialActive = false;
+			news.addMessage(type, "first", null, 0);
+			news.addMessage(type, "second", null, 0);
+			Assert.Equal(2, news.GetNumMessages(type));
+			// The first is shown for three seconds, the same meanwhile; the second never waited.
+			Assert.Equal("first", news.getMessage(type).text);
+			Assert.Equal("first", news.getMessage(type).text);
+			Assert.Empty(news.system_messages[type.ToString()]);
+		}
+
+		[Fact]
 		public void OpeningLessonsRunInOrderAndASaveThatFinishedThemKeepsTheTutorialOff()
 		{
 			TutorialManager tutorial = engine.tutorial;
@@ -144,7 +162,7 @@ namespace Tests
 			UITutorial ui = UIController.instance.tutorial;
 			Assert.True(tutorial.IsActive<TutorialStateMove>());
 			// The old me welcomes the player by name.
-			Assert.True(EngineHost.RunUntil(() => ui.popup.activeInHierarchy, 100), "the welcome never showed");
+			Assert.True(EngineHost.RunUntil(() => tutorial.actualTutorial != null && tutorial.actualTutorial.actualStep != null && ui.popup.activeInHierarchy, 100), "the welcome never showed");
 			Assert.Equal("Hi, Ana! I am you, some years from now. I have come back to help you become a great youtuber.", TestWorld.TextOf(UI + "tutorial/popup/text"));
 			TestWorld.Play("click " + UI + "tutorial/popup/buttonOk", "wait 20");
 			// The lesson's four objectives, in the tooltip's box.
@@ -163,6 +181,77 @@ namespace Tests
 			Assert.Equal("0", e.savegameData.Tutorial);
 			Assert.True(EngineHost.RunUntil(() => ui.popup.activeInHierarchy, 100), "the video lesson never showed");
 			Assert.Equal(LocaleManager.getLiteral("tutorial_introduction_creation"), TestWorld.TextOf(UI + "tutorial/popup/text"));
+		}
+
+		[Fact]
+		public void J31_TheOldMeHasAFaceOfItsOwnAndAMiniStoryIsOfferedAcceptedAndPaid()
+		{
+			Engine e = ToHouse();
+			// The old me is the player some years on: the player's name and sex, a face of its own.
+			YoutuberController oldMe = Narrativa.GetOldMeController();
+			Assert.Equal("Ana", oldMe.data.Name);
+			Assert.Equal(e.youtuber.data.Sex, oldMe.data.Sex);
+			Assert.NotEqual(Game.instance.youtubeGen.getYoutuberFileName(e.youtuber.data), Game.instance.youtubeGen.getYoutuberFileName(oldMe.data));
+			Sprite face = null;
+			UIController.instance.GetOldMeFace((s, d) => face = s);
+			Assert.True(EngineHost.RunUntil(() => face != null, 100), "the old me's face never came");
+
+			// Mini stories wait for the end of the tutorial and for the story's first commission.
+			UIGenericPopupMiniHistoria story = UIController.instance.popMiniHistoria;
+			e.miniHistorias.CheckKeyPoint(MiniHistorias.KeyPoint.PublicarVideo);
+			Assert.False(story.isVisible);
+			e.tutorial.istutorialActive = false;
+			e.miniHistorias.CheckKeyPoint(MiniHistorias.KeyPoint.PublicarVideo);
+			Assert.False(story.isVisible);
+			e.narrativa.DEBUG_CompletarPaso(Narrativa.EPaso.Casa1_Encargo);
+
+			// Publishing a video offers the story; accepting it pays and tells what it changed.
+			float money = e.Money;
+			e.miniHistorias.CheckKeyPoint(MiniHistorias.KeyPoint.PublicarVideo);
+			Assert.True(story.isVisible);
+			Assert.Equal(LocaleManager.getLiteral("minihistoria_pregunta_1"), story.pregunta.text);
+			TestWorld.Play("click " + UI + "popMiniHistoria/question/buttonOk");
+			Assert.Equal(money + 50f, e.Money);
+			Assert.True(story.panelAnswer.activeSelf);
+			Assert.Equal(LocaleManager.getLiteral("minihistoria_positive_1"), story.respuesta.text);
+			Assert.Equal(LocaleManager.formatMoneyShort(50), story.cambios[0].text);
+			TestWorld.Play("click " + UI + "popMiniHistoria/answer/buttonExit");
+			Assert.True(EngineHost.RunUntil(() => !story.gameObject.activeSelf, 60), "the story never closed");
+			// The story just told is not told again at the next video.
+			e.miniHistorias.CheckKeyPoint(MiniHistorias.KeyPoint.PublicarVideo);
+			Assert.False(story.isVisible);
+		}
+
+		[Fact]
+		public void J36_PopupsShowOneAtATimeAndAMarketOfferIsAnsweredOrLetPass()
+		{
+			ToHouse();
+			UIController ui = UIController.instance;
+			ui.ShowGenericPopupHomo("first", "one", null);
+			ui.ShowGenericPopupHomo("second", "two", null);
+			Assert.Equal("first", ui.popHomo.textTitle.text);
+			Assert.True(ui.IsPopupQueued(UIGenericPopup.EType.HOMO));
+			// Closing one shows the next.
+			TestWorld.Play("click " + UI + "popHomo/buttonOk");
+			Assert.True(ui.popHomo.isVisible);
+			Assert.Equal("second", ui.popHomo.textTitle.text);
+			Assert.False(ui.IsTherePopupOrQueue() && ui.IsPopupQueued(UIGenericPopup.EType.HOMO));
+			TestWorld.Play("click " + UI + "popHomo/buttonOk");
+			Assert.True(EngineHost.RunUntil(() => !ui.popHomo.gameObject.activeSelf, 60), "the popup never closed");
+
+			// An offer with the seller's face and the price on its accept button.
+			bool? answer = null;
+			ui.ShowGenericPopupSuperBiYoutuber("offer", "mission", "message", "$100", null, Narrativa.GetOldMeController(), ok => answer = ok);
+			Assert.True(EngineHost.RunUntil(() => ui.popMarketBi.isVisible, 100), "the offer never showed");
+			Assert.Equal("$100", TestWorld.TextOf(UI + "popMarketBi/buttonOk/label"));
+			Assert.NotNull(ui.popMarketBi.image.sprite);
+			TestWorld.Play("click " + UI + "popMarketBi/buttonOk");
+			Assert.True(answer);
+			// One let pass declines itself.
+			answer = null;
+			ui.ShowGenericPopupSuperBiYoutuber("offer", "mission", "message", "$100", null, Narrativa.GetOldMeController(), ok => answer = ok);
+			Assert.True(EngineHost.RunUntil(() => answer != null, 600), "the offer never went");
+			Assert.False(answer);
 		}
 	}
 }
