@@ -181,6 +181,7 @@ namespace Tests
 			Assert.Equal("0", e.savegameData.Tutorial);
 			Assert.True(EngineHost.RunUntil(() => ui.popup.activeInHierarchy, 100), "the video lesson never showed");
 			Assert.Equal(LocaleManager.getLiteral("tutorial_introduction_creation"), TestWorld.TextOf(UI + "tutorial/popup/text"));
+			TestWorld.Play("wait 1");
 		}
 
 		[Fact]
@@ -252,6 +253,8 @@ namespace Tests
 			ui.ShowGenericPopupSuperBiYoutuber("offer", "mission", "message", "$100", null, Narrativa.GetOldMeController(), ok => answer = ok);
 			Assert.True(EngineHost.RunUntil(() => answer != null, 600), "the offer never went");
 			Assert.False(answer);
+			// The player's hand moves after the wait, or the next house would start paused (UIRec).
+			TestWorld.Play("wait 1");
 		}
 	}
 }
