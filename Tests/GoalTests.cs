@@ -224,6 +224,32 @@ namespace Tests
 		}
 
 		[Fact]
+		public void J31_ACommissionIsAcceptedListedAndCompletedByItsVideo()
+		{
+			Engine e = ToHouse();
+			// A friend's commission: a video of a game, by a date.
+			Story story = StoryFactory.createStory(new DAO.Story_data(1));
+			story.AcceptStory();
+			Assert.Contains(story, StoryFactory.activeStories);
+			Assert.NotEqual(StoreDAO.PuchaseState.NotOwned, GamingGamesOwnedDAO.isGameOwned((int)story.data.Param1));
+			TestWorld.Play("click " + UI + "lifeObjectives/tab1");
+			Assert.NotEmpty(story.GetBrief());
+			Assert.Equal(story.GetBrief(), TestWorld.TextOf(UI + "lifeObjectives/row0/title"));
+
+			// The video it asks for, published, completes it.
+			DAO.Video video = new DAO.Video();
+			video.Id_savegame = Engine.GetSavegame();
+			video.Extra_id = story.data.Param1;
+			video.Video_type = story.data.Param2;
+			video.Status = (long)DAO.Video.ePublishStatus.published;
+			video.Publish_date = e.current_day;
+			video.Save();
+			StoryFactory.CheckStories();
+			Assert.DoesNotContain(story, StoryFactory.activeStories);
+			Assert.Equal(1, new DAO.Story(story.data.Id).Complete);
+		}
+
+		[Fact]
 		public void J36_PopupsShowOneAtATimeAndAMarketOfferIsAnsweredOrLetPass()
 		{
 			ToHouse();
