@@ -224,7 +224,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J31_ACommissionIsAcceptedListedAndCompletedByItsVideo()
+		public void J31_ACommissionIsCompletedByItsVideoAndNarrativeObjectivesFollowTheSteps()
 		{
 			Engine e = ToHouse();
 			// A friend's commission: a video of a game, by a date.
@@ -247,6 +247,17 @@ namespace Tests
 			StoryFactory.CheckStories();
 			Assert.DoesNotContain(story, StoryFactory.activeStories);
 			Assert.Equal(1, new DAO.Story(story.data.Id).Complete);
+
+			// A narrative objective is listed from its step's start to its end.
+			TestWorld.Play("click " + UI + "lifeObjectives/tab0");
+			Assert.Null(EngineHost.Find(UI + "lifeObjectives/row0"));
+			e.narrativa.DEBUG_CompletarPaso(Narrativa.EPaso.Casa1_Congreso);
+			TestWorld.Play("click " + UI + "lifeObjectives/tab0");
+			Assert.Equal(LocaleManager.getLiteral("Casa1Congreso_title"), TestWorld.TextOf(UI + "lifeObjectives/row0/title"));
+			e.narrativa.DEBUG_CompletarPaso(Narrativa.EPaso.Casa1_CongresoFin);
+			TestWorld.Play("click " + UI + "lifeObjectives/tab0");
+			Assert.Equal(LocaleManager.getLiteral("Casa1ompartirPiso_title"), TestWorld.TextOf(UI + "lifeObjectives/row0/title"));
+			Assert.Null(EngineHost.Find(UI + "lifeObjectives/row1"));
 		}
 
 		[Fact]
