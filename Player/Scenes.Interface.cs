@@ -88,22 +88,27 @@ public static partial class Scenes
 
 		UIClosetScreen closet = Screen<UIClosetScreen>(ui, canvas, EPopup.Closet);
 		closet.trContent = Child<VerticalLayoutGroup>(closet.gameObject, "content").transform;
-		UICCEditorBox piece = Child<UICCEditorBox>(prefabs, "closetItem");
-		piece.button = Button(piece.gameObject, "button", null);
+		// A piece is a button itself (the box takes its own Button when it starts).
+		UICCEditorBox piece = Button(prefabs, "closetItem", null).gameObject.AddComponent<UICCEditorBox>();
+		piece.button = piece.GetComponent<Button>();
 		Persist(piece.button.onClick, piece.OnButtonClicked);
+		// The piece's hover waits hidden until the pointer is over the piece.
+		piece.hover = Child<UIClothHover>(piece.gameObject, "hover");
+		piece.hover.gameObject.SetActive(false);
 		closet.prefabEditorBoxItem = piece.gameObject;
-		closet.sectionsButtonsSelected = new Button[6];
+		closet.sectionsButtonsSelected = new Button[7];
 		for (int i = 0; i < closet.sectionsButtonsSelected.Length; i++)
 		{
 			int section = i;
 			closet.sectionsButtonsSelected[i] = Button(closet.gameObject, "section" + i, () => closet.OnButtonSectionClicked(section));
 		}
+		// A total for each dress code and for each of the first colours (the screen counts codes 1-4
+		// of both in labels of the same index).
 		int codes = System.Enum.GetValues(typeof(ClothDAO.Dresscode)).Length - 1;
-		int colours = System.Enum.GetValues(typeof(ClothDAO.DresscodeColor)).Length - 1;
 		closet.dresscodeTotals = Many<Text>(closet.gameObject, "dresscodeTotal", codes).ToList();
 		closet.dresscodeSums = Many<Text>(closet.gameObject, "dresscodeSum", codes).ToList();
-		closet.dresscolorTotals = Many<Text>(closet.gameObject, "dresscolorTotal", colours).ToList();
-		closet.dresscolorSums = Many<Text>(closet.gameObject, "dresscolorSum", colours).ToList();
+		closet.dresscolorTotals = Many<Text>(closet.gameObject, "dresscolorTotal", codes).ToList();
+		closet.dresscolorSums = Many<Text>(closet.gameObject, "dresscolorSum", codes).ToList();
 		closet.buttonAccept = Button(closet.gameObject, "buttonAccept", closet.OnButtonAccept).gameObject;
 		closet.buttonClose = Button(closet.gameObject, "buttonClose", closet.OnButtonClose).gameObject;
 		closet.shopButton = Button(closet.gameObject, "buttonStore", closet.OnButtonStore);

@@ -252,13 +252,13 @@ public class YoutuberController
 	}
 
 	/// <summary>
-	/// Writes the live state into the row and saves it (and the avatar when the row is new).
+	/// Writes the live state into the row and saves it with the avatar (the closet's accept keeps the
+	/// outfit through it).
 	/// </summary>
 	public void Save()
 	{
 		if (data == null)
 			return;
-		bool isNew = data.Id <= 0;
 		data.Name = name;
 		data.Id_savegame = Engine.GetSavegame();
 		data.Scripting = scripting;
@@ -275,7 +275,7 @@ public class YoutuberController
 		data.Voice_type = voiceType;
 		data.Main_level = mainLevel;
 		data.Save();
-		if (isNew && avatar != null)
+		if (avatar != null)
 			AvataDataDAO.SaveAvatar(avatar, (int)data.Id);
 	}
 
