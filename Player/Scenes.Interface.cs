@@ -129,7 +129,8 @@ public static partial class Scenes
 		courses.spriteCourseIcons = Sprites(8);
 		Button(courses.gameObject, "buttonClose", courses.OnButtonClose);
 		Screen<UICourseResult>(ui, canvas, EPopup.CourseResults);
-		Screen<UIGenericPopupExam>(ui, canvas, EPopup.ExamPreview);
+		UIGenericPopupExam exam = Screen<UIGenericPopupExam>(ui, canvas, EPopup.ExamPreview);
+		Button(exam.gameObject, "buttonClose", exam.OnButtonClose);
 
 		UIWork work = Screen<UIWork>(ui, canvas, EPopup.Work);
 		work.workContainer = Child<VerticalLayoutGroup>(work.gameObject, "content").transform;

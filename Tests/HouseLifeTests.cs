@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -73,6 +74,72 @@ namespace Tests
 			TestWorld.Play("click /CommonClon/UI/Closet/content/closetItem(Clone)#2", "wait 5", "click buttonClose", "wait 5");
 			Assert.Equal(0, Torso(me).Type);
 			Assert.Equal(0, game.GetEngine().youtuber.avatar.pieces.Find(x => x.Enum_type == (int)PieceData.Type.torso).Type);
+		}
+	
+
+		// Clicks the bookshelf and picks the entry with the given text (its button, as the n-th
+		// button of that name shown).
+		static void OrderAtBookshelf(string entry)
+		{
+			TestWorld.Play("click bookshelf");
+			Assert.Equal("Bookshelf", TestWorld.TextOf("/UISpawner/circularMenu/labelTitle"));
+			System.Collections.Generic.List<GameObject> buttons = EngineHost.AllObjects().Where(o => o.name == "btn" && o.activeInHierarchy).ToList();
+			int n = buttons.FindIndex(b => b.transform.parent.Find("textFilter").GetComponent<UnityEngine.UI.Text>().text == entry);
+			Assert.True(n >= 0, entry + " is not offered");
+			TestWorld.Play("click btn#" + (n + 1));
+		}
+
+		[Fact]
+		public void J33_ABoughtCourseIsStudiedAtTheBookshelfThroughTheDays()
+		{
+			Game game = ToHouse();
+			Engine e = game.GetEngine();
+			int me = e.youtuber.GetID();
+			OrderAtBookshelf("Start a course");
+			float money = e.Money;
+			TestWorld.Play("click buttonStart", "wait");
+			PlayerStateManager p = game.player[0];
+			Assert.True(e.Money < money, "money " + money + " queue " + p.actionQueue.Count + " " + e.courses.IsCourseActive(me));
+			Assert.Equal(OrderActions.EOrderActions.OA_Course, p.currentOrder);
+			Assert.True(EngineHost.RunUntil(() => p.currentStateEnum == EPlayerStates.PS_Study, 300), "never reached the bookshelf");
+			Assert.True(EngineHost.RunUntil(() => p.youtuber.action == YoutuberController.YoutuberAction.Coursing, 300), "never started the course");
+			// Ten seconds of a three-day course.
+			EngineHost.RunFrames(300);
+			float progress = e.courses.GetActualProgress(me);
+			Assert.InRange(progress, 0.001f, 0.01f);
+			// The last moment of its days: the course ends, the character leaves the shelf and
+			// the progress is in the save.
+			DAO.Course_state state = e.courses.course_statesDAO[0];
+			state.Progress = e.courses.GetCourse((Courses.CourseType)state.Course_type).Days - 0.0001f;
+			Assert.True(EngineHost.RunUntil(() => p.currentStateEnum == EPlayerStates.PS_Idle, 300), "never left the bookshelf");
+			Assert.Equal(YoutuberController.YoutuberAction.Idle, p.youtuber.action);
+			DAO.Course_states saved = new DAO.Course_states();
+			saved.GetBySqlStatement("select * from course_state where id_savegame={0};", Engine.GetSavegame());
+			Assert.True(saved[0].Progress >= 3f);
+		}
+
+		[Fact]
+		public void J33_StudyingAtTheBookshelfCountsForTheExamAndTooLittleFailsIt()
+		{
+			Game game = ToHouse();
+			Engine e = game.GetEngine();
+			PlayerStateManager p = game.player[0];
+			OrderAtBookshelf("Study");
+			Assert.True(EngineHost.RunUntil(() => p.youtuber.action == YoutuberController.YoutuberAction.Studying, 300), "never studied");
+			// A session is two hours of the clock.
+			Assert.True(EngineHost.RunUntil(() => p.currentStateEnum == EPlayerStates.PS_Idle, 2000), "never ended the session");
+			Assert.Equal(1, ExamDAO.GetNext().Times_study_week);
+			OrderAtBookshelf("Exam info");
+			Assert.Equal("1", TestWorld.TextOf("labelWeek"));
+			TestWorld.Play("click /CommonClon/UI/ExamPreview/buttonClose");
+
+			// The exam's day, past the tutorial: the character goes out to it and comes back with
+			// a mark.
+			e.tutorial.istutorialActive = false;
+			e.current_day = (float)ExamDAO.GetNext().Day - 0.05f;
+			Assert.True(EngineHost.RunUntil(() => p.youtuber.action == YoutuberController.YoutuberAction.Exam, 3000), "never went to the exam");
+			Assert.True(EngineHost.RunUntil(() => UIController.instance.popMarkExam.gameObject.activeSelf, 4000), "no mark");
+			Assert.Equal(LocaleManager.getLiteral("_mark_fail"), UIController.instance.popMarkExam.labelMarktext.text);
 		}
 	}
 }
