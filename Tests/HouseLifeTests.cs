@@ -141,5 +141,47 @@ namespace Tests
 			Assert.True(EngineHost.RunUntil(() => UIController.instance.popMarkExam.gameObject.activeSelf, 4000), "no mark");
 			Assert.Equal(LocaleManager.getLiteral("_mark_fail"), UIController.instance.popMarkExam.labelMarktext.text);
 		}
+
+		[Fact]
+		public void J33_TwentyHoursOfStudyInAWeekAreEnough()
+		{
+			Game game = ToHouse();
+			PlayerStateManager p = game.player[0];
+			ExamDAO.GetNext().Hours_study_week = 20f;
+			OrderAtBookshelf("Study");
+			EngineHost.RunFrames(5);
+			Assert.True(UIController.instance.popRival.gameObject.activeSelf);
+			Assert.Equal(LocaleManager.getLiteral("_study_maxed_title"), UIController.instance.popRival.textTitle.text);
+			Assert.Null(p.currentOrderQueue);
+			Assert.NotEqual(EPlayerStates.PS_Study, p.currentStateEnum);
+		}
+
+		[Fact]
+		public void J9_TheArmchairSeatsTheCharacterUntilAnotherOrder()
+		{
+			Game game = ToHouse();
+			PlayerStateManager p = game.player[0];
+			TMovieSeat seat = GameObject.Find("armchair").GetComponent<TMovieSeat>();
+			TestWorld.Play("click armchair");
+			Assert.Equal("Cinema seat", TestWorld.TextOf("/UISpawner/circularMenu/labelTitle"));
+			TestWorld.Play("click " + Menu);
+			Assert.True(EngineHost.RunUntil(() => p.currentStateEnum == EPlayerStates.PS_Butaca, 300), "never sat");
+			Assert.True(seat.isBeingUsed);
+			// The bed's order gets the character up.
+			TestWorld.Play("click bed", "click " + Menu);
+			Assert.True(EngineHost.RunUntil(() => p.currentStateEnum == EPlayerStates.PS_BedUse, 600), "never got up");
+			Assert.False(seat.isBeingUsed);
+		}
+
+		[Fact]
+		public void J9_MomCleansTheHouseOneThingAfterAnother()
+		{
+			Game game = ToHouse();
+			PlayerStateManager mom = game.momReference;
+			Assert.True(EngineHost.RunUntil(() => mom.currentStateEnum == EPlayerStates.PS_Clean, 1000), "mom never cleaned");
+			TObject first = mom.currentObject;
+			Assert.IsType<TCleanable>(first);
+			Assert.True(EngineHost.RunUntil(() => mom.currentStateEnum == EPlayerStates.PS_Clean && mom.currentObject != first, 3000), "mom never cleaned another thing");
+		}
 	}
 }
