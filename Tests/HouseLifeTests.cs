@@ -53,6 +53,10 @@ namespace Tests
 			// The shirt is the second torso; its hover names it.
 			UICCEditorBox shirt = UIController.instance.popups[(int)UIController.EPopup.Closet].GetComponentsInChildren<UICCEditorBox>()[1];
 			Assert.Equal("Shirt", shirt.hover.labelName.text);
+			// The pointer over it (the scene's trigger calls the box) previews its formal code.
+			shirt.onMouseEnter();
+			Assert.Equal("1", TestWorld.TextOf("dresscodeTotal0"));
+			Assert.Equal("(+1)", TestWorld.TextOf("dresscodeSum0"));
 			TestWorld.Play("click /CommonClon/UI/Closet/content/closetItem(Clone)#2", "wait 5");
 			Assert.Equal(1, game.GetEngine().youtuber.avatar.pieces.Find(x => x.Enum_type == (int)PieceData.Type.torso).Type);
 			Assert.Equal(0, Torso(me).Type);
