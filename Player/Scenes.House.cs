@@ -65,6 +65,7 @@ public static partial class Scenes
 			generator.conRenderer = Child<MeshRenderer>(covers, "console");
 		}
 		HouseFloors(number);
+		HouseLife();
 	}
 
 	// A piece of furniture: its collider (what the mouse picks) and the point where it is used.
