@@ -62,6 +62,7 @@ public static partial class Scenes
 			generator.bgRenderer = Child<MeshRenderer>(covers, "background");
 			generator.conRenderer = Child<MeshRenderer>(covers, "console");
 		}
+		Visitors();
 	}
 
 	// A piece of furniture: its collider (what the mouse picks) and the point where it is used.

@@ -1,7 +1,8 @@
 // Stand-in for the UnityEngine engine (not available here): the Animator. There is no controller
 // asset here, so the Animator keeps its parameters and a current state per layer: Play sets the
 // state; a trigger moves to the state of the trigger's name (the controllers name their states
-// after the triggers that lead to them); a state's tag is its name; the entry state is "idle".
+// after the triggers that lead to them), or to the state the controller's transitions give it;
+// a state's tag is its name; the entry state is "idle".
 // No transition takes time. A state plays the controller's clip of its name when there is one
 // (the start may give an animator a controller with clips): it lasts the clip's length (else one
 // second) and the clip's animation events call their functions on the object's scripts when the
@@ -19,6 +20,8 @@ namespace UnityEngine
 	public class RuntimeAnimatorController : Object
 	{
 		public AnimationClip[] animationClips = new AnimationClip[0];
+		// The state a trigger leads to where the controller names it otherwise than the trigger.
+		public Dictionary<string, string> transitions = new Dictionary<string, string>();
 	}
 	public class Avatar : Object { }
 
@@ -138,7 +141,7 @@ namespace UnityEngine
 		public AnimatorClipInfo[] GetNextAnimatorClipInfo(int layerIndex) { return new AnimatorClipInfo[0]; }
 
 		// The transition a trigger starts happens at once, which uses the trigger up.
-		public void SetTrigger(string name) { Play(name, 0, 0f); playOnce.Add(0); parameters[name] = false; }
+		public void SetTrigger(string name) { Play(runtimeAnimatorController != null && runtimeAnimatorController.transitions.TryGetValue(name, out string state) ? state : name, 0, 0f); playOnce.Add(0); parameters[name] = false; }
 		public void ResetTrigger(string name) { parameters[name] = false; }
 		public void SetBool(string name, bool value) { parameters[name] = value; }
 		public bool GetBool(string name) { return parameters.TryGetValue(name, out object v) && v is bool b && b; }
