@@ -19,9 +19,9 @@ namespace UnityEngine
 
 	public class RuntimeAnimatorController : Object
 	{
-		public AnimationClip[] animationClips = new AnimationClip[0];
 		// The state a trigger leads to where the controller names it otherwise than the trigger.
 		public Dictionary<string, string> transitions = new Dictionary<string, string>();
+		public AnimationClip[] animationClips = new AnimationClip[0];
 	}
 	public class Avatar : Object { }
 

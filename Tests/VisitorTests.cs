@@ -1,0 +1,91 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+namespace Tests
+{
+	// J12, J27: the house's visitors (mom's pocket money, the lover, the technician, the archer
+	// through the window) and the relations played with a visitor, through Game and typed lines.
+	public class VisitorTests
+	{
+		const string Menu = "/UISpawner/circularMenu/itemTemplate(Clone)/btn";
+
+		static Game ToHouse()
+		{
+			TestWorld.ToMainMenu();
+			TestWorld.ClearSaves();
+			TestWorld.Play("click buttonNew", "wait 100", "click /UICCMain/uiEditor/buttonNext", "click trait2",
+				"click /UICCMain/uiPersonality/buttonNext", "click /UICCMain/uiChannels/buttonNext",
+				"type inputText Ana", "type inputChannelName Ana Tube", "click /UICCMain/uiName/buttonNext");
+			Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "habitacio_marc_house0", 1000), "the house never came");
+			Assert.True(EngineHost.RunUntil(() => Game.instance.loaded && !UILoading.instance.IsShowing(), 1000), "the house never loaded");
+			return Game.instance;
+		}
+
+		// A friend engaged and married (the wedding's raise), back home: the lover is found when
+		// the house loads and comes in once the random gap of days has passed.
+		static DAO.Friend_data LoverComes()
+		{
+			Engine e = ToHouse().GetEngine();
+			DAO.Friend_data friend = FriendData.FindFriends().Find(f => f.Relation == (long)FriendData.EFriendRelation.Friend);
+			friend.Relation = (long)FriendData.EFriendRelation.Engaged;
+			FriendData.IncreaseRelation(friend);
+			Game.instance.loading = true;
+			Game.currentEngine = e;
+			Loader.LoadRoom();
+			Assert.True(EngineHost.RunUntil(() => Game.instance.loaded && !UILoading.instance.IsShowing(), 1000), "never back home");
+			Engine.Get().current_day += 1.3f;
+			Assert.True(EngineHost.RunUntil(() => Game.instance.loverReference != null, 300), "the lover never came");
+			Assert.NotNull(Game.instance.loverReference.GetComponent<AI_Lover>());
+			Assert.Equal(friend.Youtuber, Game.instance.loverReference.youtuberID);
+			Assert.True(EngineHost.RunUntil(() => Game.instance.loverReference.currentStateEnum != EPlayerStates.PS_EnterHouse, 300), "the lover never came in");
+			return friend;
+		}
+
+		// The typed name of a character's body (what the mouse picks it by) among the shown ones.
+		static string BodyOf(PlayerStateManager character)
+		{
+			int n = 1;
+			while (EngineHost.Find("body#" + n).GetComponentInParent<PlayerStateManager>() != character) n++;
+			return "body#" + n;
+		}
+
+		[Fact]
+		public void J12_ALoverVisitsAndATalkWithHerRaisesTheRelation()
+		{
+			DAO.Friend_data friend = LoverComes();
+			float level = friend.Level, affinity = friend.Affinity;
+			TestWorld.Play("click " + BodyOf(Game.instance.loverReference));
+			Assert.Equal(Game.instance.loverReference.youtuber.name, TestWorld.TextOf("/UISpawner/circularMenu/labelTitle"));
+			Assert.Equal(LocaleManager.getLiteral("OA_Talk"), TestWorld.TextOf("/UISpawner/circularMenu/itemTemplate(Clone)/textFilter"));
+			TestWorld.Play("click " + Menu);
+			PlayerStateManager p = Game.instance.player[0];
+			Assert.True(EngineHost.RunUntil(() => p.currentStateEnum == EPlayerStates.PS_Talk, 1000), "never talked");
+			Assert.Equal(EPlayerStates.PS_Talk, Game.instance.loverReference.currentStateEnum);
+			Assert.True(EngineHost.RunUntil(() => p.currentStateEnum == EPlayerStates.PS_Idle, 300), "the talk never ended");
+			Assert.True(friend.Level > level);
+			Assert.True(friend.Affinity > affinity);
+			Assert.Equal((long)FriendData.EFriendRelation.Married, friend.Relation);
+		}
+
+		[Fact]
+		public void J27_AFlirtRefusedByALoverWithNoAffinityLeftBreaksTheMarriageAndSheLeaves()
+		{
+			DAO.Friend_data friend = LoverComes();
+			friend.Affinity = 0;
+			friend.Level = 50f;
+			// The second entry: flirt.
+			TestWorld.Play("click " + BodyOf(Game.instance.loverReference), "click btn#2");
+			PlayerStateManager lover = Game.instance.loverReference;
+			Assert.True(EngineHost.RunUntil(() => friend.Relation != (long)FriendData.EFriendRelation.Married, 1000), "never answered");
+			Assert.Equal((long)FriendData.EFriendRelation.More_than_friends, friend.Relation);
+			Assert.Equal(FriendData.GetNextLevel(friend) * 0.9f, friend.Level);
+			DAO.Friend_datas saved = new DAO.Friend_datas();
+			saved.GetBySqlStatement("select * from friend_data where youtuber={0}", (int)friend.Youtuber);
+			Assert.Equal((long)FriendData.EFriendRelation.More_than_friends, saved[0].Relation);
+			// Not married any more, she goes out through the door.
+			Assert.True(EngineHost.RunUntil(() => lover == null || lover.currentStateEnum == EPlayerStates.PS_ExitHouse, 600), "she never left");
+		}
+	}
+}
