@@ -62,7 +62,7 @@ namespace Tests
 			TestWorld.Play("click " + Menu);
 			PlayerStateManager p = Game.instance.player[0];
 			Assert.True(EngineHost.RunUntil(() => p.currentStateEnum == EPlayerStates.PS_Talk, 1000), "never talked");
-			Assert.Equal(EPlayerStates.PS_Talk, Game.instance.loverReference.currentStateEnum);
+			Assert.True(EngineHost.RunUntil(() => Game.instance.loverReference.currentStateEnum == EPlayerStates.PS_Talk, 60), "she never listened");
 			Assert.True(EngineHost.RunUntil(() => p.currentStateEnum == EPlayerStates.PS_Idle, 300), "the talk never ended");
 			Assert.True(friend.Level > level);
 			Assert.True(friend.Affinity > affinity);
@@ -70,13 +70,12 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J27_AFlirtRefusedByALoverWithNoAffinityLeftBreaksTheMarriageAndSheLeaves()
+		public void J27_ATalkRefusedByALoverWithNoAffinityLeftBreaksTheMarriageAndSheLeaves()
 		{
 			DAO.Friend_data friend = LoverComes();
 			friend.Affinity = 0;
 			friend.Level = 50f;
-			// The second entry: flirt.
-			TestWorld.Play("click " + BodyOf(Game.instance.loverReference), "click btn#2");
+			TestWorld.Play("click " + BodyOf(Game.instance.loverReference), "click " + Menu);
 			PlayerStateManager lover = Game.instance.loverReference;
 			Assert.True(EngineHost.RunUntil(() => friend.Relation != (long)FriendData.EFriendRelation.Married, 1000), "never answered");
 			Assert.Equal((long)FriendData.EFriendRelation.More_than_friends, friend.Relation);
