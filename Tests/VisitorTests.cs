@@ -70,6 +70,21 @@ namespace Tests
 		}
 
 		[Fact]
+		public void J27_AFlirtFromTheLoversMenuRunsWithHerAndRaisesTheRelation()
+		{
+			DAO.Friend_data friend = LoverComes();
+			friend.Affinity = 100;
+			float level = friend.Level;
+			// The second entry: flirt.
+			TestWorld.Play("click " + BodyOf(Game.instance.loverReference), "click btn#2");
+			PlayerStateManager p = Game.instance.player[0];
+			Assert.Equal(OrderActions.EOrderActions.OA_Flirt, p.currentOrder);
+			Assert.True(EngineHost.RunUntil(() => Game.instance.loverReference.currentStateEnum == EPlayerStates.PS_Flirt, 1000), "she never flirted back");
+			Assert.True(EngineHost.RunUntil(() => p.currentStateEnum == EPlayerStates.PS_Idle, 300), "the flirt never ended");
+			Assert.True(friend.Level > level);
+		}
+
+		[Fact]
 		public void J27_ATalkRefusedByALoverWithNoAffinityLeftBreaksTheMarriageAndSheLeaves()
 		{
 			DAO.Friend_data friend = LoverComes();

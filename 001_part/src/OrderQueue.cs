@@ -18,7 +18,7 @@ public class OrderQueue
     /// <summary>
     /// Indica si el player es un youtuber o un amigo (para aumentar la amistad del amigo)
     /// </summary>
-    public bool playerIsActive;
+    public bool playerIsActive = true;
 
     /// <summary>
     /// Indica el target tipo TObject
