@@ -62,6 +62,7 @@ public static partial class Scenes
 			generator.bgRenderer = Child<MeshRenderer>(covers, "background");
 			generator.conRenderer = Child<MeshRenderer>(covers, "console");
 		}
+		HouseFloors(number);
 		Visitors();
 	}
 

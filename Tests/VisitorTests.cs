@@ -47,8 +47,8 @@ namespace Tests
 		static string BodyOf(PlayerStateManager character)
 		{
 			int n = 1;
-			while (EngineHost.Find("body#" + n).GetComponentInParent<PlayerStateManager>() != character) n++;
-			return "body#" + n;
+			while (EngineHost.Find("Bip001#" + n).GetComponentInParent<PlayerStateManager>() != character) n++;
+			return "Bip001#" + n;
 		}
 
 		[Fact]
