@@ -43,6 +43,24 @@ namespace Tests
 			return friend;
 		}
 
+		[Fact]
+		public void J12_AfterAGoodExamMarkMomComesCongratulatesAndGivesFifty()
+		{
+			Game game = ToHouse();
+			// The next exam taken and marked 9, as the correction leaves it.
+			DAO.Exam exam = ExamDAO.GetNext();
+			exam.Done = 1;
+			exam.Mark = 9;
+			exam.Save();
+			ExamDAO.SyncLastExamDone();
+			float money = game.GetEngine().Money;
+			Assert.True(EngineHost.RunUntil(() => game.momReference.GetComponent<AI_Mom>() != null, 300), "mom never came");
+			Assert.True(EngineHost.RunUntil(() => game.player[0].currentStateEnum == EPlayerStates.PS_Congratulate, 3000), "no congratulations");
+			Assert.True(EngineHost.RunUntil(() => game.momReference.currentStateEnum == EPlayerStates.PS_ExitHouse, 3000), "mom never left");
+			Assert.Equal(money + 50f, game.GetEngine().Money);
+			Assert.Null(ExamDAO.GetLastExamDone());
+		}
+
 		// The typed name of a character's body (what the mouse picks it by) among the shown ones.
 		static string BodyOf(PlayerStateManager character)
 		{
