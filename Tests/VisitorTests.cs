@@ -61,6 +61,28 @@ namespace Tests
 			Assert.Null(ExamDAO.GetLastExamDone());
 		}
 
+		[Fact]
+		public void J12_InTheSharedFlatTheFlatmateComesInAfterTwoOrThreeDaysAndGoesAbout()
+		{
+			Engine e = ToHouse().GetEngine();
+			// Moving to the shared flat, as the house-info screen moves.
+			e.current_house = 1;
+			Game.instance.loading = true;
+			Game.currentEngine = e;
+			Loader.LoadRoom();
+			Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "habitacio_marc_house1" && Game.instance.loaded && !UILoading.instance.IsShowing(), 1000), "never moved");
+			EngineHost.RunFrames(5);
+			Assert.Null(Game.instance.companionReference);
+			Engine.Get().current_day += 3.01f;
+			Assert.True(EngineHost.RunUntil(() => Game.instance.companionReference != null, 300), "the flatmate never came");
+			PlayerStateManager flatmate = Game.instance.companionReference;
+			Assert.NotNull(flatmate.GetComponent<AI_Companion>());
+			Assert.Equal(EPlayerStates.PS_EnterHouse, flatmate.currentStateEnum);
+			Assert.Equal(Narrativa.GetYoutuberController().GetID(), flatmate.youtuberID);
+			// In, she goes about the flat on her own.
+			Assert.True(EngineHost.RunUntil(() => flatmate.currentStateEnum == EPlayerStates.PS_Walk && flatmate.currentAction == EPlayerActions.PA_Goto, 600), "she never went about");
+		}
+
 		// The typed name of a character's body (what the mouse picks it by) among the shown ones.
 		static string BodyOf(PlayerStateManager character)
 		{
