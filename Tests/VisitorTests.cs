@@ -125,6 +125,23 @@ namespace Tests
 		}
 
 		[Fact]
+		public void J27_BreakingUpFromTheLoversMenuEndsTheMarriageAndSheLeaves()
+		{
+			DAO.Friend_data friend = LoverComes();
+			PlayerStateManager lover = Game.instance.loverReference;
+			// The third entry: break up.
+			TestWorld.Play("click " + BodyOf(lover), "click btn#3");
+			Assert.Equal(OrderActions.EOrderActions.OA_BreakRel, Game.instance.player[0].currentOrder);
+			Assert.True(EngineHost.RunUntil(() => Game.instance.player[0].currentStateEnum == EPlayerStates.PS_BreakRelation, 1000), "never broke up");
+			Assert.True(EngineHost.RunUntil(() => friend.Relation != (long)FriendData.EFriendRelation.Married, 100), "still married");
+			// The break-up state takes the relation a step down for each side that reads the
+			// interaction while it lasts: more than friends, or friends.
+			EngineHost.RunFrames(5);
+			Assert.InRange(friend.Relation, (long)FriendData.EFriendRelation.Friend, (long)FriendData.EFriendRelation.More_than_friends);
+			Assert.True(EngineHost.RunUntil(() => lover == null || lover.currentStateEnum == EPlayerStates.PS_ExitHouse, 600), "she never left");
+		}
+
+		[Fact]
 		public void J27_ATalkRefusedByALoverWithNoAffinityLeftBreaksTheMarriageAndSheLeaves()
 		{
 			DAO.Friend_data friend = LoverComes();
