@@ -83,6 +83,44 @@ namespace Tests
 			Assert.True(EngineHost.RunUntil(() => flatmate.currentStateEnum == EPlayerStates.PS_Walk && flatmate.currentAction == EPlayerActions.PA_Goto, 600), "she never went about");
 		}
 
+		[Fact]
+		public void J12_ThePaidRepairsTechnicianComesInThroughTheDoorOnceAndCannotBeClicked()
+		{
+			Game game = ToHouse();
+			TComputer pc = game.tObjects.Find(o => o is TComputer) as TComputer;
+			UnexpectedIntruders visitors = game.GetEngine().unexpectedIntruders;
+			Assert.True(visitors.MakeTechnicianAppearence(pc));
+			Assert.False(visitors.MakeTechnicianAppearence(pc));
+			Assert.True(EngineHost.RunUntil(() => game.friends.Exists(f => f != null && f.isTechnician), 60), "the technician never came");
+			PlayerStateManager technician = game.friends.Find(f => f != null && f.isTechnician);
+			Assert.NotNull(technician.GetComponent<AI_Technician>());
+			Assert.Equal(EPlayerStates.PS_EnterHouse, technician.currentStateEnum);
+			Assert.True(visitors.IsThereIntruder());
+			TDoor door = game.tObjects.Find(o => o is TDoor) as TDoor;
+			Assert.True(Vector3.Distance(door.trEndPosition.position, technician.transform.position) < 1f);
+			TestWorld.Play("click " + BodyOf(technician));
+			Assert.Null(EngineHost.Find("/UISpawner/circularMenu/labelTitle"));
+		}
+
+		[Fact]
+		public void J12_TheArcherClimbsInThroughTheWindowOnce()
+		{
+			Game game = ToHouse();
+			TComputer pc = game.tObjects.Find(o => o is TComputer) as TComputer;
+			UnexpectedIntruders visitors = game.GetEngine().unexpectedIntruders;
+			Assert.True(visitors.MakeArrowAppearence(pc));
+			Assert.False(visitors.MakeArrowAppearence(pc));
+			Assert.True(EngineHost.RunUntil(() => game.friends.Exists(f => f != null && f.isArrow), 60), "the archer never came");
+			PlayerStateManager archer = game.friends.Find(f => f != null && f.isArrow);
+			Assert.NotNull(archer.GetComponent<AI_Arrow>());
+			TWindow window = game.tObjects.Find(o => o is TWindow) as TWindow;
+			Assert.Equal(EPlayerStates.PS_ArrowIn, archer.currentStateEnum);
+			Assert.True(Vector3.Distance(window.trStartOuter.position, archer.transform.position) < 0.5f);
+			// In through the window, to its inner point, until the climb's clip has played.
+			Assert.True(EngineHost.RunUntil(() => archer.currentStateEnum != EPlayerStates.PS_ArrowIn, 120), "never climbed in");
+			Assert.True(Vector3.Distance(window.trEndInner.position, archer.transform.position) < 0.05f);
+		}
+
 		// The typed name of a character's body (what the mouse picks it by) among the shown ones.
 		static string BodyOf(PlayerStateManager character)
 		{
