@@ -66,6 +66,7 @@ public static partial class Scenes
 		}
 		HouseFloors(number);
 		HouseLife();
+		Visitors();
 	}
 
 	// A piece of furniture: its collider (what the mouse picks) and the point where it is used.
