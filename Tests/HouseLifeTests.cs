@@ -23,6 +23,14 @@ namespace Tests
 			return Game.instance;
 		}
 
+		// Lets frames pass as a player waits, the hand on the mouse (the game pauses itself after a
+		// minute without movement), until done.
+		static bool WaitFor(System.Func<bool> done, int frames)
+		{
+			for (int i = 0; i < frames && !done(); i += 30) TestWorld.Play("wait 30");
+			return done();
+		}
+
 		static DAO.Avatar_piece Torso(int youtuber)
 		{
 			return AvataDataDAO.GetAvatarPieces(youtuber).Find(p => p.Enum_type == (int)PieceData.Type.torso);
@@ -131,7 +139,7 @@ namespace Tests
 			OrderAtBookshelf("Study");
 			Assert.True(EngineHost.RunUntil(() => p.youtuber.action == YoutuberController.YoutuberAction.Studying, 300), "never studied");
 			// A session is two hours of the clock.
-			Assert.True(EngineHost.RunUntil(() => p.currentStateEnum == EPlayerStates.PS_Idle, 2000), "never ended the session");
+			Assert.True(WaitFor(() => p.currentStateEnum == EPlayerStates.PS_Idle, 2000), "never ended the session");
 			Assert.Equal(1, ExamDAO.GetNext().Times_study_week);
 			OrderAtBookshelf("Exam info");
 			Assert.Equal("1", TestWorld.TextOf("labelWeek"));
@@ -141,8 +149,8 @@ namespace Tests
 			// a mark.
 			e.tutorial.istutorialActive = false;
 			e.current_day = (float)ExamDAO.GetNext().Day - 0.05f;
-			Assert.True(EngineHost.RunUntil(() => p.youtuber.action == YoutuberController.YoutuberAction.Exam, 3000), "never went to the exam");
-			Assert.True(EngineHost.RunUntil(() => UIController.instance.popMarkExam.gameObject.activeSelf, 4000), "no mark");
+			Assert.True(WaitFor(() => p.youtuber.action == YoutuberController.YoutuberAction.Exam, 3000), "never went to the exam");
+			Assert.True(WaitFor(() => UIController.instance.popMarkExam.gameObject.activeSelf, 4000), "no mark");
 			Assert.Equal(LocaleManager.getLiteral("_mark_fail"), UIController.instance.popMarkExam.labelMarktext.text);
 		}
 
@@ -185,7 +193,7 @@ namespace Tests
 			Assert.True(EngineHost.RunUntil(() => mom.currentStateEnum == EPlayerStates.PS_Clean, 1000), "mom never cleaned");
 			TObject first = mom.currentObject;
 			Assert.IsType<TCleanable>(first);
-			Assert.True(EngineHost.RunUntil(() => mom.currentStateEnum == EPlayerStates.PS_Clean && mom.currentObject != first, 3000), "mom never cleaned another thing");
+			Assert.True(WaitFor(() => mom.currentStateEnum == EPlayerStates.PS_Clean && mom.currentObject != first, 3000), "mom never cleaned another thing");
 		}
 	}
 }
