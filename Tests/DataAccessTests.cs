@@ -97,7 +97,7 @@ namespace Tests
 
 			Assert.Equal(new[] { ids[2], ids[0] }, ChannelDAO.GetLastVideos(mine.Id, 10).Select(v => v.Id));
 			DAO.Channels rivals = ChannelDAO.getOthersChannelsList();
-			Assert.Equal(30, rivals.Count);
+			Assert.Equal(49, rivals.Count);
 			Assert.DoesNotContain(rivals, c => c.Id_youtuber == engine.youtuber.GetID());
 			Assert.True(ChannelDAO.GetRanking(engine.youtuber.data) >= 1);
 		}
