@@ -74,8 +74,24 @@ public static partial class Scenes
 				State("anim_nevera_eat_out", "out", Exit("idle")),
 				State("anim_dance_light", "dance"),
 				State("anim_dance_disco", "dance"),
+				// The phone: held up to look at it, or played with; a selfie starts from it and
+				// ends with the phone in hand.
+				State("anim_mobil_in_noArm", "in", Exit("anim_mobil_idle_noArm")),
+				State("anim_mobil_idle_noArm", "mobile", On("mobile_out", "anim_mobil_out")),
+				State("anim_mobil_play_in", "in", Exit("anim_mobil_play_idle")),
+				State("anim_mobil_play_idle", "mobile", On("mobile_out", "anim_mobil_out")),
+				State("anim_mobil_out", "out", Exit("idle")),
+				State("anim_stand_selfie_in", "in", Exit("anim_stand_selfie_idle")),
+				State("anim_stand_selfie_idle", "selfie", On("selfie_out", "anim_stand_selfie_out")),
+				State("anim_stand_selfie_out", "out", Exit("anim_mobil_idle_noArm")),
+				State("anim_technician_repair", "repair", Exit("idle")),
 			},
-			anyStateTransitions = new[] { On("freezer_in", "anim_nevera_eat_in"), On("dance_light", "anim_dance_light"), On("dance_disco", "anim_dance_disco") },
+			anyStateTransitions = new[]
+			{
+				On("freezer_in", "anim_nevera_eat_in"), On("dance_light", "anim_dance_light"), On("dance_disco", "anim_dance_disco"),
+				On(new[] { "mobile_in", "!play_mobile" }, "anim_mobil_in_noArm"), On(new[] { "mobile_in", "play_mobile" }, "anim_mobil_play_in"),
+				On("selfie_in", "anim_stand_selfie_in"), On("repair", "anim_technician_repair"),
+			},
 		};
 		Resources.AddAsset("Animator/Bip Controller", controller);
 		Resources.AddAsset("Animator/Bip Controller fem", controller);
@@ -88,7 +104,12 @@ public static partial class Scenes
 
 	static AnimatorStateTransition On(string trigger, string destination)
 	{
-		return new AnimatorStateTransition { destinationState = destination, conditions = new[] { trigger } };
+		return On(new[] { trigger }, destination);
+	}
+
+	static AnimatorStateTransition On(string[] conditions, string destination)
+	{
+		return new AnimatorStateTransition { destinationState = destination, conditions = conditions };
 	}
 
 	static AnimatorStateTransition Exit(string destination)

@@ -1,7 +1,7 @@
 // Stand-in for the UnityEngine engine (not available here): the Animator. It keeps its parameters
 // and a current state per layer: Play sets the state. A controller (the asset the start makes)
 // may hold states, each with its tag, and transitions: a state's own and the ones from any state,
-// taken after Update when all their conditions (triggers, which they use up, or bools) are set, or
+// taken after Update when all their conditions (triggers, which they use up, or bools) hold, or
 // at the end of the state's clip when they have none; the first state is the entry state, and a
 // state with no such transition loops. A trigger that no transition of the controller names moves
 // to the state of the trigger's name (the controllers name their states after the triggers that
@@ -33,7 +33,8 @@ namespace UnityEngine
 		public AnimatorStateTransition[] transitions = new AnimatorStateTransition[0];
 	}
 
-	// Taken when every parameter named in conditions is set; with none, at the end of the state.
+	// Taken when every parameter named in conditions is set (a bool "!name" when it is not); with
+	// none, at the end of the state.
 	public class AnimatorStateTransition
 	{
 		public string destinationState;
@@ -144,7 +145,7 @@ namespace UnityEngine
 			AnimatorState state = StateOf(current.name);
 			foreach (AnimatorStateTransition t in runtimeAnimatorController.anyStateTransitions.Concat(state?.transitions ?? new AnimatorStateTransition[0]))
 			{
-				if (t.conditions.Length == 0 ? current.normalizedTime < 1f : !t.conditions.All(GetBool)) continue;
+				if (t.conditions.Length == 0 ? current.normalizedTime < 1f : !t.conditions.All(c => c.StartsWith("!") ? !GetBool(c.Substring(1)) : GetBool(c))) continue;
 				foreach (string c in t.conditions) if (triggers.Contains(c)) parameters[c] = false;
 				Play(t.destinationState, 0, 0f);
 				return;
