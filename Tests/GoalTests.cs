@@ -1,3 +1,4 @@
+using UnityEngine;
 using Xunit;
 
 namespace Tests
@@ -100,6 +101,24 @@ namespace Tests
 		}
 
 		[Fact]
+		public void NewsWaitForTheTutorialsEndAndOneAtATimeWaitsToBeShown()
+		{
+			SystemNotifications news = engine.notifications;
+			SystemNotifications.NotificationType type = SystemNotifications.NotificationType.News;
+			engine.tutorial.istutorialActive = true;
+			news.addMessage(type, "dropped", null, 0);
+			Assert.Equal(0, news.GetNumMessages(type));
+			engine.tutorial.istutorialActive = false;
+			news.addMessage(type, "first", null, 0);
+			news.addMessage(type, "second", null, 0);
+			Assert.Equal(2, news.GetNumMessages(type));
+			// The first is shown for three seconds, the same meanwhile; the second never waited.
+			Assert.Equal("first", news.getMessage(type).text);
+			Assert.Equal("first", news.getMessage(type).text);
+			Assert.Empty(news.system_messages[type.ToString()]);
+		}
+
+		[Fact]
 		public void OpeningLessonsRunInOrderAndASaveThatFinishedThemKeepsTheTutorialOff()
 		{
 			TutorialManager tutorial = engine.tutorial;
@@ -113,6 +132,166 @@ namespace Tests
 			Assert.True(tutorial.IsCompleted<TutorialStateEstudiar>());
 			tutorial.CompleteObjective(TutorialState.EObjective.MuevePersonaje);
 			Assert.Null(tutorial.actualTutorial);
+		}
+	}
+
+	// The tutorial, the narrative and its mini stories, and the notices, in the house entered as
+	// the program enters it (a new game from the menu through character creation), played with
+	// the program's input lines.
+	public class GoalHouseTests
+	{
+		const string UI = "/CommonClon/UI/";
+
+		static Engine ToHouse()
+		{
+			TestWorld.ToMainMenu();
+			TestWorld.ClearSaves();
+			TestWorld.Play("click buttonNew", "wait 100", "click /UICCMain/uiEditor/buttonNext", "click trait2",
+				"click /UICCMain/uiPersonality/buttonNext", "click /UICCMain/uiChannels/buttonNext",
+				"type inputText Ana", "type inputChannelName Ana Tube", "click /UICCMain/uiName/buttonNext");
+			Assert.True(EngineHost.RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "habitacio_marc_house0", 1000), "the house never came");
+			Assert.True(EngineHost.RunUntil(() => Game.instance.loaded && !Game.instance.loading, 2000), "the house never loaded");
+			return Game.instance.GetEngine();
+		}
+
+		[Fact]
+		public void J35_TheFirstLessonIsPlayedWithTypedLinesAndTheVideoLessonFollows()
+		{
+			Engine e = ToHouse();
+			TutorialManager tutorial = e.tutorial;
+			UITutorial ui = UIController.instance.tutorial;
+			Assert.True(tutorial.IsActive<TutorialStateMove>());
+			// The old me welcomes the player by name.
+			Assert.True(EngineHost.RunUntil(() => tutorial.actualTutorial != null && tutorial.actualTutorial.actualStep != null && ui.popup.activeInHierarchy, 100), "the welcome never showed");
+			Assert.Equal("Hi, Ana! I am you, some years from now. I have come back to help you become a great youtuber.", TestWorld.TextOf(UI + "tutorial/popup/text"));
+			TestWorld.Play("click " + UI + "tutorial/popup/buttonOk", "wait 20");
+			// The lesson's four objectives, in the tooltip's box.
+			Assert.True(EngineHost.RunUntil(() => ui.tooltips[0].activeInHierarchy, 100), "the lesson's tooltip never showed");
+			Assert.Equal(4, System.Linq.Enumerable.Count(ui.boxObjectsContainer[0].GetComponentsInChildren<UnityEngine.UI.Text>(), t => t.name == "objective0(Clone)"));
+
+			// The door's entries wait for their own lessons: its menu offers nothing now.
+			TestWorld.Play("click door");
+			Assert.Equal("Door", TestWorld.TextOf("/UISpawner/circularMenu/labelTitle"));
+			Assert.Null(EngineHost.Find("/UISpawner/circularMenu/itemTemplate(Clone)"));
+			TestWorld.Play("click /UISpawner/circularMenu/buttonCancel");
+
+			// Pan, rotate and zoom the camera, and walk to a point of the floor.
+			TestWorld.Play("key W", "key Q", "key Plus", "click floor");
+			Assert.True(EngineHost.RunUntil(() => tutorial.IsActive<TutorialStateVideo>(), 300), "the first lesson never ended");
+			Assert.Equal("0", e.savegameData.Tutorial);
+			Assert.True(EngineHost.RunUntil(() => ui.popup.activeInHierarchy, 100), "the video lesson never showed");
+			Assert.Equal(LocaleManager.getLiteral("tutorial_introduction_creation"), TestWorld.TextOf(UI + "tutorial/popup/text"));
+			TestWorld.Play("wait 1");
+		}
+
+		[Fact]
+		public void J31_TheOldMeHasAFaceOfItsOwnAndAMiniStoryIsOfferedAcceptedAndPaid()
+		{
+			Engine e = ToHouse();
+			// The old me is the player some years on: the player's name and sex, a face of its own.
+			YoutuberController oldMe = Narrativa.GetOldMeController();
+			Assert.Equal("Ana", oldMe.data.Name);
+			Assert.Equal(e.youtuber.data.Sex, oldMe.data.Sex);
+			Assert.NotEqual(Game.instance.youtubeGen.getYoutuberFileName(e.youtuber.data), Game.instance.youtubeGen.getYoutuberFileName(oldMe.data));
+			Sprite face = null;
+			UIController.instance.GetOldMeFace((s, d) => face = s);
+			Assert.True(EngineHost.RunUntil(() => face != null, 100), "the old me's face never came");
+
+			// Mini stories wait for the end of the tutorial and for the story's first commission.
+			UIGenericPopupMiniHistoria story = UIController.instance.popMiniHistoria;
+			e.miniHistorias.CheckKeyPoint(MiniHistorias.KeyPoint.PublicarVideo);
+			Assert.False(story.isVisible);
+			e.tutorial.istutorialActive = false;
+			e.miniHistorias.CheckKeyPoint(MiniHistorias.KeyPoint.PublicarVideo);
+			Assert.False(story.isVisible);
+			e.narrativa.DEBUG_CompletarPaso(Narrativa.EPaso.Casa1_Encargo);
+
+			// Publishing a video offers the story; accepting it pays and tells what it changed.
+			float money = e.Money;
+			e.miniHistorias.CheckKeyPoint(MiniHistorias.KeyPoint.PublicarVideo);
+			Assert.True(story.isVisible);
+			Assert.Equal(LocaleManager.getLiteral("minihistoria_pregunta_1"), story.pregunta.text);
+			TestWorld.Play("click " + UI + "popMiniHistoria/question/buttonOk");
+			Assert.Equal(money + 50f, e.Money);
+			Assert.True(story.panelAnswer.activeSelf);
+			Assert.Equal(LocaleManager.getLiteral("minihistoria_positive_1"), story.respuesta.text);
+			Assert.Equal(LocaleManager.formatMoneyShort(50), story.cambios[0].text);
+			TestWorld.Play("click " + UI + "popMiniHistoria/answer/buttonExit");
+			Assert.True(EngineHost.RunUntil(() => !story.gameObject.activeSelf, 60), "the story never closed");
+			// The story just told is not told again at the next video.
+			e.miniHistorias.CheckKeyPoint(MiniHistorias.KeyPoint.PublicarVideo);
+			Assert.False(story.isVisible);
+		}
+
+		[Fact]
+		public void J31_ACommissionIsCompletedByItsVideoAndNarrativeObjectivesFollowTheSteps()
+		{
+			Engine e = ToHouse();
+			// A friend's commission: a video of a game, by a date.
+			Story story = StoryFactory.createStory(new DAO.Story_data(1));
+			story.AcceptStory();
+			Assert.Contains(story, StoryFactory.activeStories);
+			Assert.NotEqual(StoreDAO.PuchaseState.NotOwned, GamingGamesOwnedDAO.isGameOwned((int)story.data.Param1));
+			TestWorld.Play("click " + UI + "lifeObjectives/tab1");
+			Assert.NotEmpty(story.GetBrief());
+			Assert.Equal(story.GetBrief(), TestWorld.TextOf(UI + "lifeObjectives/row0/title"));
+
+			// The video it asks for, published, completes it.
+			DAO.Video video = new DAO.Video();
+			video.Id_savegame = Engine.GetSavegame();
+			video.Extra_id = story.data.Param1;
+			video.Video_type = story.data.Param2;
+			video.Status = (long)DAO.Video.ePublishStatus.published;
+			video.Publish_date = e.current_day;
+			video.Save();
+			StoryFactory.CheckStories();
+			Assert.DoesNotContain(story, StoryFactory.activeStories);
+			Assert.Equal(1, new DAO.Story(story.data.Id).Complete);
+
+			// A narrative objective is listed from its step's start to its end.
+			TestWorld.Play("click " + UI + "lifeObjectives/tab0");
+			Assert.Null(EngineHost.Find(UI + "lifeObjectives/row0"));
+			e.narrativa.DEBUG_CompletarPaso(Narrativa.EPaso.Casa1_Congreso);
+			TestWorld.Play("click " + UI + "lifeObjectives/tab0");
+			Assert.Equal(LocaleManager.getLiteral("Casa1Congreso_title"), TestWorld.TextOf(UI + "lifeObjectives/row0/title"));
+			e.narrativa.DEBUG_CompletarPaso(Narrativa.EPaso.Casa1_CongresoFin);
+			TestWorld.Play("click " + UI + "lifeObjectives/tab0");
+			Assert.Equal(LocaleManager.getLiteral("Casa1ompartirPiso_title"), TestWorld.TextOf(UI + "lifeObjectives/row0/title"));
+			Assert.Null(EngineHost.Find(UI + "lifeObjectives/row1"));
+		}
+
+		[Fact]
+		public void J36_PopupsShowOneAtATimeAndAMarketOfferIsAnsweredOrLetPass()
+		{
+			ToHouse();
+			UIController ui = UIController.instance;
+			ui.ShowGenericPopupHomo("first", "one", null);
+			ui.ShowGenericPopupHomo("second", "two", null);
+			Assert.Equal("first", ui.popHomo.textTitle.text);
+			Assert.True(ui.IsPopupQueued(UIGenericPopup.EType.HOMO));
+			// Closing one shows the next.
+			TestWorld.Play("click " + UI + "popHomo/buttonOk");
+			Assert.True(ui.popHomo.isVisible);
+			Assert.Equal("second", ui.popHomo.textTitle.text);
+			Assert.False(ui.IsTherePopupOrQueue() && ui.IsPopupQueued(UIGenericPopup.EType.HOMO));
+			TestWorld.Play("click " + UI + "popHomo/buttonOk");
+			Assert.True(EngineHost.RunUntil(() => !ui.popHomo.gameObject.activeSelf, 60), "the popup never closed");
+
+			// An offer with the seller's face and the price on its accept button.
+			bool? answer = null;
+			ui.ShowGenericPopupSuperBiYoutuber("offer", "mission", "message", "$100", null, Narrativa.GetOldMeController(), ok => answer = ok);
+			Assert.True(EngineHost.RunUntil(() => ui.popMarketBi.isVisible, 100), "the offer never showed");
+			Assert.Equal("$100", TestWorld.TextOf(UI + "popMarketBi/buttonOk/label"));
+			Assert.NotNull(ui.popMarketBi.image.sprite);
+			TestWorld.Play("click " + UI + "popMarketBi/buttonOk");
+			Assert.True(answer);
+			// One let pass declines itself.
+			answer = null;
+			ui.ShowGenericPopupSuperBiYoutuber("offer", "mission", "message", "$100", null, Narrativa.GetOldMeController(), ok => answer = ok);
+			Assert.True(EngineHost.RunUntil(() => answer != null, 600), "the offer never went");
+			Assert.False(answer);
+			// The player's hand moves after the wait, or the next house would start paused (UIRec).
+			TestWorld.Play("wait 1");
 		}
 	}
 }

@@ -15,8 +15,13 @@ namespace Tests
 		{
 			if (UnityEngine.EventSystems.EventSystem.current == null) TestWorld.Make<UnityEngine.EventSystems.EventSystem>();
 			UIController ui = TestWorld.Make<UIController>();
+			// Built and filled before its scripts wake, as a scene is; the game's top bar and
+			// cards (which read the house's running game) stay out.
+			ui.gameObject.SetActive(false);
 			Scenes.VideoScreens(ui);
 			EngineHost.FillSerializedFields(ui.gameObject);
+			ui.uiGame.gameObject.SetActive(false);
+			ui.gameObject.SetActive(true);
 			return ui;
 		}
 
@@ -177,6 +182,90 @@ namespace Tests
 			finally { Restore(kept); }
 		}
 
+		// J14: the card game records a video: situations in a row, cards dealt to the hand; a card
+		// played (clicked) becomes the video's clip for its situation and costs its energy. With
+		// no energy for any card, the cards stay disabled and a click plays none; only Next is
+		// left, which moves the video on to editing.
+		[Fact]
+		public void TheCardGameRecordsAClipFromAPlayedCardAndRefusesWithoutEnergy()
+		{
+			Engine engine = ToHouse().GetEngine();
+			UIController ui = UIController.instance;
+			VideoMaker video = NewVideo(engine);
+			video.NextStep();
+			video.CreateVideo(1f, 1, 1, 1, 1);
+			video.NextStep();
+			engine.currentWorkingVideoMaker = video;
+			UIVideoCardsGame game = ui.GetComponentInChildren<UIVideoCardsGame>(true);
+			long energy = video.data.Energy_points;
+			game.In();
+			TestWorld.Play("wait 60");
+			Assert.Equal(video.GetMaxClips(), game.situationsContainer.childCount);
+			UICardBox card = game.cardsContainer.GetComponentInChildren<UICardBox>();
+			Assert.True(card.GetComponent<Button>().interactable);
+			TestWorld.Play("click " + PathOf(card.transform), "wait 200");
+			Assert.Single(video.clips);
+			Assert.Equal(card.card.Id, video.clips[0].card.Id);
+			Assert.Equal((energy - card.card.Energy_cost).ToString(), game.energyText.text);
+
+			// Tired: no card costs little enough.
+			game.Out();
+			video.clips.Clear();
+			video.data.Energy_points = 0;
+			engine.currentWorkingVideoMaker = video;
+			game.In();
+			TestWorld.Play("wait 60");
+			card = game.cardsContainer.GetComponentInChildren<UICardBox>();
+			Assert.False(card.GetComponent<Button>().interactable);
+			TestWorld.Play("click " + PathOf(card.transform), "wait 60");
+			Assert.Empty(video.clips);
+			Assert.True(game.nextButton.interactable);
+			TestWorld.Play("click " + PathOf(game.nextButton.transform));
+			Assert.Equal(VideoMaker.EState.Editing, video.status);
+		}
+
+		// J14: editing orders the clips: each clip dragged onto the timeline takes the place of its
+		// drop point (one clip's width a place), one dropped off the timeline goes back to the
+		// recorded clips.
+		[Fact]
+		public void TheEditorOrdersTheClipsByTheirDropPoints()
+		{
+			Engine engine = ToHouse().GetEngine();
+			VideoMaker video = NewVideo(engine);
+			video.NextStep();
+			video.CreateVideo(1f, 1, 1, 1, 1);
+			video.NextStep();
+			video.NextStep();
+			List<long> owned = new List<long>();
+			for (int i = 0; i < 2; i++)
+			{
+				DAO.Action_card card = CardsDAO.getRandomOwnedCard(CardsDAO.CardSection.MidVideo, engine.savegameData.Id, video.channelType, 1, owned);
+				owned.Add(card.Id);
+				video.addClip(new VideoMaker.ClipData(card, null, 0, true, 1, 1));
+			}
+			// As the computer's monitor opens it.
+			engine.currentWorkingVideoMaker = video;
+			UIVideoEditor editor = Object.Instantiate(UIController.instance.prefabUiEditor).GetComponent<UIVideoEditor>();
+			editor.transform.SetParent(UIController.instance.transform, false);
+			editor.gameObject.SetActive(true);
+			editor.CustomFillData();
+			ClipMaker[] clips = editor.clipsContainer.GetComponentsInChildren<ClipMaker>();
+			string timeline = PathOf(editor.editor.transform);
+			TestWorld.Play("wait", "drag " + PathOf(clips[0].transform) + " " + timeline, "drag " + PathOf(clips[1].transform) + " " + timeline + " 0");
+			Assert.True(Order(editor.editor).SequenceEqual(new[] { clips[1], clips[0] }));
+			TestWorld.Play("drag " + PathOf(clips[1].transform) + " " + timeline + " 150");
+			Assert.True(Order(editor.editor).SequenceEqual(new[] { clips[0], clips[1] }));
+			TestWorld.Play("drag " + PathOf(clips[0].transform) + " " + PathOf(editor.clipsContainer));
+			Assert.Same(editor.clipsContainer, clips[0].transform.parent);
+			Assert.Equal(1, editor.editor.GetClipCount());
+		}
+
+		// The clips on the timeline, in order.
+		static ClipMaker[] Order(VideoEditManager timeline)
+		{
+			return timeline.transform.Cast<Transform>().Select(t => t.GetComponent<ClipMaker>()).Where(c => c != null).ToArray();
+		}
+
 		// J15: the recording mini-game (the puzzle) plays its rounds from clicks on its tiles and
 		// ends with the boards solved as its score.
 		[Fact]
@@ -262,6 +351,157 @@ namespace Tests
 				Assert.InRange(position, 1, ranking.Count);
 			}
 			finally { Restore(kept); }
+		}
+
+		// The house, entered as the program enters it (a new game from the menu through character
+		// creation), as HouseTests do.
+		static Game ToHouse()
+		{
+			TestWorld.ToMainMenu();
+			TestWorld.ClearSaves();
+			TestWorld.Play("click buttonNew", "wait 100", "click /UICCMain/uiEditor/buttonNext", "click trait2",
+				"click /UICCMain/uiPersonality/buttonNext", "click /UICCMain/uiChannels/buttonNext",
+				"type inputText Ana", "type inputChannelName Ana Tube", "click /UICCMain/uiName/buttonNext");
+			Assert.True(EngineHost.RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "habitacio_marc_house0", 1000), "the house never came");
+			Assert.True(EngineHost.RunUntil(() => Game.instance.loaded && !UILoading.instance.IsShowing(), 1000), "the house never loaded");
+			// The house's portrait studio films a figure (the line asked of the house's builder).
+			if (Game.instance.youtubeGen.player.GetComponent<PlayerCustomizer>() == null)
+				Game.instance.youtubeGen.player = Scenes.Figure(Game.instance.youtubeGen.gameObject);
+			return Game.instance;
+		}
+
+		// A gameplay video of the player's first game, made by the player.
+		static VideoMaker NewVideo(Engine engine)
+		{
+			DAO.Gaming_games games = new DAO.Gaming_games();
+			games.GetBySqlStatement("select * from gaming_game where id_savegame={0}", engine.savegameData.Id);
+			VideoMaker video = new VideoMaker(VideoMaker.VideoType.Gameplay, (int)ChannelDAO.getChannel(ChannelDAO.ChannelType.Gaming).Id, engine.youtuber.GetID(), games[0]);
+			engine.videoMaker.Add(video);
+			return video;
+		}
+
+		// J21: an ended video's reward flies as experience sparks from the player to the bar; their
+		// landing pays the experience, a level is reached, and its notice opens the level-up popup.
+		[Fact]
+		public void J21_AVideosExperienceReachesALevelUpPopup()
+		{
+			Engine engine = ToHouse().GetEngine();
+			VideoMaker video = NewVideo(engine);
+			video.data.Views = 100000;
+			video.status = VideoMaker.EState.Ended;
+			int level = engine.youtuber.mainLevel;
+			video.NextStep();
+			Assert.Equal(VideoMaker.EState.Reward, video.status);
+			Assert.True(EngineHost.RunUntil(() => video.status == VideoMaker.EState.Finish, 300), "the sparks never landed");
+			Assert.True(engine.youtuber.mainLevel > level);
+			// During the tutorial the notice only closes; after it, it opens the popup.
+			Assert.True(engine.tutorial.istutorialActive);
+			TestWorld.Play("click buttonLevelUp");
+			Assert.False(UIController.instance.popLevelup.gameObject.activeSelf);
+			Assert.False(UIController.instance.GetComponentInChildren<UIInfoLevelUp>().btnLevelUp.interactable);
+			engine.youtuber.AddMainExp(1000000);
+			engine.tutorial.istutorialActive = false;
+			TestWorld.Play("click buttonLevelUp");
+			UIGenericPopupLevelup popup = UIController.instance.popLevelup;
+			Assert.True(popup.gameObject.activeSelf);
+			Assert.EndsWith(" " + engine.youtuber.mainLevel, popup.level2.text);
+			// The first reward is the talent point.
+			Assert.Equal("1", popup.list[0].GetComponent<UILevelUpItem>().textNum.text);
+			TestWorld.Play("click /CommonClon/UI/popLevelup/buttonClose");
+			Assert.False(popup.gameObject.activeSelf);
+		}
+
+		// J37: a game's cover, a video's cover (with the youtuber's portrait) and a youtuber's live
+		// portrait are drawn (blank art) and handed back at their sizes.
+		[Fact]
+		public void J37_CoversAndPortraitsAreDrawn()
+		{
+			Engine engine = ToHouse().GetEngine();
+			VideoMaker video = NewVideo(engine);
+			Texture game = null, cover = null;
+			RenderTexture live = null;
+			CaratulaGenerator.Instance.GetCaratulaForGame(video.game, null, (t, d) => game = t);
+			VideoCaratulaGenerator.Instance.GetCaratulaForVideo(engine.youtuber, video.game, null, (t, d) => cover = t);
+			RealtimeCharacterGenerator.Instance.GetRT(engine.youtuber, (rt, id) => live = rt);
+			Assert.True(EngineHost.RunUntil(() => game != null && cover != null && live != null, 100), "a picture never came");
+			Assert.Equal(512, game.height);
+			Assert.Equal(256, cover.height);
+			Assert.Equal(1024, live.width);
+		}
+
+		// J17: a video uploaded with copyrighted clips gets a strike; the top bar tells of it and
+		// opens the channel, whose summary lists it; the video's card in the videos tab opens its
+		// details, and its strike button the popup that resolves it by paying the fine.
+		[Fact]
+		public void J17_AStruckVideosDetailsOpenFromTheChannelAndItsFineResolvesIt()
+		{
+			Engine engine = ToHouse().GetEngine();
+			VideoMaker video = NewVideo(engine);
+			video.NextStep();
+			video.CreateVideo(1f, 1, 1, 1, 1);
+			video.data.Title = "Struck";
+			// Edited with copyrighted clips (as setEditionScore sums them), then uploaded.
+			video.data.Copyright = 20;
+			video.data.Upload_time = 0.01f;
+			video.status = VideoMaker.EState.Uploading;
+			video.UpdateCurrentState(engine.current_day, 0.05f);
+			Assert.Equal(1, video.data.Strike);
+			UIController ui = UIController.instance;
+			TestWorld.Play("wait 40");
+			Assert.True(ui.uiGame.uiRec.alert_strikes.activeSelf);
+			TestWorld.Play("click buttonMyChannel");
+			Assert.Equal("Struck", TestWorld.TextOf("/CommonClon/UI/Channel/tabInfo/buttonResolve0/title"));
+			TestWorld.Play("click /CommonClon/UI/Channel/buttonTab1", "click /CommonClon/UI/Channel/tabVideos/content/boxVideo(Clone)/buttonVideo");
+			Assert.True(ui.videoDetails.gameObject.activeSelf);
+			Assert.Equal("Struck", ui.videoDetails.title.text);
+			TestWorld.Play("click /CommonClon/UI/VideoDetails/buttonClose", "click buttonMyChannel", "click /CommonClon/UI/Channel/buttonTab1");
+
+			// The fine is four times the copyright times the level.
+			engine.AddMoney(10000);
+			float money = engine.Money;
+			TestWorld.Play("click /CommonClon/UI/Channel/tabVideos/content/boxVideo(Clone)/buttonStrike");
+			Assert.True(ui.popup_resolve.gameObject.activeSelf);
+			Assert.True(engine.game_paused);
+			TestWorld.Play("click /CommonClon/UI/popup_resolve/buttonPay");
+			Assert.Equal(money - 4 * 20 * engine.youtuber.mainLevel, engine.Money);
+			Assert.Equal(3, new DAO.Video(video.data.Id).Strike_fixed);
+			Assert.False(ui.popup_resolve.gameObject.activeSelf);
+			Assert.False(ui.GetComponentInChildren<UIBoxVideo>().strikeButton.activeSelf);
+		}
+
+		// J18: a video on its way shows its card; the card's promotion opens the promotion screen,
+		// whose first tier (from level 2) is refused without money and bought with it: the price
+		// (five times the level) paid, the video's views multiplied by 1.1 to 1.2 from then on.
+		[Fact]
+		public void J18_APromotionIsBoughtFromTheVideosCard()
+		{
+			Engine engine = ToHouse().GetEngine();
+			engine.tutorial.istutorialActive = false;
+			engine.youtuber.AddMainExp(YoutuberController.getExperienciePerLevel(3));
+			Assert.True(engine.youtuber.mainLevel >= 2);
+			VideoMaker video = NewVideo(engine);
+			video.NextStep();
+			video.CreateVideo(1f, 1, 1, 1, 1);
+			video.data.Title = "Promoted";
+			video.status = VideoMaker.EState.Pending;
+			TestWorld.Play("wait");
+			Assert.NotEqual(VideoMaker.EState.Pending, video.status);
+			const string card = "/CommonClon/uiGame/uiBoxVideos/content/boxVideo(Clone)/";
+			engine.SpendMoney(engine.Money);
+			TestWorld.Play("click " + card + "buttonPromote");
+			UIPromocionar promo = (UIPromocionar)UIController.instance.popups[(int)UIController.EPopup.Promocionar];
+			Assert.True(promo.gameObject.activeSelf);
+			Assert.False(promo.buttonPromo1.interactable);
+			TestWorld.Play("click /CommonClon/UI/Promocionar/buttonClose");
+
+			engine.AddMoney(1000);
+			TestWorld.Play("click " + card + "buttonPromote");
+			Assert.True(promo.buttonPromo1.interactable);
+			TestWorld.Play("click /CommonClon/UI/Promocionar/buttonPromo1");
+			Assert.Equal(1000 - 5 * engine.youtuber.mainLevel, engine.Money);
+			Assert.False(promo.gameObject.activeSelf);
+			Assert.False(video.isPromobable);
+			Assert.InRange(new DAO.Video(video.data.Id).Promo_factor, 1.1f, 1.2f);
 		}
 
 		// J20: a talent point raises a gaming talent a rank, kept in the save; with no points left

@@ -1,0 +1,200 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+namespace Tests
+{
+	// J12, J27: the house's visitors (mom's pocket money, the lover, the technician, the archer
+	// through the window) and the relations played with a visitor, through Game and typed lines.
+	public class VisitorTests
+	{
+		const string Menu = "/UISpawner/circularMenu/itemTemplate(Clone)/btn";
+
+		static Game ToHouse()
+		{
+			TestWorld.ToMainMenu();
+			TestWorld.ClearSaves();
+			TestWorld.Play("click buttonNew", "wait 100", "click /UICCMain/uiEditor/buttonNext", "click trait2",
+				"click /UICCMain/uiPersonality/buttonNext", "click /UICCMain/uiChannels/buttonNext",
+				"type inputText Ana", "type inputChannelName Ana Tube", "click /UICCMain/uiName/buttonNext");
+			Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "habitacio_marc_house0", 1000), "the house never came");
+			Assert.True(EngineHost.RunUntil(() => Game.instance.loaded && !UILoading.instance.IsShowing(), 1000), "the house never loaded");
+			return Game.instance;
+		}
+
+		// A friend engaged and married (the wedding's raise), back home: the lover is found when
+		// the house loads and comes in once the random gap of days has passed.
+		static DAO.Friend_data LoverComes()
+		{
+			Engine e = ToHouse().GetEngine();
+			DAO.Friend_data friend = FriendData.FindFriends().Find(f => f.Relation == (long)FriendData.EFriendRelation.Friend);
+			friend.Relation = (long)FriendData.EFriendRelation.Engaged;
+			FriendData.IncreaseRelation(friend);
+			Game.instance.loading = true;
+			Game.currentEngine = e;
+			Loader.LoadRoom();
+			Assert.True(EngineHost.RunUntil(() => Game.instance.loaded && !UILoading.instance.IsShowing(), 1000), "never back home");
+			Engine.Get().current_day += 1.3f;
+			Assert.True(EngineHost.RunUntil(() => Game.instance.loverReference != null, 300), "the lover never came");
+			Assert.NotNull(Game.instance.loverReference.GetComponent<AI_Lover>());
+			Assert.Equal(friend.Youtuber, Game.instance.loverReference.youtuberID);
+			Assert.True(EngineHost.RunUntil(() => Game.instance.loverReference.currentStateEnum != EPlayerStates.PS_EnterHouse, 300), "the lover never came in");
+			return friend;
+		}
+
+		[Fact]
+		public void J12_AfterAGoodExamMarkMomComesCongratulatesAndGivesFifty()
+		{
+			Game game = ToHouse();
+			// The next exam taken and marked 9, as the correction leaves it.
+			DAO.Exam exam = ExamDAO.GetNext();
+			exam.Done = 1;
+			exam.Mark = 9;
+			exam.Save();
+			ExamDAO.SyncLastExamDone();
+			float money = game.GetEngine().Money;
+			Assert.True(EngineHost.RunUntil(() => game.momReference.GetComponent<AI_Mom>() != null, 300), "mom never came");
+			Assert.True(EngineHost.RunUntil(() => game.player[0].currentStateEnum == EPlayerStates.PS_Congratulate, 3000), "no congratulations");
+			Assert.True(EngineHost.RunUntil(() => game.momReference.currentStateEnum == EPlayerStates.PS_ExitHouse, 3000), "mom never left");
+			Assert.Equal(money + 50f, game.GetEngine().Money);
+			Assert.Null(ExamDAO.GetLastExamDone());
+		}
+
+		[Fact]
+		public void J12_InTheSharedFlatTheFlatmateComesInAfterTwoOrThreeDaysAndGoesAbout()
+		{
+			Engine e = ToHouse().GetEngine();
+			// Moving to the shared flat, as the house-info screen moves.
+			e.current_house = 1;
+			Game.instance.loading = true;
+			Game.currentEngine = e;
+			Loader.LoadRoom();
+			Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "habitacio_marc_house1" && Game.instance.loaded && !UILoading.instance.IsShowing(), 1000), "never moved");
+			EngineHost.RunFrames(5);
+			Assert.Null(Game.instance.companionReference);
+			Engine.Get().current_day += 3.01f;
+			Assert.True(EngineHost.RunUntil(() => Game.instance.companionReference != null, 300), "the flatmate never came");
+			PlayerStateManager flatmate = Game.instance.companionReference;
+			Assert.NotNull(flatmate.GetComponent<AI_Companion>());
+			Assert.Equal(EPlayerStates.PS_EnterHouse, flatmate.currentStateEnum);
+			Assert.Equal(Narrativa.GetYoutuberController().GetID(), flatmate.youtuberID);
+			// In, she goes about the flat on her own.
+			Assert.True(EngineHost.RunUntil(() => flatmate.currentStateEnum == EPlayerStates.PS_Walk && flatmate.currentAction == EPlayerActions.PA_Goto, 600), "she never went about");
+		}
+
+		[Fact]
+		public void J12_ThePaidRepairsTechnicianComesInThroughTheDoorOnceAndCannotBeClicked()
+		{
+			Game game = ToHouse();
+			TComputer pc = game.tObjects.Find(o => o is TComputer) as TComputer;
+			UnexpectedIntruders visitors = game.GetEngine().unexpectedIntruders;
+			Assert.True(visitors.MakeTechnicianAppearence(pc));
+			Assert.False(visitors.MakeTechnicianAppearence(pc));
+			Assert.True(EngineHost.RunUntil(() => game.friends.Exists(f => f != null && f.isTechnician), 60), "the technician never came");
+			PlayerStateManager technician = game.friends.Find(f => f != null && f.isTechnician);
+			Assert.NotNull(technician.GetComponent<AI_Technician>());
+			Assert.Equal(EPlayerStates.PS_EnterHouse, technician.currentStateEnum);
+			Assert.True(visitors.IsThereIntruder());
+			TDoor door = game.tObjects.Find(o => o is TDoor) as TDoor;
+			Assert.True(Vector3.Distance(door.trEndPosition.position, technician.transform.position) < 1f);
+			TestWorld.Play("click " + BodyOf(technician));
+			Assert.Null(EngineHost.Find("/UISpawner/circularMenu/labelTitle"));
+		}
+
+		[Fact]
+		public void J12_TheArcherClimbsInThroughTheWindowOnce()
+		{
+			Game game = ToHouse();
+			TComputer pc = game.tObjects.Find(o => o is TComputer) as TComputer;
+			UnexpectedIntruders visitors = game.GetEngine().unexpectedIntruders;
+			Assert.True(visitors.MakeArrowAppearence(pc));
+			Assert.False(visitors.MakeArrowAppearence(pc));
+			Assert.True(EngineHost.RunUntil(() => game.friends.Exists(f => f != null && f.isArrow), 60), "the archer never came");
+			PlayerStateManager archer = game.friends.Find(f => f != null && f.isArrow);
+			Assert.NotNull(archer.GetComponent<AI_Arrow>());
+			TWindow window = game.tObjects.Find(o => o is TWindow) as TWindow;
+			Assert.Equal(EPlayerStates.PS_ArrowIn, archer.currentStateEnum);
+			Assert.True(Vector3.Distance(window.trStartOuter.position, archer.transform.position) < 0.5f);
+			// In through the window, to its inner point, until the climb's clip has played.
+			Assert.True(EngineHost.RunUntil(() => archer.currentStateEnum != EPlayerStates.PS_ArrowIn, 120), "never climbed in");
+			Assert.True(Vector3.Distance(window.trEndInner.position, archer.transform.position) < 0.05f);
+		}
+
+		// The typed name of a character's body (what the mouse picks it by) among the shown ones.
+		static string BodyOf(PlayerStateManager character)
+		{
+			int n = 1;
+			while (EngineHost.Find("Bip001#" + n).GetComponentInParent<PlayerStateManager>() != character) n++;
+			return "Bip001#" + n;
+		}
+
+		[Fact]
+		public void J12_ALoverVisitsAndATalkWithHerRaisesTheRelation()
+		{
+			DAO.Friend_data friend = LoverComes();
+			float level = friend.Level, affinity = friend.Affinity;
+			TestWorld.Play("click " + BodyOf(Game.instance.loverReference));
+			Assert.Equal(Game.instance.loverReference.youtuber.name, TestWorld.TextOf("/UISpawner/circularMenu/labelTitle"));
+			Assert.Equal(LocaleManager.getLiteral("OA_Talk"), TestWorld.TextOf("/UISpawner/circularMenu/itemTemplate(Clone)/textFilter"));
+			TestWorld.Play("click " + Menu);
+			PlayerStateManager p = Game.instance.player[0];
+			Assert.True(EngineHost.RunUntil(() => p.currentStateEnum == EPlayerStates.PS_Talk, 1000), "never talked");
+			Assert.True(EngineHost.RunUntil(() => Game.instance.loverReference.currentStateEnum == EPlayerStates.PS_Talk, 60), "she never listened");
+			Assert.True(EngineHost.RunUntil(() => p.currentStateEnum == EPlayerStates.PS_Idle, 300), "the talk never ended");
+			Assert.True(friend.Level > level);
+			Assert.True(friend.Affinity > affinity);
+			Assert.Equal((long)FriendData.EFriendRelation.Married, friend.Relation);
+		}
+
+		[Fact]
+		public void J27_AFlirtFromTheLoversMenuRunsWithHerAndRaisesTheRelation()
+		{
+			DAO.Friend_data friend = LoverComes();
+			friend.Affinity = 100;
+			float level = friend.Level;
+			// The second entry: flirt.
+			TestWorld.Play("click " + BodyOf(Game.instance.loverReference), "click btn#2");
+			PlayerStateManager p = Game.instance.player[0];
+			Assert.Equal(OrderActions.EOrderActions.OA_Flirt, p.currentOrder);
+			Assert.True(EngineHost.RunUntil(() => Game.instance.loverReference.currentStateEnum == EPlayerStates.PS_Flirt, 1000), "she never flirted back");
+			Assert.True(EngineHost.RunUntil(() => p.currentStateEnum == EPlayerStates.PS_Idle, 300), "the flirt never ended");
+			Assert.True(friend.Level > level);
+		}
+
+		[Fact]
+		public void J27_BreakingUpFromTheLoversMenuEndsTheMarriageAndSheLeaves()
+		{
+			DAO.Friend_data friend = LoverComes();
+			PlayerStateManager lover = Game.instance.loverReference;
+			// The third entry: break up.
+			TestWorld.Play("click " + BodyOf(lover), "click btn#3");
+			Assert.Equal(OrderActions.EOrderActions.OA_BreakRel, Game.instance.player[0].currentOrder);
+			Assert.True(EngineHost.RunUntil(() => Game.instance.player[0].currentStateEnum == EPlayerStates.PS_BreakRelation, 1000), "never broke up");
+			Assert.True(EngineHost.RunUntil(() => friend.Relation != (long)FriendData.EFriendRelation.Married, 100), "still married");
+			// The break-up state takes the relation a step down for each side that reads the
+			// interaction while it lasts: more than friends, or friends.
+			EngineHost.RunFrames(5);
+			Assert.InRange(friend.Relation, (long)FriendData.EFriendRelation.Friend, (long)FriendData.EFriendRelation.More_than_friends);
+			Assert.True(EngineHost.RunUntil(() => lover == null || lover.currentStateEnum == EPlayerStates.PS_ExitHouse, 600), "she never left");
+		}
+
+		[Fact]
+		public void J27_ATalkRefusedByALoverWithNoAffinityLeftBreaksTheMarriageAndSheLeaves()
+		{
+			DAO.Friend_data friend = LoverComes();
+			friend.Affinity = 0;
+			friend.Level = 50f;
+			TestWorld.Play("click " + BodyOf(Game.instance.loverReference), "click " + Menu);
+			PlayerStateManager lover = Game.instance.loverReference;
+			Assert.True(EngineHost.RunUntil(() => friend.Relation != (long)FriendData.EFriendRelation.Married, 1000), "never answered");
+			Assert.Equal((long)FriendData.EFriendRelation.More_than_friends, friend.Relation);
+			Assert.Equal(FriendData.GetNextLevel(friend) * 0.9f, friend.Level);
+			DAO.Friend_datas saved = new DAO.Friend_datas();
+			saved.GetBySqlStatement("select * from friend_data where youtuber={0}", (int)friend.Youtuber);
+			Assert.Equal((long)FriendData.EFriendRelation.More_than_friends, saved[0].Relation);
+			// Not married any more, she goes out through the door.
+			Assert.True(EngineHost.RunUntil(() => lover == null || lover.currentStateEnum == EPlayerStates.PS_ExitHouse, 600), "she never left");
+		}
+	}
+}
