@@ -1,8 +1,9 @@
 // Scene data of the houses' floors and of the characters' bodies that they walk: the body
 // controller that PlayerCustomizer loads for every character, the collider on the skeleton that
 // BipedBones makes clickable and that the stairs' triggers feel, and in the houses of two floors
-// (the mansion and the last house, the ones built wide) the stairs with their two triggers and
-// the upper floor, which ObjectFloor shows only while it is the floor in view.
+// (taken to be the mansion and the last house, 4 and 5: the code does not say which) the stairs
+// with their two triggers and the upper floor, which ObjectFloor shows only while it is the floor
+// in view.
 using UnityEngine;
 
 public static partial class Scenes
