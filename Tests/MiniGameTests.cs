@@ -91,11 +91,13 @@ namespace Tests
 			Assert.Equal(1f, game.GetRound());
 			Assert.True(int.Parse(game.GetPoints()) >= 5, "points " + game.GetPoints());
 			Assert.Equal(0, game.GetFails());
-			// Left where it is, the catcher misses: the fourth miss starts the next round early.
-			Input.mousePosition = new Vector3(0f, 0f, 0f);
+			// Moved to the far left and left there, the catcher misses: the fourth miss starts the
+			// next round early.
+			Input.mousePosition -= new Vector3(Screen.width, 0f, 0f);
 			Assert.True(EngineHost.RunUntil(() => game.GetRound() == 2f, 300), "the round went on");
 			Assert.True(game.GetTimeLeft() > 10f);
 			MiniGameController.CloseCurrentMinigame();
+			Input.mousePosition = new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
 		}
 
 		[Fact]
