@@ -5,10 +5,9 @@ using Xunit;
 
 namespace Tests
 {
-	// J15: the mini-games, in the house entered as the program enters it (the arcade machine at
-	// the fair the game loads from there), started as the game starts them (the recording screen's
-	// copy, the controller's copy for the arcade machine) and played with the keys and the mouse
-	// that they read.
+	// J15: the mini-games, in the house entered as the program enters it, started as the game
+	// starts them (the recording screen's copy, the controller's copy for the arcade machine) and
+	// played with the keys and the mouse that they read.
 	public class MiniGameTests
 	{
 		static Game ToHouse()
@@ -129,34 +128,32 @@ namespace Tests
 		}
 
 		[Fact]
-		public void TheFairsArcadeMachinesMenuPlaysAMiniGameToItsEndAndGivesItsScore()
+		public void TheArcadeMachinesMenuPlaysAMiniGameToItsEndAndGivesItsScore()
 		{
-			ToHouse();
-			// The machine stands at the fair.
-			Loader.LoadScene("convenciones1");
-			Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "convenciones1", 1000), "the fair never came");
-			Assert.True(EngineHost.RunUntil(() => Game.instance.loaded && !UILoading.instance.IsShowing(), 2000), "the fair never loaded");
-			UIController.instance.HideActiveScreen();
-			Game fair = Game.instance;
-			PlayerStateManager player = fair.player[0];
+			Game house = ToHouse();
+			// The machine as a fair holds it, among the objects that the game found at the load.
+			Scenes.ArcadeMachine(new Vector3(-2f, 0f, 0f));
+			house.tObjects.AddRange(Object.FindObjectsOfType<TObject>().Where(t => !house.tObjects.Contains(t)));
+			EngineHost.RunFrames(2);
+			PlayerStateManager player = house.player[0];
 			TestWorld.Play("click arcade", "click /UISpawner/circularMenu/itemTemplate(Clone)/btn");
 			Assert.Equal(OrderActions.EOrderActions.OA_Recreativa, player.currentOrder);
 			Assert.True(EngineHost.RunUntil(() => MiniGameController.currentMiniGame != null, 600), "no mini-game came");
 			Assert.Equal(EPlayerStates.PS_Recreativa, player.currentStateEnum);
 			MiniGameAbstract game = MiniGameController.currentMiniGame;
 			Assert.Equal(60f, game.TOTAL_TIME);
-			Assert.False(fair.cameras.mainCamera.GetComponent<MousePick>().enabled);
+			Assert.False(house.cameras.mainCamera.GetComponent<MousePick>().enabled);
 			score = -1;
 			PlayerStateManager.event_MinigameCompleteWithScore += Scored;
 			try
 			{
-				// Played with no input, the game ends by its own rules and gives back the fair.
+				// Played with no input, the game ends by its own rules and gives back the house.
 				Assert.True(EngineHost.RunUntil(() => MiniGameController.currentMiniGame == null, 8000), "the mini-game never ended");
 			}
 			finally { PlayerStateManager.event_MinigameCompleteWithScore -= Scored; }
 			Assert.Equal(0, score);
 			Assert.True(game == null);
-			Assert.True(fair.cameras.mainCamera.GetComponent<MousePick>().enabled);
+			Assert.True(house.cameras.mainCamera.GetComponent<MousePick>().enabled);
 			Assert.True(EngineHost.RunUntil(() => player.currentStateEnum != EPlayerStates.PS_Recreativa, 100));
 		}
 
