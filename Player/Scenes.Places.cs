@@ -15,7 +15,7 @@ public static partial class Scenes
 		else if (name == "discoteca") Root<Discoteca>("Place");
 		else if (name == "sala_actes") Root<Actes>("Place");
 		else if (name.StartsWith("convenciones")) Fair(Root<Presentacio>("Place"));
-		else if (name == "Cinematica Boda") Root<Wedding>("Place");
+		else if (name == "Cinematica Boda") Wedding(Root<Wedding>("Place"));
 		else if (name == "barco") Root<Barco>("Place");
 		else Root<Photocall>("Place");
 		Root<ItemsAssigner>("ItemsAssigner");
@@ -54,7 +54,7 @@ public static partial class Scenes
 		{
 			TPoseFor pose = Furniture<TPoseFor>("photocall", new Vector3(0f, 0f, 3f));
 			pose.theCollider = pose.GetComponent<Collider>();
-			pose.sound = Child<PlayerSoundManager>(pose.gameObject, "sound");
+			pose.sound = Sounds(Child<PlayerSoundManager>(pose.gameObject, "sound"), "photocall");
 			// No guard keeps this photocall.
 			EngineHost.LeaveEmpty(pose, "associatedSecurity");
 			Furniture<TEventExiter>("exit", new Vector3(4f, 0f, 0f));
@@ -71,7 +71,8 @@ public static partial class Scenes
 	}
 
 	// The fair's places: the pro youtuber's with the bodyguard who keeps him (a character as
-	// the player's), the stands that sell consoles and games, the consoles to play, the idle
+	// the player's), the stands that sell consoles and games, the consoles to play (and the demo
+	// console whose copies the players hold), the crowd's sounds, the idle
 	// visitors and the invited friends.
 	static void Fair(Presentacio fair)
 	{
@@ -89,10 +90,31 @@ public static partial class Scenes
 			fair.positionsStores[i].sellsGames = i == 1;
 		}
 		fair.matConsoleLogo = new Material(Shader.Find("Standard"));
+		Sounds(fair.gameObject.AddComponent<PlayerSoundManager>(), "crowd");
+		// The demo console that the players at the stands play on (a copy each), with its pad.
+		TConsole demo = Furniture<TConsole>("ConsoleB3G5", new Vector3(3f, 0f, 5f));
+		demo.platform = GamingPlatformDAO.GamingPlatform.ConsoleB3G5;
+		demo.gameObject.AddComponent<ConsolePlay>().mando = Spot(demo.gameObject, "mando", Vector3.zero);
+		EngineHost.LeaveEmpty(demo, "associatedTelevision");
 		GameObject guard = Object.Instantiate(CommonClon.instance.GetComponentInChildren<Game>(true).prefabPlayer);
 		guard.name = "segurata";
 		guard.AddComponent<AI_Segurata>();
 		fair.segurata = guard.GetComponent<PlayerStateManager>();
+	}
+
+	// The wedding's couple and guests are characters as the player's, the guests on its chairs.
+	static void Wedding(Wedding wedding)
+	{
+		wedding.originalPlayer = CommonClon.instance.GetComponentInChildren<Game>(true).prefabPlayer;
+		wedding.trSitPositions = Spots(wedding.gameObject, "chair", 8, new Vector3(-4f, 0f, -2f));
+	}
+
+	// A player of sounds with its audio source and its named clips.
+	static PlayerSoundManager Sounds(PlayerSoundManager sound, params string[] names)
+	{
+		sound.audioSourcePrefab = Child<AudioSource>(sound.gameObject, "audioSource").gameObject;
+		sound.soundEffects = System.Array.ConvertAll(names, n => new PlayerSoundManager.NamedAudio { name = n, audio = new AudioClip { name = n }, loop = true, vol = 1f });
+		return sound;
 	}
 
 	static Transform[] Spots(GameObject parent, string name, int count, Vector3 first)
