@@ -65,39 +65,137 @@ namespace Tests
 		}
 	}
 
-	// J30 in the game: an accepted (paid) invitation starts on its day, and out of the door its
-	// place loads with the invited friend and other guests; a youtuber met there is a new friend.
+	// J30's places, in the game: an event paid for, with a friend invited, starts on its day and,
+	// out of the door (as the order to go to it leaves the house), its place loads; the player
+	// plays it to its end (the summary with the new friends) and comes home.
 	public class EventPlaceTests
 	{
-		[Fact]
-		public void AcceptedInvitationLoadsItsPlaceWithItsGuests()
+		const string Menu = "/UISpawner/circularMenu/itemTemplate(Clone)/btn";
+
+		static DAO.Friend_data GoTo(System.Func<Engine, float, DAO.Event> make, string scene)
 		{
-			TestWorld.ToMainMenu();
-			TestWorld.ClearSaves();
-			TestWorld.Play("click buttonNew", "wait 100", "click /UICCMain/uiEditor/buttonNext", "click trait2",
-				"click /UICCMain/uiPersonality/buttonNext", "click /UICCMain/uiChannels/buttonNext",
-				"type inputText Ana", "type inputChannelName Ana Tube", "click /UICCMain/uiName/buttonNext");
-			Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "habitacio_marc_house0" && Game.instance.loaded, 2000), "the house never loaded");
-			Engine engine = Engine.Get();
-			engine.tutorial.istutorialActive = false;
+			Engine engine = PhoneTests.ToHouse();
 			DAO.Friend_data friend = FriendData.GetAll().First(f => f.Relation > 0);
-			DAO.Event party = EventDAO.CreateDisco(engine.current_day + 0.01f);
+			DAO.Event party = make(engine, engine.current_day + 0.01f);
+			party.Payed = 1;
 			party.Friends_ids = friend.Youtuber + "_x_x";
 			party.Save();
 			engine.events.SyncEvents();
 			PlayerStateManager player = Game.instance.player[0];
-			Assert.True(EngineHost.RunUntil(() => player.IsOrderEnqueued(OrderActions.EOrderActions.OA_GoParty), 600), "the party never started");
-
-			// Out of the door, as the order to go to the party leaves it.
+			Assert.True(PhoneTests.Until(() => player.IsOrderEnqueued(OrderActions.EOrderActions.OA_GoParty), 600), "the event never started");
 			player.currentOrderQueue = new OrderQueue(OrderActions.EOrderActions.OA_GoParty, player, Game.instance.tObjects.Find(o => o is TDoor), YoutuberController.YoutuberAction.EventParty);
 			Game.instance.OnPlayerExitDoor(engine.youtuber);
-			Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "discoteca" && Game.instance.loaded, 2000), "the disco never loaded");
-			Assert.Equal(1, new DAO.Event(party.Id).Assisted);
+			Assert.True(PhoneTests.Until(() => SceneManager.GetActiveScene().name == scene && Game.instance.loaded, 2000), scene + " never loaded");
+			return friend;
+		}
+
+		static bool Summary()
+		{
+			return UIController.instance.popups[(int)UIController.EPopup.EventComplete].gameObject.activeSelf;
+		}
+
+		// The summary is closed and the house loads again.
+		static void Home()
+		{
+			TestWorld.Play("click /CommonClon/UI/EventComplete/buttonClose");
+			Assert.True(PhoneTests.Until(() => SceneManager.GetActiveScene().name == "habitacio_marc_house0" && Game.instance.loaded, 2000), "never back home");
+		}
+
+		// The disco, with the invited friend and other guests: a guest met there is a new friend,
+		// and leaving early shows the summary with that friend.
+		[Fact]
+		public void TheDiscoEndsWhenThePlayerLeavesWithItsNewFriendInTheSummary()
+		{
+			DAO.Friend_data friend = GoTo((e, day) => EventDAO.CreateDisco(day), "discoteca");
+			Assert.Equal(1, new DAO.Event(Engine.Get().youtuber.GetFutureParty().Id).Assisted);
 			Assert.Contains(Game.instance.friends, f => f.youtuberID == friend.Youtuber);
 			PlayerStateManager guest = Game.instance.friends.First(f => FriendData.GetByYoutuber(f.youtuberID).Relation == 0);
-			Assert.True(Game.instance.friends.Count > 1);
 			FriendData.IncreaseLevel(FriendData.GetByYoutuber(guest.youtuberID), 1f);
-			Assert.Contains(guest.youtuberID, engine.eventController.GetNewFriends());
+			Assert.Contains(guest.youtuberID, Engine.Get().eventController.GetNewFriends());
+
+			TestWorld.Play("click buttonLeave");
+			Assert.True(PhoneTests.Until(Summary, 300), "no summary");
+			Assert.Equal(YoutuberDAO.GetYoutuber(guest.youtuberID).Name, TestWorld.TextOf("/CommonClon/UI/EventComplete/friend0/labelName"));
+			Home();
+		}
+
+		// The cinema starts at its photocall: the player poses, goes in, takes a free seat, and the
+		// film runs to the summary.
+		[Fact]
+		public void TheCinemaGoesFromItsPhotocallToASeatAndItsFilmToTheSummary()
+		{
+			GoTo((e, day) => EventDAO.CreateCinema(day), "Photocall");
+			PlayerStateManager player = Game.instance.player[0];
+			TestWorld.Play("click photocall", "click " + Menu);
+			Assert.True(PhoneTests.Until(() => Game.instance.player[0].currentStateEnum == EPlayerStates.PS_Pose, 300), "never posed");
+			TestWorld.Play("click exit", "click " + Menu);
+			Assert.True(PhoneTests.Until(() => SceneManager.GetActiveScene().name == "cinema" && Game.instance.loaded, 2000), "the cinema never loaded");
+			TestWorld.Play("wait 100", "click seat39", "click " + Menu);
+			Assert.True(PhoneTests.Until(() => Game.instance.isPartyOutside, 900), "the film never began");
+			Assert.Equal(EPlayerStates.PS_Butaca, Game.instance.player[0].currentStateEnum);
+			Assert.True(PhoneTests.Until(Summary, 4000), "no summary");
+			Home();
+		}
+
+		// The fair's setup runs to its end (its stands sell the retro console, with its logo);
+		// leaving early shows the summary.
+		[Fact]
+		public void TheConventionSetsUpItsStandsAndEndsWhenThePlayerLeaves()
+		{
+			GoTo((e, day) => e.events.createEventInBD(EventDAO.GetEventData(6), day), "convenciones1");
+			Assert.Contains(Game.instance.friends, f => f.consoleForSell != null && f.sellType > 0);
+			TestWorld.Play("click buttonLeave");
+			Assert.True(PhoneTests.Until(Summary, 300), "no summary");
+			Home();
+		}
+
+		// The presentation hall runs for the event's time to its summary, then goes on to the
+		// events photocall, whose way out leads home.
+		[Fact]
+		public void ThePresentationRunsToItsSummaryAndGoesOnToItsPhotocallThenHome()
+		{
+			GoTo((e, day) => EventDAO.CreatePresentation(1, day, false), "sala_actes");
+			Assert.True(PhoneTests.Until(Summary, 4000), "no summary");
+			TestWorld.Play("click /CommonClon/UI/EventComplete/buttonClose");
+			Assert.True(PhoneTests.Until(() => SceneManager.GetActiveScene().name == "Photocall Eventos" && Game.instance.loaded, 2000), "the photocall never loaded");
+			TestWorld.Play("click exit", "click " + Menu);
+			Assert.True(PhoneTests.Until(() => SceneManager.GetActiveScene().name == "habitacio_marc_house0" && Game.instance.loaded, 2000), "never back home");
+		}
+
+		// A wedding goes ahead with the fiance(e) still engaged: the couple marry and, after the
+		// march, go home. One whose friend is no longer engaged is called off on its day.
+		[Fact]
+		public void TheWeddingWithTheEngagedFriendMarriesThemAndOneNoLongerEngagedIsCalledOff()
+		{
+			DAO.Friend_data friend = null;
+			GoTo((e, day) =>
+			{
+				friend = FriendData.GetAll().First(f => f.Relation > 0);
+				friend.Relation = (long)FriendData.EFriendRelation.Engaged;
+				friend.Save();
+				DAO.Event wedding = EventDAO.AddWeddingEvent((int)friend.Youtuber);
+				wedding.Day = day;
+				return wedding;
+			}, "Cinematica Boda");
+			Assert.True(PhoneTests.Until(() => SceneManager.GetActiveScene().name == "habitacio_marc_house0" && Game.instance.loaded, 2000), "never back home");
+			// Home, the couple are married.
+			Assert.True(PhoneTests.Until(() => FriendData.GetByYoutuber((int)friend.Youtuber).Relation == (long)FriendData.EFriendRelation.Married, 100));
+
+			Engine engine = Engine.Get();
+			engine.tutorial.istutorialActive = false;
+			friend.Relation = (long)FriendData.EFriendRelation.Friend;
+			friend.Save();
+			DAO.Event off = EventDAO.AddWeddingEvent((int)friend.Youtuber);
+			off.Day = engine.current_day + 0.01f;
+			off.Save();
+			engine.events.SyncEvents();
+			Assert.True(PhoneTests.Until(() =>
+			{
+				DAO.Events rows = new DAO.Events();
+				rows.GetBySqlStatement("select * from event where id = {0}", off.Id);
+				return rows.Count == 0;
+			}, 600), "the wedding was not called off");
+			Assert.False(Game.instance.player[0].IsOrderEnqueued(OrderActions.EOrderActions.OA_GoParty));
 		}
 	}
 }
