@@ -151,6 +151,13 @@ public static partial class Scenes
 		Button(camera.gameObject, "buttonPhoto", selfie.OnTakePhoto);
 		Button(camera.gameObject, "buttonCancel", selfie.OnCancel);
 		camera.gameObject.SetActive(false);
+
+		// The characters' body controller (an asset the customizer loads for either sex): its
+		// selfie trigger leads to the held selfie pose, where the selfie camera starts.
+		RuntimeAnimatorController body = new RuntimeAnimatorController { name = "Bip Controller" };
+		body.triggers["selfie_in"] = "anim_stand_selfie_idle";
+		Resources.AddAsset("Animator/Bip Controller", body);
+		Resources.AddAsset("Animator/Bip Controller fem", body);
 	}
 
 	// A coming event's box: its title, conditions, cost, dress code and three invite slots.

@@ -114,5 +114,34 @@ namespace Tests
 			Assert.True(Until(() => SceneManager.GetActiveScene().name == "barco" && Game.instance.loaded, 2000), "the yacht never loaded");
 			Assert.Contains(Game.instance.friends, f => f.youtuberID == friend.Youtuber);
 		}
+
+		// The selfie: the widget's selfie app puts the character in the selfie pose with the
+		// selfie camera on; the photo taken comes back to the phone as a new post, which is sent to
+		// the wall with its photo.
+		[Fact]
+		public void J28_ASelfieTakenWithThePhoneIsPostedOnTheWall()
+		{
+			Engine engine = ToHouse();
+			GamingPlatformDAO.PurchaseConsoleImmeadiate((int)GamingPlatformDAO.GamingPlatform.MobileB2G2, 0);
+			GamingPlatformDAO.ResetPlatforms();
+			UIGameBoxMobile widget = UIController.instance.uiGame.goMobile.GetComponent<UIGameBoxMobile>();
+			widget.mobile = GamingPlatformDAO.GamingPlatform.MobileB2G2;
+			Assert.True(Until(() => widget.buttonSelfie.interactable, 60));
+
+			TestWorld.Play("click buttonSelfie", "wait 5");
+			PlayerStateManager player = Game.instance.player[0];
+			Assert.Equal(EPlayerStates.PS_Selfie, player.currentStateEnum);
+			Assert.False(UIController.instance.isMobileActive());
+			Assert.True(Shown("selfieCam"));
+			TestWorld.Play("click buttonPhoto", "wait 5");
+			Assert.False(Shown("selfieCam"));
+			Assert.True(UIController.instance.isMobileActive());
+			Assert.Equal("Look at my new selfie!", TestWorld.TextOf("newWallText"));
+			TestWorld.Play("click buttonSend", "wait 5");
+			DAO.Social_network post = engine.socialNetworkDAO.GetMessages().Cast<DAO.Social_network>().First(m => m.Youtuber_id == engine.youtuber.GetID());
+			Assert.Equal("Look at my new selfie!", post.Message);
+			Assert.NotNull(engine.socialNetworkDAO.GetPhoto(post));
+			Assert.Equal(EPlayerStates.PS_Idle, player.currentStateEnum);
+		}
 	}
 }

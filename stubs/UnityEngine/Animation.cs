@@ -19,6 +19,8 @@ namespace UnityEngine
 	public class RuntimeAnimatorController : Object
 	{
 		public AnimationClip[] animationClips = new AnimationClip[0];
+		// The controller's transitions that triggers start: a trigger's name and the state it leads to.
+		public Dictionary<string, string> triggers = new Dictionary<string, string>();
 	}
 	public class Avatar : Object { }
 
@@ -138,7 +140,12 @@ namespace UnityEngine
 		public AnimatorClipInfo[] GetNextAnimatorClipInfo(int layerIndex) { return new AnimatorClipInfo[0]; }
 
 		// The transition a trigger starts happens at once, which uses the trigger up.
-		public void SetTrigger(string name) { Play(name, 0, 0f); playOnce.Add(0); parameters[name] = false; }
+		public void SetTrigger(string name)
+		{
+			if (runtimeAnimatorController != null && runtimeAnimatorController.triggers.TryGetValue(name, out string to)) Play(to, 0, 0f);
+			else { Play(name, 0, 0f); playOnce.Add(0); }
+			parameters[name] = false;
+		}
 		public void ResetTrigger(string name) { parameters[name] = false; }
 		public void SetBool(string name, bool value) { parameters[name] = value; }
 		public bool GetBool(string name) { return parameters.TryGetValue(name, out object v) && v is bool b && b; }
