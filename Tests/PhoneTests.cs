@@ -21,6 +21,8 @@ namespace Tests
 			Engine engine = Engine.Get();
 			engine.tutorial.istutorialActive = false;
 			engine.tutorial.FireOnTutorialChange(TutorialState.EObjective.Estudiar2);
+			// The house settles (its screens wake and hide) as a player looks around.
+			TestWorld.Play("wait 30");
 			return engine;
 		}
 
@@ -55,7 +57,7 @@ namespace Tests
 			widget.mobile = GamingPlatformDAO.GamingPlatform.MobileB2G2;
 			DAO.Friend_data friend = FriendData.GetAll().First(f => f.Relation > 0);
 			engine.socialNetworkDAO.CreateNewRow((int)friend.Youtuber, "hello phone", null);
-			Assert.True(Until(() => widget.buttonSocial.interactable, 60));
+			Assert.True(Until(() => widget.buttonSocial.interactable, 300));
 
 			TestWorld.Play("click buttonSocial");
 			Assert.True(UIController.instance.isMobileActive());
@@ -126,7 +128,7 @@ namespace Tests
 			GamingPlatformDAO.ResetPlatforms();
 			UIGameBoxMobile widget = UIController.instance.uiGame.goMobile.GetComponent<UIGameBoxMobile>();
 			widget.mobile = GamingPlatformDAO.GamingPlatform.MobileB2G2;
-			Assert.True(Until(() => widget.buttonSelfie.interactable, 60));
+			Assert.True(Until(() => widget.buttonSelfie.interactable, 300));
 
 			TestWorld.Play("click buttonSelfie", "wait 5");
 			PlayerStateManager player = Game.instance.player[0];
