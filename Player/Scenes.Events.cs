@@ -64,6 +64,7 @@ public static partial class Scenes
 
 		// The mini story asks, then shows what the answer changed: up to four results.
 		UIGenericPopupMiniHistoria story = ui.popMiniHistoria = Child<UIGenericPopupMiniHistoria>(ui.popHomo.transform.parent.gameObject, "popMiniHistoria");
+		story.animator = PopupAnimator(story.gameObject);
 		story.panelQuestion = Child<Image>(story.gameObject, "question").gameObject;
 		Button(story.panelQuestion, "buttonOk", story.OnButtonOk);
 		Button(story.panelQuestion, "buttonCancel", story.OnButtonCancel, "_button_cancel");
@@ -152,12 +153,15 @@ public static partial class Scenes
 		Button(camera.gameObject, "buttonCancel", selfie.OnCancel);
 		camera.gameObject.SetActive(false);
 
-		// The characters' body controller (an asset the customizer loads for either sex): its
-		// selfie trigger leads to the held selfie pose, where the selfie camera starts.
-		RuntimeAnimatorController body = new RuntimeAnimatorController { name = "Bip Controller" };
-		body.triggers["selfie_in"] = "anim_stand_selfie_idle";
-		Resources.AddAsset("Animator/Bip Controller", body);
-		Resources.AddAsset("Animator/Bip Controller fem", body);
+		// The characters' body controller: its selfie trigger leads to the held selfie pose, where
+		// the selfie camera starts.
+		BodyController();
+		RuntimeAnimatorController body = (RuntimeAnimatorController)Resources.Load("Animator/Bip Controller");
+		if (!body.states.Any(s => s.name == "anim_stand_selfie_idle"))
+		{
+			body.states = body.states.Append(State("anim_stand_selfie_idle", "selfie")).ToArray();
+			body.anyStateTransitions = body.anyStateTransitions.Append(On("selfie_in", "anim_stand_selfie_idle")).ToArray();
+		}
 	}
 
 	// A coming event's box: its title, conditions, cost, dress code and three invite slots.

@@ -100,6 +100,7 @@ public static partial class Scenes
 		guard.name = "segurata";
 		guard.AddComponent<AI_Segurata>();
 		fair.segurata = guard.GetComponent<PlayerStateManager>();
+		ArcadeMachine(new Vector3(-5f, 0f, 4f));
 	}
 
 	// The wedding's couple and guests are characters as the player's, the guests on its chairs.

@@ -1,7 +1,9 @@
 // Scene data of the video-making screens, as the interface holds them: the planning screen
 // (popups[VideoPlanning]), the recording mini-game and the card game (screens the interface holds
 // beside its popups), the editor that the computer's monitor copies (UIController.prefabUiEditor),
-// the result, comments and details screens, the promotion screens and the strike popup. A screen
+// the result, comments and details screens, the promotion screens and the strike popup, the
+// experience sparks and level-up notice and popup, the game's top bar and video cards, and the
+// channel screen. A screen
 // the interface already made is completed; one it lacks is made here, hidden. The fill gives every
 // other field its object; set here is what it cannot guess: the editor's timeline (which holds only
 // its clips and the separator), the templates the code copies, the rows it walks and the buttons'
@@ -43,11 +45,55 @@ public static partial class Scenes
 		puzzle.tilePrefab = Button(puzzle.gameObject, "tile", null, "");
 		puzzle.tilePrefab.gameObject.SetActive(false);
 		mini.miniGames = new System.Collections.Generic.List<MiniGameAbstract> { puzzle };
+		MiniGames(canvas, mini);
 
 		UIVideoCardsGame cards = Child<UIVideoCardsGame>(canvas, "UIVideoCardsGame");
 		cards.gameObject.SetActive(false);
 		cards.nextButton = Call(cards.gameObject, "buttonNext", cards.ButtonNext);
 		Call(cards.gameObject, "buttonClose", cards.ButtonClose);
+		// The card game: the clip's animations (a played card's clip comes in, its match and
+		// skill show, the process completes), the situations' row, the hand, the clip slots and
+		// the four skill scores with the audience bars (five bands each) and target arrows.
+		cards.anima = cards.gameObject.AddComponent<Animator>();
+		cards.anima.runtimeAnimatorController = new RuntimeAnimatorController { animationClips = System.Array.ConvertAll(new[] { "ClipIdle", "ClipIn", "ClipIconSuccess", "ClipIconError", "AnimNum", "ShowClipTransition", "SkillIconSuccess", "SkillIconError", "ProcessComplete" }, n => new AnimationClip { name = n }) };
+		cards.situationsContainer = Child<RectTransform>(cards.gameObject, "situations");
+		cards.cardsContainer = Child<HorizontalLayoutGroup>(cards.gameObject, "hand").transform;
+		cards.clipContainer = Child<HorizontalLayoutGroup>(cards.gameObject, "clipSlots").transform;
+		cards.clipBox = Clip(cards.gameObject, "clipBox");
+		cards.clipBox.gameObject.SetActive(true);
+		cards.clip_start_transform = cards.clipBox.GetComponent<RectTransform>();
+		GameObject cardPrefabs = new GameObject("cardPrefabs");
+		cardPrefabs.transform.SetParent(cards.transform, false);
+		cardPrefabs.SetActive(false);
+		cards.emptySlotPrefab = Child<Image>(cardPrefabs, "clipSlot").gameObject;
+		UISituationBox situation = Child<UISituationBox>(cardPrefabs, "situation");
+		situation.anim = situation.gameObject.AddComponent<Animator>();
+		situation.skill_colors = new Color[5];
+		situation.skill_icons = SkillArt();
+		situation.types = SkillArt(4);
+		cards.situationPrefab = situation.gameObject;
+		// A card of the hand: its click plays it, and the end of its "AddCard" animation hands it
+		// to the game (the animation's event).
+		Button cardButton = Button(cardPrefabs, "card", null);
+		UICardBox card = cardButton.gameObject.AddComponent<UICardBox>();
+		UnityEventTools.AddPersistentListener(cardButton.onClick, card.CardClicked);
+		card.gameObject.AddComponent<Animator>().runtimeAnimatorController = new RuntimeAnimatorController { animationClips = new[] { new AnimationClip { name = "RenoveCard" }, Clip("AddCard", "EndCardDestroy") } };
+		card.skillImageColor = VideoRows<Image>(card.gameObject, "skillColor", 2);
+		card.skillColor = new Color[5];
+		card.skillIcons = SkillArt();
+		card.sections = SkillArt(4);
+		cards.cardPrefab = card.gameObject;
+		cards.totalScores = VideoRows<Text>(cards.gameObject, "score", 4);
+		cards.barAnims = System.Array.ConvertAll(cards.totalScores, t => t.gameObject.AddComponent<Animator>());
+		cards.bar1 = VideoRows<Image>(cards.gameObject, "barAge", 5);
+		cards.bar2 = VideoRows<Image>(cards.gameObject, "barSex", 5);
+		cards.bar3 = VideoRows<Image>(cards.gameObject, "barTone", 5);
+		cards.bar4 = VideoRows<Image>(cards.gameObject, "barStyle", 5);
+		RectTransform targets = Child<RectTransform>(cards.gameObject, "targets");
+		cards.pos1 = Child<RectTransform>(targets.gameObject, "targetAge");
+		cards.pos2 = Child<RectTransform>(targets.gameObject, "targetSex");
+		cards.pos3 = Child<RectTransform>(targets.gameObject, "targetTone");
+		cards.pos4 = Child<RectTransform>(targets.gameObject, "targetStyle");
 
 		// The editor the monitor copies: clips to drop on the timeline, effects to drop on its slot.
 		if (ui.prefabUiEditor == null)
@@ -58,9 +104,11 @@ public static partial class Scenes
 			ui.prefabUiEditor = Child<UIVideoEditor>(prefabs, "UIVideoEditor").gameObject;
 		}
 		UIVideoEditor editor = ui.prefabUiEditor.GetComponent<UIVideoEditor>();
-		VideoEditManager timeline = editor.editor = Child<VideoEditManager>(editor.gameObject, "timeline");
+		// The timeline takes the clips dropped on it (its slot), in the order of their drop points.
+		VideoEditManager timeline = editor.editor = Child<RectTransform>(editor.gameObject, "timeline").gameObject.AddComponent<VideoEditManager>();
+		timeline.gameObject.AddComponent<Slot>().videoManager = timeline;
 		timeline.clipWidth = 100f;
-		timeline.separator = new GameObject("separator");
+		timeline.separator = new GameObject("Separator");
 		timeline.separator.transform.SetParent(timeline.transform, false);
 		timeline.render_points = Child<Text>(editor.gameObject, "renderPoints");
 		timeline.render_points_bar = Child<Image>(editor.gameObject, "renderPointsBar");
@@ -77,16 +125,7 @@ public static partial class Scenes
 		Call(editor.gameObject, "buttonClose", editor.closeButton);
 		editor.clipsContainer = Child<RectTransform>(editor.gameObject, "clips");
 		editor.effectsContainer = Child<RectTransform>(editor.gameObject, "effects").gameObject;
-		ClipMaker clip = Child<ClipMaker>(editor.gameObject, "clip");
-		clip.gameObject.AddComponent<DragHandler>();
-		// Three cuts on each side (white, scene, black), under their own holder; an icon and a
-		// colour a skill (script, acting, video, audio, edition).
-		clip.labels_in = VideoRows<Image>(Child<RectTransform>(clip.gameObject, "in").gameObject, "label", 3);
-		clip.labels_out = VideoRows<Image>(Child<RectTransform>(clip.gameObject, "out").gameObject, "label", 3);
-		clip.skillImageColor = VideoRows<Image>(clip.gameObject, "skillColor", 2);
-		clip.skillIcons = SkillArt();
-		clip.skillColor = new Color[5];
-		clip.gameObject.SetActive(false);
+		ClipMaker clip = Clip(editor.gameObject, "clip");
 		editor.defaultClip = clip.gameObject;
 		UIVideoEditorEffectsItem effect = Button(editor.gameObject, "effect", null).gameObject.AddComponent<UIVideoEditorEffectsItem>();
 		effect.gameObject.AddComponent<DragHandler>();
@@ -109,14 +148,7 @@ public static partial class Scenes
 		{
 			RealtimeCharacterInstance portrait = studio.prefabInstance = Child<RealtimeCharacterInstance>(studio.gameObject, "instance");
 			portrait.camera = Child<Camera>(portrait.gameObject, "camera");
-			portrait.player = new GameObject("figure");
-			portrait.player.transform.SetParent(portrait.transform, false);
-			PlayerCustomizer figure = portrait.player.AddComponent<PlayerCustomizer>();
-			figure.smc = Child<SkinnedMeshCombiner>(portrait.player, "root_smr");
-			figure.smc.gameObject.AddComponent<Animator>();
-			figure.animatorsBasic = new System.Collections.Generic.List<Animator>();
-			figure.smc.originalRoot = Skeleton(Point(portrait.gameObject, "Bip001").gameObject);
-			figure.smc.root = Skeleton(Point(figure.smc.gameObject, "Bip001").gameObject);
+			portrait.player = Figure(portrait.gameObject);
 		}
 
 		UIVideoResult result = ui.videoResult = VideoScreen<UIVideoResult>(ui, canvas, EPopup.VideoResult);
@@ -131,7 +163,11 @@ public static partial class Scenes
 		Call(details.gameObject, "buttonClose", details.OnButtonClose);
 		Call(details.gameObject, "buttonNextComment", details.OnButtonNextComment);
 		Call(details.gameObject, "buttonPrevComment", details.OnButtonPrevComment);
-		details.prefabComment = Child<UIVideoDetailsComment>(details.gameObject, "commentTemplate").gameObject;
+		// A comment slides in and out (its animator); its face opens the commenter's profile.
+		UIVideoDetailsComment comment = Child<UIVideoDetailsComment>(details.gameObject, "commentTemplate");
+		comment.gameObject.AddComponent<Animator>();
+		UnityEventTools.AddPersistentListener(Button(comment.gameObject, "buttonProfile", null).onClick, comment.verPerfil);
+		details.prefabComment = comment.gameObject;
 		details.prefabComment.SetActive(false);
 		details.prefabGraphicBar = Child<Image>(details.gameObject, "barTemplate").gameObject;
 		details.prefabGraphicBar.SetActive(false);
@@ -142,12 +178,131 @@ public static partial class Scenes
 		promo.buttonPromo3 = Call(promo.gameObject, "buttonPromo3", () => promo.onButtonPromo(2));
 		Call(promo.gameObject, "buttonClose", promo.OnButtonClose);
 
+		// The experience sparks (the house's spawner takes them from here, as the fill does) fly
+		// from the character to the bar; each spark is an animated copy of the template.
+		UIExpParticlesFX exp = Child<RectTransform>(canvas, "uiExpParticles").gameObject.AddComponent<UIExpParticlesFX>();
+		exp.originalPrefab = Child<RectTransform>(exp.gameObject, "spark").gameObject;
+		exp.originalPrefab.AddComponent<Animator>();
+		exp.originalPrefab.AddComponent<ParticleFX>();
+		// The level-up notice (its button opens the popup) and the popup's reward slots, one
+		// picture for each kind of reward.
+		UIInfoLevelUp notice = Child<UIInfoLevelUp>(canvas, "uiInfoLevelUp");
+		notice.objImage = Child<Image>(notice.gameObject, "image").gameObject;
+		notice.btnLevelUp = Call(notice.gameObject, "buttonLevelUp", notice.NotificationClicked);
+		UIGenericPopupLevelup levelup = ui.popLevelup = Child<UIGenericPopupLevelup>(canvas, "popLevelup");
+		levelup.gameObject.SetActive(false);
+		levelup.animator = levelup.gameObject.AddComponent<Animator>();
+		levelup.content = Child<RectTransform>(levelup.gameObject, "content");
+		levelup.list = new System.Collections.Generic.List<GameObject>();
+		for (int i = 0; i < 8; i++)
+		{
+			UILevelUpItem slot = Child<UILevelUpItem>(levelup.content.gameObject, "reward" + i);
+			slot.image = Child<Image>(slot.gameObject, "image");
+			slot.textNum = Child<Text>(Child<Image>(slot.gameObject, "badge").gameObject, "number");
+			levelup.list.Add(slot.gameObject);
+		}
+		levelup.listSprites = new System.Collections.Generic.List<Sprite>(SkillArt(System.Enum.GetValues(typeof(UIGenericPopup.Data.DataLevelUpItem.IconTypes)).Length));
+		Call(levelup.gameObject, "buttonClose", levelup.ButtonClose);
+
 		UIStrikeResolvePopup strike = ui.popup_resolve != null ? ui.popup_resolve : ui.popup_resolve = Child<UIStrikeResolvePopup>(canvas, "popup_resolve");
 		strike.gameObject.SetActive(false);
-		Call(strike.gameObject, "buttonLeave", strike.ButtonLeave);
-		Call(strike.gameObject, "buttonDelete", strike.ButtonDelete);
-		Call(strike.gameObject, "buttonPay", strike.ButtonPay);
-		Call(strike.gameObject, "buttonNetwork", strike.ButtonNetwork);
+		strike.button_leave = Call(strike.gameObject, "buttonLeave", strike.ButtonLeave);
+		strike.button_delete_video = Call(strike.gameObject, "buttonDelete", strike.ButtonDelete);
+		strike.button_pay = Call(strike.gameObject, "buttonPay", strike.ButtonPay);
+		Child<Text>(strike.button_pay.gameObject, "Text");
+		strike.button_network = Call(strike.gameObject, "buttonNetwork", strike.ButtonNetwork);
+		ChannelScreen(ui, canvas);
+	}
+
+	// The channel: the top bar (totals, strikes alert, the button to the channel) and the channel
+	// screen with a section for each channel and its tabs: summary (0), videos (1), ranking (2).
+	static void ChannelScreen(UIController ui, GameObject canvas)
+	{
+		UIGame game = ui.uiGame = ui.uiGame ?? Child<UIGame>(ui.gameObject, "uiGame");
+		game.goBoxRec = Child<Image>(game.gameObject, "boxRec").gameObject;
+		UIRec rec = game.uiRec = Child<UIRec>(game.goBoxRec, "uiRec");
+		rec.subscribers_status = VideoRows<Image>(rec.gameObject, "status", 4);
+		rec.alert_strikes = Child<Image>(rec.gameObject, "alertStrikes").gameObject;
+		rec.buttonPause = Call(rec.gameObject, "buttonPause", rec.TogglePause);
+		Call(rec.gameObject, "buttonMyChannel", rec.OnMyChannelButtonClicked);
+
+		// The cards of the videos on their way (the scene's calls, which the copies keep): the
+		// strike to resolve, the promotion, the result; a chart bar and a comment face a day.
+		UIGameBoxVideosControl cards = game.uiBoxVideos = Child<UIGameBoxVideosControl>(game.gameObject, "uiBoxVideos");
+		cards.trContent = Child<VerticalLayoutGroup>(cards.gameObject, "content").transform;
+		UIGameBoxVideo card = Child<UIGameBoxVideo>(cards.trContent.gameObject, "boxVideo");
+		card.animBox = card.gameObject.AddComponent<Animator>();
+		card.promoteButton = Button(card.gameObject, "buttonPromote", null);
+		UnityEventTools.AddPersistentListener(card.promoteButton.onClick, card.OnPromote);
+		card.goButtonResults = Button(card.gameObject, "buttonResults", null).gameObject;
+		UnityEventTools.AddPersistentListener(card.goButtonResults.GetComponent<Button>().onClick, card.OnButtonViewResult);
+		card.panelStrikedVideo = Child<Image>(card.gameObject, "panelStrike").gameObject;
+		UnityEventTools.AddPersistentListener(Button(card.panelStrikedVideo, "buttonResolve", null).onClick, card.OnButtonResolveStrike);
+		card.progress_bars = new System.Collections.Generic.List<Image>(VideoRows<Image>(card.gameObject, "barViews", 8));
+		card.progress_bars_subscribers = new System.Collections.Generic.List<Image>(VideoRows<Image>(card.gameObject, "barSubscribers", 8));
+		card.comments = VideoRows<Image>(card.gameObject, "comment", 5);
+		cards.originalBoxVideo = card.gameObject;
+
+		UIChannelScreen screen = VideoScreen<UIChannelScreen>(ui, canvas, EPopup.Channel);
+		int types = System.Enum.GetValues(typeof(ChannelDAO.ChannelType)).Length;
+		screen.channelSections = new GameObject[types];
+		for (int i = 0; i < types; i++)
+		{
+			int section = i;
+			GameObject button = screen.channelSections[i] = Call(screen.gameObject, "channel" + i, () => screen.OnButtonSectionClicked(section)).gameObject;
+			Child<Text>(button, "Text");
+			Child<Image>(button, "Selected");
+		}
+		Call(screen.gameObject, "buttonClose", screen.OnButtonClose);
+
+		UIChannelScreenSectionInfo info = Child<UIChannelScreenSectionInfo>(screen.gameObject, "tabInfo");
+		info.status_icons = SkillArt(4);
+		info.rankingAlias = VideoRows<Text>(info.gameObject, "rankingAlias", 3);
+		info.rankingChannel = VideoRows<Text>(info.gameObject, "rankingChannel", 3);
+		info.rankingNumber = VideoRows<Text>(info.gameObject, "rankingNumber", 3);
+		info.rankingAvatar = VideoRows<Image>(info.gameObject, "rankingAvatar", 3);
+		// A strike's row: its video's title and the button that resolves it.
+		info.strikeResolveButtons = new GameObject[3];
+		info.strikeResolveVideoTitles = new Text[3];
+		for (int i = 0; i < 3; i++)
+		{
+			int strikeRow = i;
+			info.strikeResolveButtons[i] = Call(info.gameObject, "buttonResolve" + i, () => info.ButtonResolveClicked(strikeRow)).gameObject;
+			info.strikeResolveVideoTitles[i] = Child<Text>(info.strikeResolveButtons[i], "title");
+		}
+		info.network_icons = SkillArt(2);
+
+		UIChannelScreenSectionVideos videos = Child<UIChannelScreenSectionVideos>(screen.gameObject, "tabVideos");
+		videos.parent = screen;
+		videos.videosContainer = Child<VerticalLayoutGroup>(videos.gameObject, "content").transform;
+		// A video's card (the scene's calls, which its copies keep): its details, its strike.
+		UIBoxVideo box = Child<UIBoxVideo>(videos.videosContainer.gameObject, "boxVideo");
+		box.buttonVideo = Button(box.gameObject, "buttonVideo", null);
+		UnityEventTools.AddPersistentListener(box.buttonVideo.onClick, box.OnVideoClick);
+		box.strikeButton = Button(box.gameObject, "buttonStrike", null).gameObject;
+		UnityEventTools.AddPersistentListener(box.strikeButton.GetComponent<Button>().onClick, box.OnStrikeButtonClick);
+		box.gameObject.SetActive(false);
+		videos.boxVideoPrefab = box.gameObject;
+
+		UIChannelScreenSectionRanking ranking = Child<UIChannelScreenSectionRanking>(screen.gameObject, "tabRanking");
+		ranking.rankingContainer = Child<VerticalLayoutGroup>(ranking.gameObject, "content").transform;
+		UIBoxRanking row = Child<UIBoxRanking>(ranking.gameObject, "boxRanking");
+		row.gameObject.AddComponent<Image>();
+		row.network_icons = SkillArt(2);
+		row.channelTypeSprites = SkillArt(types);
+		row.gameObject.SetActive(false);
+		ranking.boxRankingPrefab = row.gameObject;
+
+		screen.tabs = new UIChannelScreenSection[] { info, videos, ranking };
+		screen.tabsBackgrounds = new GameObject[3];
+		screen.ButtonsTabs = new GameObject[3];
+		for (int i = 0; i < 3; i++)
+		{
+			int tab = i;
+			screen.tabsBackgrounds[i] = Child<Image>(screen.gameObject, "tabBackground" + i).gameObject;
+			screen.ButtonsTabs[i] = Child<Image>(screen.gameObject, "tabSelected" + i).gameObject;
+			Call(screen.gameObject, "buttonTab" + i, () => screen.OnButtonTabClicked(tab));
+		}
 	}
 
 	// A screen of UIController at its place in popups: the interface's, or a new one, hidden.
@@ -163,14 +318,46 @@ public static partial class Scenes
 		return screen;
 	}
 
+	// A figure that a portrait's camera films, dressed as each youtuber asks for: its customizer
+	// with the body's animator and mesh combiner, over the skeleton (the house's portrait studio,
+	// GenerateYoutubers.player, is one too).
+	public static GameObject Figure(GameObject parent)
+	{
+		GameObject player = new GameObject("figure");
+		player.transform.SetParent(parent.transform, false);
+		PlayerCustomizer figure = player.AddComponent<PlayerCustomizer>();
+		figure.smc = Child<SkinnedMeshCombiner>(player, "root_smr");
+		figure.smc.gameObject.AddComponent<Animator>();
+		figure.animatorsBasic = new System.Collections.Generic.List<Animator>();
+		figure.smc.originalRoot = Skeleton(Point(parent, "Bip001").gameObject);
+		figure.smc.root = Skeleton(Point(figure.smc.gameObject, "Bip001").gameObject);
+		return player;
+	}
+
+	// A clip, dragged in the editor: three cuts on each side (white, scene, black), under their
+	// own holder; an icon and a colour a skill (script, acting, video, audio, edition).
+	static ClipMaker Clip(GameObject parent, string name)
+	{
+		ClipMaker clip = Child<RectTransform>(parent, name).gameObject.AddComponent<ClipMaker>();
+		clip.gameObject.AddComponent<DragHandler>();
+		clip.gameObject.AddComponent<CanvasGroup>();
+		clip.labels_in = VideoRows<Image>(Child<RectTransform>(clip.gameObject, "in").gameObject, "label", 3);
+		clip.labels_out = VideoRows<Image>(Child<RectTransform>(clip.gameObject, "out").gameObject, "label", 3);
+		clip.skillImageColor = VideoRows<Image>(clip.gameObject, "skillColor", 2);
+		clip.skillIcons = SkillArt();
+		clip.skillColor = new Color[5];
+		clip.gameObject.SetActive(false);
+		return clip;
+	}
+
 	static Button Call(GameObject parent, string name, UnityAction call)
 	{
 		return Button(parent, name, call);
 	}
 
-	static Sprite[] SkillArt()
+	static Sprite[] SkillArt(int count = 5)
 	{
-		Sprite[] art = new Sprite[5];
+		Sprite[] art = new Sprite[count];
 		for (int i = 0; i < art.Length; i++) art[i] = Sprite.Create(new Texture2D(1, 1), new Rect(0f, 0f, 1f, 1f), new Vector2(0.5f, 0.5f));
 		return art;
 	}

@@ -34,7 +34,7 @@ namespace UnityEngine
 			return go;
 		}
 
-		// Stand-in: an asset at a resource path that is no file here (an animator controller).
+		// Stand-in: keeps another asset the start makes (an animator controller) at a resource path.
 		public static void AddAsset(string path, Object asset)
 		{
 			prefabs[path] = asset;
