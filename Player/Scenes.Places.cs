@@ -20,7 +20,8 @@ public static partial class Scenes
 		else Root<Photocall>("Place");
 		Root<ItemsAssigner>("ItemsAssigner");
 		Root<CameraControllers>("Cameras");
-		Root<GenerateYoutubers>("GenerateYoutubers");
+		// The portraits' model, as in the house: the player's character.
+		Root<GenerateYoutubers>("GenerateYoutubers").player = CommonClon.instance.GetComponentInChildren<Game>(true).prefabPlayer;
 		ActionPositions positions = Root<ActionPositions>("ActionPositions");
 		positions.trDoorEntrance = Spot(positions.gameObject, "trDoorEntrance", new Vector3(0f, 0f, -6f));
 		positions.trStartingPlayer = Spot(positions.gameObject, "trStartingPlayer", new Vector3(0f, 0f, -5f));
