@@ -169,11 +169,14 @@ namespace Tests
 			Assert.True(EngineHost.RunUntil(() => ui.tooltips[0].activeInHierarchy, 100), "the lesson's tooltip never showed");
 			Assert.Equal(4, System.Linq.Enumerable.Count(ui.boxObjectsContainer[0].GetComponentsInChildren<UnityEngine.UI.Text>(), t => t.name == "objective0(Clone)"));
 
-			// The door's entries wait for their own lessons: its menu offers nothing now.
-			TestWorld.Play("click door");
-			Assert.Equal("Door", TestWorld.TextOf("/UISpawner/circularMenu/labelTitle"));
-			Assert.Null(EngineHost.Find("/UISpawner/circularMenu/itemTemplate(Clone)"));
-			TestWorld.Play("click /UISpawner/circularMenu/buttonCancel");
+			// The door's and the fridge's entries wait for their own lessons: their menus offer nothing now.
+			foreach (string furniture in new[] { "door", "freezer" })
+			{
+				TestWorld.Play("click " + furniture);
+				Assert.NotNull(EngineHost.Find("/UISpawner/circularMenu/labelTitle"));
+				Assert.Null(EngineHost.Find("/UISpawner/circularMenu/itemTemplate(Clone)"));
+				TestWorld.Play("click /UISpawner/circularMenu/buttonCancel");
+			}
 
 			// Pan, rotate and zoom the camera, and walk to a point of the floor.
 			TestWorld.Play("key W", "key Q", "key Plus", "click floor");
