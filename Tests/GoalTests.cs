@@ -188,7 +188,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J31_TheOldMeHasAFaceOfItsOwnAndAMiniStoryIsOfferedAcceptedAndPaid()
+		public void J31_TheOldMeHasAFaceOfItsOwnAndAMiniStoryIsOfferedAndPaidAsAnswered()
 		{
 			Engine e = ToHouse();
 			// The old me is the player some years on: the player's name and sex, a face of its own.
@@ -224,6 +224,14 @@ namespace Tests
 			// The story just told is not told again at the next video.
 			e.miniHistorias.CheckKeyPoint(MiniHistorias.KeyPoint.PublicarVideo);
 			Assert.False(story.isVisible);
+			// Told again and declined, it pays its other side.
+			money = e.Money;
+			e.miniHistorias.GenerateNewMiniHistory(new DAO.Mini_historia(1));
+			Assert.True(story.isVisible);
+			TestWorld.Play("click " + UI + "popMiniHistoria/question/buttonCancel");
+			Assert.Equal(money, e.Money);
+			Assert.Equal(LocaleManager.getLiteral("minihistoria_negative_1"), story.respuesta.text);
+			TestWorld.Play("click " + UI + "popMiniHistoria/answer/buttonExit");
 		}
 
 		[Fact]
