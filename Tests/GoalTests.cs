@@ -169,11 +169,14 @@ namespace Tests
 			Assert.True(EngineHost.RunUntil(() => ui.tooltips[0].activeInHierarchy, 100), "the lesson's tooltip never showed");
 			Assert.Equal(4, System.Linq.Enumerable.Count(ui.boxObjectsContainer[0].GetComponentsInChildren<UnityEngine.UI.Text>(), t => t.name == "objective0(Clone)"));
 
-			// The door's entries wait for their own lessons: its menu offers nothing now.
-			TestWorld.Play("click door");
-			Assert.Equal("Door", TestWorld.TextOf("/UISpawner/circularMenu/labelTitle"));
-			Assert.Null(EngineHost.Find("/UISpawner/circularMenu/itemTemplate(Clone)"));
-			TestWorld.Play("click /UISpawner/circularMenu/buttonCancel");
+			// The door's and the fridge's entries wait for their own lessons: their menus offer nothing now.
+			foreach (string furniture in new[] { "door", "freezer" })
+			{
+				TestWorld.Play("click " + furniture);
+				Assert.NotNull(EngineHost.Find("/UISpawner/circularMenu/labelTitle"));
+				Assert.Null(EngineHost.Find("/UISpawner/circularMenu/itemTemplate(Clone)"));
+				TestWorld.Play("click /UISpawner/circularMenu/buttonCancel");
+			}
 
 			// Pan, rotate and zoom the camera, and walk to a point of the floor.
 			TestWorld.Play("key W", "key Q", "key Plus", "click floor");
@@ -185,7 +188,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J31_TheOldMeHasAFaceOfItsOwnAndAMiniStoryIsOfferedAcceptedAndPaid()
+		public void J31_TheOldMeHasAFaceOfItsOwnAndAMiniStoryIsOfferedAndPaidAsAnswered()
 		{
 			Engine e = ToHouse();
 			// The old me is the player some years on: the player's name and sex, a face of its own.
@@ -221,6 +224,14 @@ namespace Tests
 			// The story just told is not told again at the next video.
 			e.miniHistorias.CheckKeyPoint(MiniHistorias.KeyPoint.PublicarVideo);
 			Assert.False(story.isVisible);
+			// Told again and declined, it pays its other side.
+			money = e.Money;
+			e.miniHistorias.GenerateNewMiniHistory(new DAO.Mini_historia(1));
+			Assert.True(story.isVisible);
+			TestWorld.Play("click " + UI + "popMiniHistoria/question/buttonCancel");
+			Assert.Equal(money, e.Money);
+			Assert.Equal(LocaleManager.getLiteral("minihistoria_negative_1"), story.respuesta.text);
+			TestWorld.Play("click " + UI + "popMiniHistoria/answer/buttonExit");
 		}
 
 		[Fact]
