@@ -364,9 +364,6 @@ namespace Tests
 				"type inputText Ana", "type inputChannelName Ana Tube", "click /UICCMain/uiName/buttonNext");
 			Assert.True(EngineHost.RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "habitacio_marc_house0", 1000), "the house never came");
 			Assert.True(EngineHost.RunUntil(() => Game.instance.loaded && !UILoading.instance.IsShowing(), 1000), "the house never loaded");
-			// The house's portrait studio films a figure (the line asked of the house's builder).
-			if (Game.instance.youtubeGen.player.GetComponent<PlayerCustomizer>() == null)
-				Game.instance.youtubeGen.player = Scenes.Figure(Game.instance.youtubeGen.gameObject);
 			return Game.instance;
 		}
 
