@@ -319,9 +319,8 @@ public static partial class Scenes
 	}
 
 	// A figure that a portrait's camera films, dressed as each youtuber asks for: its customizer
-	// with the body's animator and mesh combiner, over the skeleton (the house's portrait studio,
-	// GenerateYoutubers.player, is one too).
-	public static GameObject Figure(GameObject parent)
+	// with the body's animator and mesh combiner, over the skeleton.
+	static GameObject Figure(GameObject parent)
 	{
 		GameObject player = new GameObject("figure");
 		player.transform.SetParent(parent.transform, false);
