@@ -8,7 +8,7 @@ public static partial class Scenes
 {
 	// Each place runs its event with its own Place. The player comes in at the main spawn; the
 	// guests stand at the other spawns (one of them sells things), on the dance floor and at the
-	// bar; the cinema has its seats in a row. The door's entrance is where arriving friends appear.
+	// bar; the cinema has its rows of seats. The door's entrance is where arriving friends appear.
 	static void EventPlace(string name)
 	{
 		if (name == "cinema") Root<Cine>("Place");
@@ -19,7 +19,18 @@ public static partial class Scenes
 		else if (name == "barco") Root<Barco>("Place");
 		else Root<Photocall>("Place");
 		Root<ItemsAssigner>("ItemsAssigner");
-		Root<CameraControllers>("Cameras");
+		// The main camera picks the clicked guests and things, as in the house; the circular menus
+		// open on their canvas.
+		CameraControllers cameras = Root<CameraControllers>("Cameras");
+		cameras.mainCamera = Child<Camera>(cameras.gameObject, "mainCamera");
+		cameras.mainCamera.gameObject.tag = "MainCamera";
+		cameras.mainCamera.gameObject.AddComponent<MousePick>();
+		cameras.mainCamera.transform.position = new Vector3(0f, 5f, -6f);
+		cameras.mainCamera.gameObject.AddComponent<CameraMove>().target = new GameObject("cameraTarget").transform;
+		UISpawner spawner = Root<Canvas>("UISpawner").gameObject.AddComponent<UISpawner>();
+		spawner.originalCircularPanel = Child<UICircularMenu>(spawner.gameObject, "circularMenu").gameObject;
+		spawner.uiBoxRelacioStatus = Child<UIBoxRelacioStatus>(spawner.gameObject, "uiBoxRelacioStatus");
+		spawner.uiBoxRelacioStatus.gameObject.SetActive(false);
 		Root<GenerateYoutubers>("GenerateYoutubers");
 		ActionPositions positions = Root<ActionPositions>("ActionPositions");
 		positions.trDoorEntrance = Spot(positions.gameObject, "trDoorEntrance", new Vector3(0f, 0f, -6f));
@@ -38,13 +49,22 @@ public static partial class Scenes
 			guest.transform.position = new Vector3(i * 1.5f - 4f, 0f, 1f);
 			guest.sellsStuff = i == 0;
 		}
+		// The photocall: the spot where the guests pose for the cameras, and the way out of it.
+		if (name.StartsWith("Photocall"))
+		{
+			TPoseFor pose = Furniture<TPoseFor>("photocall", new Vector3(0f, 0f, 3f));
+			pose.theCollider = pose.GetComponent<Collider>();
+			pose.sound = Child<PlayerSoundManager>(pose.gameObject, "sound");
+			// No guard keeps this photocall.
+			EngineHost.LeaveEmpty(pose, "associatedSecurity");
+			Furniture<TEventExiter>("exit", new Vector3(4f, 0f, 0f));
+		}
 		if (name == "cinema")
 		{
-			for (int i = 0; i < 8; i++)
+			((Cine)Object.FindObjectOfType<Place>()).texVideo = new MovieTexture();
+			for (int i = 0; i < 40; i++)
 			{
-				TMovieSeat seat = Root<TMovieSeat>("seat" + i);
-				seat.transform.position = new Vector3(i - 4f, 0f, 2f);
-				seat.trStart = Spot(seat.gameObject, "trStart", new Vector3(0f, 0f, -0.5f));
+				Furniture<TMovieSeat>("seat" + i, new Vector3(i % 10 - 5f, 0f, 2f + i / 10)).trStart.localPosition = new Vector3(0f, 0f, -0.5f);
 			}
 		}
 		Root<CommonClon>("CommonClon");
@@ -73,6 +93,7 @@ public static partial class Scenes
 		guard.name = "segurata";
 		guard.AddComponent<AI_Segurata>();
 		fair.segurata = guard.GetComponent<PlayerStateManager>();
+		ArcadeMachine(new Vector3(-5f, 0f, 4f));
 	}
 
 	static Transform[] Spots(GameObject parent, string name, int count, Vector3 first)
