@@ -114,6 +114,9 @@ public static partial class Scenes
 		closet.buttonClose = Button(closet.gameObject, "buttonClose", closet.OnButtonClose).gameObject;
 		closet.shopButton = Button(closet.gameObject, "buttonStore", closet.OnButtonStore);
 		closet.buttonStore = closet.shopButton.gameObject;
+		// Dressing for a party: wear the outfit and go on to the party, or call the party off.
+		closet.buttonParty = Button(closet.gameObject, "buttonParty", closet.OnButtonAccept).gameObject;
+		closet.buttonCancelParty = Button(closet.gameObject, "buttonCancelParty", closet.OnButtonCancelParty).gameObject;
 
 		UICorusesScreen courses = Screen<UICorusesScreen>(ui, canvas, EPopup.Corses);
 		courses.trContent = Child<VerticalLayoutGroup>(courses.gameObject, "content").transform;

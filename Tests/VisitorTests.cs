@@ -121,6 +121,33 @@ namespace Tests
 			Assert.True(Vector3.Distance(window.trEndInner.position, archer.transform.position) < 0.05f);
 		}
 
+		[Fact]
+		public void J12_AHomePartyBringsTheInvitedFriendInAndSendsHerOffWhenItEnds()
+		{
+			Game game = ToHouse();
+			Engine e = game.GetEngine();
+			e.tutorial.istutorialActive = false;
+			// A house party as the agenda makes one, with a friend invited and paid for.
+			DAO.Friend_data friend = FriendData.FindFriends().Find(f => f.Relation == (long)FriendData.EFriendRelation.Friend);
+			DAO.Event party = e.events.createEventInBD(EventDAO.GetEventData(8), e.current_day + 0.01f);
+			party.Friends_ids = friend.Youtuber + "_x_x";
+			party.Payed = 1;
+			party.Save();
+			// At its hour the player dresses for it first, then invites.
+			PlayerStateManager p = game.player[0];
+			Assert.True(EngineHost.RunUntil(() => p.currentStateEnum == EPlayerStates.PS_ClosetUse, 600), "never went to dress");
+			TestWorld.Play("click /CommonClon/UI/Closet/buttonParty");
+			Assert.True(EngineHost.RunUntil(() => game.isParty && game.friends.Exists(f => f != null && f.youtuberID == friend.Youtuber), 300), "no guest came");
+			PlayerStateManager guest = game.friends.Find(f => f != null && f.youtuberID == friend.Youtuber);
+			Assert.NotNull(guest.GetComponent<AI_Party>());
+			Assert.Equal(EPlayerStates.PS_EnterHouse, guest.currentStateEnum);
+			Assert.True(e.youtuber.partyRemainingTime > 0f);
+			// The party's hours run out: the guests are sent off through the door.
+			e.youtuber.SetPartyRemainingTime(0.001f);
+			Assert.True(EngineHost.RunUntil(() => !game.isParty, 300), "the party never ended");
+			Assert.True(EngineHost.RunUntil(() => guest == null || guest.currentStateEnum == EPlayerStates.PS_ExitHouse, 600), "the guest never left");
+		}
+
 		// The typed name of a character's body (what the mouse picks it by) among the shown ones.
 		static string BodyOf(PlayerStateManager character)
 		{

@@ -814,6 +814,7 @@ public class Game : MonoBehaviour {
 	}
 
 	public void SetUpParty() {
+		StartCoroutine(cSetUpParty());
 	}
 
 	#region FriendOutside
