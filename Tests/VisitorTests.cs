@@ -148,6 +148,32 @@ namespace Tests
 			Assert.True(EngineHost.RunUntil(() => guest == null || guest.currentStateEnum == EPlayerStates.PS_ExitHouse, 600), "the guest never left");
 		}
 
+		[Fact]
+		public void J13_ACollaboratorSentOnACourseStudiesAtTheBookshelfByHimself()
+		{
+			Engine e = ToHouse().GetEngine();
+			e.tutorial.istutorialActive = false;
+			// Hired (as asking a friend to collaborate does), in the third house with its two desks.
+			DAO.Friend_data friend = FriendData.FindFriends().Find(f => f.Relation == (long)FriendData.EFriendRelation.Friend);
+			FriendData.IncreaseRelation(friend, false);
+			e.current_house = 2;
+			Game.instance.loading = true;
+			Game.currentEngine = e;
+			Loader.LoadRoom();
+			Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "habitacio_marc_house2" && Game.instance.loaded && !UILoading.instance.IsShowing(), 1000), "never moved");
+			PlayerStateManager collaborator = Game.instance.player[1];
+			Assert.True(EngineHost.RunUntil(() => collaborator.currentStateEnum == EPlayerStates.PS_Idle, 600), "never came in");
+			TestWorld.Play("click " + BodyOf(collaborator));
+			System.Collections.Generic.List<GameObject> buttons = EngineHost.AllObjects().Where(o => o.name == "btn" && o.activeInHierarchy).ToList();
+			int n = buttons.FindIndex(b => b.transform.parent.Find("textFilter").GetComponent<UnityEngine.UI.Text>().text == LocaleManager.getLiteral("_select_youtuber_course"));
+			Assert.True(n >= 0, "no course entry");
+			TestWorld.Play("click btn#" + (n + 1), "click buttonStart", "wait");
+			Assert.True(Engine.Get().courses.IsCourseActive(collaborator.youtuberID));
+			// His AI takes him to the bookshelf, where the course's days go by.
+			Assert.True(EngineHost.RunUntil(() => collaborator.currentStateEnum == EPlayerStates.PS_Study, 900), "he never studied");
+			Assert.True(EngineHost.RunUntil(() => Engine.Get().courses.GetActualProgress(collaborator.youtuberID) > 0f, 600), "the course never went on");
+		}
+
 		// The typed name of a character's body (what the mouse picks it by) among the shown ones.
 		static string BodyOf(PlayerStateManager character)
 		{
