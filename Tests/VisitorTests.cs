@@ -174,6 +174,32 @@ namespace Tests
 			Assert.True(EngineHost.RunUntil(() => Engine.Get().courses.GetActualProgress(collaborator.youtuberID) > 0f, 600), "the course never went on");
 		}
 
+		[Fact]
+		public void J27_AFriendInvitedFromHisProfileComesHomeAndIsSentOffFromHisMenu()
+		{
+			Game game = ToHouse();
+			DAO.Friend_data friend = FriendData.FindFriends().Find(f => f.Relation == (long)FriendData.EFriendRelation.Friend);
+			friend.Affinity = 100;
+			// His profile's relation actions, as the friends list opens it.
+			UIMyInfoScreen info = (UIMyInfoScreen)UIController.instance.popups[(int)UIController.EPopup.Stats];
+			info.SetYoutuber(YoutuberDAO.GetYoutuberController((int)friend.Youtuber));
+			UIController.instance.ShowScreen(UIController.EPopup.Stats);
+			EngineHost.RunFrames(5);
+			GameObject invite = info.relationInfo.buttonBlues.First(b => b.activeSelf && b.transform.Find("Text").GetComponent<UnityEngine.UI.Text>().text == LocaleManager.getLiteral("OA_InviteParty"));
+			TestWorld.Play("click /CommonClon/UI/Stats/relation/" + invite.name);
+			Assert.True(EngineHost.RunUntil(() => game.friends.Exists(f => f != null && f.youtuberID == friend.Youtuber), 300), "he never came");
+			PlayerStateManager guest = game.friends.Find(f => f != null && f.youtuberID == friend.Youtuber);
+			Assert.NotNull(guest.GetComponent<AI_IntruderPlay>());
+			Assert.True(EngineHost.RunUntil(() => guest.currentStateEnum != EPlayerStates.PS_EnterHouse, 600), "he never came in");
+			// His menu's "get out".
+			TestWorld.Play("click " + BodyOf(guest));
+			System.Collections.Generic.List<GameObject> buttons = EngineHost.AllObjects().Where(o => o.name == "btn" && o.activeInHierarchy).ToList();
+			int n = buttons.FindIndex(b => b.transform.parent.Find("textFilter").GetComponent<UnityEngine.UI.Text>().text == LocaleManager.getLiteral("_get_out"));
+			Assert.True(n >= 0, "no get out");
+			TestWorld.Play("click btn#" + (n + 1));
+			Assert.True(EngineHost.RunUntil(() => guest == null || guest.currentStateEnum == EPlayerStates.PS_ExitHouse, 600), "he never left");
+		}
+
 		// The typed name of a character's body (what the mouse picks it by) among the shown ones.
 		static string BodyOf(PlayerStateManager character)
 		{
