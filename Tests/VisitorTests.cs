@@ -121,6 +121,85 @@ namespace Tests
 			Assert.True(Vector3.Distance(window.trEndInner.position, archer.transform.position) < 0.05f);
 		}
 
+		[Fact]
+		public void J12_AHomePartyBringsTheInvitedFriendInAndSendsHerOffWhenItEnds()
+		{
+			Game game = ToHouse();
+			Engine e = game.GetEngine();
+			e.tutorial.istutorialActive = false;
+			// A house party as the agenda makes one, with a friend invited and paid for.
+			DAO.Friend_data friend = FriendData.FindFriends().Find(f => f.Relation == (long)FriendData.EFriendRelation.Friend);
+			DAO.Event party = e.events.createEventInBD(EventDAO.GetEventData(8), e.current_day + 0.01f);
+			party.Friends_ids = friend.Youtuber + "_x_x";
+			party.Payed = 1;
+			party.Save();
+			// At its hour the player dresses for it first, then invites.
+			PlayerStateManager p = game.player[0];
+			Assert.True(EngineHost.RunUntil(() => p.currentStateEnum == EPlayerStates.PS_ClosetUse, 600), "never went to dress");
+			TestWorld.Play("click /CommonClon/UI/Closet/buttonParty");
+			Assert.True(EngineHost.RunUntil(() => game.isParty && game.friends.Exists(f => f != null && f.youtuberID == friend.Youtuber), 300), "no guest came");
+			PlayerStateManager guest = game.friends.Find(f => f != null && f.youtuberID == friend.Youtuber);
+			Assert.NotNull(guest.GetComponent<AI_Party>());
+			Assert.Equal(EPlayerStates.PS_EnterHouse, guest.currentStateEnum);
+			Assert.True(e.youtuber.partyRemainingTime > 0f);
+			// The party's hours run out: the guests are sent off through the door.
+			e.youtuber.SetPartyRemainingTime(0.001f);
+			Assert.True(EngineHost.RunUntil(() => !game.isParty, 300), "the party never ended");
+			Assert.True(EngineHost.RunUntil(() => guest == null || guest.currentStateEnum == EPlayerStates.PS_ExitHouse, 600), "the guest never left");
+		}
+
+		[Fact]
+		public void J13_ACollaboratorSentOnACourseStudiesAtTheBookshelfByHimself()
+		{
+			Engine e = ToHouse().GetEngine();
+			e.tutorial.istutorialActive = false;
+			// Hired (as asking a friend to collaborate does), in the third house with its two desks.
+			DAO.Friend_data friend = FriendData.FindFriends().Find(f => f.Relation == (long)FriendData.EFriendRelation.Friend);
+			FriendData.IncreaseRelation(friend, false);
+			e.current_house = 2;
+			Game.instance.loading = true;
+			Game.currentEngine = e;
+			Loader.LoadRoom();
+			Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "habitacio_marc_house2" && Game.instance.loaded && !UILoading.instance.IsShowing(), 1000), "never moved");
+			PlayerStateManager collaborator = Game.instance.player[1];
+			Assert.True(EngineHost.RunUntil(() => collaborator.currentStateEnum == EPlayerStates.PS_Idle, 600), "never came in");
+			TestWorld.Play("click " + BodyOf(collaborator));
+			System.Collections.Generic.List<GameObject> buttons = EngineHost.AllObjects().Where(o => o.name == "btn" && o.activeInHierarchy).ToList();
+			int n = buttons.FindIndex(b => b.transform.parent.Find("textFilter").GetComponent<UnityEngine.UI.Text>().text == LocaleManager.getLiteral("_select_youtuber_course"));
+			Assert.True(n >= 0, "no course entry");
+			TestWorld.Play("click btn#" + (n + 1), "click buttonStart", "wait");
+			Assert.True(Engine.Get().courses.IsCourseActive(collaborator.youtuberID));
+			// His AI takes him to the bookshelf, where the course's days go by.
+			Assert.True(EngineHost.RunUntil(() => collaborator.currentStateEnum == EPlayerStates.PS_Study, 900), "he never studied");
+			Assert.True(EngineHost.RunUntil(() => Engine.Get().courses.GetActualProgress(collaborator.youtuberID) > 0f, 600), "the course never went on");
+		}
+
+		[Fact]
+		public void J27_AFriendInvitedFromHisProfileComesHomeAndIsSentOffFromHisMenu()
+		{
+			Game game = ToHouse();
+			DAO.Friend_data friend = FriendData.FindFriends().Find(f => f.Relation == (long)FriendData.EFriendRelation.Friend);
+			friend.Affinity = 100;
+			// His profile's relation actions, as the friends list opens it.
+			UIMyInfoScreen info = (UIMyInfoScreen)UIController.instance.popups[(int)UIController.EPopup.Stats];
+			info.SetYoutuber(YoutuberDAO.GetYoutuberController((int)friend.Youtuber));
+			UIController.instance.ShowScreen(UIController.EPopup.Stats);
+			EngineHost.RunFrames(5);
+			GameObject invite = info.relationInfo.buttonBlues.First(b => b.activeSelf && b.transform.Find("Text").GetComponent<UnityEngine.UI.Text>().text == LocaleManager.getLiteral("OA_InviteParty"));
+			TestWorld.Play("click /CommonClon/UI/Stats/relation/" + invite.name);
+			Assert.True(EngineHost.RunUntil(() => game.friends.Exists(f => f != null && f.youtuberID == friend.Youtuber), 300), "he never came");
+			PlayerStateManager guest = game.friends.Find(f => f != null && f.youtuberID == friend.Youtuber);
+			Assert.NotNull(guest.GetComponent<AI_IntruderPlay>());
+			Assert.True(EngineHost.RunUntil(() => guest.currentStateEnum != EPlayerStates.PS_EnterHouse, 600), "he never came in");
+			// His menu's "get out".
+			TestWorld.Play("click " + BodyOf(guest));
+			System.Collections.Generic.List<GameObject> buttons = EngineHost.AllObjects().Where(o => o.name == "btn" && o.activeInHierarchy).ToList();
+			int n = buttons.FindIndex(b => b.transform.parent.Find("textFilter").GetComponent<UnityEngine.UI.Text>().text == LocaleManager.getLiteral("_get_out"));
+			Assert.True(n >= 0, "no get out");
+			TestWorld.Play("click btn#" + (n + 1));
+			Assert.True(EngineHost.RunUntil(() => guest == null || guest.currentStateEnum == EPlayerStates.PS_ExitHouse, 600), "he never left");
+		}
+
 		// The typed name of a character's body (what the mouse picks it by) among the shown ones.
 		static string BodyOf(PlayerStateManager character)
 		{
