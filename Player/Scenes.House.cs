@@ -11,7 +11,10 @@ public static partial class Scenes
 {
 	static void House(int number)
 	{
-		Root<ItemsAssigner>("ItemsAssigner");
+		// The items assigner's pool of game boxes that an opened delivery shows.
+		ItemsAssigner assigner = Root<ItemsAssigner>("ItemsAssigner");
+		if (Resources.Load("Prefabs/gamemodel") == null) Resources.AddPrefab("Prefabs/gamemodel").AddComponent<MeshRenderer>();
+		assigner.factoryItems = new System.Collections.Generic.List<ItemsAssigner.FactoryItem> { new ItemsAssigner.FactoryItem { name = "gamemodel", go = (GameObject)Resources.Load("Prefabs/gamemodel"), quantity = 2 } };
 		// The main camera picks the clicked furniture and characters, moves, rotates and zooms.
 		CameraControllers cameras = Root<CameraControllers>("Cameras");
 		cameras.mainCamera = Child<Camera>(cameras.gameObject, "mainCamera");
@@ -30,6 +33,9 @@ public static partial class Scenes
 		Furniture<TDoor>("door", new Vector3(0f, 0f, -4f));
 		Furniture<TBed>("bed", new Vector3(3f, 0f, 2f));
 		Furniture<TFreezer>("freezer", new Vector3(-3f, 0f, 2f));
+		Computer(new Vector3(-1f, 0f, 3f));
+		Shelves(new Vector3(1.5f, 0f, 3.5f));
+		Box(new Vector3(0f, 0f, -2.5f));
 		// The canvas of the circular menus that clicked objects open.
 		UISpawner spawner = Root<Canvas>("UISpawner").gameObject.AddComponent<UISpawner>();
 		spawner.originalCircularPanel = Child<UICircularMenu>(spawner.gameObject, "circularMenu").gameObject;
@@ -75,6 +81,74 @@ public static partial class Scenes
 		return t;
 	}
 
+	// The desk's computer (group 0): its collider is on while its seven parts, one a kind, are
+	// shown (the owned technology's ids: case 1 ... headphones 7); it breaks with use; the
+	// monitor holds the screen that shop and editor open on.
+	static void Computer(Vector3 position)
+	{
+		TComputer pc = Furniture<TComputer>("computer", position);
+		pc.platform = GamingPlatformDAO.GamingPlatform.PC;
+		pc.canBreak = true;
+		pc.trStartRepair = Point(pc.gameObject, "trStartRepair");
+		pc.trStartRepair.localPosition = new Vector3(0.5f, 0f, -0.8f);
+		string[] names = { "case", "keyboard", "monitor", "mouse", "webcam", "micro", "headphones" };
+		for (int i = 0; i < names.Length; i++)
+		{
+			GameObject go = new GameObject(names[i]);
+			go.transform.SetParent(pc.transform, false);
+			TComputerPart part;
+			if (i == 0) part = go.AddComponent<TCase>();
+			else if (i == 1) part = go.AddComponent<TKeyboard>();
+			else if (i == 2) part = go.AddComponent<TMonitor>();
+			else if (i == 3) part = go.AddComponent<TMouse>();
+			else if (i == 4) part = go.AddComponent<TWebcam>();
+			else if (i == 5) part = go.AddComponent<TMicro>();
+			else { part = go.AddComponent<THeadphone>(); go.AddComponent<MeshRenderer>(); }
+			part.computer = pc;
+			part.type = (TechonolgyItem.TYPE)i;
+			part.id = i + 1;
+		}
+	}
+
+	// The shelves: the owned games' boxes and the consoles kept (a model for each console the
+	// shelf can hold), each part with its collider, and the camera that flies to them.
+	static void Shelves(Vector3 position)
+	{
+		GameShelf shelf = Root<GameShelf>("GameShelf");
+		shelf.transform.position = position;
+		TCollectionGames games = Furniture<TCollectionGames>("gamesShelf", position);
+		games.transform.SetParent(shelf.transform, true);
+		shelf.colliderGamesShelves = games.GetComponent<Collider>();
+		TCollectionConsoles consoles = Furniture<TCollectionConsoles>("consolesShelf", position + new Vector3(1f, 0f, 0f));
+		consoles.transform.SetParent(shelf.transform, true);
+		shelf.colliderConsoleShelves = consoles.GetComponent<Collider>();
+		shelf.upperGamesShelf = Point(games.gameObject, "upperGamesShelf");
+		for (int i = 0; i < 6; i++) Child<MeshRenderer>(shelf.upperGamesShelf.gameObject, "game" + i);
+		shelf.consolesRefs = Point(consoles.gameObject, "consolesRefs");
+		Child<TConsole>(shelf.consolesRefs.gameObject, "console").platform = GamingPlatformDAO.GamingPlatform.ConsoleB1G1;
+		Child<TPortable>(shelf.consolesRefs.gameObject, "portable").platform = GamingPlatformDAO.GamingPlatform.PortableConsoleB1G1;
+		foreach (Transform t in shelf.consolesRefs) t.gameObject.AddComponent<MeshRenderer>();
+	}
+
+	// The delivery box: hidden until a delivery comes; clicked, it opens (its animation shows the
+	// bought item halfway) and the item flies to its place.
+	static void Box(Vector3 position)
+	{
+		BoxPresent box = Root<BoxPresent>("BoxPresent");
+		box.transform.position = position;
+		GameObject go = new GameObject("box");
+		go.transform.SetParent(box.transform, false);
+		TBoxGift gift = go.AddComponent<TBoxGift>();
+		gift.box = box;
+		gift.trStart = Point(go, "trStart");
+		gift.trStart.localPosition = new Vector3(0f, 0f, -1f);
+		box.mycollider = go.AddComponent<BoxCollider>();
+		box.animator = go.AddComponent<Animator>();
+		box.animator.runtimeAnimatorController = new RuntimeAnimatorController { animationClips = new[] { new AnimationClip { name = "open", events = new[] { new AnimationEvent { functionName = "OnAnimationEventOpenBox", time = 0.5f } } } } };
+		go.AddComponent<CharacterAnimationEventsHandler>();
+		box.trDummy = Point(box.gameObject, "trDummy");
+	}
+
 	// A character prefab: the mover with its agent, the customizer and the state manager; its first
 	// child holds the body's animator and the mesh combiner, whose skeleton is another asset.
 	static GameObject Character(string name)
@@ -88,6 +162,12 @@ public static partial class Scenes
 		manager.customizer = customizer;
 		SkinnedMeshCombiner smc = Child<SkinnedMeshCombiner>(prefab, "root_smr");
 		smc.gameObject.AddComponent<Animator>();
+		// The body's controllers (the customizer's asset, male and female): sitting down at the
+		// computer, and each typing pose, end sitting idle.
+		RuntimeAnimatorController body = new RuntimeAnimatorController();
+		foreach (string sit in new[] { "sit", "normal", "tired", "sleepy" }) body.exits[sit] = "sit_idle";
+		Resources.AddAsset(customizer.animator_controller_to_use, body);
+		Resources.AddAsset(customizer.animator_controller_to_use + " fem", body);
 		customizer.smc = smc;
 		customizer.animatorsBasic = new System.Collections.Generic.List<Animator>();
 		manager.uiBubble = Child<UIBubble>(prefab, "uiBubble");

@@ -19,6 +19,9 @@ namespace UnityEngine
 	public class RuntimeAnimatorController : Object
 	{
 		public AnimationClip[] animationClips = new AnimationClip[0];
+		// The state each state goes on to once it has played (the controller's transitions on
+		// exit time); the others go back to the entry state.
+		public Dictionary<string, string> exits = new Dictionary<string, string>();
 	}
 	public class Avatar : Object { }
 
@@ -126,7 +129,7 @@ namespace UnityEngine
 
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
 		{
-			if (!states.TryGetValue(layerIndex, out AnimatorStateInfo s) || (playOnce.Contains(layerIndex) && s.normalizedTime >= 1f)) { Play("idle", layerIndex, 0f); s = states[layerIndex]; }
+			if (!states.TryGetValue(layerIndex, out AnimatorStateInfo s) || (playOnce.Contains(layerIndex) && s.normalizedTime >= 1f)) { Play(s.name != null && runtimeAnimatorController != null && runtimeAnimatorController.exits.TryGetValue(s.name, out string next) ? next : "idle", layerIndex, 0f); s = states[layerIndex]; }
 			return s;
 		}
 		public bool IsInTransition(int layerIndex) { return false; }

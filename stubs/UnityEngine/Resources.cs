@@ -34,6 +34,9 @@ namespace UnityEngine
 			return go;
 		}
 
+		// Stand-in: another asset the start makes at a resource path (an animator controller...).
+		public static void AddAsset(string path, Object asset) { prefabs[path] = asset; }
+
 		// A resource is named without its extension, as in the engine: "locales/locales" finds
 		// Assets/Resources/locales/locales.txt or the file of that name with no extension.
 		static string Find(string path)
