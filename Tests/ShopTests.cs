@@ -26,6 +26,10 @@ namespace Tests
 			engine.tutorial.actualTutorial = null;
 			engine.tutorial.Init();
 			engine.AddMoney(money - engine.Money);
+			// The market's games are drawn at random: one more for the PC, as new ones come out.
+			DAO.Gaming_genres genres = new DAO.Gaming_genres();
+			genres.GetBySqlStatement("select * from gaming_genre limit 1;");
+			GamingGameLibraryDAO.GenerateNewRandomgame(new DAO.Gaming_platform(32), engine.current_day, genres, Engine.GetSavegame());
 			TestWorld.Play("wait 5");
 			return engine;
 		}
@@ -43,20 +47,86 @@ namespace Tests
 
 		// The shop, opened as the computer's menu opens it: the character sits at the computer
 		// and the browser shows on its monitor.
+		static string PathOfShop()
+		{
+			Transform t = Object.FindObjectOfType<TMonitor>().shopScreen.transform;
+			string path = "";
+			for (; t != null; t = t.parent) path = "/" + t.name + path;
+			return path;
+		}
+
 		static UIWebShopScreen OpenShop()
 		{
-			Debug.enabled = true; System.Console.SetOut(new System.IO.StreamWriter("/work/scratch/shop/log.txt") { AutoFlush = true });
 			Choose("computer", LocaleManager.getLiteral("OA_Shop"));
-			Assert.True(EngineHost.RunUntil(() => UIController.instance.activePopup is UIWebShopScreen, 600), "the shop never opened " + Game.instance.player[0].currentStateEnum + " " + Game.instance.player[0].currentOrder + " " + Game.instance.player[0].root_animator_player.GetCurrentAnimatorStateInfo(0).fullPathHash + " " + UIController.instance.activePopup + " " + Game.instance.player[0].currentAction + " " + UIController.instance.openStore + " idle=" + Animator.StringToHash("idle") + " sit_idle=" + Animator.StringToHash("sit_idle") + " ctrl=" + (Game.instance.player[0].root_animator_player.runtimeAnimatorController == null) + " " + Game.instance.player[0].root_animator_player.gameObject.name);
-			return (UIWebShopScreen)UIController.instance.activePopup;
+			TMonitor monitor = Object.FindObjectOfType<TMonitor>();
+			Assert.True(EngineHost.RunUntil(() => monitor.shopScreen != null && monitor.shopScreen.gameObject.activeInHierarchy && UIController.instance.activePopup == monitor.shopScreen, 600), "the shop never opened");
+			return monitor.shopScreen;
+		}
+
+		// The n-th shown object of a name (from 1) that meets a condition, for a typed "name#n".
+		static string Nth(string name, System.Func<GameObject, bool> which)
+		{
+			GameObject[] shown = EngineHost.AllObjects().Where(o => o.name == name && o.activeInHierarchy).ToArray();
+			int n = System.Array.FindIndex(shown, o => which(o));
+			Assert.True(n >= 0, "no " + name + " shown that fits");
+			return name + "#" + (n + 1);
+		}
+
+		// The buy button of the first listed game that is not owned.
+		static string FirstGameToBuy(out DAO.Gaming_game game)
+		{
+			string button = Nth("buttonBuy", b => GamingGamesOwnedDAO.isGameOwned((int)b.GetComponentInParent<UIGameItemBox>().GetGame().Id) == StoreDAO.PuchaseState.NotOwned);
+			game = EngineHost.Find(button).GetComponentInParent<UIGameItemBox>().GetGame();
+			return button;
 		}
 
 		[Fact]
 		public void J22_AGameBoughtInTheComputersShopCostsItsPriceAndIsDelivered()
 		{
 			Engine engine = InHouse();
-			UIWebShopScreen shop = OpenShop();
-			TestWorld.Play("click buttonAmazingOn", "show UIWebShop");
+			OpenShop();
+			TestWorld.Play("click buttonAmazingOn", "wait");
+			// An empty cart buys nothing.
+			int deliveries = DeliveryDataDAO.GetNotDelivered().Count;
+			TestWorld.Play("click buttonCart", "click buttonPurchase");
+			Assert.Equal(500f, engine.Money);
+			Assert.Equal(deliveries, DeliveryDataDAO.GetNotDelivered().Count);
+
+			TestWorld.Play("click " + FirstGameToBuy(out DAO.Gaming_game game), "click buttonCart");
+			float price = GamingGameLibraryDAO.GetEditionPrice(game);
+			Assert.Equal(LocaleManager.formatMoney(price), TestWorld.TextOf(PathOfShop() + "/amazingOn/cart/price"));
+			TestWorld.Play("click buttonPurchase");
+			Assert.Equal(500f - price, engine.Money, 2);
+			Assert.Equal(deliveries + 1, DeliveryDataDAO.GetNotDelivered().Count);
+			Assert.Equal(StoreDAO.PuchaseState.Delivering, GamingGamesOwnedDAO.isGameOwned((int)game.Id));
+		}
+
+		[Fact]
+		public void J22_WithTooLittleMoneyTheCartIsNotBought()
+		{
+			Engine engine = InHouse(1f);
+			OpenShop();
+			TestWorld.Play("click buttonAmazingOn", "wait", "click " + FirstGameToBuy(out DAO.Gaming_game game), "click buttonCart", "click buttonPurchase", "wait 5");
+			Assert.Equal(1f, engine.Money);
+			Assert.Equal(StoreDAO.PuchaseState.NotOwned, GamingGamesOwnedDAO.isGameOwned((int)game.Id));
+		}
+
+		[Fact]
+		public void J23_TheDeliveredBoxOpensAndTheGameIsOwnedOnTheShelf()
+		{
+			Engine engine = InHouse();
+			DAO.Gaming_game game = GamingGameLibraryDAO.GetActiveGames(engine.current_day, Engine.GetSavegame(), GamingGameLibraryDAO.ESortBy.None, new GamingGameLibraryDAO.GamingGameGenre[0], new[] { GamingPlatformDAO.GamingPlatform.PC }).First(g => GamingGamesOwnedDAO.isGameOwned((int)g.Id) == StoreDAO.PuchaseState.NotOwned);
+			int shelved = GamingGamesOwnedDAO.GetGamesOwned(StoreDAO.PuchaseState.Purchased).Count;
+			engine.purchaseGame(game);
+			// The hours pass until the delivery day.
+			engine.current_day += engine.deliverySystem.GetDeliveryTime();
+			Assert.True(EngineHost.RunUntil(() => EngineHost.Find("box") != null, 300), "the box never came");
+			Assert.Equal(StoreDAO.PuchaseState.Delivered, GamingGamesOwnedDAO.isGameOwned((int)game.Id));
+			Choose("box", LocaleManager.getLiteral("OA_BoxOpen"));
+			Assert.True(EngineHost.RunUntil(() => engine.deliverySystem.currentItem == null, 300), "the box never ended");
+			Assert.Equal(StoreDAO.PuchaseState.Purchased, GamingGamesOwnedDAO.isGameOwned((int)game.Id));
+			Assert.Equal(shelved + 1, EngineHost.AllObjects().Count(o => o.name.StartsWith("game") && o.transform.parent.name == "upperGamesShelf" && o.activeSelf));
+			Assert.DoesNotContain(DeliveryDataDAO.GetNotDelivered(), d => d.Reference_id1 == game.Id);
 		}
 	}
 }
