@@ -171,10 +171,14 @@ public static partial class Scenes
 		games.videoEntryPrefab = gameBox.gameObject;
 		Button(games.gameObject, "buttonClose", games.OnButtonClose);
 		UIConsolesCollection consoles = Screen<UIConsolesCollection>(ui, canvas, EPopup.CollectionConsoles);
+		Button(consoles.gameObject, "buttonClose", consoles.OnButtonClose);
 
 		Screen<UIVideoCreativity>(ui, canvas, EPopup.VideoPlanning);
 		Screen<UIPromocionar>(ui, canvas, EPopup.Promocionar);
-		Screen<UISellItem>(ui, canvas, EPopup.SellItem);
+		// The sale's confirmation: sell, or keep the item.
+		UISellItem sell = Screen<UISellItem>(ui, canvas, EPopup.SellItem);
+		Button(sell.gameObject, "buttonConfirmSell", sell.ButtonConfirmSell);
+		Button(sell.gameObject, "buttonCancel", sell.ButtonCancel);
 		UIOptionsScreen pause = Screen<UIOptionsScreen>(ui, canvas, EPopup.Options);
 		Button(pause.gameObject, "buttonClose", pause.OnButtonClose, "_button_back");
 		UITime wait = Screen<UITime>(ui, canvas, EPopup.TimeWait);

@@ -128,5 +128,25 @@ namespace Tests
 			Assert.Equal(shelved + 1, EngineHost.AllObjects().Count(o => o.name.StartsWith("game") && o.transform.parent.name == "upperGamesShelf" && o.activeSelf));
 			Assert.DoesNotContain(DeliveryDataDAO.GetNotDelivered(), d => d.Reference_id1 == game.Id);
 		}
+
+		[Fact]
+		public void J24_TheShelvesShowTheCollectionsAndAGameIsSoldBack()
+		{
+			Engine engine = InHouse();
+			Choose("consolesShelf", LocaleManager.getLiteral("OA_Collection_consoles"));
+			Assert.True(EngineHost.RunUntil(() => UIController.instance.activePopup is UIConsolesCollection, 100), "the consoles never showed");
+			TestWorld.Play("click /CommonClon/UI/CollectionConsoles/buttonClose", "wait 5");
+
+			Choose("gamesShelf", LocaleManager.getLiteral("OA_Collection"));
+			Assert.True(EngineHost.RunUntil(() => UIController.instance.activePopup is UIGamesCollection, 100), "the games never showed");
+			UICollectionGameBox[] shown = ((Component)UIController.instance.activePopup).GetComponentsInChildren<UICollectionGameBox>();
+			DAO.Gaming_game[] owned = GamingGamesOwnedDAO.GetGamesOwned(StoreDAO.PuchaseState.Purchased).Select(o => new DAO.Gaming_game(((DAOData.Gaming_game_owned)o).Id_game)).ToArray();
+			Assert.Equal(owned.Select(g => g.Name).OrderBy(n => n), shown.Select(b => b.nombre.text).OrderBy(n => n));
+			// Sold back for a quarter of its price.
+			DAO.Gaming_game game = owned.First(g => g.Name == shown[0].nombre.text);
+			TestWorld.Play("click buttonSell", "wait 5", "click buttonConfirmSell");
+			Assert.Equal(500f + game.Price * 0.25f, engine.Money, 2);
+			Assert.Equal(StoreDAO.PuchaseState.NotOwned, GamingGamesOwnedDAO.isGameOwned((int)game.Id));
+		}
 	}
 }
