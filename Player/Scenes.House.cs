@@ -33,15 +33,16 @@ public static partial class Scenes
 		Furniture<TDoor>("door", new Vector3(0f, 0f, -4f));
 		Furniture<TBed>("bed", new Vector3(3f, 0f, 2f));
 		Furniture<TFreezer>("freezer", new Vector3(-3f, 0f, 2f));
-		Computer(new Vector3(-1f, 0f, 3f));
-		Shelves(new Vector3(1.5f, 0f, 3.5f));
-		Box(new Vector3(0f, 0f, -2.5f));
 		// The canvas of the circular menus that clicked objects open.
 		UISpawner spawner = Root<Canvas>("UISpawner").gameObject.AddComponent<UISpawner>();
 		spawner.originalCircularPanel = Child<UICircularMenu>(spawner.gameObject, "circularMenu").gameObject;
 		spawner.uiBoxRelacioStatus = Child<UIBoxRelacioStatus>(spawner.gameObject, "uiBoxRelacioStatus");
 		spawner.uiBoxRelacioStatus.gameObject.SetActive(false);
 		Root<CommonClon>("CommonClon");
+		// The computer, the shelves and the box wake after the game (their health needs it).
+		Computer(new Vector3(-1f, 0f, 3f));
+		Shelves(new Vector3(1.5f, 0f, 3.5f));
+		Box(new Vector3(0f, 0f, -2.5f));
 
 		Game game = CommonClon.instance.GetComponentInChildren<Game>(true);
 		if (game.prefabPlayer == null || game.prefabPlayer.GetComponent<PlayerStateManager>() == null)

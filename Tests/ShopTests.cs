@@ -148,5 +148,28 @@ namespace Tests
 			Assert.Equal(500f + game.Price * 0.25f, engine.Money, 2);
 			Assert.Equal(StoreDAO.PuchaseState.NotOwned, GamingGamesOwnedDAO.isGameOwned((int)game.Id));
 		}
+
+		// A worn-out computer breaks; its menu offers the paid repair, which brings the technician
+		// (too little money leaves the entry disabled).
+		[Fact]
+		public void J25_ABrokenComputersRepairIsPaidAndBringsTheTechnician()
+		{
+			Engine engine = InHouse(10f);
+			TComputer pc = Object.FindObjectOfType<TComputer>();
+			Assert.Equal(100f, engine.techHealth.objects[pc.GetUniqueID()]);
+			// Worn out, as weeks of use leave it: broken.
+			engine.techHealth.objects[pc.GetUniqueID()] = 3f;
+			TestWorld.Play("wait");
+			Assert.True(pc.isDead);
+			string repair = LocaleManager.getLiteral("repair") + " (" + LocaleManager.formatMoney(20f) + ")";
+			Choose("computer", repair);
+			Assert.Equal(10f, engine.Money);
+			Assert.False(engine.unexpectedIntruders.oneTimeTechnician);
+			TestWorld.Play("click /UISpawner/circularMenu/buttonCancel");
+			engine.AddMoney(490f);
+			Choose("computer", repair);
+			Assert.Equal(480f, engine.Money);
+			Assert.True(engine.unexpectedIntruders.oneTimeTechnician);
+		}
 	}
 }
