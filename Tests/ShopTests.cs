@@ -60,6 +60,8 @@ namespace Tests
 			Choose("computer", LocaleManager.getLiteral("OA_Shop"));
 			TMonitor monitor = Object.FindObjectOfType<TMonitor>();
 			Assert.True(EngineHost.RunUntil(() => monitor.shopScreen != null && monitor.shopScreen.gameObject.activeInHierarchy && UIController.instance.activePopup == monitor.shopScreen, 600), "the shop never opened");
+			// Clicks reach it once it has come in.
+			Assert.True(EngineHost.RunUntil(() => monitor.shopScreen.GetComponentsInParent<CanvasGroup>().All(g => g.blocksRaycasts), 100), "the shop never came in");
 			return monitor.shopScreen;
 		}
 
@@ -81,34 +83,30 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J22_AGameBoughtInTheComputersShopCostsItsPriceAndIsDelivered()
+		public void J22_AGameBoughtInTheComputersShopCostsItsPriceAndIsDeliveredButNotWithTooLittleMoney()
 		{
 			Engine engine = InHouse();
 			OpenShop();
-			TestWorld.Play("click buttonAmazingOn", "wait");
+			TestWorld.Play("click " + PathOfShop() + "/main/buttonAmazingOn", "wait");
 			// An empty cart buys nothing.
 			int deliveries = DeliveryDataDAO.GetNotDelivered().Count;
-			TestWorld.Play("click buttonCart", "click buttonPurchase");
+			TestWorld.Play("click " + PathOfShop() + "/amazingOn/buttonCart", "click " + PathOfShop() + "/amazingOn/cart/buttonPurchase");
 			Assert.Equal(500f, engine.Money);
 			Assert.Equal(deliveries, DeliveryDataDAO.GetNotDelivered().Count);
 
-			TestWorld.Play("click " + FirstGameToBuy(out DAO.Gaming_game game), "click buttonCart");
+			TestWorld.Play("click " + FirstGameToBuy(out DAO.Gaming_game game), "click " + PathOfShop() + "/amazingOn/buttonCart");
 			float price = GamingGameLibraryDAO.GetEditionPrice(game);
 			Assert.Equal(LocaleManager.formatMoney(price), TestWorld.TextOf(PathOfShop() + "/amazingOn/cart/price"));
-			TestWorld.Play("click buttonPurchase");
+			// Too little money buys nothing.
+			engine.SpendMoney(500f - 1f);
+			TestWorld.Play("click " + PathOfShop() + "/amazingOn/cart/buttonPurchase");
+			Assert.Equal(1f, engine.Money);
+			Assert.Equal(StoreDAO.PuchaseState.NotOwned, GamingGamesOwnedDAO.isGameOwned((int)game.Id));
+			engine.AddMoney(499f);
+			TestWorld.Play("click " + PathOfShop() + "/amazingOn/cart/buttonPurchase");
 			Assert.Equal(500f - price, engine.Money, 2);
 			Assert.Equal(deliveries + 1, DeliveryDataDAO.GetNotDelivered().Count);
 			Assert.Equal(StoreDAO.PuchaseState.Delivering, GamingGamesOwnedDAO.isGameOwned((int)game.Id));
-		}
-
-		[Fact]
-		public void J22_WithTooLittleMoneyTheCartIsNotBought()
-		{
-			Engine engine = InHouse(1f);
-			OpenShop();
-			TestWorld.Play("click buttonAmazingOn", "wait", "click " + FirstGameToBuy(out DAO.Gaming_game game), "click buttonCart", "click buttonPurchase", "wait 5");
-			Assert.Equal(1f, engine.Money);
-			Assert.Equal(StoreDAO.PuchaseState.NotOwned, GamingGamesOwnedDAO.isGameOwned((int)game.Id));
 		}
 
 		[Fact]
