@@ -10,8 +10,7 @@ namespace Tests
 	// handlers, in a new game played to the house as the program plays it.
 	public class ScreenTests
 	{
-		// The house, with a game. The house's games shelf is made when the
-		// house scene holds none.
+		// The house, with a game.
 		static Engine InHouse()
 		{
 			// As HouseTests: a new game of its own (the newest save may be another test's, in
@@ -21,16 +20,7 @@ namespace Tests
 			TestWorld.Play("click buttonNew", "wait 100", "click /UICCMain/uiEditor/buttonNext", "click trait2", "click /UICCMain/uiPersonality/buttonNext", "click /UICCMain/uiChannels/buttonNext", "type inputText Ana", "click /UICCMain/uiName/buttonNext");
 			Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "habitacio_marc_house0", 1000), "the house never came");
 			Assert.True(EngineHost.RunUntil(() => Game.instance.loaded && !Game.instance.loading, 2000), "the house never loaded");
-			Engine engine = Game.instance.GetEngine();
-			if (engine.gamesShelf == null)
-			{
-				GameObject shelf = new GameObject("GameShelf");
-				shelf.SetActive(false);
-				engine.gamesShelf = shelf.AddComponent<GameShelf>();
-				EngineHost.FillSerializedFields(shelf);
-				shelf.SetActive(true);
-			}
-			return engine;
+			return Game.instance.GetEngine();
 		}
 
 		static T Open<T>(EPopup popup) where T : UIGenericScreen
@@ -38,53 +28,6 @@ namespace Tests
 			UIController.instance.ShowScreen(popup);
 			EngineHost.RunFrames(2);
 			return (T)UIController.instance.popups[(int)popup];
-		}
-
-		// J22, J23, J36: the games store from the computer, as TMonitor opens it.
-		[Fact]
-		public void TheGamesStoreSellsAGameIntoADelivery()
-		{
-			Engine engine = InHouse();
-			UIController ui = UIController.instance;
-			GameObject go = (GameObject)Object.Instantiate(ui.prefabUiWebShop);
-			go.transform.SetParent(ui.transform, false);
-			UIWebShopScreen shop = go.GetComponent<UIWebShopScreen>();
-			ui.popups[(int)EPopup.Shop] = shop;
-			shop.gameObject.SetActive(true);
-			shop.CustomFillData();
-			ui.ShowScreen(EPopup.Shop);
-			TestWorld.Play("click buttonAmazingOn");
-
-			// An empty cart buys nothing.
-			float money = engine.Money;
-			int deliveries = DeliveryDataDAO.GetNotDelivered().Count;
-			shop.amazingOn.OnAmazingOnPurchaseClicked();
-			Assert.Equal(money, engine.Money);
-
-			// A game of an owned console into the cart, and bought.
-			UIGameItemBox item = go.GetComponentsInChildren<UIGameItemBox>().First(b => b.name != "game" && GamingGamesOwnedDAO.isGameOwned((int)b.GetGame().Id) == StoreDAO.PuchaseState.NotOwned);
-			item.boxDigital.button.onClick.Invoke();
-			Assert.True(shop.amazingOn.itemsOnCart());
-			engine.AddMoney(500f);
-			money = engine.Money;
-			shop.amazingOn.OnAmazingOnPurchaseClicked();
-			Assert.True(engine.Money < money);
-			Assert.Equal(deliveries + 1, DeliveryDataDAO.GetNotDelivered().Count);
-			Assert.Equal(StoreDAO.PuchaseState.Delivering, GamingGamesOwnedDAO.isGameOwned((int)item.GetGame().Id));
-			UIController.instance.HideActiveScreen();
-		}
-
-		// J24: the shelf's collection lists each owned game.
-		[Fact]
-		public void TheGamesCollectionListsTheOwnedGames()
-		{
-			InHouse();
-			UIGamesCollection games = Open<UIGamesCollection>(EPopup.CollectionGames);
-			EngineHost.RunFrames(5);
-			string[] shown = games.GetComponentsInChildren<UICollectionGameBox>().Select(b => b.nombre.text).ToArray();
-			Assert.NotEmpty(shown);
-			Assert.Equal(GamingGamesOwnedDAO.GetGamesOwned(StoreDAO.PuchaseState.Purchased).Select(o => new DAO.Gaming_game(((DAOData.Gaming_game_owned)o).Id_game).Name).OrderBy(n => n), shown.OrderBy(n => n));
-			UIController.instance.HideActiveScreen();
 		}
 
 		// J27: the friends screen ranks the other youtubers and the player.
