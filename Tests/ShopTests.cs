@@ -169,5 +169,22 @@ namespace Tests
 			Assert.Equal(480f, engine.Money);
 			Assert.True(engine.unexpectedIntruders.oneTimeTechnician);
 		}
+
+		// J14's house side: the computer's video entry goes through the games shelf, where a game
+		// and a video type are picked, back to the computer.
+		[Fact]
+		public void J14_TheComputersVideoEntryPicksAGameOnTheShelfAndSitsDownToThinkItUp()
+		{
+			Engine engine = InHouse();
+			Choose("computer", LocaleManager.getLiteral("create_video_gaming"));
+			Assert.True(EngineHost.RunUntil(() => UIController.instance.activePopup is UIGamesCollection, 100), "the games never showed");
+			// A video type of the first game, then create: the character goes to the computer to
+			// think the video up.
+			TestWorld.Play("click videoType1", "click buttonCreate");
+			PlayerStateManager player = Game.instance.player[0];
+			Assert.True(EngineHost.RunUntil(() => player.currentStateEnum == EPlayerStates.PS_ComputerUse && player.youtuber.action == YoutuberController.YoutuberAction.Thinking, 600), "never sat down to think");
+			Assert.Equal(VideoMaker.EState.Thinking, engine.GetMyYoutuberWorkingVideo().status);
+			Assert.Equal(Object.FindObjectOfType<TComputer>(), player.currentOrderQueue.targetObject);
+		}
 	}
 }
