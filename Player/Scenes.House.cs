@@ -82,9 +82,9 @@ public static partial class Scenes
 		return t;
 	}
 
-	// The desk's computer (group 0): its collider is on while its seven parts, one a kind, are
-	// shown (the owned technology's ids: case 1 ... headphones 7); it breaks with use; the
-	// monitor holds the screen that shop and editor open on.
+	// The desk's computer (group 0): its collider is on while seven parts, one a kind, are shown
+	// (the active owned technology's ids: case 1 ... headphones 7, the better case 9); it breaks
+	// with use; the monitor holds the screen that shop and editor open on.
 	static void Computer(Vector3 position)
 	{
 		TComputer pc = Furniture<TComputer>("computer", position);
@@ -92,13 +92,15 @@ public static partial class Scenes
 		pc.canBreak = true;
 		pc.trStartRepair = Point(pc.gameObject, "trStartRepair");
 		pc.trStartRepair.localPosition = new Vector3(0.5f, 0f, -0.8f);
-		string[] names = { "case", "keyboard", "monitor", "mouse", "webcam", "micro", "headphones" };
+		// The parts of each level the catalogue sells (the basic ones, named 1, and the better
+		// case, 2), shown by what is owned.
+		string[] names = { "case", "keyboard", "monitor", "mouse", "webcam", "micro", "headphones", "case" };
 		for (int i = 0; i < names.Length; i++)
 		{
-			GameObject go = new GameObject(names[i]);
+			GameObject go = new GameObject(names[i] + (i < 7 ? "1" : "2"));
 			go.transform.SetParent(pc.transform, false);
 			TComputerPart part;
-			if (i == 0) part = go.AddComponent<TCase>();
+			if (i == 0 || i == 7) part = go.AddComponent<TCase>();
 			else if (i == 1) part = go.AddComponent<TKeyboard>();
 			else if (i == 2) part = go.AddComponent<TMonitor>();
 			else if (i == 3) part = go.AddComponent<TMouse>();
@@ -106,8 +108,8 @@ public static partial class Scenes
 			else if (i == 5) part = go.AddComponent<TMicro>();
 			else { part = go.AddComponent<THeadphone>(); go.AddComponent<MeshRenderer>(); }
 			part.computer = pc;
-			part.type = (TechonolgyItem.TYPE)i;
-			part.id = i + 1;
+			part.type = (TechonolgyItem.TYPE)(i % 7);
+			part.id = i < 7 ? i + 1 : 9;
 		}
 	}
 

@@ -186,5 +186,21 @@ namespace Tests
 			Assert.Equal(VideoMaker.EState.Thinking, engine.GetMyYoutuberWorkingVideo().status);
 			Assert.Equal(Object.FindObjectOfType<TComputer>(), player.currentOrderQueue.targetObject);
 		}
+
+		// The better case bought for the computer comes in the box and takes the basic one's place.
+		[Fact]
+		public void J25_TheComputerIsUpgradedWithABetterCaseFromTheBox()
+		{
+			Engine engine = InHouse();
+			engine.PurchaseTech(new DAO.Technology_item(9), 0);
+			Assert.Equal(100f, engine.Money);
+			engine.current_day += engine.deliverySystem.GetDeliveryTime();
+			Assert.True(EngineHost.RunUntil(() => EngineHost.Find("box") != null, 300), "the box never came");
+			Choose("box", LocaleManager.getLiteral("OA_BoxOpen"));
+			Assert.True(EngineHost.RunUntil(() => engine.deliverySystem.currentItem == null, 300), "the box never ended");
+			Assert.NotNull(EngineHost.Find("/computer/case2"));
+			Assert.Null(EngineHost.Find("/computer/case1"));
+			Assert.True(Object.FindObjectOfType<TComputer>().IsComplete());
+		}
 	}
 }
