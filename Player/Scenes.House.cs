@@ -130,7 +130,11 @@ public static partial class Scenes
 		shelf.consolesRefs = Point(consoles.gameObject, "consolesRefs");
 		Child<TConsole>(shelf.consolesRefs.gameObject, "console").platform = GamingPlatformDAO.GamingPlatform.ConsoleB1G1;
 		Child<TPortable>(shelf.consolesRefs.gameObject, "portable").platform = GamingPlatformDAO.GamingPlatform.PortableConsoleB1G1;
-		foreach (Transform t in shelf.consolesRefs) t.gameObject.AddComponent<MeshRenderer>();
+		foreach (Transform t in shelf.consolesRefs)
+		{
+			t.gameObject.AddComponent<MeshRenderer>();
+			t.gameObject.AddComponent<BoxCollider>();
+		}
 	}
 
 	// The delivery box: hidden until a delivery comes; clicked, it opens (its animation shows the

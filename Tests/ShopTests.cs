@@ -147,6 +147,26 @@ namespace Tests
 			Assert.Equal(StoreDAO.PuchaseState.NotOwned, GamingGamesOwnedDAO.isGameOwned((int)game.Id));
 		}
 
+		// A console bought comes in the box, is kept on the consoles shelf and is sold back from
+		// there for a quarter of its price.
+		[Fact]
+		public void J24_ABoughtConsoleIsKeptOnTheShelfAndSoldBack()
+		{
+			Engine engine = InHouse();
+			DAO.Gaming_platform console = new DAO.Gaming_platform((long)GamingPlatformDAO.GamingPlatform.ConsoleB1G1);
+			engine.purchaseConsole(GamingPlatformDAO.GamingPlatform.ConsoleB1G1, 0);
+			engine.current_day += engine.deliverySystem.GetDeliveryTime();
+			Assert.True(EngineHost.RunUntil(() => EngineHost.Find("box") != null, 300), "the box never came");
+			Choose("box", LocaleManager.getLiteral("OA_BoxOpen"));
+			Assert.True(EngineHost.RunUntil(() => engine.deliverySystem.currentItem == null, 300), "the box never ended");
+			Assert.NotNull(EngineHost.Find("/GameShelf/consolesShelf/consolesRefs/console"));
+			float money = engine.Money;
+			Choose("console", LocaleManager.getLiteral("_sell"));
+			TestWorld.Play("wait 5", "click buttonConfirmSell");
+			Assert.Equal(money + console.Price * 0.25f, engine.Money, 2);
+			Assert.Null(EngineHost.Find("/GameShelf/consolesShelf/consolesRefs/console"));
+		}
+
 		// A worn-out computer breaks; its menu offers the paid repair, which brings the technician
 		// (too little money leaves the entry disabled).
 		[Fact]
