@@ -186,7 +186,15 @@ public static partial class Scenes
 		wait.sound = Child<PlayerSoundManager>(wait.gameObject, "sound");
 		wait.sound.audioSourcePrefab = Child<AudioSource>(prefabs, "audioSource").gameObject;
 		wait.sound.soundEffects = new[] { new PlayerSoundManager.NamedAudio { name = "time", audio = new AudioClip { name = "time" }, loop = true, vol = 1f } };
-		Screen<UIInfoPC>(ui, canvas, EPopup.InfoPC);
+		// The computer's sheet: the case on top, a row for each other part, the health bar,
+		// repair and upgrade.
+		UIInfoPC pc = Screen<UIInfoPC>(ui, canvas, EPopup.InfoPC);
+		pc.title = Many<Text>(pc.gameObject, "title", 7);
+		pc.rendering = Many<Text>(pc.gameObject, "rendering", 7);
+		pc.img = Many<Image>(pc.gameObject, "img", 7);
+		pc.repairButton = Button(pc.gameObject, "repairButton", pc.OnButtonRepair);
+		pc.shopButton = Button(pc.gameObject, "shopButton", pc.onButtonUpgrade);
+		Button(pc.gameObject, "buttonClose", pc.OnButtonClose);
 		UIInfoHouse house = Screen<UIInfoHouse>(ui, canvas, EPopup.InfoHouse);
 		house.move_button = Button(house.gameObject, "move_button", house.OnMoveButton);
 		Screen<UICompleteEventScreen>(ui, canvas, EPopup.EventComplete);

@@ -167,8 +167,8 @@ namespace Tests
 			Assert.Null(EngineHost.Find("/GameShelf/consolesShelf/consolesRefs/console"));
 		}
 
-		// A worn-out computer breaks; its menu offers the paid repair, which brings the technician
-		// (too little money leaves the entry disabled).
+		// A worn-out computer breaks; its menu offers the paid repair (disabled with too little
+		// money), and its sheet's repair brings the technician.
 		[Fact]
 		public void J25_ABrokenComputersRepairIsPaidAndBringsTheTechnician()
 		{
@@ -181,11 +181,18 @@ namespace Tests
 			Assert.True(pc.isDead);
 			string repair = LocaleManager.getLiteral("repair") + " (" + LocaleManager.formatMoney(20f) + ")";
 			Choose("computer", repair);
+			Assert.False(EngineHost.Find(Nth("btn", b => b.transform.parent.GetComponentsInChildren<UnityEngine.UI.Text>().Any(t => t.text == repair))).GetComponent<UnityEngine.UI.Button>().interactable);
 			Assert.Equal(10f, engine.Money);
 			Assert.False(engine.unexpectedIntruders.oneTimeTechnician);
 			TestWorld.Play("click /UISpawner/circularMenu/buttonCancel");
+
+			// Its sheet shows the wear once it is saved (as standing up from the computer saves
+			// it); its repair calls the technician for the price.
+			pc.saveNewHealthStatus();
 			engine.AddMoney(490f);
-			Choose("computer", repair);
+			Choose("computer", LocaleManager.getLiteral("_info"));
+			Assert.Equal(LocaleManager.getLiteral("pc_case_name_1"), TestWorld.TextOf("/CommonClon/UI/InfoPC/mainTitle"));
+			TestWorld.Play("click repairButton");
 			Assert.Equal(480f, engine.Money);
 			Assert.True(engine.unexpectedIntruders.oneTimeTechnician);
 		}
