@@ -4,6 +4,7 @@
 // CommonClon, whose waking shows CommonClon's children (the game and its interface) and starts the
 // game. The characters Game instantiates are prefabs (assets outside the scene) whose look is
 // blank art.
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -22,7 +23,7 @@ public static partial class Scenes
 		cameras.mainCamera.gameObject.AddComponent<MousePick>();
 		cameras.mainCamera.transform.position = new Vector3(0f, 5f, -6f);
 		cameras.mainCamera.gameObject.AddComponent<CameraMove>().target = new GameObject("cameraTarget").transform;
-		Root<GenerateYoutubers>("GenerateYoutubers");
+		GenerateYoutubers photos = Root<GenerateYoutubers>("GenerateYoutubers");
 		ActionPositions positions = Root<ActionPositions>("ActionPositions");
 		positions.trDoorEntrance = Point(positions.gameObject, "trDoorEntrance");
 		positions.trDoorEntrance.position = new Vector3(0f, 0f, -5f);
@@ -58,6 +59,8 @@ public static partial class Scenes
 			game.prefabTechnician = Character("prefabTechnician");
 			game.prefabArrow = Character("prefabArrow");
 		}
+		// The portraits' model: the character the photo generator copies and dresses for each one.
+		photos.player = game.prefabPlayer;
 		// The cover generator that new games of the market are drawn with (its camera, title and
 		// the background and console pictures).
 		if (Resources.Load("Prefabs/GameCaratulaGenerator") == null)
@@ -69,6 +72,10 @@ public static partial class Scenes
 			generator.bgRenderer = Child<MeshRenderer>(covers, "background");
 			generator.conRenderer = Child<MeshRenderer>(covers, "console");
 		}
+		HouseFloors(number);
+		HouseLife();
+		Visitors();
+		ComputerSeat();
 	}
 
 	// A piece of furniture: its collider (what the mouse picks) and the point where it is used.
@@ -111,6 +118,24 @@ public static partial class Scenes
 			part.type = (TechonolgyItem.TYPE)(i % 7);
 			part.id = i < 7 ? i + 1 : 9;
 		}
+	}
+
+	// The body controller's states at the computer: sitting down ends sitting idle, where the
+	// typing poses (normal, tired, sleepy) are; playing on the computer is the recording pose.
+	static void ComputerSeat()
+	{
+		RuntimeAnimatorController body = (RuntimeAnimatorController)Resources.Load("Animator/Bip Controller");
+		if (body.states.Any(s => s.tag == "sit_idle"))
+			return;
+		body.states = body.states.Concat(new[]
+		{
+			State("anim_sit", "sit", Exit("anim_sit_idle")),
+			State("anim_sit_idle", "sit_idle"),
+			State("anim_sit_typing_tired", "sit_idle"),
+			State("anim_sit_typing_sleepy", "sit_idle"),
+			State("anim_sit_play_pc", "playing_pc"),
+		}).ToArray();
+		body.anyStateTransitions = body.anyStateTransitions.Concat(new[] { On("sit", "anim_sit"), On("normal", "anim_sit_idle"), On("tired", "anim_sit_typing_tired"), On("sleepy", "anim_sit_typing_sleepy"), On("play_pc", "anim_sit_play_pc") }).ToArray();
 	}
 
 	// The shelves: the owned games' boxes and the consoles kept (a model for each console the
@@ -169,12 +194,6 @@ public static partial class Scenes
 		manager.customizer = customizer;
 		SkinnedMeshCombiner smc = Child<SkinnedMeshCombiner>(prefab, "root_smr");
 		smc.gameObject.AddComponent<Animator>();
-		// The body's controllers (the customizer's asset, male and female): sitting down at the
-		// computer, and each typing pose, end sitting idle.
-		RuntimeAnimatorController body = new RuntimeAnimatorController();
-		foreach (string sit in new[] { "sit", "normal", "tired", "sleepy" }) body.exits[sit] = "sit_idle";
-		Resources.AddAsset(customizer.animator_controller_to_use, body);
-		Resources.AddAsset(customizer.animator_controller_to_use + " fem", body);
 		customizer.smc = smc;
 		customizer.animatorsBasic = new System.Collections.Generic.List<Animator>();
 		manager.uiBubble = Child<UIBubble>(prefab, "uiBubble");

@@ -161,7 +161,7 @@ namespace Tests
 			Assert.True(EngineHost.RunUntil(() => engine.deliverySystem.currentItem == null, 300), "the box never ended");
 			Assert.NotNull(EngineHost.Find("/GameShelf/consolesShelf/consolesRefs/console"));
 			float money = engine.Money;
-			Choose("console", LocaleManager.getLiteral("_sell"));
+			Choose("/GameShelf/consolesShelf/consolesRefs/console", LocaleManager.getLiteral("_sell"));
 			TestWorld.Play("wait 5", "click buttonConfirmSell");
 			Assert.Equal(money + console.Price * 0.25f, engine.Money, 2);
 			Assert.Null(EngineHost.Find("/GameShelf/consolesShelf/consolesRefs/console"));

@@ -34,8 +34,11 @@ namespace UnityEngine
 			return go;
 		}
 
-		// Stand-in: another asset the start makes at a resource path (an animator controller...).
-		public static void AddAsset(string path, Object asset) { prefabs[path] = asset; }
+		// Stand-in: keeps another asset the start makes (an animator controller) at a resource path.
+		public static void AddAsset(string path, Object asset)
+		{
+			prefabs[path] = asset;
+		}
 
 		// A resource is named without its extension, as in the engine: "locales/locales" finds
 		// Assets/Resources/locales/locales.txt or the file of that name with no extension.
