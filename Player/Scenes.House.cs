@@ -4,6 +4,7 @@
 // CommonClon, whose waking shows CommonClon's children (the game and its interface) and starts the
 // game. The characters Game instantiates are prefabs (assets outside the scene) whose look is
 // blank art.
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -11,7 +12,10 @@ public static partial class Scenes
 {
 	static void House(int number)
 	{
-		Root<ItemsAssigner>("ItemsAssigner");
+		// The items assigner's pool of game boxes that an opened delivery shows.
+		ItemsAssigner assigner = Root<ItemsAssigner>("ItemsAssigner");
+		if (Resources.Load("Prefabs/gamemodel") == null) Resources.AddPrefab("Prefabs/gamemodel").AddComponent<MeshRenderer>();
+		assigner.factoryItems = new System.Collections.Generic.List<ItemsAssigner.FactoryItem> { new ItemsAssigner.FactoryItem { name = "gamemodel", go = (GameObject)Resources.Load("Prefabs/gamemodel"), quantity = 2 } };
 		// The main camera picks the clicked furniture and characters, moves, rotates and zooms.
 		CameraControllers cameras = Root<CameraControllers>("Cameras");
 		cameras.mainCamera = Child<Camera>(cameras.gameObject, "mainCamera");
@@ -36,6 +40,10 @@ public static partial class Scenes
 		spawner.uiBoxRelacioStatus = Child<UIBoxRelacioStatus>(spawner.gameObject, "uiBoxRelacioStatus");
 		spawner.uiBoxRelacioStatus.gameObject.SetActive(false);
 		Root<CommonClon>("CommonClon");
+		// The computer, the shelves and the box wake after the game (their health needs it).
+		Computer(new Vector3(-1f, 0f, 3f));
+		Shelves(new Vector3(1.5f, 0f, 3.5f));
+		Box(new Vector3(0f, 0f, -2.5f));
 
 		Game game = CommonClon.instance.GetComponentInChildren<Game>(true);
 		if (game.prefabPlayer == null || game.prefabPlayer.GetComponent<PlayerStateManager>() == null)
@@ -67,6 +75,7 @@ public static partial class Scenes
 		HouseFloors(number);
 		HouseLife();
 		Visitors();
+		ComputerSeat();
 	}
 
 	// A piece of furniture: its collider (what the mouse picks) and the point where it is used.
@@ -78,6 +87,98 @@ public static partial class Scenes
 		t.trStart = Point(t.gameObject, "trStart");
 		t.trStart.localPosition = new Vector3(0f, 0f, -1f);
 		return t;
+	}
+
+	// The desk's computer (group 0): its collider is on while seven parts, one a kind, are shown
+	// (the active owned technology's ids: case 1 ... headphones 7, the better case 9); it breaks
+	// with use; the monitor holds the screen that shop and editor open on.
+	static void Computer(Vector3 position)
+	{
+		TComputer pc = Furniture<TComputer>("computer", position);
+		pc.platform = GamingPlatformDAO.GamingPlatform.PC;
+		pc.canBreak = true;
+		pc.trStartRepair = Point(pc.gameObject, "trStartRepair");
+		pc.trStartRepair.localPosition = new Vector3(0.5f, 0f, -0.8f);
+		// The parts of each level the catalogue sells (the basic ones, named 1, and the better
+		// case, 2), shown by what is owned.
+		string[] names = { "case", "keyboard", "monitor", "mouse", "webcam", "micro", "headphones", "case" };
+		for (int i = 0; i < names.Length; i++)
+		{
+			GameObject go = new GameObject(names[i] + (i < 7 ? "1" : "2"));
+			go.transform.SetParent(pc.transform, false);
+			TComputerPart part;
+			if (i == 0 || i == 7) part = go.AddComponent<TCase>();
+			else if (i == 1) part = go.AddComponent<TKeyboard>();
+			else if (i == 2) part = go.AddComponent<TMonitor>();
+			else if (i == 3) part = go.AddComponent<TMouse>();
+			else if (i == 4) part = go.AddComponent<TWebcam>();
+			else if (i == 5) part = go.AddComponent<TMicro>();
+			else { part = go.AddComponent<THeadphone>(); go.AddComponent<MeshRenderer>(); }
+			part.computer = pc;
+			part.type = (TechonolgyItem.TYPE)(i % 7);
+			part.id = i < 7 ? i + 1 : 9;
+		}
+	}
+
+	// The body controller's states at the computer: sitting down ends sitting idle, where the
+	// typing poses (normal, tired, sleepy) are; playing on the computer is the recording pose.
+	static void ComputerSeat()
+	{
+		RuntimeAnimatorController body = (RuntimeAnimatorController)Resources.Load("Animator/Bip Controller");
+		if (body.states.Any(s => s.tag == "sit_idle"))
+			return;
+		body.states = body.states.Concat(new[]
+		{
+			State("anim_sit", "sit", Exit("anim_sit_idle")),
+			State("anim_sit_idle", "sit_idle"),
+			State("anim_sit_typing_tired", "sit_idle"),
+			State("anim_sit_typing_sleepy", "sit_idle"),
+			State("anim_sit_play_pc", "playing_pc"),
+		}).ToArray();
+		body.anyStateTransitions = body.anyStateTransitions.Concat(new[] { On("sit", "anim_sit"), On("normal", "anim_sit_idle"), On("tired", "anim_sit_typing_tired"), On("sleepy", "anim_sit_typing_sleepy"), On("play_pc", "anim_sit_play_pc") }).ToArray();
+	}
+
+	// The shelves: the owned games' boxes and the consoles kept (a model for each console the
+	// shelf can hold), each part with its collider, and the camera that flies to them.
+	static void Shelves(Vector3 position)
+	{
+		GameShelf shelf = Root<GameShelf>("GameShelf");
+		shelf.transform.position = position;
+		TCollectionGames games = Furniture<TCollectionGames>("gamesShelf", position);
+		games.transform.SetParent(shelf.transform, true);
+		shelf.colliderGamesShelves = games.GetComponent<Collider>();
+		TCollectionConsoles consoles = Furniture<TCollectionConsoles>("consolesShelf", position + new Vector3(1f, 0f, 0f));
+		consoles.transform.SetParent(shelf.transform, true);
+		shelf.colliderConsoleShelves = consoles.GetComponent<Collider>();
+		shelf.upperGamesShelf = Point(games.gameObject, "upperGamesShelf");
+		for (int i = 0; i < 6; i++) Child<MeshRenderer>(shelf.upperGamesShelf.gameObject, "game" + i);
+		shelf.consolesRefs = Point(consoles.gameObject, "consolesRefs");
+		Child<TConsole>(shelf.consolesRefs.gameObject, "console").platform = GamingPlatformDAO.GamingPlatform.ConsoleB1G1;
+		Child<TPortable>(shelf.consolesRefs.gameObject, "portable").platform = GamingPlatformDAO.GamingPlatform.PortableConsoleB1G1;
+		foreach (Transform t in shelf.consolesRefs)
+		{
+			t.gameObject.AddComponent<MeshRenderer>();
+			t.gameObject.AddComponent<BoxCollider>();
+		}
+	}
+
+	// The delivery box: hidden until a delivery comes; clicked, it opens (its animation shows the
+	// bought item halfway) and the item flies to its place.
+	static void Box(Vector3 position)
+	{
+		BoxPresent box = Root<BoxPresent>("BoxPresent");
+		box.transform.position = position;
+		GameObject go = new GameObject("box");
+		go.transform.SetParent(box.transform, false);
+		TBoxGift gift = go.AddComponent<TBoxGift>();
+		gift.box = box;
+		gift.trStart = Point(go, "trStart");
+		gift.trStart.localPosition = new Vector3(0f, 0f, -1f);
+		box.mycollider = go.AddComponent<BoxCollider>();
+		box.animator = go.AddComponent<Animator>();
+		box.animator.runtimeAnimatorController = new RuntimeAnimatorController { animationClips = new[] { new AnimationClip { name = "open", events = new[] { new AnimationEvent { functionName = "OnAnimationEventOpenBox", time = 0.5f } } } } };
+		go.AddComponent<CharacterAnimationEventsHandler>();
+		box.trDummy = Point(box.gameObject, "trDummy");
 	}
 
 	// A character prefab: the mover with its agent, the customizer and the state manager; its first

@@ -181,10 +181,14 @@ public static partial class Scenes
 		games.videoEntryPrefab = gameBox.gameObject;
 		Button(games.gameObject, "buttonClose", games.OnButtonClose);
 		UIConsolesCollection consoles = Screen<UIConsolesCollection>(ui, canvas, EPopup.CollectionConsoles);
+		Button(consoles.gameObject, "buttonClose", consoles.OnButtonClose);
 
 		Screen<UIVideoCreativity>(ui, canvas, EPopup.VideoPlanning);
 		Screen<UIPromocionar>(ui, canvas, EPopup.Promocionar);
-		Screen<UISellItem>(ui, canvas, EPopup.SellItem);
+		// The sale's confirmation: sell, or keep the item.
+		UISellItem sell = Screen<UISellItem>(ui, canvas, EPopup.SellItem);
+		Button(sell.gameObject, "buttonConfirmSell", sell.ButtonConfirmSell);
+		Button(sell.gameObject, "buttonCancel", sell.ButtonCancel);
 		UIOptionsScreen pause = Screen<UIOptionsScreen>(ui, canvas, EPopup.Options);
 		Button(pause.gameObject, "buttonClose", pause.OnButtonClose, "_button_back");
 		UITime wait = Screen<UITime>(ui, canvas, EPopup.TimeWait);
@@ -192,7 +196,15 @@ public static partial class Scenes
 		wait.sound = Child<PlayerSoundManager>(wait.gameObject, "sound");
 		wait.sound.audioSourcePrefab = Child<AudioSource>(prefabs, "audioSource").gameObject;
 		wait.sound.soundEffects = new[] { new PlayerSoundManager.NamedAudio { name = "time", audio = new AudioClip { name = "time" }, loop = true, vol = 1f } };
-		Screen<UIInfoPC>(ui, canvas, EPopup.InfoPC);
+		// The computer's sheet: the case on top, a row for each other part, the health bar,
+		// repair and upgrade.
+		UIInfoPC pc = Screen<UIInfoPC>(ui, canvas, EPopup.InfoPC);
+		pc.title = Many<Text>(pc.gameObject, "title", 7);
+		pc.rendering = Many<Text>(pc.gameObject, "rendering", 7);
+		pc.img = Many<Image>(pc.gameObject, "img", 7);
+		pc.repairButton = Button(pc.gameObject, "repairButton", pc.OnButtonRepair);
+		pc.shopButton = Button(pc.gameObject, "shopButton", pc.onButtonUpgrade);
+		Button(pc.gameObject, "buttonClose", pc.OnButtonClose);
 		UIInfoHouse house = Screen<UIInfoHouse>(ui, canvas, EPopup.InfoHouse);
 		house.move_button = Button(house.gameObject, "move_button", house.OnMoveButton);
 		Screen<UICompleteEventScreen>(ui, canvas, EPopup.EventComplete);
