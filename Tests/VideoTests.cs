@@ -258,6 +258,7 @@ namespace Tests
 			TestWorld.Play("drag " + PathOf(clips[0].transform) + " " + PathOf(editor.clipsContainer));
 			Assert.Same(editor.clipsContainer, clips[0].transform.parent);
 			Assert.Equal(1, editor.editor.GetClipCount());
+			Object.Destroy(editor.gameObject);
 		}
 
 		// The clips on the timeline, in order.
