@@ -153,15 +153,6 @@ public static partial class Scenes
 		Button(camera.gameObject, "buttonCancel", selfie.OnCancel);
 		camera.gameObject.SetActive(false);
 
-		// The characters' body controller: its selfie trigger leads to the held selfie pose, where
-		// the selfie camera starts.
-		BodyController();
-		RuntimeAnimatorController body = (RuntimeAnimatorController)Resources.Load("Animator/Bip Controller");
-		if (!body.states.Any(s => s.name == "anim_stand_selfie_idle"))
-		{
-			body.states = body.states.Append(State("anim_stand_selfie_idle", "selfie")).ToArray();
-			body.anyStateTransitions = body.anyStateTransitions.Append(On("selfie_in", "anim_stand_selfie_idle")).ToArray();
-		}
 	}
 
 	// A coming event's box: its title, conditions, cost, dress code and three invite slots.

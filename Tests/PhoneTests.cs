@@ -134,7 +134,8 @@ namespace Tests
 			PlayerStateManager player = Game.instance.player[0];
 			Assert.Equal(EPlayerStates.PS_Selfie, player.currentStateEnum);
 			Assert.False(UIController.instance.isMobileActive());
-			Assert.True(Shown("selfieCam"));
+			// The camera starts once the selfie pose is held.
+			Assert.True(Until(() => Shown("selfieCam"), 150), "the selfie camera never started");
 			TestWorld.Play("click buttonPhoto", "wait 5");
 			Assert.False(Shown("selfieCam"));
 			Assert.True(UIController.instance.isMobileActive());
