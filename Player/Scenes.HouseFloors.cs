@@ -75,14 +75,13 @@ public static partial class Scenes
 				State("anim_nevera_eat_out", "out", Exit("idle")),
 				State("anim_dance_light", "dance"),
 				State("anim_dance_disco", "dance"),
-				// The phone: held up to look at it, or played with; a selfie starts from it and
-				// ends with the phone in hand.
+				// The phone: held up to look at it, or played with; a selfie, taken with the phone
+				// already up, ends with the phone in hand.
 				State("anim_mobil_in_noArm", "in", Exit("anim_mobil_idle_noArm")),
 				State("anim_mobil_idle_noArm", "mobile", On("mobile_out", "anim_mobil_out")),
 				State("anim_mobil_play_in", "in", Exit("anim_mobil_play_idle")),
 				State("anim_mobil_play_idle", "mobile", On("mobile_out", "anim_mobil_out")),
 				State("anim_mobil_out", "out", Exit("idle")),
-				State("anim_stand_selfie_in", "in", Exit("anim_stand_selfie_idle")),
 				State("anim_stand_selfie_idle", "selfie", On("selfie_out", "anim_stand_selfie_out")),
 				State("anim_stand_selfie_out", "out", Exit("anim_mobil_idle_noArm")),
 				State("anim_technician_repair", "repair", Exit("idle")),
@@ -91,7 +90,7 @@ public static partial class Scenes
 			{
 				On("freezer_in", "anim_nevera_eat_in"), On("dance_light", "anim_dance_light"), On("dance_disco", "anim_dance_disco"),
 				On(new[] { "mobile_in", "!play_mobile" }, "anim_mobil_in_noArm"), On(new[] { "mobile_in", "play_mobile" }, "anim_mobil_play_in"),
-				On("selfie_in", "anim_stand_selfie_in"), On("repair", "anim_technician_repair"),
+				On("selfie_in", "anim_stand_selfie_idle"), On("repair", "anim_technician_repair"),
 			},
 		};
 		Resources.AddAsset("Animator/Bip Controller", controller);
