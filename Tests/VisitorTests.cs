@@ -79,8 +79,8 @@ namespace Tests
 			Assert.NotNull(flatmate.GetComponent<AI_Companion>());
 			Assert.Equal(EPlayerStates.PS_EnterHouse, flatmate.currentStateEnum);
 			Assert.Equal(Narrativa.GetYoutuberController().GetID(), flatmate.youtuberID);
-			// In, she goes about the flat on her own.
-			Assert.True(EngineHost.RunUntil(() => flatmate.currentStateEnum == EPlayerStates.PS_Walk && flatmate.currentAction == EPlayerActions.PA_Goto, 600), "she never went about");
+			// In, she goes about the flat on her own (to a free computer or console, or a walk).
+			Assert.True(EngineHost.RunUntil(() => flatmate.currentStateEnum == EPlayerStates.PS_Walk && (flatmate.currentAction == EPlayerActions.PA_Goto || flatmate.currentAction == EPlayerActions.PA_UseComputer || flatmate.currentAction == EPlayerActions.PA_UseConsole), 600), "she never went about");
 		}
 
 		[Fact]
