@@ -95,7 +95,10 @@ namespace Tests
 			TestWorld.Play("click buttonDetail#1", "click toggleNotAssist", "click buttonDetail#1");
 			Assert.Equal(0, new DAO.Event(other.Id).Payed);
 
-			TestWorld.Play("click buttonDetail#2", "click buttonBuy");
+			// The row's own pay button (a shop screen an earlier test left open has one of that name).
+			TestWorld.Play("click buttonDetail#2");
+			UnityEngine.EventSystems.EventSystem.Click(Rows()[1].buyButton.gameObject);
+			EngineHost.RunFrame();
 			Assert.Equal(1, new DAO.Event(yacht.Id).Payed);
 			Assert.Equal(money - yacht.Cost, engine.Money);
 			Assert.Equal("You are going", Rows()[1].second_line_message.text);
