@@ -17,6 +17,14 @@ namespace Tests
 		public static void StartDatabase()
 		{
 			if (databaseReady) return;
+			if (playerStarted)
+			{
+				// The game's start built the temporary database already: it is opened afresh
+				// without running the game's frames.
+				Open(SqliteDatabase.getTempDBPath());
+				databaseReady = true;
+				return;
+			}
 			Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "tests-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(Application.persistentDataPath);
 			PlayerPrefs.Reload();
