@@ -144,13 +144,7 @@ namespace Tests
 
 		static Engine ToHouse()
 		{
-			TestWorld.ToMainMenu();
-			TestWorld.ClearSaves();
-			TestWorld.Play("click buttonNew", "wait 100", "click /UICCMain/uiEditor/buttonNext", "click trait2",
-				"click /UICCMain/uiPersonality/buttonNext", "click /UICCMain/uiChannels/buttonNext",
-				"type inputText Ana", "type inputChannelName Ana Tube", "click /UICCMain/uiName/buttonNext");
-			Assert.True(EngineHost.RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "habitacio_marc_house0", 1000), "the house never came");
-			Assert.True(EngineHost.RunUntil(() => Game.instance.loaded && !Game.instance.loading, 2000), "the house never loaded");
+			TestWorld.ToHouse();
 			return Game.instance.GetEngine();
 		}
 

@@ -11,20 +11,6 @@ namespace Tests
 	{
 		const string Menu = "/UISpawner/circularMenu/itemTemplate(Clone)/btn";
 
-		static Game ToHouse()
-		{
-			TestWorld.ToMainMenu();
-			TestWorld.ClearSaves();
-			TestWorld.Play("click buttonNew", "wait 100", "click /UICCMain/uiEditor/buttonNext", "click trait2",
-				"click /UICCMain/uiPersonality/buttonNext", "click /UICCMain/uiChannels/buttonNext",
-				"type inputText Ana", "type inputChannelName Ana Tube", "click /UICCMain/uiName/buttonNext");
-			Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "habitacio_marc_house0", 1000), "the house never came");
-			Assert.True(EngineHost.RunUntil(() => Game.instance.loaded && !UILoading.instance.IsShowing(), 1000), "the house never loaded");
-			// The computer closes any menu in the frame after the load completes.
-			TestWorld.Play("wait");
-			return Game.instance;
-		}
-
 		// Lets frames pass as a player waits, the hand on the mouse (the game pauses itself after a
 		// minute without movement), until done.
 		static bool WaitFor(System.Func<bool> done, int frames)
@@ -54,7 +40,7 @@ namespace Tests
 		[Fact]
 		public void J26_ADressedPieceIsWornAndKeptInTheSave()
 		{
-			Game game = ToHouse();
+			Game game = TestWorld.ToHouse();
 			int me = game.GetEngine().youtuber.GetID();
 			// A bought shirt, as a delivered box leaves it.
 			ClothDAO.AddPurchaseCloth(29);
@@ -81,7 +67,7 @@ namespace Tests
 		[Fact]
 		public void J26_ClosingTheClosetPutsTheOldClothesBack()
 		{
-			Game game = ToHouse();
+			Game game = TestWorld.ToHouse();
 			int me = game.GetEngine().youtuber.GetID();
 			ClothDAO.AddPurchaseCloth(29);
 			OpenCloset(game);
@@ -106,7 +92,7 @@ namespace Tests
 		[Fact]
 		public void J33_ABoughtCourseIsStudiedAtTheBookshelfThroughTheDays()
 		{
-			Game game = ToHouse();
+			Game game = TestWorld.ToHouse();
 			Engine e = game.GetEngine();
 			int me = e.youtuber.GetID();
 			OrderAtBookshelf("Start a course");
@@ -135,7 +121,7 @@ namespace Tests
 		[Fact]
 		public void J33_StudyingAtTheBookshelfCountsForTheExamAndTooLittleFailsIt()
 		{
-			Game game = ToHouse();
+			Game game = TestWorld.ToHouse();
 			Engine e = game.GetEngine();
 			PlayerStateManager p = game.player[0];
 			OrderAtBookshelf("Study");
@@ -159,7 +145,7 @@ namespace Tests
 		[Fact]
 		public void J33_TwentyHoursOfStudyInAWeekAreEnough()
 		{
-			Game game = ToHouse();
+			Game game = TestWorld.ToHouse();
 			PlayerStateManager p = game.player[0];
 			ExamDAO.GetNext().Hours_study_week = 20f;
 			OrderAtBookshelf("Study");
@@ -173,7 +159,7 @@ namespace Tests
 		[Fact]
 		public void J9_TheArmchairSeatsTheCharacterUntilAnotherOrder()
 		{
-			Game game = ToHouse();
+			Game game = TestWorld.ToHouse();
 			PlayerStateManager p = game.player[0];
 			TMovieSeat seat = GameObject.Find("armchair").GetComponent<TMovieSeat>();
 			TestWorld.Play("click armchair");
@@ -190,7 +176,7 @@ namespace Tests
 		[Fact]
 		public void J9_MomCleansTheHouseOneThingAfterAnother()
 		{
-			Game game = ToHouse();
+			Game game = TestWorld.ToHouse();
 			PlayerStateManager mom = game.momReference;
 			Assert.True(EngineHost.RunUntil(() => mom.currentStateEnum == EPlayerStates.PS_Clean, 1000), "mom never cleaned");
 			TObject first = mom.currentObject;

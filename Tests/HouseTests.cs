@@ -10,25 +10,10 @@ namespace Tests
 	{
 		const string Menu = "/UISpawner/circularMenu/itemTemplate(Clone)/btn";
 
-		static Game ToHouse()
-		{
-			// Back through the main menu to a new game through character creation.
-			TestWorld.ToMainMenu();
-			TestWorld.ClearSaves();
-			TestWorld.Play("click buttonNew", "wait 100", "click /UICCMain/uiEditor/buttonNext", "click trait2",
-				"click /UICCMain/uiPersonality/buttonNext", "click /UICCMain/uiChannels/buttonNext",
-				"type inputText Ana", "type inputChannelName Ana Tube", "click /UICCMain/uiName/buttonNext");
-			Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "habitacio_marc_house0", 1000), "the house never came");
-			Assert.True(EngineHost.RunUntil(() => Game.instance.loaded && !UILoading.instance.IsShowing(), 1000), "the house never loaded");
-			// The frame after, loading tells it has completed (the computer then closes any menu).
-			TestWorld.Play("wait");
-			return Game.instance;
-		}
-
 		[Fact]
 		public void J7_TheClockRunsStopsOnPauseAndANewMonthChargesTheExpenses()
 		{
-			Engine e = ToHouse().GetEngine();
+			Engine e = TestWorld.ToHouse().GetEngine();
 			Assert.Equal("habitacio_marc_house0", SceneManager.GetActiveScene().name);
 			float day = e.current_day;
 			EngineHost.RunFrames(300);
@@ -67,7 +52,7 @@ namespace Tests
 		[Fact]
 		public void J8_TheBedsMenuPutsTheOrderInTheQueueAndTheCharacterWalksToTheBed()
 		{
-			PlayerStateManager p = OrderRest(ToHouse());
+			PlayerStateManager p = OrderRest(TestWorld.ToHouse());
 			Assert.Equal(OrderActions.EOrderActions.OA_Rest, p.currentOrder);
 			Assert.Single(p.actionQueue);
 			Assert.Equal(EPlayerStates.PS_Walk, p.currentStateEnum);
@@ -78,7 +63,7 @@ namespace Tests
 		[Fact]
 		public void J9_SleepingRestoresEnergyWhileTheClockRunsFast()
 		{
-			Game game = ToHouse();
+			Game game = TestWorld.ToHouse();
 			game.GetEngine().youtuber.energy = 50f;
 			PlayerStateManager p = OrderRest(game);
 			Assert.True(EngineHost.RunUntil(() => p.youtuber.action == YoutuberController.YoutuberAction.Resting, 600), "never slept");
@@ -91,7 +76,7 @@ namespace Tests
 		[Fact]
 		public void J10_TheKeysMoveRotateAndZoomTheCamera()
 		{
-			CameraMove camera = ToHouse().cameras.mainCamera.GetComponent<CameraMove>();
+			CameraMove camera = TestWorld.ToHouse().cameras.mainCamera.GetComponent<CameraMove>();
 			Vector3 target = camera.target.position;
 			TestWorld.Play("key W");
 			Assert.True(camera.target.position.z > target.z);
@@ -106,7 +91,7 @@ namespace Tests
 		[Fact]
 		public void J12_MomLivesInTheFirstHouseAndComesToScoldForTooFewStudyHours()
 		{
-			Game game = ToHouse();
+			Game game = TestWorld.ToHouse();
 			Assert.NotNull(game.momReference.GetComponent<AI_MomInHouse>());
 			AI_Mom.numHoursStudy = 0;
 			Assert.True(game.GetEngine().unexpectedIntruders.MakeMomAppearence(AI_Mom.WhatToDo.WEEKLY_PAY));
@@ -118,7 +103,7 @@ namespace Tests
 		[Fact]
 		public void J11_TheNextHouseIsComparedAndMovedToForItsPrice()
 		{
-			Engine e = ToHouse().GetEngine();
+			Engine e = TestWorld.ToHouse().GetEngine();
 			e.narrativa.DEBUG_CompletarPaso(Narrativa.EPaso.Casa1_Cambiar);
 			e.AddMoney(HouseData.moneyReq[1]);
 			// What the door's "house info" entry opens.
@@ -136,7 +121,7 @@ namespace Tests
 		[Fact]
 		public void J13_AHiredFriendWorksInTheBiggerHouseAndIsPaidMonthly()
 		{
-			Engine e = ToHouse().GetEngine();
+			Engine e = TestWorld.ToHouse().GetEngine();
 			// Hiring, as asking a friend to collaborate does: the friend becomes a collaborator.
 			DAO.Friend_data friend = FriendData.FindFriends().Find(f => f.Relation == (long)FriendData.EFriendRelation.Friend);
 			FriendData.IncreaseRelation(friend, false);
@@ -168,7 +153,7 @@ namespace Tests
 		// behind it.
 		static Engine ToHouse(int number)
 		{
-			Engine e = ToHouse().GetEngine();
+			Engine e = TestWorld.ToHouse().GetEngine();
 			e.current_house = number;
 			Game.instance.loading = true;
 			Game.currentEngine = e;
@@ -227,7 +212,7 @@ namespace Tests
 		[Fact]
 		public void J9_InTheFirstHouseTheFridgeFeedsWithoutAScreenAndTheCharacterGoesBackToIdle()
 		{
-			Engine e = ToHouse().GetEngine();
+			Engine e = TestWorld.ToHouse().GetEngine();
 			e.tutorial.istutorialActive = false;
 			e.youtuber.hunger = 20f;
 			TestWorld.Play("click freezer", "click " + Menu);

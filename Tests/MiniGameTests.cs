@@ -12,15 +12,7 @@ namespace Tests
 	{
 		static Game ToHouse()
 		{
-			TestWorld.ToMainMenu();
-			TestWorld.ClearSaves();
-			TestWorld.Play("click buttonNew", "wait 100", "click /UICCMain/uiEditor/buttonNext", "click trait2",
-				"click /UICCMain/uiPersonality/buttonNext", "click /UICCMain/uiChannels/buttonNext",
-				"type inputText Ana", "type inputChannelName Ana Tube", "click /UICCMain/uiName/buttonNext");
-			Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "habitacio_marc_house0", 1000), "the house never came");
-			Assert.True(EngineHost.RunUntil(() => Game.instance.loaded && !UILoading.instance.IsShowing(), 1000), "the house never loaded");
-			// The computer closes any menu in the frame after the load completes.
-			TestWorld.Play("wait");
+			TestWorld.ToHouse();
 			// The tutorial's popups stay out of the way.
 			UIController.instance.HideActiveScreen();
 			return Game.instance;

@@ -12,12 +12,7 @@ namespace Tests
 	{
 		internal static Engine ToHouse()
 		{
-			TestWorld.ToMainMenu();
-			TestWorld.ClearSaves();
-			TestWorld.Play("click buttonNew", "wait 100", "click /UICCMain/uiEditor/buttonNext", "click trait2",
-				"click /UICCMain/uiPersonality/buttonNext", "click /UICCMain/uiChannels/buttonNext",
-				"type inputText Ana", "type inputChannelName Ana Tube", "click /UICCMain/uiName/buttonNext");
-			Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "habitacio_marc_house0" && Game.instance.loaded && !UILoading.instance.IsShowing(), 2000), "the house never loaded");
+			TestWorld.ToHouse();
 			Engine engine = Engine.Get();
 			engine.tutorial.istutorialActive = false;
 			engine.tutorial.FireOnTutorialChange(TutorialState.EObjective.Estudiar2);

@@ -135,6 +135,21 @@ namespace Tests
 					File.Delete(SqliteDatabase.getSaveGamePath(save));
 		}
 
+		// A new game from the main menu through character creation to the first house, played as
+		// the program plays it, and the frame after the load (the computer then closes any menu).
+		public static Game ToHouse()
+		{
+			ToMainMenu();
+			ClearSaves();
+			Play("click buttonNew", "wait 100", "click /UICCMain/uiEditor/buttonNext", "click trait2",
+				"click /UICCMain/uiPersonality/buttonNext", "click /UICCMain/uiChannels/buttonNext",
+				"type inputText Ana", "type inputChannelName Ana Tube", "click /UICCMain/uiName/buttonNext");
+			Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "habitacio_marc_house0", 1000), "the house never came");
+			Assert.True(EngineHost.RunUntil(() => Game.instance.loaded && !UILoading.instance.IsShowing(), 2000), "the house never loaded");
+			Play("wait");
+			return Game.instance;
+		}
+
 		// Plays typed lines as the program reads them.
 		public static void Play(params string[] lines)
 		{

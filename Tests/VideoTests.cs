@@ -189,7 +189,7 @@ namespace Tests
 		[Fact]
 		public void TheCardGameRecordsAClipFromAPlayedCardAndRefusesWithoutEnergy()
 		{
-			Engine engine = ToHouse().GetEngine();
+			Engine engine = TestWorld.ToHouse().GetEngine();
 			UIController ui = UIController.instance;
 			VideoMaker video = NewVideo(engine);
 			video.NextStep();
@@ -197,9 +197,10 @@ namespace Tests
 			video.NextStep();
 			engine.currentWorkingVideoMaker = video;
 			UIVideoCardsGame game = ui.GetComponentInChildren<UIVideoCardsGame>(true);
-			long energy = video.data.Energy_points;
 			game.In();
 			TestWorld.Play("wait 60");
+			// The energy the screen shows as the card game opens (the player's, as it is then).
+			long energy = long.Parse(game.energyText.text);
 			Assert.Equal(video.GetMaxClips(), game.situationsContainer.childCount);
 			UICardBox card = game.cardsContainer.GetComponentInChildren<UICardBox>();
 			Assert.True(card.GetComponent<Button>().interactable);
@@ -230,7 +231,7 @@ namespace Tests
 		[Fact]
 		public void TheEditorOrdersTheClipsByTheirDropPoints()
 		{
-			Engine engine = ToHouse().GetEngine();
+			Engine engine = TestWorld.ToHouse().GetEngine();
 			VideoMaker video = NewVideo(engine);
 			video.NextStep();
 			video.CreateVideo(1f, 1, 1, 1, 1);
@@ -354,20 +355,6 @@ namespace Tests
 			finally { Restore(kept); }
 		}
 
-		// The house, entered as the program enters it (a new game from the menu through character
-		// creation), as HouseTests do.
-		static Game ToHouse()
-		{
-			TestWorld.ToMainMenu();
-			TestWorld.ClearSaves();
-			TestWorld.Play("click buttonNew", "wait 100", "click /UICCMain/uiEditor/buttonNext", "click trait2",
-				"click /UICCMain/uiPersonality/buttonNext", "click /UICCMain/uiChannels/buttonNext",
-				"type inputText Ana", "type inputChannelName Ana Tube", "click /UICCMain/uiName/buttonNext");
-			Assert.True(EngineHost.RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "habitacio_marc_house0", 1000), "the house never came");
-			Assert.True(EngineHost.RunUntil(() => Game.instance.loaded && !UILoading.instance.IsShowing(), 1000), "the house never loaded");
-			return Game.instance;
-		}
-
 		// A gameplay video of the player's first game, made by the player.
 		static VideoMaker NewVideo(Engine engine)
 		{
@@ -383,7 +370,7 @@ namespace Tests
 		[Fact]
 		public void J21_AVideosExperienceReachesALevelUpPopup()
 		{
-			Engine engine = ToHouse().GetEngine();
+			Engine engine = TestWorld.ToHouse().GetEngine();
 			VideoMaker video = NewVideo(engine);
 			video.data.Views = 100000;
 			video.status = VideoMaker.EState.Ended;
@@ -414,7 +401,7 @@ namespace Tests
 		[Fact]
 		public void J37_CoversAndPortraitsAreDrawn()
 		{
-			Engine engine = ToHouse().GetEngine();
+			Engine engine = TestWorld.ToHouse().GetEngine();
 			VideoMaker video = NewVideo(engine);
 			Texture game = null, cover = null;
 			RenderTexture live = null;
@@ -433,7 +420,7 @@ namespace Tests
 		[Fact]
 		public void J17_AStruckVideosDetailsOpenFromTheChannelAndItsFineResolvesIt()
 		{
-			Engine engine = ToHouse().GetEngine();
+			Engine engine = TestWorld.ToHouse().GetEngine();
 			VideoMaker video = NewVideo(engine);
 			video.NextStep();
 			video.CreateVideo(1f, 1, 1, 1, 1);
@@ -473,7 +460,7 @@ namespace Tests
 		[Fact]
 		public void J18_APromotionIsBoughtFromTheVideosCard()
 		{
-			Engine engine = ToHouse().GetEngine();
+			Engine engine = TestWorld.ToHouse().GetEngine();
 			engine.tutorial.istutorialActive = false;
 			engine.youtuber.AddMainExp(YoutuberController.getExperienciePerLevel(3));
 			Assert.True(engine.youtuber.mainLevel >= 2);

@@ -11,23 +11,11 @@ namespace Tests
 	{
 		const string Menu = "/UISpawner/circularMenu/itemTemplate(Clone)/btn";
 
-		static Game ToHouse()
-		{
-			TestWorld.ToMainMenu();
-			TestWorld.ClearSaves();
-			TestWorld.Play("click buttonNew", "wait 100", "click /UICCMain/uiEditor/buttonNext", "click trait2",
-				"click /UICCMain/uiPersonality/buttonNext", "click /UICCMain/uiChannels/buttonNext",
-				"type inputText Ana", "type inputChannelName Ana Tube", "click /UICCMain/uiName/buttonNext");
-			Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "habitacio_marc_house0", 1000), "the house never came");
-			Assert.True(EngineHost.RunUntil(() => Game.instance.loaded && !UILoading.instance.IsShowing(), 1000), "the house never loaded");
-			return Game.instance;
-		}
-
 		// A friend engaged and married (the wedding's raise), back home: the lover is found when
 		// the house loads and comes in once the random gap of days has passed.
 		static DAO.Friend_data LoverComes()
 		{
-			Engine e = ToHouse().GetEngine();
+			Engine e = TestWorld.ToHouse().GetEngine();
 			DAO.Friend_data friend = FriendData.FindFriends().Find(f => f.Relation == (long)FriendData.EFriendRelation.Friend);
 			friend.Relation = (long)FriendData.EFriendRelation.Engaged;
 			FriendData.IncreaseRelation(friend);
@@ -46,7 +34,7 @@ namespace Tests
 		[Fact]
 		public void J12_AfterAGoodExamMarkMomComesCongratulatesAndGivesFifty()
 		{
-			Game game = ToHouse();
+			Game game = TestWorld.ToHouse();
 			// The next exam taken and marked 9, as the correction leaves it.
 			DAO.Exam exam = ExamDAO.GetNext();
 			exam.Done = 1;
@@ -64,7 +52,7 @@ namespace Tests
 		[Fact]
 		public void J12_InTheSharedFlatTheFlatmateComesInAfterTwoOrThreeDaysAndGoesAbout()
 		{
-			Engine e = ToHouse().GetEngine();
+			Engine e = TestWorld.ToHouse().GetEngine();
 			// Moving to the shared flat, as the house-info screen moves.
 			e.current_house = 1;
 			Game.instance.loading = true;
@@ -86,7 +74,7 @@ namespace Tests
 		[Fact]
 		public void J12_ThePaidRepairsTechnicianComesInThroughTheDoorOnceAndCannotBeClicked()
 		{
-			Game game = ToHouse();
+			Game game = TestWorld.ToHouse();
 			TComputer pc = game.tObjects.Find(o => o is TComputer) as TComputer;
 			UnexpectedIntruders visitors = game.GetEngine().unexpectedIntruders;
 			Assert.True(visitors.MakeTechnicianAppearence(pc));
@@ -105,7 +93,7 @@ namespace Tests
 		[Fact]
 		public void J12_TheArcherClimbsInThroughTheWindowOnce()
 		{
-			Game game = ToHouse();
+			Game game = TestWorld.ToHouse();
 			TComputer pc = game.tObjects.Find(o => o is TComputer) as TComputer;
 			UnexpectedIntruders visitors = game.GetEngine().unexpectedIntruders;
 			Assert.True(visitors.MakeArrowAppearence(pc));
@@ -124,7 +112,7 @@ namespace Tests
 		[Fact]
 		public void J12_AHomePartyBringsTheInvitedFriendInAndSendsHerOffWhenItEnds()
 		{
-			Game game = ToHouse();
+			Game game = TestWorld.ToHouse();
 			Engine e = game.GetEngine();
 			e.tutorial.istutorialActive = false;
 			// A house party as the agenda makes one, with a friend invited and paid for.
@@ -151,7 +139,7 @@ namespace Tests
 		[Fact]
 		public void J13_ACollaboratorSentOnACourseStudiesAtTheBookshelfByHimself()
 		{
-			Engine e = ToHouse().GetEngine();
+			Engine e = TestWorld.ToHouse().GetEngine();
 			e.tutorial.istutorialActive = false;
 			// Hired (as asking a friend to collaborate does), in the third house with its two desks.
 			DAO.Friend_data friend = FriendData.FindFriends().Find(f => f.Relation == (long)FriendData.EFriendRelation.Friend);
@@ -177,7 +165,7 @@ namespace Tests
 		[Fact]
 		public void J27_AFriendInvitedFromHisProfileComesHomeAndIsSentOffFromHisMenu()
 		{
-			Game game = ToHouse();
+			Game game = TestWorld.ToHouse();
 			DAO.Friend_data friend = FriendData.FindFriends().Find(f => f.Relation == (long)FriendData.EFriendRelation.Friend);
 			friend.Affinity = 100;
 			// His profile's relation actions, as the friends list opens it.
