@@ -12,6 +12,14 @@ namespace Tests
 	{
 		internal static Engine ToHouse()
 		{
+			// A fresh phone: its rows are kept by id for the whole session (the interface outlives
+			// the games), so the earlier tests' interface goes, as a language change drops it, and
+			// the game starts again from scene 0.
+			if (CommonClon.instance != null)
+			{
+				Object.DestroyImmediate(CommonClon.instance.gameObject);
+				SceneManager.LoadScene(0);
+			}
 			TestWorld.ToHouse();
 			Engine engine = Engine.Get();
 			engine.tutorial.istutorialActive = false;
