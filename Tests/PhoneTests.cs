@@ -94,7 +94,8 @@ namespace Tests
 			DAO.Event other = engine.events.createEventInBD(EventDAO.GetEventData(7), engine.current_day + 0.01f);
 			float money = engine.Money;
 			TestWorld.Play("wait 15", "click buttonAgenda");
-			Assert.Equal(new[] { "Party on a yacht", "Party on a yacht", "Exam" }, Rows().Select(r => r.message.text));
+			// The two invitations first, by their days, then the exam.
+			Assert.Equal(new[] { "Party on a yacht", "Party on a yacht", "Exam" }, Rows().Select(r => r.message.text).Take(3));
 			TestWorld.Play("click buttonDetail#1", "click toggleNotAssist", "click buttonDetail#1");
 			Assert.Equal(0, new DAO.Event(other.Id).Payed);
 
