@@ -17,12 +17,7 @@ public static partial class Scenes
 		if (Resources.Load("Prefabs/gamemodel") == null) Resources.AddPrefab("Prefabs/gamemodel").AddComponent<MeshRenderer>();
 		assigner.factoryItems = new System.Collections.Generic.List<ItemsAssigner.FactoryItem> { new ItemsAssigner.FactoryItem { name = "gamemodel", go = (GameObject)Resources.Load("Prefabs/gamemodel"), quantity = 2 } };
 		// The main camera picks the clicked furniture and characters, moves, rotates and zooms.
-		CameraControllers cameras = Root<CameraControllers>("Cameras");
-		cameras.mainCamera = Child<Camera>(cameras.gameObject, "mainCamera");
-		cameras.mainCamera.gameObject.tag = "MainCamera";
-		cameras.mainCamera.gameObject.AddComponent<MousePick>();
-		cameras.mainCamera.transform.position = new Vector3(0f, 5f, -6f);
-		cameras.mainCamera.gameObject.AddComponent<CameraMove>().target = new GameObject("cameraTarget").transform;
+		CameraControllers cameras = MainCamera();
 		GenerateYoutubers photos = Root<GenerateYoutubers>("GenerateYoutubers");
 		ActionPositions positions = Root<ActionPositions>("ActionPositions");
 		positions.trDoorEntrance = Point(positions.gameObject, "trDoorEntrance");
@@ -76,6 +71,19 @@ public static partial class Scenes
 		HouseLife();
 		Visitors();
 		ComputerSeat();
+	}
+
+	// The main camera (of the house and the places): it picks what is clicked, moves, rotates and
+	// zooms.
+	static CameraControllers MainCamera()
+	{
+		CameraControllers cameras = Root<CameraControllers>("Cameras");
+		cameras.mainCamera = Child<Camera>(cameras.gameObject, "mainCamera");
+		cameras.mainCamera.gameObject.tag = "MainCamera";
+		cameras.mainCamera.gameObject.AddComponent<MousePick>();
+		cameras.mainCamera.transform.position = new Vector3(0f, 5f, -6f);
+		cameras.mainCamera.gameObject.AddComponent<CameraMove>().target = new GameObject("cameraTarget").transform;
+		return cameras;
 	}
 
 	// A piece of furniture: its collider (what the mouse picks) and the point where it is used.

@@ -21,12 +21,7 @@ public static partial class Scenes
 		Root<ItemsAssigner>("ItemsAssigner");
 		// The main camera picks the clicked guests and things, as in the house; the circular menus
 		// open on their canvas.
-		CameraControllers cameras = Root<CameraControllers>("Cameras");
-		cameras.mainCamera = Child<Camera>(cameras.gameObject, "mainCamera");
-		cameras.mainCamera.gameObject.tag = "MainCamera";
-		cameras.mainCamera.gameObject.AddComponent<MousePick>();
-		cameras.mainCamera.transform.position = new Vector3(0f, 5f, -6f);
-		cameras.mainCamera.gameObject.AddComponent<CameraMove>().target = new GameObject("cameraTarget").transform;
+		MainCamera();
 		UISpawner spawner = Root<Canvas>("UISpawner").gameObject.AddComponent<UISpawner>();
 		spawner.originalCircularPanel = Child<UICircularMenu>(spawner.gameObject, "circularMenu").gameObject;
 		spawner.uiBoxRelacioStatus = Child<UIBoxRelacioStatus>(spawner.gameObject, "uiBoxRelacioStatus");
