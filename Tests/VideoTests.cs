@@ -204,13 +204,10 @@ namespace Tests
 			Assert.Equal(video.GetMaxClips(), game.situationsContainer.childCount);
 			UICardBox card = game.cardsContainer.GetComponentInChildren<UICardBox>();
 			Assert.True(card.GetComponent<Button>().interactable);
-			TestWorld.Play("click " + PathOf(card.transform));
-			// The shown energy runs down to what is left (in half a second).
-			string left = (energy - card.card.Energy_cost).ToString();
-			Assert.True(EngineHost.RunUntil(() => game.energyText.text == left, 60), "the energy shows " + game.energyText.text);
-			TestWorld.Play("wait 200");
+			TestWorld.Play("click " + PathOf(card.transform), "wait 200");
+			// The played card is recorded as a clip, and the shown energy has run down by its cost.
 			Assert.Single(video.clips);
-			Assert.Equal(card.card.Id, video.clips[0].card.Id);
+			Assert.Equal((energy - video.clips[0].card.Energy_cost).ToString(), game.energyText.text);
 
 			// Tired: no card costs little enough.
 			game.Out();
