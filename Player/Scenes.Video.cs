@@ -20,7 +20,19 @@ public static partial class Scenes
 		GameObject canvas = ui.popups[(int)EPopup.Stats] != null ? ui.popups[(int)EPopup.Stats].transform.parent.gameObject : ui.gameObject;
 
 		UIVideoCreativity planning = VideoScreen<UIVideoCreativity>(ui, canvas, EPopup.VideoPlanning);
-		planning.buttonStart = Call(planning.gameObject, "buttonStart", planning.StartVideoButton);
+		// The workstation, webcam resolution and microphone filter and direction; Next opens the
+		// name's popup, whose start makes the video.
+		planning.dropPCGroups = Child<DropDownImproved>(planning.gameObject, "dropPCGroups");
+		planning.dropPCGroups.onValueChanged.AddListener(v => planning.changedPCGroup());
+		planning.dropResolution = Child<DropDownImproved>(planning.gameObject, "dropResolution");
+		planning.dropResolution.onValueChanged.AddListener(v => planning.ChangedResolution());
+		planning.dropMicFilter = Child<DropDownImproved>(planning.gameObject, "dropMicFilter");
+		planning.dropMicFilter.onValueChanged.AddListener(v => planning.ChangedFilter());
+		planning.dropMicRecording = Child<DropDownImproved>(planning.gameObject, "dropMicRecording");
+		planning.dropMicRecording.onValueChanged.AddListener(v => planning.ChangedOrient());
+		planning.goPopupName = Child<RectTransform>(planning.gameObject, "popupName").gameObject;
+		planning.inputNameVideo = Child<InputField>(planning.goPopupName, "inputNameVideo");
+		planning.buttonStart = Call(planning.goPopupName, "buttonStart", planning.StartVideoButton);
 		planning.buttonNext = Call(planning.gameObject, "buttonNext", planning.ButtonNext);
 		Call(planning.gameObject, "buttonClose", planning.ButtonClose);
 		// Made by hand or by the collaborator: a side each, with its check mark and label.

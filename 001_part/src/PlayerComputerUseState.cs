@@ -371,6 +371,12 @@ public class PlayerComputerUseState : BasePlayerState
                     manager.AnimatorResetTrigger("standup");
                     manager.AnimatorSetBool("think", false);
                     manager.youtuber.JumpState(YoutuberController.YoutuberAction.Recording);
+                    // A manual video records on the card game: each card played is a clip of the video.
+                    if (tempVideoMaker != null && tempVideoMaker.data.Automatic == 0)
+                    {
+                        Engine.Get().currentWorkingVideoMaker = tempVideoMaker;
+                        (UIController.instance.activePopup = UIController.instance.GetComponentInChildren<UIVideoCardsGame>(true)).In();
+                    }
                 }
 
                 if (manager.youtuber.nextAction == YoutuberController.YoutuberAction.StopRecording)
@@ -486,6 +492,12 @@ public class PlayerComputerUseState : BasePlayerState
                 if (manager.youtuber.nextAction == YoutuberController.YoutuberAction.Thinking)
                 {
                     manager.youtuber.JumpState(YoutuberController.YoutuberAction.Thinking);
+                    // A manual video is thought on the planning screen, for the video being made here.
+                    if (tempVideoMaker != null && tempVideoMaker.data.Automatic == 0)
+                    {
+                        Engine.Get().currentWorkingVideoMaker = tempVideoMaker;
+                        UIController.instance.ShowScreen(UIController.EPopup.VideoPlanning);
+                    }
                 }
 
                 // "play_pc" and "standup" together move from sitting to the recording pose; the
