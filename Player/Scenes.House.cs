@@ -107,6 +107,9 @@ public static partial class Scenes
 		pc.canBreak = true;
 		pc.trStartRepair = Point(pc.gameObject, "trStartRepair");
 		pc.trStartRepair.localPosition = new Vector3(0.5f, 0f, -0.8f);
+		// The webcam that films the recording (the card game shows it) and the camera of the seat.
+		pc.cameraWebcamRT = Child<Camera>(pc.gameObject, "webcamCamera").gameObject.AddComponent<CameraWebCamRealtimeRT>();
+		pc.goCameraWhenUsed = Child<Camera>(pc.gameObject, "cameraWhenUsed").gameObject;
 		// The parts of each level the catalogue sells (the basic ones, named 1, and the better
 		// case, 2), shown by what is owned.
 		string[] names = { "case", "keyboard", "monitor", "mouse", "webcam", "micro", "headphones", "case" };

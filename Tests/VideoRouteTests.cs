@@ -11,6 +11,20 @@ namespace Tests
 	{
 		const string UI = "/CommonClon/UI/";
 
+		static string PathOf(Transform t)
+		{
+			return t.parent == null ? "/" + t.name : PathOf(t.parent) + "/" + t.name;
+		}
+
+		// The place among the hand's cards (named as their template's copies) of the first one that
+		// can be played.
+		static int? Playable()
+		{
+			GameObject[] hand = EngineHost.AllObjects().Where(o => o.name == "card(Clone)" && o.activeInHierarchy).ToArray();
+			int n = System.Array.FindIndex(hand, c => c.GetComponent<UnityEngine.UI.Button>().interactable);
+			return n < 0 ? (int?)null : n + 1;
+		}
+
 		[Fact]
 		public void J14_AVideoIsMadeFromTheShelfToPublishedWithTypedLines()
 		{
@@ -35,10 +49,10 @@ namespace Tests
 
 			// Thinking at the computer opens the planning screen: webcam and microphone, then the name.
 			UIVideoCreativity planning = (UIVideoCreativity)UIController.instance.popups[(int)UIController.EPopup.VideoPlanning];
-			Assert.True(EngineHost.RunUntil(() => planning.gameObject.activeInHierarchy, 600), "the planning never showed " + Game.instance.player[0].currentStateEnum + " " + e.youtuber.action);
+			Assert.True(EngineHost.RunUntil(() => planning.gameObject.activeInHierarchy, 600), "the planning never showed");
 			Assert.True(tutorial.IsActiveObjective(TutorialState.EObjective.Creatividad));
 			TestWorld.Play("select dropResolution 1", "select dropMicFilter 1", "select dropMicRecording 1");
-			Assert.True(planning.buttonNext.interactable, planning.continuarButton.text + " " + planning.dropResolution.value + planning.dropMicFilter.value + planning.dropMicRecording.value + " " + planning.dropResolution.options.Count+ planning.dropMicFilter.options.Count);
+			Assert.True(planning.buttonNext.interactable, planning.continuarButton.text);
 			TestWorld.Play("click buttonNext", "type inputNameVideo My first video", "click buttonStart");
 			Assert.Equal("My first video", video.data.Title);
 			Assert.Equal(VideoMaker.EState.Recording, video.status);
@@ -46,7 +60,43 @@ namespace Tests
 
 			// Recording at the computer: the card game, whose cards played are the video's clips.
 			UIVideoCardsGame cards = UIController.instance.GetComponentInChildren<UIVideoCardsGame>(true);
-			Assert.True(EngineHost.RunUntil(() => cards.gameObject.activeInHierarchy, 600), "the card game never showed " + Game.instance.player[0].currentStateEnum + " " + e.youtuber.action);
+			Assert.True(EngineHost.RunUntil(() => cards.gameObject.activeInHierarchy, 600), "the card game never showed");
+			TestWorld.Play("wait 60");
+			// A card of the hand that the energy left pays is played for each situation of the row
+			// (a situation left without one gets the empty card when its time runs out), then Next.
+			Assert.NotNull(Playable());
+			for (int frames = 0; !cards.nextButton.interactable && frames < 2000; frames += 30)
+				TestWorld.Play(Playable() != null ? "click card(Clone)#" + Playable() : "wait", "wait 30");
+			Assert.Equal(video.GetMaxClips(), video.clips.Count);
+			Assert.True(video.clips.Any(c => c.card.Title != "-"));
+			Assert.True(cards.nextButton.interactable);
+			TestWorld.Play("click " + UI + "UIVideoCardsGame/buttonNext");
+			Assert.Equal(VideoMaker.EState.Editing, video.status);
+			Assert.True(tutorial.IsActiveObjective(TutorialState.EObjective.Editar));
+
+			// Editing at the computer: its monitor shows the editor; the clips go on the timeline.
+			TMonitor monitor = Object.FindObjectOfType<TMonitor>();
+			Assert.True(EngineHost.RunUntil(() => monitor.editorScreen != null && monitor.editorScreen.gameObject.activeInHierarchy, 600), "the editor never showed");
+			string editor = PathOf(monitor.editorScreen.transform);
+			for (int i = 0; i < video.clips.Count; i++)
+				TestWorld.Play("drag " + editor + "/clips/clip(Clone) " + editor + "/timeline " + (i * 100));
+			Assert.Equal(video.clips.Count, monitor.editorScreen.editor.GetClipCount());
+			TestWorld.Play("click buttonPublish");
+			Assert.True(EngineHost.RunUntil(() => UIController.instance.videoResult.goButtonPublish.activeInHierarchy, 900), "the result never showed");
+			Assert.True(tutorial.IsActiveObjective(TutorialState.EObjective.Publicar));
+			TestWorld.Play("click " + UI + "VideoResult/buttonPublish");
+			// Published: it renders and uploads with the hours, and the lesson's last popup ends it.
+			Assert.Equal(VideoMaker.EState.Rendering, video.status);
+			Assert.False(tutorial.IsActiveObjective(TutorialState.EObjective.Publicar));
+			Assert.True(EngineHost.RunUntil(() => lesson.popup.activeInHierarchy, 300), "the lesson's end never showed");
+			Assert.Equal(LocaleManager.getLiteral("tutorial_instructions_end_video"), TestWorld.TextOf(UI + "tutorial/popup/text"));
+			TestWorld.Play("click " + UI + "tutorial/popup/buttonOk");
+			// The hours of rendering and uploading pass (a key now and then keeps the pause away).
+			for (int minutes = 0; minutes < 30 && video.status != VideoMaker.EState.Comments && video.status != VideoMaker.EState.Published; minutes++)
+				TestWorld.Play("wait 900", "key Tab");
+			Assert.True(video.status == VideoMaker.EState.Comments || video.status == VideoMaker.EState.Published, "never uploaded: " + video.status);
+			// In the channel's videos.
+			Assert.Contains(VideoMaker.GetVideosDone(video.data.Id_channel), v => v.Title == "My first video");
 		}
 	}
 }
