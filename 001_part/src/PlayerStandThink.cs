@@ -52,6 +52,13 @@ public class PlayerStandThink : BasePlayerState
 				if (manager.youtuber.nextAction == YoutuberController.YoutuberAction.Thinking) {
 				
 					manager.youtuber.JumpState(YoutuberController.YoutuberAction.Thinking);
+					// A manual video is thought on the planning screen, as at the computer.
+					VideoMaker video = Engine.Get().GetCurrentWorkingVideo(manager.youtuber.GetID());
+					if (video != null && video.data.Automatic == 0)
+					{
+						Engine.Get().currentWorkingVideoMaker = video;
+						UIController.instance.ShowScreen(UIController.EPopup.VideoPlanning);
+					}
 				}
 			}
 			else
