@@ -68,7 +68,7 @@ namespace Tests
 			for (int frames = 0; !cards.nextButton.interactable && frames < 2000; frames += 30)
 				TestWorld.Play(Playable() != null ? "click card(Clone)#" + Playable() : "wait", "wait 30");
 			Assert.Equal(video.GetMaxClips(), video.clips.Count);
-			Assert.True(video.clips.Any(c => c.card.Title != "-"));
+			Assert.Contains(video.clips, c => c.card.Title != "-");
 			Assert.True(cards.nextButton.interactable);
 			TestWorld.Play("click " + UI + "UIVideoCardsGame/buttonNext");
 			Assert.Equal(VideoMaker.EState.Editing, video.status);
