@@ -132,7 +132,12 @@ namespace Tests
 			PlayerStateManager player = house.player[0];
 			TestWorld.Play("click arcade", "click /UISpawner/circularMenu/itemTemplate(Clone)/btn");
 			Assert.Equal(OrderActions.EOrderActions.OA_Recreativa, player.currentOrder);
-			Assert.True(EngineHost.RunUntil(() => MiniGameController.currentMiniGame != null, 600), "no mini-game came");
+			// The house goes on living meanwhile (mom, visitors) and may call the player away
+			// before the machine is reached: then it is ordered once more.
+			EngineHost.RunUntil(() => MiniGameController.currentMiniGame != null || player.currentOrder != OrderActions.EOrderActions.OA_Recreativa, 1200);
+			if (MiniGameController.currentMiniGame == null && player.currentOrder != OrderActions.EOrderActions.OA_Recreativa)
+				TestWorld.Play("click arcade", "click /UISpawner/circularMenu/itemTemplate(Clone)/btn");
+			Assert.True(EngineHost.RunUntil(() => MiniGameController.currentMiniGame != null, 1200), "no mini-game came: " + player.currentStateEnum + " " + player.currentAction + " " + player.transform.position);
 			Assert.Equal(EPlayerStates.PS_Recreativa, player.currentStateEnum);
 			MiniGameAbstract game = MiniGameController.currentMiniGame;
 			Assert.Equal(60f, game.TOTAL_TIME);
