@@ -61,6 +61,10 @@ public static partial class Scenes
 		game.uiTopEvents = Child<UITopEventCounter>(game.gameObject, "uiTopEvents");
 		game.uiTopEvents.timeLeftBox = Child<Text>(game.uiTopEvents.gameObject, "timeLeft");
 		Button(game.uiTopEvents.gameObject, "buttonLeave", game.uiTopEvents.ButtonIrseYa);
+		// The game's events button opens the list of the coming events.
+		Button(game.gameObject, "buttonEvents", () => UIController.instance.ShowScreen(EPopup.Events));
+		game.goBoxNotiAgenda = NotificationBox(game, "boxNotiAgenda", SystemNotifications.NotificationType.Agenda);
+		game.goBoxNotiNews = NotificationBox(game, "boxNotiNews", SystemNotifications.NotificationType.News);
 
 		// The mini story asks, then shows what the answer changed: up to four results.
 		UIGenericPopupMiniHistoria story = ui.popMiniHistoria = Child<UIGenericPopupMiniHistoria>(ui.popHomo.transform.parent.gameObject, "popMiniHistoria");
@@ -153,6 +157,25 @@ public static partial class Scenes
 		Button(camera.gameObject, "buttonCancel", selfie.OnCancel);
 		camera.gameObject.SetActive(false);
 
+	}
+
+	// A box of the game's notifications of one type, clicked to open what it tells of. Its
+	// animator waits in "Disabled" until told "in", shows the message for the "In" clip's time
+	// (or until clicked, which plays "Out"), and goes out back to "Disabled", where the next
+	// message may come in.
+	static GameObject NotificationBox(UIGame game, string name, SystemNotifications.NotificationType type)
+	{
+		Button button = Button(game.gameObject, name, null);
+		UIGameNotification box = button.gameObject.AddComponent<UIGameNotification>();
+		button.onClick.AddListener(box.OnNotificationClicked);
+		box.ListeningTo = type;
+		box.animBox = box.gameObject.AddComponent<Animator>();
+		box.animBox.runtimeAnimatorController = new RuntimeAnimatorController
+		{
+			animationClips = new[] { new AnimationClip { name = "In", length = 5f } },
+			states = new[] { State("Disabled", null, On("in", "In")), State("In", null, Exit("Out")), State("Out", null, Exit("Disabled")) },
+		};
+		return box.gameObject;
 	}
 
 	// A coming event's box: its title, conditions, cost, dress code and three invite slots.

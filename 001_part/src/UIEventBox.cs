@@ -262,6 +262,7 @@ public class UIEventBox : MonoBehaviour
         eventReference = new DAO.Event(eventReference.Id);
         eventReference.Payed = 1;
         eventReference.Save();
+        Game.instance.GetEngine().events.SyncEvents();
 
         payButton.interactable = false;
 

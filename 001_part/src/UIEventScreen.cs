@@ -256,6 +256,7 @@ public class UIEventScreen : UIGenericScreen {
 		idFriends=string.Join("_",idsArr);
 		e.Friends_ids=idFriends;
 		e.Save();
+		Game.instance.GetEngine().events.SyncEvents();
 		
 		friendsBox.SetActive(false);
 	}

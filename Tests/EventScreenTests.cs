@@ -1,0 +1,92 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+namespace Tests
+{
+	// J30's events screen and J36's notification boxes, in the house entered as the program
+	// enters it (the tutorial left as finished); the conventions' places.
+	public class EventScreenTests
+	{
+		static bool Shown(string path)
+		{
+			return EngineHost.Find(path) != null;
+		}
+
+		// The event, on its day, starts; out of the door (as the order to go to it leaves the
+		// house), its place loads.
+		static void GoOut(Engine engine, string scene)
+		{
+			PlayerStateManager player = Game.instance.player[0];
+			Assert.True(PhoneTests.Until(() => player.IsOrderEnqueued(OrderActions.EOrderActions.OA_GoParty), 600), "the event never started");
+			player.currentOrderQueue = new OrderQueue(OrderActions.EOrderActions.OA_GoParty, player, Game.instance.tObjects.Find(o => o is TDoor), YoutuberController.YoutuberAction.EventParty);
+			Game.instance.OnPlayerExitDoor(engine.youtuber);
+			Assert.True(PhoneTests.Until(() => SceneManager.GetActiveScene().name == scene && Game.instance.loaded, 2000), scene + " never loaded");
+		}
+
+		// The game's events button lists the coming events; one paid for in its box, with a
+		// friend invited through its slot, loads its place with the friend on its day.
+		[Fact]
+		public void J30_AnEventPaidInTheEventsScreenWithAFriendInvitedLoadsItsPlace()
+		{
+			Engine engine = PhoneTests.ToHouse();
+			DAO.Friend_data friend = FriendData.GetAll().First(f => f.Relation > 0);
+			DAO.Event yacht = engine.events.createEventInBD(EventDAO.GetEventData(7), engine.current_day + 0.01f);
+			TestWorld.Play("click buttonEvents");
+			UIEventBox[] boxes = UIController.instance.popups[(int)UIController.EPopup.Events].GetComponentsInChildren<UIEventBox>();
+			int i = System.Array.FindIndex(boxes, b => b.eventReference.Id == yacht.Id);
+			Assert.Equal(yacht.Name, boxes[i].titleText.text);
+			string box = "/CommonClon/UI/Events/content/event" + i;
+			TestWorld.Play("click " + box + "/buttonPay");
+			Assert.Equal(1, new DAO.Event(yacht.Id).Payed);
+			Assert.False(boxes[i].payButton.interactable);
+			TestWorld.Play("click " + box + "/buttonFriend0");
+			Assert.True(Shown("/CommonClon/UI/Events/friendsBox"));
+			int row = FriendData.GetAll().FindIndex(f => f.Youtuber == friend.Youtuber);
+			TestWorld.Play("click buttonAdd#" + (row + 1));
+			Assert.Equal(friend.Youtuber + "_x_x", new DAO.Event(yacht.Id).Friends_ids);
+			Assert.False(Shown("/CommonClon/UI/Events/friendsBox"));
+			TestWorld.Play("click /CommonClon/UI/Events/buttonClose");
+
+			GoOut(engine, "barco");
+			Assert.Contains(Game.instance.friends, f => f.youtuberID == friend.Youtuber);
+		}
+
+		// The news box shows one notification at a time: the next waits while the first is shown
+		// and comes in once it has gone out; clicked, the box opens the phone on its news.
+		[Fact]
+		public void J36_TheNewsBoxShowsItsNotificationsOneAtATimeAndOpensThePhonesNews()
+		{
+			Engine engine = PhoneTests.ToHouse();
+			const string news = "/CommonClon/uiGame/boxNotiNews";
+			engine.notifications.addMessage(SystemNotifications.NotificationType.News, "first news", null, 0f);
+			Assert.True(PhoneTests.Until(() => TestWorld.TextOf(news + "/textMessage") == "first news", 90), "the news never came in");
+			engine.notifications.addMessage(SystemNotifications.NotificationType.News, "second news", null, 0f);
+			TestWorld.Play("wait 90");
+			Assert.Equal("first news", TestWorld.TextOf(news + "/textMessage"));
+			Assert.True(PhoneTests.Until(() => TestWorld.TextOf(news + "/textMessage") == "second news", 300), "the second news never came in");
+
+			TestWorld.Play("click " + news);
+			Assert.True(UIController.instance.isMobileActive());
+			UIMobileNotificationBox[] rows = UIController.instance.popups[(int)UIController.EPopup.Mobile].GetComponentsInChildren<UIMobileNotificationBox>();
+			Assert.Equal(new[] { "first news", "second news" }, rows.Select(r => r.title.text));
+		}
+
+		// The big conventions have their invitations in the catalogue; the third loads with its
+		// stands, and its countdown tells the time left.
+		[Fact]
+		public void J30_TheThirdConventionLoadsWithItsStandsAndItsCountdown()
+		{
+			Engine engine = PhoneTests.ToHouse();
+			DAO.Event fair = engine.events.createEventInBD(EventDAO.GetEventData(4), engine.current_day + 0.01f);
+			fair.Payed = 1;
+			fair.Save();
+			engine.events.SyncEvents();
+			GoOut(engine, "convenciones3");
+			Assert.Contains(Game.instance.friends, f => f.consoleForSell != null && f.sellType > 0);
+			TestWorld.Play("wait 60");
+			Assert.Matches("^[0-5][0-9]:[0-5][0-9]$", TestWorld.TextOf("/CommonClon/uiGame/uiTopEvents/timeLeft"));
+		}
+	}
+}
