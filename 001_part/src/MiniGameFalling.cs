@@ -332,6 +332,7 @@ public class MiniGameFalling : MiniGameAbstract
 						{
                             SoundManager.playSound("minigame_fall_clip_ok");
                             aciertosRound[actualRound -1]++;
+                            AddPoints(1);
 							remove = true;
 						}
 					}
