@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 namespace Tests
@@ -97,6 +98,51 @@ namespace Tests
 			Assert.True(video.status == VideoMaker.EState.Comments || video.status == VideoMaker.EState.Published, "never uploaded: " + video.status);
 			// In the channel's videos.
 			Assert.Contains(VideoMaker.GetVideosDone(video.data.Id_channel), v => v.Title == "My first video");
+		}
+
+		// J13: a hired collaborator chosen at his menu makes the video: the player picks the game,
+		// the planning screen leaves it automatic, and he records and edits it alone at the desk.
+		[Fact]
+		public void J13_AChosenCollaboratorRecordsAndEditsAnAutomaticVideoByHimself()
+		{
+			Engine e = TestWorld.ToHouse().GetEngine();
+			e.tutorial.istutorialActive = false;
+			DAO.Friend_data friend = FriendData.FindFriends().Find(f => f.Relation == (long)FriendData.EFriendRelation.Friend);
+			FriendData.IncreaseRelation(friend, false);
+			e.current_house = 2;
+			Game.instance.loading = true;
+			Game.currentEngine = e;
+			Loader.LoadRoom();
+			Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "habitacio_marc_house2" && Game.instance.loaded && !UILoading.instance.IsShowing(), 1000), "never moved");
+			PlayerStateManager collaborator = Game.instance.player[1];
+			Assert.True(EngineHost.RunUntil(() => collaborator.currentStateEnum == EPlayerStates.PS_Idle, 600), "never came in");
+			int body = 1;
+			while (EngineHost.Find("Bip001#" + body).GetComponentInParent<PlayerStateManager>() != collaborator) body++;
+			TestWorld.Play("click Bip001#" + body);
+			int n = EngineHost.AllObjects().Where(o => o.name == "btn" && o.activeInHierarchy).ToList().FindIndex(b => b.transform.parent.Find("textFilter").GetComponent<UnityEngine.UI.Text>().text == LocaleManager.getLiteral("_select_youtuber_click"));
+			TestWorld.Play("click btn#" + (n + 1));
+			Assert.True(EngineHost.RunUntil(() => UIController.instance.activePopup is UIGamesCollection, 600), "the collection never showed");
+			TestWorld.Play("click videoType1", "click buttonCreate");
+			VideoMaker video = Engine.Get().GetCurrentWorkingVideo(collaborator.youtuberID);
+			Assert.NotNull(video);
+			UIVideoCreativity planning = (UIVideoCreativity)UIController.instance.popups[(int)UIController.EPopup.VideoPlanning];
+			Assert.True(EngineHost.RunUntil(() => planning.gameObject.activeInHierarchy, 900), "the planning never showed");
+			TestWorld.Play("select dropResolution 1", "select dropMicFilter 1", "select dropMicRecording 1", "click buttonNext", "type inputNameVideo Together", "click buttonStart");
+			Assert.Equal(1, video.data.Automatic);
+			// Half a day each to record and to edit: the clock runs ten times faster meanwhile (and a
+			// line now and then moves the mouse, which keeps the idle pause away).
+			Engine.Get().speed_factor = 10f;
+			Assert.True(EngineHost.RunUntil(() => collaborator.currentStateEnum == EPlayerStates.PS_ComputerPlayAuto, 900), "he never recorded");
+			bool edited = false;
+			for (int i = 0; i < 40 && (video.status == VideoMaker.EState.Recording || video.status == VideoMaker.EState.Editing); i++)
+			{
+				TestWorld.Play("wait");
+				EngineHost.RunUntil(() => (edited |= collaborator.currentStateEnum == EPlayerStates.PS_ComputerUseAuto) && video.status != VideoMaker.EState.Editing, 150);
+			}
+			Assert.True(edited, "he never edited");
+			Assert.True(video.status == VideoMaker.EState.Pending || video.status == VideoMaker.EState.Rendering, "never finished: " + video.status);
+			Assert.Empty(video.clips);
+			Assert.True(EngineHost.RunUntil(() => collaborator.currentStateEnum != EPlayerStates.PS_ComputerUseAuto, 300), "he never stood up");
 		}
 	}
 }

@@ -54,8 +54,18 @@ public static class PlayerCreateVideoHelper
 				device = Game.instance.tObjects.Find(o => o is TGenericConsole && (o as TGenericConsole).platform == platform && o.GetGroup() == video.data.Id_group_pc) as TGenericConsole;
 			}
 
+			// Un vídeo automático se graba solo, con los estados Auto de cada aparato.
+			bool auto = video.data.Automatic > 0;
 			if (guitar != null)
 				Go(player, guitar, EPlayerStates.PS_GuitarUse, EPlayerActions.PA_UseGuitar);
+			else if (auto && device is TConsole)
+				Go(player, device, EPlayerStates.PS_ConsolePlayAuto, EPlayerActions.PA_ConsolePlayAuto);
+			else if (auto && device is TPortable)
+				Go(player, device, EPlayerStates.PS_PortablePlayAuto, EPlayerActions.PA_PortablePlayAuto);
+			else if (auto && device is TTablet)
+				Go(player, device, EPlayerStates.PS_TabletPlayAuto, EPlayerActions.PA_TabletPlayAuto);
+			else if (auto && !(device is TMobile))
+				Go(player, device != null ? device : GetComputer(video), EPlayerStates.PS_ComputerPlayAuto, EPlayerActions.PA_ComputerPlayAuto);
 			else if (device is TConsole)
 				Go(player, device, EPlayerStates.PS_ConsoleUse, EPlayerActions.PA_UseConsole);
 			else if (device is TPortable)
@@ -71,14 +81,18 @@ public static class PlayerCreateVideoHelper
 	}
 
 	/// <summary>
-	/// Editar: en el ordenador del vídeo; al dejar de grabar allí se pasa a editar.
+	/// Editar: en el ordenador del vídeo; al dejar de grabar allí se pasa a editar. Un vídeo
+	/// automático se edita solo (PS_ComputerUseAuto).
 	/// </summary>
 	public static void GoEdit(PlayerStateManager player)
 	{
 		if (player == null)
 			return;
 		VideoMaker video = Engine.Get().GetCurrentWorkingVideo(player.youtuber.GetID());
-		Go(player, GetComputer(video), EPlayerStates.PS_ComputerUse, EPlayerActions.PA_UseComputer);
+		if (video.data.Automatic > 0)
+			Go(player, GetComputer(video), EPlayerStates.PS_ComputerUseAuto, EPlayerActions.PA_ComputerUseAuto);
+		else
+			Go(player, GetComputer(video), EPlayerStates.PS_ComputerUse, EPlayerActions.PA_UseComputer);
 		player.youtuber.SetFutureAction(YoutuberController.YoutuberAction.StopRecording);
 	}
 
