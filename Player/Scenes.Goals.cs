@@ -2,7 +2,7 @@
 // its canvas and the holder of its prefabs: the opening tutorial's overlay (UITutorial) with the
 // slots its lessons use (a tooltip, an objective box with its objective template and a hint box
 // for each lesson slot, id 1 and 2, and the third tooltip ShowTooltip clamps to) and its popup
-// with the OK button; the panel of missions, life objectives, stories and narrative objectives
+// with the OK button, the old me's picture in both and the lessons' highlight frames; the panel of missions, life objectives, stories and narrative objectives
 // (UILifeObjectives: a tab each, rows of title, progress, check, details and claim buttons) and
 // the mission details it opens (UIMissionHover, UIController's missionBrief). The fill gives
 // every other field its object. Also the exam's mark popup (UIGenericPopupMarkExam) with its
@@ -60,6 +60,17 @@ public static partial class Scenes
 		tutorial.popuptitle = Child<Text>(tutorial.popuptitleBox, "title");
 		tutorial.popupText = Child<Text>(tutorial.popup, "text");
 		Button(tutorial.popup, "buttonOk", tutorial.ButtonPopupOK, "_button_accept");
+		// The old me's picture in the popup, and with its small face in the lessons' tooltip; the
+		// frames that lessons turn on start off.
+		tutorial.popupPerson = Child<RawImage>(tutorial.popup, "person");
+		tutorial.tooltipPerson = Child<RawImage>(tutorial.tooltips[0], "person");
+		tutorial.smallAvatar = Child<Image>(tutorial.tooltips[0], "avatar");
+		tutorial.marcoStats = Child<Image>(tutorial.gameObject, "marcoStats").gameObject;
+		tutorial.marcoMobil = Child<Image>(tutorial.gameObject, "marcoMobil").gameObject;
+		tutorial.marcoVideo = Child<Image>(tutorial.gameObject, "marcoVideo").gameObject;
+		tutorial.marcoStats.SetActive(false);
+		tutorial.marcoMobil.SetActive(false);
+		tutorial.marcoVideo.SetActive(false);
 
 		UILifeObjectives goals = Child<UILifeObjectives>(canvas, "lifeObjectives");
 		goals.activeTabs = new System.Collections.Generic.List<GameObject>();
