@@ -113,6 +113,24 @@ public static partial class Scenes
 		mark.gameObject.SetActive(false);
 	}
 
+	// The results of a finished course: the skills' bars fill (a bar a second, one skill after
+	// another every half second) under the course's stars, then its button completes the course.
+	static void CourseResult(UICourseResult result)
+	{
+		result.goButton = Button(result.gameObject, "buttonClose", result.OnButtonClose, "_button_accept").gameObject;
+		result.stars = Objects(Many<Image>(result.gameObject, "star", 3));
+		result.effectDuration = 1f;
+		result.effectPeriod = 0.5f;
+	}
+
+	// The box over the character that takes a course, with its name and progress, in the canvas
+	// of the house's menus; its own canvas shows and hides it.
+	static void CourseStatus(UISpawner spawner)
+	{
+		UIBoxCourseStatus box = Child<UIBoxCourseStatus>(spawner.gameObject, "uiBoxCourseStatus");
+		box.thisCanvas = box.gameObject.AddComponent<Canvas>();
+	}
+
 	// A popup plays its "in" and "out" clips, whose ends call it back: the end of "out" hides it.
 	static Animator PopupAnimator(GameObject popup)
 	{

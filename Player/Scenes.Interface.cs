@@ -132,7 +132,7 @@ public static partial class Scenes
 		courses.spriteAttributes = Sprites(5);
 		courses.spriteCourseIcons = Sprites(8);
 		Button(courses.gameObject, "buttonClose", courses.OnButtonClose);
-		Screen<UICourseResult>(ui, canvas, EPopup.CourseResults);
+		CourseResult(Screen<UICourseResult>(ui, canvas, EPopup.CourseResults));
 		UIGenericPopupExam exam = Screen<UIGenericPopupExam>(ui, canvas, EPopup.ExamPreview);
 		Button(exam.gameObject, "buttonClose", exam.OnButtonClose);
 

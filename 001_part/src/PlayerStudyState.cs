@@ -31,6 +31,10 @@ public class PlayerStudyState : BasePlayerState
 
         // Course progress is saved every time studying ends.
         Engine.Get().courses.Save();
+
+        // The player's own finished course shows its results, whose close completes it.
+        if (manager.youtuberID == Engine.Get().youtuber.GetID() && Engine.Get().courses.GetIsCoursePending(manager.youtuberID))
+            UIController.instance.ShowScreen(UIController.EPopup.CourseResults);
     }
 
     public override void OnUpdate()
