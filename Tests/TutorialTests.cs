@@ -43,6 +43,9 @@ namespace Tests
 			tutorial.actualTutorial = null;
 			tutorial.Init();
 			Assert.True(tutorial.IsActive<TutorialStateEstudiar>());
+			// The phone and the objectives' panel wait for the end of this lesson's study.
+			GameObject phone = UIController.instance.uiGame.goMobile, goals = UIController.instance.GetComponentInChildren<UILifeObjectives>(true).gameObject;
+			Assert.False(phone.activeSelf || goals.activeSelf);
 
 			Popup(ui, "You still go to school, Ana. Studying keeps mom happy.");
 			Assert.True(EngineHost.RunUntil(() => ui.tooltips[0].activeInHierarchy, 100), "the study task never showed");
@@ -59,6 +62,7 @@ namespace Tests
 			Assert.False(ui.hintBoxes[0].activeInHierarchy);
 			Assert.True(EngineHost.RunUntil(() => !me.gameObject.activeSelf, 600), "the character never went out");
 			Assert.True(EngineHost.RunUntil(() => me.gameObject.activeSelf && me.currentStateEnum == EPlayerStates.PS_Idle, 1200), "the character never came back");
+			Assert.True(phone.activeSelf && goals.activeSelf);
 			Popup(ui, "Good! Study now and then, or your marks will drop.");
 
 			// The fourth lesson, with the third in the save.
