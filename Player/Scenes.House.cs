@@ -12,6 +12,9 @@ public static partial class Scenes
 {
 	static void House(int number)
 	{
+		// The avatar pieces' catalogue that dresses the characters (a loaded game comes here
+		// without character creation).
+		AvatarCombinationRoot();
 		// The items assigner's pool of game boxes that an opened delivery shows.
 		ItemsAssigner assigner = Root<ItemsAssigner>("ItemsAssigner");
 		if (Resources.Load("Prefabs/gamemodel") == null) Resources.AddPrefab("Prefabs/gamemodel").AddComponent<MeshRenderer>();

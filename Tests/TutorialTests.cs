@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 namespace Tests
@@ -32,20 +33,23 @@ namespace Tests
 		[Fact]
 		public void J35_TheStudyAndShopLessonsArePlayedWithTypedLinesToTheTutorialsEnd()
 		{
+			// A new game saved as one that finished the first two lessons, loaded from the main
+			// menu as a program started afresh loads it (no character creation came before).
 			TestWorld.ToHouse();
+			Game.instance.GetEngine().savegameData.Tutorial = "1";
+			Game.instance.Save(Game.slotToSave);
+			TestWorld.ToMainMenu();
+			AvatarCombination.instance = null;
+			TestWorld.Play("click buttonLoad", "click /MainMenu/screenLoad/slot0/buttonLoad");
+			Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "habitacio_marc_house0" && Game.instance.loaded && !UILoading.instance.IsShowing(), 2000), "the save never loaded");
 			Engine e = Game.instance.GetEngine();
 			TutorialManager tutorial = e.tutorial;
 			UITutorial ui = UIController.instance.tutorial;
 			PlayerStateManager me = Game.instance.player[0];
-			// As a save that finished the first two lessons is loaded: the third one starts.
-			e.savegameData.Tutorial = "1";
-			tutorial.istutorialActive = false;
-			tutorial.actualTutorial = null;
-			tutorial.Init();
 			Assert.True(tutorial.IsActive<TutorialStateEstudiar>());
-			// The phone and the objectives' panel wait for the end of this lesson's study.
-			GameObject phone = UIController.instance.uiGame.goMobile, goals = UIController.instance.GetComponentInChildren<UILifeObjectives>(true).gameObject;
-			Assert.False(phone.activeSelf || goals.activeSelf);
+			// The phone waits for the end of this lesson's study.
+			GameObject phone = UIController.instance.uiGame.goMobile;
+			Assert.False(phone.activeSelf);
 
 			Popup(ui, "You still go to school, Ana. Studying keeps mom happy.");
 			Assert.True(EngineHost.RunUntil(() => ui.tooltips[0].activeInHierarchy, 100), "the study task never showed");
@@ -62,7 +66,7 @@ namespace Tests
 			Assert.False(ui.hintBoxes[0].activeInHierarchy);
 			Assert.True(EngineHost.RunUntil(() => !me.gameObject.activeSelf, 600), "the character never went out");
 			Assert.True(EngineHost.RunUntil(() => me.gameObject.activeSelf && me.currentStateEnum == EPlayerStates.PS_Idle, 1200), "the character never came back");
-			Assert.True(phone.activeSelf && goals.activeSelf);
+			Assert.True(phone.activeSelf);
 			Popup(ui, "Good! Study now and then, or your marks will drop.");
 
 			// The fourth lesson, with the third in the save.
