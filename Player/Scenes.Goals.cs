@@ -2,12 +2,14 @@
 // its canvas and the holder of its prefabs: the opening tutorial's overlay (UITutorial) with the
 // slots its lessons use (a tooltip, an objective box with its objective template and a hint box
 // for each lesson slot, id 1 and 2, and the third tooltip ShowTooltip clamps to) and its popup
-// with the OK button, the old me's picture in both and the lessons' highlight frames; the panel of missions, life objectives, stories and narrative objectives
+// with the OK button, the old me's picture in both and the lessons' highlight frames; the panel
+// of missions, life objectives, stories and narrative objectives
 // (UILifeObjectives: a tab each, rows of title, progress, check, details and claim buttons) and
 // the mission details it opens (UIMissionHover, UIController's missionBrief). The fill gives
 // every other field its object. Also the exam's mark popup (UIGenericPopupMarkExam) with its
 // envelope and close button, and the notices' popups: the animators of the one- and two-button
-// popups and the market's offer popups (one button, and accept or decline with the price).
+// popups and the market's offer popups (one button, and accept or decline with the price). The
+// course's results screen and the house's box of the course in progress are built here too.
 using UnityEngine;
 using UnityEngine.UI;
 
