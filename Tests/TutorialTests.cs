@@ -13,6 +13,14 @@ namespace Tests
 		const string UI = "/CommonClon/UI/";
 		const string Item = "/UISpawner/circularMenu/itemTemplate(Clone)";
 
+		// Lets frames pass as a player waits, the hand on the mouse (the game pauses itself after a
+		// minute without movement), until done.
+		public static bool WaitFor(System.Func<bool> done, int frames)
+		{
+			for (int i = 0; i < frames && !done(); i += 10) TestWorld.Play("wait 10");
+			return done();
+		}
+
 		// The texts of the entries that a click on the object offers; the menu is closed again.
 		static string[] MenuOf(string target)
 		{
@@ -25,7 +33,7 @@ namespace Tests
 		// Waits for the lesson's popup, checks its text and presses its OK.
 		static void Popup(UITutorial ui, string text)
 		{
-			Assert.True(EngineHost.RunUntil(() => ui.popup.activeInHierarchy, 300), "the popup \"" + text + "\" never showed");
+			Assert.True(TutorialTests.WaitFor(() => ui.popup.activeInHierarchy, 300), "the popup \"" + text + "\" never showed");
 			Assert.Equal(text, TestWorld.TextOf(UI + "tutorial/popup/text"));
 			TestWorld.Play("click " + UI + "tutorial/popup/buttonOk", "wait");
 		}
@@ -52,34 +60,34 @@ namespace Tests
 			Assert.False(phone.activeSelf);
 
 			Popup(ui, "You still go to school, Ana. Studying keeps mom happy.");
-			Assert.True(EngineHost.RunUntil(() => ui.tooltips[0].activeInHierarchy, 100), "the study task never showed");
+			Assert.True(TutorialTests.WaitFor(() => ui.tooltips[0].activeInHierarchy, 100), "the study task never showed");
 			Assert.Equal("Study", TestWorld.TextOf(UI + "tutorial/tooltip0/titleBox/title"));
 			Assert.Equal("Click the door and choose Study.", TestWorld.TextOf(UI + "tutorial/tooltip0/text"));
 			// The computer waits for its own lesson; a player who waits is reminded.
 			Assert.Empty(MenuOf("computer"));
-			Assert.True(EngineHost.RunUntil(() => ui.hintBoxes[0].activeInHierarchy, 600), "the reminder never showed");
+			Assert.True(TutorialTests.WaitFor(() => ui.hintBoxes[0].activeInHierarchy, 600), "the reminder never showed");
 			Assert.Equal("The door takes you to study.", TestWorld.TextOf(UI + "tutorial/hint0/text"));
 
 			// The door's one entry sends the character out to study; it comes back in.
 			Assert.Equal(new[] { "Study" }, MenuOf("door"));
 			TestWorld.Play("click door", "click " + Item + "/btn");
 			Assert.False(ui.hintBoxes[0].activeInHierarchy);
-			Assert.True(EngineHost.RunUntil(() => !me.gameObject.activeSelf, 600), "the character never went out");
-			Assert.True(EngineHost.RunUntil(() => me.gameObject.activeSelf && me.currentStateEnum == EPlayerStates.PS_Idle, 1200), "the character never came back");
+			Assert.True(TutorialTests.WaitFor(() => !me.gameObject.activeSelf, 600), "the character never went out");
+			Assert.True(TutorialTests.WaitFor(() => me.gameObject.activeSelf && me.currentStateEnum == EPlayerStates.PS_Idle, 1200), "the character never came back");
 			Assert.True(phone.activeSelf);
 			Popup(ui, "Good! Study now and then, or your marks will drop.");
 
 			// The fourth lesson, with the third in the save.
-			Assert.True(EngineHost.RunUntil(() => tutorial.IsActive<TutorialStateTienda>(), 100), "the shop lesson never came");
+			Assert.True(TutorialTests.WaitFor(() => tutorial.IsActive<TutorialStateTienda>(), 100), "the shop lesson never came");
 			Assert.Equal("2", e.savegameData.Tutorial);
 			Popup(ui, "You will need games and gear. Let's go shopping.");
-			Assert.True(EngineHost.RunUntil(() => ui.tooltips[0].activeInHierarchy, 100), "the shop task never showed");
+			Assert.True(TutorialTests.WaitFor(() => ui.tooltips[0].activeInHierarchy, 100), "the shop task never showed");
 			Assert.Equal("Open the shop on your computer.", TestWorld.TextOf(UI + "tutorial/tooltip0/text"));
 			Assert.Empty(MenuOf("door"));
 			Assert.Equal(new[] { "Shop" }, MenuOf("computer"));
 			TestWorld.Play("click computer", "click " + Item + "/btn");
 			TMonitor monitor = Object.FindObjectOfType<TMonitor>();
-			Assert.True(EngineHost.RunUntil(() => monitor.shopScreen != null && monitor.shopScreen.gameObject.activeInHierarchy, 600), "the shop never opened");
+			Assert.True(TutorialTests.WaitFor(() => monitor.shopScreen != null && monitor.shopScreen.gameObject.activeInHierarchy, 600), "the shop never opened");
 			Popup(ui, "Here you can buy games, consoles and more. Close the shop when you are done.");
 			string shop = "";
 			for (Transform t = monitor.shopScreen.transform; t != null; t = t.parent) shop = "/" + t.name + shop;
@@ -108,10 +116,10 @@ namespace Tests
 			PlayerStateManager p = Game.instance.player[0];
 			int me = e.youtuber.GetID();
 			TestWorld.Play("click bookshelf", "click /UISpawner/circularMenu/itemTemplate(Clone)/btn", "wait", "click buttonStart", "wait");
-			Assert.True(EngineHost.RunUntil(() => p.youtuber.action == YoutuberController.YoutuberAction.Coursing, 300), "never started the course");
+			Assert.True(TutorialTests.WaitFor(() => p.youtuber.action == YoutuberController.YoutuberAction.Coursing, 300), "never started the course");
 			// The box over the character names the course while it runs.
 			UIBoxCourseStatus box = Object.FindObjectOfType<UIBoxCourseStatus>();
-			Assert.True(EngineHost.RunUntil(() => box.thisCanvas.enabled, 60), "the course's box never showed");
+			Assert.True(TutorialTests.WaitFor(() => box.thisCanvas.enabled, 60), "the course's box never showed");
 			Assert.Equal("Scriptwriting, basic", TestWorld.TextOf("/UISpawner/uiBoxCourseStatus/nameText"));
 
 			// The last moment of its days: the character leaves the shelf and the results show the
@@ -121,14 +129,14 @@ namespace Tests
 			float scripting = e.youtuber.scripting;
 			state.Progress = course.Days - 0.0001f;
 			UICourseResult results = (UICourseResult)UIController.instance.popups[(int)UIController.EPopup.CourseResults];
-			Assert.True(EngineHost.RunUntil(() => results.gameObject.activeInHierarchy, 300), "the results never showed");
-			Assert.True(EngineHost.RunUntil(() => !box.thisCanvas.enabled, 30), "the course's box stayed over the results");
+			Assert.True(TutorialTests.WaitFor(() => results.gameObject.activeInHierarchy, 300), "the results never showed");
+			Assert.True(TutorialTests.WaitFor(() => !box.thisCanvas.enabled, 30), "the course's box stayed over the results");
 			Assert.Equal("Scriptwriting, basic", TestWorld.TextOf("/CommonClon/UI/CourseResults/titulo"));
 			Assert.Equal("Basic", TestWorld.TextOf("/CommonClon/UI/CourseResults/labelStars"));
 			Assert.Equal(scripting + course.Script, e.youtuber.scripting, 3);
 			Assert.True(e.courses.IsCourseActive(me));
 			// Its button comes once the bars have filled, and completes the course.
-			Assert.True(EngineHost.RunUntil(() => results.goButton.activeInHierarchy, 300), "the button never came");
+			Assert.True(TutorialTests.WaitFor(() => results.goButton.activeInHierarchy, 300), "the button never came");
 			TestWorld.Play("click /CommonClon/UI/CourseResults/buttonClose", "wait 30");
 			Assert.False(results.gameObject.activeInHierarchy);
 			Assert.True(e.courses.HasCourse((Courses.CourseType)state.Course_type, me));
