@@ -2,12 +2,14 @@
 // its canvas and the holder of its prefabs: the opening tutorial's overlay (UITutorial) with the
 // slots its lessons use (a tooltip, an objective box with its objective template and a hint box
 // for each lesson slot, id 1 and 2, and the third tooltip ShowTooltip clamps to) and its popup
-// with the OK button; the panel of missions, life objectives, stories and narrative objectives
+// with the OK button, the old me's picture in both and the lessons' highlight frames; the panel
+// of missions, life objectives, stories and narrative objectives
 // (UILifeObjectives: a tab each, rows of title, progress, check, details and claim buttons) and
 // the mission details it opens (UIMissionHover, UIController's missionBrief). The fill gives
 // every other field its object. Also the exam's mark popup (UIGenericPopupMarkExam) with its
 // envelope and close button, and the notices' popups: the animators of the one- and two-button
-// popups and the market's offer popups (one button, and accept or decline with the price).
+// popups and the market's offer popups (one button, and accept or decline with the price). The
+// course's results screen and the house's box of the course in progress are built here too.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -60,6 +62,17 @@ public static partial class Scenes
 		tutorial.popuptitle = Child<Text>(tutorial.popuptitleBox, "title");
 		tutorial.popupText = Child<Text>(tutorial.popup, "text");
 		Button(tutorial.popup, "buttonOk", tutorial.ButtonPopupOK, "_button_accept");
+		// The old me's picture in the popup, and with its small face in the lessons' tooltip; the
+		// frames that lessons turn on start off.
+		tutorial.popupPerson = Child<RawImage>(tutorial.popup, "person");
+		tutorial.tooltipPerson = Child<RawImage>(tutorial.tooltips[0], "person");
+		tutorial.smallAvatar = Child<Image>(tutorial.tooltips[0], "avatar");
+		tutorial.marcoStats = Child<Image>(tutorial.gameObject, "marcoStats").gameObject;
+		tutorial.marcoMobil = Child<Image>(tutorial.gameObject, "marcoMobil").gameObject;
+		tutorial.marcoVideo = Child<Image>(tutorial.gameObject, "marcoVideo").gameObject;
+		tutorial.marcoStats.SetActive(false);
+		tutorial.marcoMobil.SetActive(false);
+		tutorial.marcoVideo.SetActive(false);
 
 		UILifeObjectives goals = Child<UILifeObjectives>(canvas, "lifeObjectives");
 		goals.activeTabs = new System.Collections.Generic.List<GameObject>();
@@ -100,6 +113,24 @@ public static partial class Scenes
 		mark.animatorEnvelope = Child<Animator>(mark.gameObject, "envelope");
 		Button(mark.gameObject, "buttonClose", mark.ButtonClose, "_button_accept");
 		mark.gameObject.SetActive(false);
+	}
+
+	// The results of a finished course: the skills' bars fill (a bar a second, one skill after
+	// another every half second) under the course's stars, then its button completes the course.
+	static void CourseResult(UICourseResult result)
+	{
+		result.goButton = Button(result.gameObject, "buttonClose", result.OnButtonClose, "_button_accept").gameObject;
+		result.stars = Objects(Many<Image>(result.gameObject, "star", 3));
+		result.effectDuration = 1f;
+		result.effectPeriod = 0.5f;
+	}
+
+	// The box over the character that takes a course, with its name and progress, in the canvas
+	// of the house's menus; its own canvas shows and hides it.
+	static void CourseStatus(UISpawner spawner)
+	{
+		UIBoxCourseStatus box = Child<UIBoxCourseStatus>(spawner.gameObject, "uiBoxCourseStatus");
+		box.thisCanvas = box.gameObject.AddComponent<Canvas>();
 	}
 
 	// A popup plays its "in" and "out" clips, whose ends call it back: the end of "out" hides it.

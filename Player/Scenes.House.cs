@@ -12,6 +12,9 @@ public static partial class Scenes
 {
 	static void House(int number)
 	{
+		// The avatar pieces' catalogue that dresses the characters (a loaded game comes here
+		// without character creation).
+		AvatarCombinationRoot();
 		// The items assigner's pool of game boxes that an opened delivery shows.
 		ItemsAssigner assigner = Root<ItemsAssigner>("ItemsAssigner");
 		if (Resources.Load("Prefabs/gamemodel") == null) Resources.AddPrefab("Prefabs/gamemodel").AddComponent<MeshRenderer>();
@@ -34,6 +37,7 @@ public static partial class Scenes
 		spawner.originalCircularPanel = Child<UICircularMenu>(spawner.gameObject, "circularMenu").gameObject;
 		spawner.uiBoxRelacioStatus = Child<UIBoxRelacioStatus>(spawner.gameObject, "uiBoxRelacioStatus");
 		spawner.uiBoxRelacioStatus.gameObject.SetActive(false);
+		CourseStatus(spawner);
 		Root<CommonClon>("CommonClon");
 		// The computer, the shelves and the box wake after the game (their health needs it).
 		Computer(new Vector3(-1f, 0f, 3f));
