@@ -86,6 +86,9 @@ namespace Tests
 			Assert.True(EngineHost.RunUntil(() => UIController.instance.videoResult.goButtonPublish.activeInHierarchy, 900), "the result never showed");
 			Assert.True(tutorial.IsActiveObjective(TutorialState.EObjective.Publicar));
 			TestWorld.Play("click " + UI + "VideoResult/buttonPublish");
+			// The character has left the computer, and the house's camera takes the clicks again.
+			Assert.NotEqual(EPlayerStates.PS_ComputerUse, Game.instance.player[0].currentStateEnum);
+			Assert.True(Game.instance.cameras.mainCamera.gameObject.activeInHierarchy);
 			// Published: it renders and uploads with the hours, and the lesson's last popup ends it.
 			Assert.Equal(VideoMaker.EState.Rendering, video.status);
 			Assert.False(tutorial.IsActiveObjective(TutorialState.EObjective.Publicar));

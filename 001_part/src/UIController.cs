@@ -201,14 +201,19 @@ public class UIController : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// Cierra todas las pantallas menos el resultado del vídeo abierto: el editor lo abre al
+	/// publicar, cuando el personaje deja el ordenador y su monitor cierra las pantallas.
+	/// </summary>
 	public void HideAllScreens()
 	{
+		UIGenericScreen keep = activePopup == videoResult ? videoResult : null;
 		foreach (UIGenericScreen s in popups)
 		{
-			if (s != null && s.gameObject.activeSelf)
+			if (s != null && s.gameObject.activeSelf && s != keep)
 				s.Out();
 		}
-		activePopup = null;
+		activePopup = keep;
 		lastPopup = null;
 	}
 

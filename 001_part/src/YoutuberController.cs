@@ -316,7 +316,8 @@ public class YoutuberController
 	public void JumpState(YoutuberAction a)
 	{
 		action = a;
-		if (nextAction == a)
+		// Stopping the recording is planned as StopRecording and started as Editing.
+		if (nextAction == a || (nextAction == YoutuberAction.StopRecording && a == YoutuberAction.Editing))
 			nextAction = YoutuberAction.Idle;
 
 		if (a == YoutuberAction.Studying)
