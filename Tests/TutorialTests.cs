@@ -115,11 +115,14 @@ namespace Tests
 			Engine e = Game.instance.GetEngine();
 			PlayerStateManager p = Game.instance.player[0];
 			int me = e.youtuber.GetID();
+			// A popup that an earlier game left open in the interface (which outlives the games)
+			// would hide the course's box.
+			UIController.instance.HideAllPopups();
 			TestWorld.Play("click bookshelf", "click /UISpawner/circularMenu/itemTemplate(Clone)/btn", "wait", "click buttonStart", "wait");
 			Assert.True(TutorialTests.WaitFor(() => p.youtuber.action == YoutuberController.YoutuberAction.Coursing, 300), "never started the course");
 			// The box over the character names the course while it runs.
 			UIBoxCourseStatus box = Object.FindObjectOfType<UIBoxCourseStatus>();
-			Assert.True(TutorialTests.WaitFor(() => box.thisCanvas.enabled, 60), "the course's box never showed");
+			Assert.True(TutorialTests.WaitFor(() => box.thisCanvas.enabled, 60), "the course's box never showed: " + UIController.instance.activePopup + " " + UIController.instance.IsTherePopupVisible() + " " + e.game_paused);
 			Assert.Equal("Scriptwriting, basic", TestWorld.TextOf("/UISpawner/uiBoxCourseStatus/nameText"));
 
 			// The last moment of its days: the character leaves the shelf and the results show the
