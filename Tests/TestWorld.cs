@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -148,6 +149,39 @@ namespace Tests
 			Assert.True(EngineHost.RunUntil(() => Game.instance.loaded && !UILoading.instance.IsShowing(), 2000), "the house never loaded");
 			Play("wait");
 			return Game.instance;
+		}
+
+		// A friend hired (as asking him to collaborate does) in a new game moved to the third house,
+		// whose two desks take him, the tutorial off; the collaborator, once he is in.
+		public static PlayerStateManager ToThirdHouseWithCollaborator()
+		{
+			Engine e = ToHouse().GetEngine();
+			e.tutorial.istutorialActive = false;
+			DAO.Friend_data friend = FriendData.FindFriends().Find(f => f.Relation == (long)FriendData.EFriendRelation.Friend);
+			FriendData.IncreaseRelation(friend, false);
+			e.current_house = 2;
+			Game.instance.loading = true;
+			Game.currentEngine = e;
+			Loader.LoadRoom();
+			Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "habitacio_marc_house2" && Game.instance.loaded && !UILoading.instance.IsShowing(), 1000), "never moved");
+			PlayerStateManager collaborator = Game.instance.player[1];
+			Assert.True(EngineHost.RunUntil(() => collaborator.currentStateEnum == EPlayerStates.PS_Idle, 600), "never came in");
+			return collaborator;
+		}
+
+		// The typed name of a character's body (what the mouse picks it by) among the shown ones.
+		public static string BodyOf(PlayerStateManager character)
+		{
+			int n = 1;
+			while (EngineHost.Find("Bip001#" + n).GetComponentInParent<PlayerStateManager>() != character) n++;
+			return "Bip001#" + n;
+		}
+
+		// The place among the shown menu's buttons ("btn", from 0) of the entry whose text is that
+		// literal's; -1 when none is.
+		public static int MenuEntry(string literal)
+		{
+			return EngineHost.AllObjects().Where(o => o.name == "btn" && o.activeInHierarchy).ToList().FindIndex(b => b.transform.parent.Find("textFilter").GetComponent<UnityEngine.UI.Text>().text == LocaleManager.getLiteral(literal));
 		}
 
 		// Plays typed lines as the program reads them.

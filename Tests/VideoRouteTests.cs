@@ -108,21 +108,9 @@ namespace Tests
 		[Fact]
 		public void J13_AChosenCollaboratorRecordsAndEditsAnAutomaticVideoByHimself()
 		{
-			Engine e = TestWorld.ToHouse().GetEngine();
-			e.tutorial.istutorialActive = false;
-			DAO.Friend_data friend = FriendData.FindFriends().Find(f => f.Relation == (long)FriendData.EFriendRelation.Friend);
-			FriendData.IncreaseRelation(friend, false);
-			e.current_house = 2;
-			Game.instance.loading = true;
-			Game.currentEngine = e;
-			Loader.LoadRoom();
-			Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "habitacio_marc_house2" && Game.instance.loaded && !UILoading.instance.IsShowing(), 1000), "never moved");
-			PlayerStateManager collaborator = Game.instance.player[1];
-			Assert.True(EngineHost.RunUntil(() => collaborator.currentStateEnum == EPlayerStates.PS_Idle, 600), "never came in");
-			int body = 1;
-			while (EngineHost.Find("Bip001#" + body).GetComponentInParent<PlayerStateManager>() != collaborator) body++;
-			TestWorld.Play("click Bip001#" + body);
-			int n = EngineHost.AllObjects().Where(o => o.name == "btn" && o.activeInHierarchy).ToList().FindIndex(b => b.transform.parent.Find("textFilter").GetComponent<UnityEngine.UI.Text>().text == LocaleManager.getLiteral("_select_youtuber_click"));
+			PlayerStateManager collaborator = TestWorld.ToThirdHouseWithCollaborator();
+			TestWorld.Play("click " + TestWorld.BodyOf(collaborator));
+			int n = TestWorld.MenuEntry("_select_youtuber_click");
 			TestWorld.Play("click btn#" + (n + 1));
 			Assert.True(EngineHost.RunUntil(() => UIController.instance.activePopup is UIGamesCollection, 600), "the collection never showed");
 			TestWorld.Play("click videoType1", "click buttonCreate");

@@ -86,7 +86,7 @@ namespace Tests
 			Assert.True(visitors.IsThereIntruder());
 			TDoor door = game.tObjects.Find(o => o is TDoor) as TDoor;
 			Assert.True(Vector3.Distance(door.trEndPosition.position, technician.transform.position) < 1f);
-			TestWorld.Play("click " + BodyOf(technician));
+			TestWorld.Play("click " + TestWorld.BodyOf(technician));
 			Assert.Null(EngineHost.Find("/UISpawner/circularMenu/labelTitle"));
 		}
 
@@ -139,21 +139,10 @@ namespace Tests
 		[Fact]
 		public void J13_ACollaboratorSentOnACourseStudiesAtTheBookshelfByHimself()
 		{
-			Engine e = TestWorld.ToHouse().GetEngine();
-			e.tutorial.istutorialActive = false;
 			// Hired (as asking a friend to collaborate does), in the third house with its two desks.
-			DAO.Friend_data friend = FriendData.FindFriends().Find(f => f.Relation == (long)FriendData.EFriendRelation.Friend);
-			FriendData.IncreaseRelation(friend, false);
-			e.current_house = 2;
-			Game.instance.loading = true;
-			Game.currentEngine = e;
-			Loader.LoadRoom();
-			Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "habitacio_marc_house2" && Game.instance.loaded && !UILoading.instance.IsShowing(), 1000), "never moved");
-			PlayerStateManager collaborator = Game.instance.player[1];
-			Assert.True(EngineHost.RunUntil(() => collaborator.currentStateEnum == EPlayerStates.PS_Idle, 600), "never came in");
-			TestWorld.Play("click " + BodyOf(collaborator));
-			System.Collections.Generic.List<GameObject> buttons = EngineHost.AllObjects().Where(o => o.name == "btn" && o.activeInHierarchy).ToList();
-			int n = buttons.FindIndex(b => b.transform.parent.Find("textFilter").GetComponent<UnityEngine.UI.Text>().text == LocaleManager.getLiteral("_select_youtuber_course"));
+			PlayerStateManager collaborator = TestWorld.ToThirdHouseWithCollaborator();
+			TestWorld.Play("click " + TestWorld.BodyOf(collaborator));
+			int n = TestWorld.MenuEntry("_select_youtuber_course");
 			Assert.True(n >= 0, "no course entry");
 			TestWorld.Play("click btn#" + (n + 1), "click buttonStart", "wait");
 			Assert.True(Engine.Get().courses.IsCourseActive(collaborator.youtuberID));
@@ -180,28 +169,20 @@ namespace Tests
 			Assert.NotNull(guest.GetComponent<AI_IntruderPlay>());
 			Assert.True(EngineHost.RunUntil(() => guest.currentStateEnum != EPlayerStates.PS_EnterHouse, 600), "he never came in");
 			// His menu's "get out".
-			TestWorld.Play("click " + BodyOf(guest));
-			System.Collections.Generic.List<GameObject> buttons = EngineHost.AllObjects().Where(o => o.name == "btn" && o.activeInHierarchy).ToList();
-			int n = buttons.FindIndex(b => b.transform.parent.Find("textFilter").GetComponent<UnityEngine.UI.Text>().text == LocaleManager.getLiteral("_get_out"));
+			TestWorld.Play("click " + TestWorld.BodyOf(guest));
+			int n = TestWorld.MenuEntry("_get_out");
 			Assert.True(n >= 0, "no get out");
 			TestWorld.Play("click btn#" + (n + 1));
 			Assert.True(EngineHost.RunUntil(() => guest == null || guest.currentStateEnum == EPlayerStates.PS_ExitHouse, 600), "he never left");
 		}
 
-		// The typed name of a character's body (what the mouse picks it by) among the shown ones.
-		static string BodyOf(PlayerStateManager character)
-		{
-			int n = 1;
-			while (EngineHost.Find("Bip001#" + n).GetComponentInParent<PlayerStateManager>() != character) n++;
-			return "Bip001#" + n;
-		}
 
 		[Fact]
 		public void J12_ALoverVisitsAndATalkWithHerRaisesTheRelation()
 		{
 			DAO.Friend_data friend = LoverComes();
 			float level = friend.Level, affinity = friend.Affinity;
-			TestWorld.Play("click " + BodyOf(Game.instance.loverReference));
+			TestWorld.Play("click " + TestWorld.BodyOf(Game.instance.loverReference));
 			Assert.Equal(Game.instance.loverReference.youtuber.name, TestWorld.TextOf("/UISpawner/circularMenu/labelTitle"));
 			Assert.Equal(LocaleManager.getLiteral("OA_Talk"), TestWorld.TextOf("/UISpawner/circularMenu/itemTemplate(Clone)/textFilter"));
 			TestWorld.Play("click " + Menu);
@@ -221,7 +202,7 @@ namespace Tests
 			friend.Affinity = 100;
 			float level = friend.Level;
 			// The second entry: flirt.
-			TestWorld.Play("click " + BodyOf(Game.instance.loverReference), "click btn#2");
+			TestWorld.Play("click " + TestWorld.BodyOf(Game.instance.loverReference), "click btn#2");
 			PlayerStateManager p = Game.instance.player[0];
 			Assert.Equal(OrderActions.EOrderActions.OA_Flirt, p.currentOrder);
 			Assert.True(EngineHost.RunUntil(() => Game.instance.loverReference.currentStateEnum == EPlayerStates.PS_Flirt, 1000), "she never flirted back");
@@ -235,7 +216,7 @@ namespace Tests
 			DAO.Friend_data friend = LoverComes();
 			PlayerStateManager lover = Game.instance.loverReference;
 			// The third entry: break up.
-			TestWorld.Play("click " + BodyOf(lover), "click btn#3");
+			TestWorld.Play("click " + TestWorld.BodyOf(lover), "click btn#3");
 			Assert.Equal(OrderActions.EOrderActions.OA_BreakRel, Game.instance.player[0].currentOrder);
 			Assert.True(EngineHost.RunUntil(() => Game.instance.player[0].currentStateEnum == EPlayerStates.PS_BreakRelation, 1000), "never broke up");
 			Assert.True(EngineHost.RunUntil(() => friend.Relation != (long)FriendData.EFriendRelation.Married, 100), "still married");
@@ -252,7 +233,7 @@ namespace Tests
 			DAO.Friend_data friend = LoverComes();
 			friend.Affinity = 0;
 			friend.Level = 50f;
-			TestWorld.Play("click " + BodyOf(Game.instance.loverReference), "click " + Menu);
+			TestWorld.Play("click " + TestWorld.BodyOf(Game.instance.loverReference), "click " + Menu);
 			PlayerStateManager lover = Game.instance.loverReference;
 			Assert.True(EngineHost.RunUntil(() => friend.Relation != (long)FriendData.EFriendRelation.Married, 1000), "never answered");
 			Assert.Equal((long)FriendData.EFriendRelation.More_than_friends, friend.Relation);
