@@ -134,13 +134,10 @@ namespace Tests
 			Assert.Equal(OrderActions.EOrderActions.OA_Recreativa, player.currentOrder);
 			// The house goes on living meanwhile (mom, visitors) and may call the player away
 			// before the machine is reached: then it is ordered once more.
-			// The game pauses itself after a minute without input (UIRec), so the waiting player
-			// types a line (which moves the mouse) each second.
-			System.Func<System.Func<bool>, bool> watch = done => { for (int second = 0; second < 40 && !done(); second++) TestWorld.Play("wait 30"); return done(); };
-			watch(() => MiniGameController.currentMiniGame != null || player.currentOrder != OrderActions.EOrderActions.OA_Recreativa);
+			EngineHost.RunUntil(() => MiniGameController.currentMiniGame != null || player.currentOrder != OrderActions.EOrderActions.OA_Recreativa, 1200);
 			if (MiniGameController.currentMiniGame == null && player.currentOrder != OrderActions.EOrderActions.OA_Recreativa)
 				TestWorld.Play("click arcade", "click /UISpawner/circularMenu/itemTemplate(Clone)/btn");
-			Assert.True(watch(() => MiniGameController.currentMiniGame != null), "no mini-game came: " + player.currentStateEnum + " " + player.currentAction + " " + player.transform.position);
+			Assert.True(EngineHost.RunUntil(() => MiniGameController.currentMiniGame != null, 1200), "no mini-game came: " + player.currentStateEnum + " " + player.currentAction + " " + player.transform.position);
 			Assert.Equal(EPlayerStates.PS_Recreativa, player.currentStateEnum);
 			MiniGameAbstract game = MiniGameController.currentMiniGame;
 			Assert.Equal(60f, game.TOTAL_TIME);
