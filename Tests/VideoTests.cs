@@ -19,6 +19,9 @@ namespace Tests
 			// cards (which read the house's running game) stay out.
 			ui.gameObject.SetActive(false);
 			Scenes.VideoScreens(ui);
+			// The mini-games' controller stays the house's: a second one waking would make its
+			// games (gone with this copy) the ones that the arcade machine shows.
+			Object.DestroyImmediate(ui.GetComponentInChildren<MiniGameController>(true).gameObject);
 			EngineHost.FillSerializedFields(ui.gameObject);
 			ui.uiGame.gameObject.SetActive(false);
 			ui.gameObject.SetActive(true);
