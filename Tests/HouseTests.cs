@@ -122,15 +122,8 @@ namespace Tests
 		public void J13_AHiredFriendWorksInTheBiggerHouseAndIsPaidMonthly()
 		{
 			Engine e = TestWorld.ToHouse().GetEngine();
-			// Hiring, as asking a friend to collaborate does: the friend becomes a collaborator.
-			DAO.Friend_data friend = FriendData.FindFriends().Find(f => f.Relation == (long)FriendData.EFriendRelation.Friend);
-			FriendData.IncreaseRelation(friend, false);
-			// Moving to the third house (two desks), as the house-info screen moves.
-			e.current_house = 2;
-			Game.instance.loading = true;
-			Game.currentEngine = e;
-			Loader.LoadRoom();
-			Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "habitacio_marc_house2" && Game.instance.loaded, 1000), "never moved");
+			// Hired, the friend becomes a collaborator, who works in the third house.
+			DAO.Friend_data friend = TestWorld.HireAndMoveToThirdHouse(e);
 			Assert.Equal(2, Game.instance.player.Length);
 			Assert.NotNull(Game.instance.player[1].GetComponent<AI_Colaborator>());
 			Assert.True(Engine.Get().collaborators.IsCollaborator((int)friend.Youtuber));

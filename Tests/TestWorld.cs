@@ -151,12 +151,10 @@ namespace Tests
 			return Game.instance;
 		}
 
-		// A friend hired (as asking him to collaborate does) in a new game moved to the third house,
-		// whose two desks take him, the tutorial off; the collaborator, once he is in.
-		public static PlayerStateManager ToThirdHouseWithCollaborator()
+		// A friend hired (as asking him to collaborate does) and the game moved to the third house,
+		// whose two desks take him (as the house-info screen moves); the friend hired.
+		public static DAO.Friend_data HireAndMoveToThirdHouse(Engine e)
 		{
-			Engine e = ToHouse().GetEngine();
-			e.tutorial.istutorialActive = false;
 			DAO.Friend_data friend = FriendData.FindFriends().Find(f => f.Relation == (long)FriendData.EFriendRelation.Friend);
 			FriendData.IncreaseRelation(friend, false);
 			e.current_house = 2;
@@ -164,6 +162,15 @@ namespace Tests
 			Game.currentEngine = e;
 			Loader.LoadRoom();
 			Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "habitacio_marc_house2" && Game.instance.loaded && !UILoading.instance.IsShowing(), 1000), "never moved");
+			return friend;
+		}
+
+		// The same in a new game with the tutorial off; the collaborator, once he is in.
+		public static PlayerStateManager ToThirdHouseWithCollaborator()
+		{
+			Engine e = ToHouse().GetEngine();
+			e.tutorial.istutorialActive = false;
+			HireAndMoveToThirdHouse(e);
 			PlayerStateManager collaborator = Game.instance.player[1];
 			Assert.True(EngineHost.RunUntil(() => collaborator.currentStateEnum == EPlayerStates.PS_Idle, 600), "never came in");
 			return collaborator;
