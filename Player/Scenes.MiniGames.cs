@@ -30,6 +30,7 @@ public static partial class Scenes
 		Box(pipe.gameObject, "top", new Vector3(0f, 1.4f, 0f), new Vector2(0.2f, 2f), false);
 		Box(pipe.gameObject, "bottom", new Vector3(0f, -1.4f, 0f), new Vector2(0.2f, 2f), false);
 		flappy.pipePrefab = pipe.gameObject;
+		mini.miniGames.Add(flappy);
 
 		MiniGameController controller = Child<MiniGameController>(canvas, "MiniGameController");
 		controller.container = Child<RectTransform>(controller.gameObject, "container");
@@ -78,6 +79,8 @@ public static partial class Scenes
 		controller.miniGames = new MiniGameAbstract[] { invaders, falling };
 		controller.actionGame = invaders;
 		controller.simulationGame = falling;
+		// The puzzle genres' game is the recording screen's puzzle.
+		controller.puzzleGame = mini.miniGames.Find(g => g is MiniGamePuzzle);
 	}
 
 	// The arcade machine, and the console of its kind whose pad the player holds while playing.

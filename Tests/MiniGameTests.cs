@@ -157,6 +157,39 @@ namespace Tests
 			Assert.True(EngineHost.RunUntil(() => player.currentStateEnum != EPlayerStates.PS_Recreativa, 100));
 		}
 
+		// A console game's video is recorded at the console on the mini-game of the game's genre
+		// (a racing game's is the invaders), played with Space to its score; the video goes on.
+		[Fact]
+		public void AConsoleGamesRecordingPlaysTheMiniGameOfItsGenreToAScore()
+		{
+			Engine e = ToHouse().GetEngine();
+			e.tutorial.istutorialActive = false;
+			// The console and its racing game (Turbo Kart) owned, as the stores leave them.
+			GamingPlatformDAO.PurchaseConsoleImmeadiate((int)GamingPlatformDAO.GamingPlatform.ConsoleB1G1, 0);
+			GamingPlatformDAO.SetActive(GamingPlatformDAO.GamingPlatform.ConsoleB1G1, 0);
+			GamingGamesOwnedDAO.AddPurchasedGame(2, StoreDAO.PuchaseState.Purchased);
+			Game.instance.itemsAssigner.ReUpdateConsole();
+			TestWorld.Play("click gamesShelf", "wait 2", "click /UISpawner/circularMenu/itemTemplate(Clone)/btn", "wait 100");
+			int n = 1;
+			while (EngineHost.Find("videoType1#" + n).transform.parent.Find("nombre").GetComponent<UnityEngine.UI.Text>().text != "Turbo Kart") n++;
+			TestWorld.Play("click videoType1#" + n, "click buttonCreate#" + n, "wait 300", "select dropResolution 1", "select dropMicFilter 1",
+				"select dropMicRecording 1", "click buttonNext", "type inputNameVideo Kart run", "click buttonStart");
+			VideoMaker video = e.GetMyYoutuberWorkingVideo();
+			Assert.True(EngineHost.RunUntil(() => MiniGameController.currentMiniGame != null, 600), "no mini-game came: " + Game.instance.player[0].currentStateEnum);
+			Assert.Equal(EPlayerStates.PS_ConsoleUse, Game.instance.player[0].currentStateEnum);
+			Assert.IsType<MiniGameInvaders>(MiniGameController.currentMiniGame);
+			score = -1;
+			PlayerStateManager.event_MinigameCompleteWithScore += Scored;
+			try
+			{
+				for (int frame = 0; frame < 6000 && MiniGameController.currentMiniGame != null; frame += 12)
+					TestWorld.Play("key Space", "wait 11");
+			}
+			finally { PlayerStateManager.event_MinigameCompleteWithScore -= Scored; }
+			Assert.True(score > 0, "score " + score);
+			Assert.Equal(VideoMaker.EState.Editing, video.status);
+		}
+
 		// The views curve of a published video (VideoMaker updates it each tick of the video's
 		// age and keeps it as text in the video's row).
 		[Fact]

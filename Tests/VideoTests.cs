@@ -285,6 +285,7 @@ namespace Tests
 				// The house has loaded.
 				Game.instance.loading = false;
 				UIVideoMiniGame mini = ui.GetComponentInChildren<UIVideoMiniGame>(true);
+				mini.miniGames.RemoveAll(g => !(g is MiniGamePuzzle));
 				mini.gameObject.SetActive(true);
 				TestWorld.Play("click " + PathOf(mini.startGameTelon.transform) + "/buttonStart");
 				MiniGameAbstract game = UIVideoMiniGame.GetActualGame();

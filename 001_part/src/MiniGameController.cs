@@ -102,17 +102,17 @@ public class MiniGameController : MonoBehaviour
         if ((bool)maincam.GetComponent<CameraMove>()) maincam.GetComponent<CameraMove>().enabled = false;
         if ((bool)maincam.GetComponent<MousePickerOutline>()) maincam.GetComponent<MousePickerOutline>().enabled = false;
 
-        // On completion the working video advances a step before the mini-game is closed and the
-        // score is reported.
+        // On completion the mini-game is closed (which ends the player's order), then the working
+        // video advances a step, as the recording states do on exit, and the score is reported.
         _minigame.Init(1, (float points) =>
         {
+            CloseCurrentMinigame();
             VideoMaker vt = Engine.Get().GetCurrentWorkingVideo(Engine.Get().youtuber.GetID());
             if (vt != null)
             {
                 vt.NextStep();
                 Engine.Get().OnVideoStateChanged((int)vt.data.Id_youtuber);
             }
-            CloseCurrentMinigame();
             PlayerStateManager.OnEvent_eventMinigameCompleteWithScore((int)points);
             Game.instance.GetEngine().tutorial.CompleteObjective(TutorialState.EObjective.MiniJuego);
         });

@@ -178,6 +178,8 @@ public class PlayerConsoleUseState : BasePlayerState
 
 
                     manager.youtuber.JumpState(YoutuberController.YoutuberAction.Recording);
+                    // The device's game is recorded as the mini-game of its genre; its end moves the video on.
+                    MiniGameController.ShowMiniGame(MiniGameController.GetMiniGameByGenre((GamingGameLibraryDAO.GamingGameGenre)Game.instance.GetEngine().GetCurrentWorkingVideo(manager.youtuberID).game.Id_genre));
 
                 }
             }

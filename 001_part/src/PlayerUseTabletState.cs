@@ -137,7 +137,11 @@ public class PlayerUseTabletState : BasePlayerState
 				}
 				
 				if(manager.youtuber.nextAction == YoutuberController.YoutuberAction.Recording)
+				{
 					manager.youtuber.JumpState(YoutuberController.YoutuberAction.Recording);
+					// The device's game is recorded as the mini-game of its genre; its end moves the video on.
+					MiniGameController.ShowMiniGame(MiniGameController.GetMiniGameByGenre((GamingGameLibraryDAO.GamingGameGenre)Game.instance.GetEngine().GetCurrentWorkingVideo(manager.youtuberID).game.Id_genre));
+				}
 			}
 			else
 			{
