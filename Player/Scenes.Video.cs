@@ -42,7 +42,8 @@ public static partial class Scenes
 		toggle.labels = VideoRows<Text>(toggle.gameObject, "label", 2);
 		Call(toggle.gameObject, "button", toggle.OnButtonPress);
 
-		// The recording mini-game: the puzzle, played with clicks on its tiles.
+		// The recording mini-games: the puzzle, played with clicks on its tiles, and flappy (made
+		// with the other mini-games).
 		UIVideoMiniGame mini = Child<UIVideoMiniGame>(canvas, "UIVideoMiniGame");
 		mini.gameObject.SetActive(false);
 		mini.lifes = new[] { Child<Image>(mini.gameObject, "life0"), Child<Image>(mini.gameObject, "life1"), Child<Image>(mini.gameObject, "life2"), Child<Image>(mini.gameObject, "life3") };
@@ -227,7 +228,8 @@ public static partial class Scenes
 	}
 
 	// The channel: the top bar (totals, strikes alert, the button to the channel) and the channel
-	// screen with a section for each channel and its tabs: summary (0), videos (1), ranking (2).
+	// screen with a section for each channel and its tabs: summary (0), videos (1), ranking (2),
+	// networks (3).
 	static void ChannelScreen(UIController ui, GameObject canvas)
 	{
 		UIGame game = ui.uiGame = ui.uiGame ?? Child<UIGame>(ui.gameObject, "uiGame");
@@ -305,10 +307,31 @@ public static partial class Scenes
 		row.gameObject.SetActive(false);
 		ranking.boxRankingPrefab = row.gameObject;
 
-		screen.tabs = new UIChannelScreenSection[] { info, videos, ranking };
-		screen.tabsBackgrounds = new GameObject[3];
-		screen.ButtonsTabs = new GameObject[3];
-		for (int i = 0; i < 3; i++)
+		// The networks: the offers (a row each, with its join button) and, once joined, the
+		// network's panel with its members (a row each) and its leave button; the two panels'
+		// buttons.
+		UIChannelScreenSectionNetwork network = Child<UIChannelScreenSectionNetwork>(screen.gameObject, "tabNetwork");
+		network.panelList = Child<RectTransform>(network.gameObject, "panelList").gameObject;
+		network.panelNetwork = Child<RectTransform>(network.gameObject, "panelNetwork").gameObject;
+		network.panelListButton = Call(network.gameObject, "buttonList", () => network.FillPanel(true));
+		network.panelNetworkButton = Call(network.gameObject, "buttonNetwork", () => network.FillPanel(false));
+		network.network_icons = SkillArt(2);
+		network.networksContainer = Child<VerticalLayoutGroup>(network.panelList, "content").transform;
+		UIBoxNetwork offer = Child<UIBoxNetwork>(network.networksContainer.gameObject, "boxNetwork");
+		offer.buttonJoin = Button(offer.gameObject, "buttonJoin", null);
+		Child<Text>(offer.buttonJoin.gameObject, "Text");
+		UnityEventTools.AddPersistentListener(offer.buttonJoin.onClick, offer.OnJoinButton);
+		offer.gameObject.SetActive(false);
+		network.boxNetworkPrefab = offer.gameObject;
+		network.membersContainer = Child<VerticalLayoutGroup>(network.panelNetwork, "content").transform;
+		network.boxMemberPrefab = Child<UIBoxMember>(network.membersContainer.gameObject, "boxMember").gameObject;
+		network.boxMemberPrefab.SetActive(false);
+		Call(network.panelNetwork, "buttonLeave", network.ButtonAbandonarNetwork);
+
+		screen.tabs = new UIChannelScreenSection[] { info, videos, ranking, network };
+		screen.tabsBackgrounds = new GameObject[screen.tabs.Length];
+		screen.ButtonsTabs = new GameObject[screen.tabs.Length];
+		for (int i = 0; i < screen.tabs.Length; i++)
 		{
 			int tab = i;
 			screen.tabsBackgrounds[i] = Child<Image>(screen.gameObject, "tabBackground" + i).gameObject;
