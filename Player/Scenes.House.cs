@@ -37,6 +37,7 @@ public static partial class Scenes
 		spawner.originalCircularPanel = Child<UICircularMenu>(spawner.gameObject, "circularMenu").gameObject;
 		spawner.uiBoxRelacioStatus = Child<UIBoxRelacioStatus>(spawner.gameObject, "uiBoxRelacioStatus");
 		spawner.uiBoxRelacioStatus.gameObject.SetActive(false);
+		spawner.uiExpParticles = CommonClon.instance.GetComponentInChildren<UIExpParticlesFX>(true);
 		CourseStatus(spawner);
 		Root<CommonClon>("CommonClon");
 		// The computer, the shelves and the box wake after the game (their health needs it).

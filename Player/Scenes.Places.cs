@@ -26,6 +26,7 @@ public static partial class Scenes
 		spawner.originalCircularPanel = Child<UICircularMenu>(spawner.gameObject, "circularMenu").gameObject;
 		spawner.uiBoxRelacioStatus = Child<UIBoxRelacioStatus>(spawner.gameObject, "uiBoxRelacioStatus");
 		spawner.uiBoxRelacioStatus.gameObject.SetActive(false);
+		spawner.uiExpParticles = CommonClon.instance.GetComponentInChildren<UIExpParticlesFX>(true);
 		// The portraits' model, as in the house: the player's character.
 		Root<GenerateYoutubers>("GenerateYoutubers").player = CommonClon.instance.GetComponentInChildren<Game>(true).prefabPlayer;
 		ActionPositions positions = Root<ActionPositions>("ActionPositions");

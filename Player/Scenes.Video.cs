@@ -190,7 +190,7 @@ public static partial class Scenes
 		promo.buttonPromo3 = Call(promo.gameObject, "buttonPromo3", () => promo.onButtonPromo(2));
 		Call(promo.gameObject, "buttonClose", promo.OnButtonClose);
 
-		// The experience sparks (the house's spawner takes them from here, as the fill does) fly
+		// The experience sparks (the spawners of the house and the places are given them) fly
 		// from the character to the bar; each spark is an animated copy of the template.
 		UIExpParticlesFX exp = Child<RectTransform>(canvas, "uiExpParticles").gameObject.AddComponent<UIExpParticlesFX>();
 		exp.originalPrefab = Child<RectTransform>(exp.gameObject, "spark").gameObject;

@@ -87,8 +87,9 @@ namespace UnityEngine
 
 		// Stand-in for scene data: gives every null public field of the components under root the
 		// value a scene file would: a field of a Component type of the game the component of that
-		// type the scene already holds (made by the start, or kept from an earlier scene, or one
-		// on the way up the tree, so it never recurses for ever), else a child object (named after
+		// type the loading scene holds (made by the start under the roots filled, or one on the way
+		// up the tree, so it never recurses for ever; a scene file cannot point into another
+		// scene, so objects kept from an earlier one are not taken), else a child object (named after
 		// the field) holding a new one; a field of an engine Component type, or a GameObject field,
 		// a child object; art (a sprite, texture, material, clip...) a blank placeholder; a string
 		// ""; an array or list an empty one; a serializable class a new instance; a layer mask
@@ -111,7 +112,7 @@ namespace UnityEngine
 
 		internal static void Fill(GameObject[] roots)
 		{
-			sceneComponents = AllObjects().SelectMany(o => o.components).ToList();
+			sceneComponents = roots.SelectMany(r => r.GetComponentsInChildren<Component>(true)).ToList();
 			suspendWake++;
 			try
 			{
