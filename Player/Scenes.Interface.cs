@@ -191,6 +191,9 @@ public static partial class Scenes
 		Button(sell.gameObject, "buttonCancel", sell.ButtonCancel);
 		UIOptionsScreen pause = Screen<UIOptionsScreen>(ui, canvas, EPopup.Options);
 		Button(pause.gameObject, "buttonClose", pause.OnButtonClose, "_button_back");
+		Button(pause.gameObject, "buttonSave", () => pause.OnButtonSave(0), "_button_save");
+		Button(pause.gameObject, "buttonExit", pause.OnButtonExit, "_main_exit");
+		pause.gameOptions = GameOptions(Child<UIMainGameOptions>(pause.gameObject, "gameOptions"));
 		UITime wait = Screen<UITime>(ui, canvas, EPopup.TimeWait);
 		wait.gameObject.AddComponent<Animator>();
 		wait.sound = Child<PlayerSoundManager>(wait.gameObject, "sound");

@@ -95,15 +95,7 @@ public static partial class Scenes
 		Button(options.gameObject, "buttonBack", options.OnButtonBack, "_button_back");
 		menu.screenOptions = options;
 
-		UIMainGameOptions game = MenuScreen<UIMainGameOptions>(canvas, "screenGameOptions");
-		game.sliderGeneral = Child<Slider>(game.gameObject, "sliderGeneral");
-		game.sliderGeneral.onValueChanged.AddListener(v => game.OnSliderGeneralChanged());
-		game.sliderMusic = Child<Slider>(game.gameObject, "sliderMusic");
-		game.sliderMusic.onValueChanged.AddListener(v => game.OnSliderMusicChanged());
-		game.sliderEffects = Child<Slider>(game.gameObject, "sliderEffects");
-		game.sliderEffects.onValueChanged.AddListener(v => game.OnSliderEffectChanged());
-		game.dropLanguage = Child<Dropdown>(game.gameObject, "dropLanguage");
-		game.dropLanguage.onValueChanged.AddListener(v => game.OnLanguageChanged());
+		UIMainGameOptions game = GameOptions(MenuScreen<UIMainGameOptions>(canvas, "screenGameOptions"));
 		Button(game.gameObject, "buttonBack", game.OnButtonBack, "_button_back");
 		menu.screenGameOptions = game;
 
@@ -161,6 +153,21 @@ public static partial class Scenes
 	static AnimationClip Clip(string name, string endCall)
 	{
 		return new AnimationClip { name = name, events = new[] { new AnimationEvent { functionName = endCall, time = 1f } } };
+	}
+
+	// The game options (the volumes and the language), of the menu's screen and of the game's
+	// options screen.
+	static UIMainGameOptions GameOptions(UIMainGameOptions game)
+	{
+		game.sliderGeneral = Child<Slider>(game.gameObject, "sliderGeneral");
+		game.sliderGeneral.onValueChanged.AddListener(v => game.OnSliderGeneralChanged());
+		game.sliderMusic = Child<Slider>(game.gameObject, "sliderMusic");
+		game.sliderMusic.onValueChanged.AddListener(v => game.OnSliderMusicChanged());
+		game.sliderEffects = Child<Slider>(game.gameObject, "sliderEffects");
+		game.sliderEffects.onValueChanged.AddListener(v => game.OnSliderEffectChanged());
+		game.dropLanguage = Child<Dropdown>(game.gameObject, "dropLanguage");
+		game.dropLanguage.onValueChanged.AddListener(v => game.OnLanguageChanged());
+		return game;
 	}
 
 	// A dropdown whose options are the locale keys prefix0, prefix1...

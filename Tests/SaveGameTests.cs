@@ -38,9 +38,18 @@ namespace Tests
 			TestWorld.ClearSaves();
 			string first = NewGame("Ana");
 			Assert.StartsWith("Ana_", first);
-			// Saving, as the game's options screen does it, writes the date of the save.
-			Game.instance.Save(Game.slotToSave);
-			Assert.Equal(Engine.Get().lastSavedTime, new DAO.Savegame(Game.slotToSave).Save_date);
+			// Escape opens the game's options: Save writes the save with its new date (a second
+			// later than the new game's), and Exit, once confirmed, goes back to the main menu.
+			Assert.True(EngineHost.RunUntil(() => Game.instance.loaded && !UILoading.instance.IsShowing(), 2000), "the house never loaded");
+			string created = new DAO.Savegame(Game.slotToSave).Save_date;
+			System.Threading.Thread.Sleep(1100);
+			TestWorld.Play("key Escape", "click buttonSave");
+			Assert.NotEqual(created, new DAO.Savegame(Game.slotToSave).Save_date);
+			TestWorld.Play("click buttonExit");
+			Assert.True(EngineHost.RunUntil(() => UIController.instance.popBi.isVisible, 300), "Exit asked nothing");
+			Assert.Equal("Do you really want to exit?", TestWorld.TextOf("/CommonClon/UI/popBi/textTitle"));
+			TestWorld.Play("click /CommonClon/UI/popBi/buttonOk");
+			Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "main" && UIMainController.instance != null, 600), "Exit never reached the main menu");
 			string second = NewGame("Bea");
 			Assert.StartsWith("Bea_", second);
 

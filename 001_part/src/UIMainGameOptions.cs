@@ -98,7 +98,9 @@ public class UIMainGameOptions : UIMainScreen
 
 	public void OnLanguageChanged()
 	{
-		StartCoroutine (cReloadGame ());
+		// The reload runs on the loading screen, which lives through it: the game's options screen
+		// is under CommonClon, which the reload destroys.
+		UILoading.instance.StartCoroutine (cReloadGame ());
 	}
 	
 	public IEnumerator cReloadGame()
