@@ -172,6 +172,9 @@ public static class Program
 		if (slider != null) s += " <" + slider.value + ">";
 		Dropdown dropdown = go.GetComponent<Dropdown>();
 		if (dropdown != null) s += " {" + (dropdown.value < dropdown.options.Count ? dropdown.value + ": " + dropdown.options[dropdown.value].text : "") + "}";
+		// A camera's picture: the image effects it draws with.
+		MonoBehaviour[] effects = go.GetComponents<MonoBehaviour>().Where(b => b.GetType().Namespace == "UnityStandardAssets.ImageEffects").ToArray();
+		if (effects.Length > 0) s += " effects: [" + string.Join(", ", effects.Where(b => b.enabled).Select(b => b.GetType().Name)) + "]";
 		Selectable selectable = go.GetComponent<Selectable>();
 		if (selectable != null && !selectable.IsInteractable()) s += " (disabled)";
 		return s;

@@ -7,6 +7,7 @@
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
+using UnityStandardAssets.ImageEffects;
 
 public static partial class Scenes
 {
@@ -21,6 +22,9 @@ public static partial class Scenes
 		assigner.factoryItems = new System.Collections.Generic.List<ItemsAssigner.FactoryItem> { new ItemsAssigner.FactoryItem { name = "gamemodel", go = (GameObject)Resources.Load("Prefabs/gamemodel"), quantity = 2 } };
 		// The main camera picks the clicked furniture and characters, moves, rotates and zooms.
 		CameraControllers cameras = MainCamera();
+		// Its image effects, which the graphics settings switch on and off.
+		foreach (System.Type effect in new[] { typeof(ColorCorrectionCurves), typeof(ScreenOverlay), typeof(VignetteAndChromaticAberration), typeof(ScreenSpaceAmbientOcclusion), typeof(Bloom), typeof(Antialiasing), typeof(PostprocessingListener) })
+			cameras.mainCamera.gameObject.AddComponent(effect);
 		GenerateYoutubers photos = Root<GenerateYoutubers>("GenerateYoutubers");
 		ActionPositions positions = Root<ActionPositions>("ActionPositions");
 		positions.trDoorEntrance = Point(positions.gameObject, "trDoorEntrance");
