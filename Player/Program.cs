@@ -6,12 +6,14 @@
 //   select <path> <n>    pick option n of a dropdown
 //   drag <path> <to> [x] drag an object and drop it on another, x pixels along it (0 when not given)
 //   key <KeyCode>        press and release a key
+//   press <label>        press the IMGUI button of that label (the developer panels')
 //   wait [frames]        let frames pass (1 when not given)
 //   show [path]          list the active objects (under path) with their texts and values
 //   quit                 end (so does the end of the input)
 // Each command is echoed, and each scene the game goes to told. A path is an object's name or
 // "/Root/Child/...", and "name#n" the n-th shown object of that name. "--quiet" (or PLAYER_QUIET=1) keeps the game's own log off the console;
-// PLAYER_DATA may name the folder of the temporary database and the PlayerPrefs file.
+// PLAYER_DATA may name the folder of the temporary database and the PlayerPrefs file;
+// "--scene NAME" starts another scene than scene 0.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -32,7 +34,11 @@ public static class Program
 		// The user's application-data folder, under which the game keeps its saves, exists on a desktop.
 		System.IO.Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.DoNotVerify));
 		Scenes.RegisterAll();
-		SceneManager.LoadScene(0);
+		// "--scene NAME" starts that scene instead of scene 0, as the engine's editor plays the scene
+		// it has open (the developers' scene, "developer").
+		int named = Array.IndexOf(args, "--scene");
+		if (named >= 0 && named + 1 < args.Length) SceneManager.LoadScene(args[named + 1]);
+		else SceneManager.LoadScene(0);
 		string scene = SceneManager.GetActiveScene().name;
 		Console.WriteLine("scene: " + scene);
 		string line;
@@ -71,6 +77,12 @@ public static class Program
 		if (command == "show")
 		{
 			Show(parts.Length > 1 ? parts[1] : null);
+			return;
+		}
+		if (command == "press")
+		{
+			GUI.Press(line.Substring(command.Length).Trim());
+			EngineHost.RunFrame();
 			return;
 		}
 		if (command == "key")

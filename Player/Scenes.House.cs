@@ -13,6 +13,13 @@ public static partial class Scenes
 {
 	static void House(int number)
 	{
+		// Reached without the game (from the developers' scene), the house's copy of CommonClon
+		// sends the player to the main menu (CommonClon.Awake): the rest of the house needs the game.
+		if (CommonClon.instance == null)
+		{
+			Root<CommonClon>("CommonClon");
+			return;
+		}
 		// The avatar pieces' catalogue that dresses the characters (a loaded game comes here
 		// without character creation).
 		AvatarCombinationRoot();

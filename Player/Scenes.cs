@@ -31,6 +31,7 @@ public static partial class Scenes
 			string name = place;
 			SceneManager.Register(name, () => EventPlace(name));
 		}
+		SceneManager.Register("developer", Developer);
 	}
 
 	// Scene 0: applies the saved settings and goes on to the splash screen.
