@@ -7,11 +7,19 @@
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
+using UnityStandardAssets.ImageEffects;
 
 public static partial class Scenes
 {
 	static void House(int number)
 	{
+		// Reached without the game (from the developers' scene), the house's copy of CommonClon
+		// sends the player to the main menu (CommonClon.Awake): the rest of the house needs the game.
+		if (CommonClon.instance == null)
+		{
+			Root<CommonClon>("CommonClon");
+			return;
+		}
 		// The avatar pieces' catalogue that dresses the characters (a loaded game comes here
 		// without character creation).
 		AvatarCombinationRoot();
@@ -21,6 +29,9 @@ public static partial class Scenes
 		assigner.factoryItems = new System.Collections.Generic.List<ItemsAssigner.FactoryItem> { new ItemsAssigner.FactoryItem { name = "gamemodel", go = (GameObject)Resources.Load("Prefabs/gamemodel"), quantity = 2 } };
 		// The main camera picks the clicked furniture and characters, moves, rotates and zooms.
 		CameraControllers cameras = MainCamera();
+		// Its image effects, which the graphics settings switch on and off.
+		foreach (System.Type effect in new[] { typeof(ColorCorrectionCurves), typeof(ScreenOverlay), typeof(VignetteAndChromaticAberration), typeof(ScreenSpaceAmbientOcclusion), typeof(Bloom), typeof(Antialiasing), typeof(PostprocessingListener) })
+			cameras.mainCamera.gameObject.AddComponent(effect);
 		GenerateYoutubers photos = Root<GenerateYoutubers>("GenerateYoutubers");
 		ActionPositions positions = Root<ActionPositions>("ActionPositions");
 		positions.trDoorEntrance = Point(positions.gameObject, "trDoorEntrance");
@@ -37,6 +48,7 @@ public static partial class Scenes
 		spawner.originalCircularPanel = Child<UICircularMenu>(spawner.gameObject, "circularMenu").gameObject;
 		spawner.uiBoxRelacioStatus = Child<UIBoxRelacioStatus>(spawner.gameObject, "uiBoxRelacioStatus");
 		spawner.uiBoxRelacioStatus.gameObject.SetActive(false);
+		spawner.uiExpParticles = CommonClon.instance.GetComponentInChildren<UIExpParticlesFX>(true);
 		CourseStatus(spawner);
 		Root<CommonClon>("CommonClon");
 		// The computer, the shelves and the box wake after the game (their health needs it).
