@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 using DAO;
 
 public static class FoodDAO 
@@ -56,18 +57,21 @@ public static class FoodDAO
         Food_datas dataList = new Food_datas();
         Food_owneds owneds = GetOwneds();
         string allowedFoods = string.Empty;
+        List<object> ids = new List<object>();
 
         foreach (Food_owned fo in owneds)
         {
-            // Builds a comma list of owned ids for the IN clause.
+            // Builds a comma list of placeholders for the IN clause, one an owned id, each id
+            // passed as a string so that it goes in as a parameter.
             if (allowedFoods == string.Empty)
-                allowedFoods += fo.Id_food;
+                allowedFoods += "{" + ids.Count + "}";
             else
-                allowedFoods += "," + fo.Id_food;
+                allowedFoods += ",{" + ids.Count + "}";
+            ids.Add(fo.Id_food.ToString());
         }
 
         // With nothing owned the list is empty, giving "in ()".
-        dataList.GetBySqlStatement("select * from food_data where id in (" + allowedFoods + ")");
+        dataList.GetBySqlStatement(string.Format("select * from food_data where id in ({0})", allowedFoods), ids.ToArray());
         dataList.AddRange(GetEndlessFoods());
 
         return dataList;
