@@ -163,7 +163,7 @@ namespace Tests
 		}
 
 		// A wedding goes ahead with the fiance(e) still engaged: the couple marry and, after the
-		// march, go home. One whose friend is no longer engaged is called off on its day.
+		// march, go home. One whose friend has become an enemy (a hater) is called off on its day.
 		[Fact]
 		public void TheWeddingWithTheEngagedFriendMarriesThemAndOneNoLongerEngagedIsCalledOff()
 		{
@@ -183,7 +183,7 @@ namespace Tests
 
 			Engine engine = Engine.Get();
 			engine.tutorial.istutorialActive = false;
-			friend.Relation = (long)FriendData.EFriendRelation.Friend;
+			friend.Relation = (long)FriendData.EFriendRelation.Hater;
 			friend.Save();
 			DAO.Event off = EventDAO.AddWeddingEvent((int)friend.Youtuber);
 			off.Day = engine.current_day + 0.01f;

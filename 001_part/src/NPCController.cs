@@ -351,7 +351,7 @@ public class NPCController
             // so a value of 100 always qualifies and 0 only on a roll of 0.
             int probability = UnityEngine.Random.Range(0, 100);
             
-            if (f.Relation == (int)FriendData.EFriendRelation.Engaged)
+            if (f.Relation == (int)FriendData.EFriendRelation.Married)
             {
                 // Lovers only get actions flagged as not restricted to the unengaged.
                 action = proactivesALL.FindAll(p => p.Relation == ((FriendData.EFriendRelation)f.Relation).ToString() && f.Affinity >= p.Affinity_min && f.Affinity <= p.Affinity_max && p.Probablility >= probability && p.Only_not_engaged == 0);

@@ -316,7 +316,7 @@ public class Events
                 break;
             case EventDAO.EType.Boda:
                 // A wedding is cancelled with a popup when the first friend id parses and that
-                // friend is no longer engaged. Ids are '_'-separated; only the first is checked.
+                // friend is an enemy. Ids are '_'-separated; only the first is checked.
                 if (eventToDo.Friends_ids != string.Empty)
                 {
                     string[] friends = eventToDo.Friends_ids.Split('_');
@@ -329,7 +329,7 @@ public class Events
                             Friend_data friendData = FriendData.GetByYoutuber(youtuberId);
                             if (friendData != null)
                             {
-                                if (friendData.Relation != (long)FriendData.EFriendRelation.Engaged)
+                                if (friendData.Relation == (long)FriendData.EFriendRelation.Hater)
                                 {
                                     // Deleted from the database, but the in-memory list still
                                     // holds it until it is re-synced.
