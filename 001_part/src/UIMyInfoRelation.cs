@@ -66,7 +66,7 @@ public class UIMyInfoRelation : MonoBehaviour {
         imgsFriendStatus[1].SetActive(true);
       else if (friend.Relation == (long)FriendData.EFriendRelation.Someone)
         imgsFriendStatus[2].SetActive(true);
-      else if (friend.Relation == (long)FriendData.EFriendRelation.Friend)
+      else if (friend.Relation == (long)FriendData.EFriendRelation.Engaged)
         imgsFriendStatus[4].SetActive(true);
       else if (friend.Relation == (long)FriendData.EFriendRelation.Colaborator)
         imgsFriendStatus[5].SetActive(true);
