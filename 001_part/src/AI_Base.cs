@@ -2,21 +2,21 @@ using UnityEngine;
 
 /// @ingroup IA
 /// <summary>
-/// Base de las IA de los personajes que no controla el jugador: cada una va en el mismo objeto que
-/// su PlayerStateManager y lo maneja con órdenes. Init se llama al añadirla o al inicializar el
-/// personaje.
+/// Base of the AIs of the characters the player does not control: each sits on the same object as
+/// its PlayerStateManager and drives it with orders. Init is called when it is added or when the
+/// character is initialized.
 /// </summary>
 public class AI_Base : MonoBehaviour
 {
 	public PlayerStateManager manager;
 
 	/// <summary>
-	/// El jugador le ha pedido que se vaya (menú del personaje, "salir").
+	/// The player has asked it to leave (the character's menu, "leave").
 	/// </summary>
 	public bool exitNow = false;
 
 	/// <summary>
-	/// Con autoExit, la IA se va de casa cuando su tiempo en ella (tiempo del Engine) llega a
+	/// With autoExit, the AI leaves the house when its time there (Engine time) reaches
 	/// timeExit.
 	/// </summary>
 	public bool autoExit = false;

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Puntos de la escena donde los personajes hacen cosas: la entrada por la puerta, donde empieza
-/// el jugador, la pista de baile y los sitios de espera de la discoteca.
+/// Points of the scene where the characters do things: the way in through the door, where the
+/// player starts, the dance floor and the disco's waiting spots.
 /// </summary>
 public class ActionPositions : MonoBehaviour
 {

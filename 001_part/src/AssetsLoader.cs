@@ -3,9 +3,9 @@ using System.Collections;
 using System.Collections.Generic;
 
 /// <summary>
-/// Imágenes de la interfaz por su ruta en Resources ("Other/arrow_face", "Store/Cloth/...").
-/// Cada sprite se carga la primera vez que se pide; cLoadUIImages precarga las rutas del índice
-/// "ui_images" (una por línea), si lo hay.
+/// Interface images by their path in Resources ("Other/arrow_face", "Store/Cloth/...").
+/// Each sprite is loaded the first time it is asked for; cLoadUIImages preloads the paths of the
+/// "ui_images" index (one a line), if there is one.
 /// </summary>
 public class AssetsLoader
 {
@@ -35,7 +35,7 @@ public class AssetsLoader
 	}
 
 	/// <summary>
-	/// Las imágenes por ruta; una ruta está si Resources tiene su sprite.
+	/// The images by path; a path is there if Resources has its sprite.
 	/// </summary>
 	public class UIImages
 	{

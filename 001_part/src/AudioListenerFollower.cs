@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// El único AudioListener del juego: sobrevive a los cambios de escena y sigue a la cámara
-/// principal. Las escenas traen su propio listener en la cámara; CleanOtherListeners los quita.
+/// The game's only AudioListener: it outlives scene changes and follows the main camera. The
+/// scenes bring their own listener on the camera; CleanOtherListeners removes them.
 /// </summary>
 public class AudioListenerFollower : MonoBehaviour
 {

@@ -3,8 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 
 /// <summary>
-/// Catálogo de piezas de avatar (por tipo y sexo: prefab, variaciones de textura y sus colores) y
-/// caché de los prefabs y texturas que usan, que se precarga antes de vestir personajes.
+/// Catalogue of avatar pieces (by type and sex: prefab, texture variations and their colours) and
+/// cache of the prefabs and textures they use, preloaded before characters are dressed.
 /// </summary>
 public class AvatarCombination : MonoBehaviour
 {
@@ -21,11 +21,11 @@ public class AvatarCombination : MonoBehaviour
 	public PieceList[] combinations = new PieceList[0];
 
 	/// <summary>
-	/// Recursos ya cargados, por su ruta en Resources.
+	/// Resources already loaded, by their path in Resources.
 	/// </summary>
 	public Dictionary<string, Object> cachedData = new Dictionary<string, Object>();
 
-	// recursos cargados por frame durante la precarga
+	// resources loaded per frame during the preload
 	private const int loadsPerFrame = 20;
 
 	void Awake()
@@ -44,7 +44,7 @@ public class AvatarCombination : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Colores de la variación de una pieza; null si la pieza o la variación no existen.
+	/// Colours of a piece's variation; null if the piece or the variation does not exist.
 	/// </summary>
 	public Color[] GetColors(PieceData.Type type, AvatarData.ESex sex, int piece, int variation)
 	{
@@ -60,7 +60,7 @@ public class AvatarCombination : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Carga en cachedData el prefab y las texturas de cada pieza del catálogo.
+	/// Loads into cachedData the prefab and the textures of each piece of the catalogue.
 	/// </summary>
 	public IEnumerator cPreLoadData(System.Action callback = null)
 	{

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Puerta principal de la casa: se abre cuando alguien entra o sale y se cierra sola pasado
+/// Main door of the house: it opens when someone comes in or goes out and closes by itself after
 /// timeOpen.
 /// </summary>
 public class Door : MonoBehaviour
@@ -15,7 +15,7 @@ public class Door : MonoBehaviour
 	{
 		isOpen = true;
 		animator.SetBool("open", true);
-		// Si ya estaba abierta, vuelve a contar desde ahora.
+		// If it was already open, the count starts again from now.
 		CancelInvoke("CloseDoor");
 		Invoke("CloseDoor", timeOpen);
 	}

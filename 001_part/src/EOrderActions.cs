@@ -1,12 +1,12 @@
-// Unos ficheros nombran el enum como OrderActions.EOrderActions y la mayoría solo como
-// EOrderActions: el namespace se usa en todo el proyecto.
+// Some files name the enum OrderActions.EOrderActions and most just EOrderActions: the
+// namespace is used throughout the project.
 global using OrderActions;
 
 namespace OrderActions
 {
 	/// <summary>
-	/// Orden que se añade a la cola (OrderQueue). OA_AskParty vale lo mismo que
-	/// FriendData.EFriendActions.InviteParty (14): TPlayer compara con él la acción de npc_cross_actions.
+	/// Order added to the queue (OrderQueue). OA_AskParty has the same value as
+	/// FriendData.EFriendActions.InviteParty (14): TPlayer compares npc_cross_actions' action with it.
 	/// </summary>
 	public enum EOrderActions
 	{

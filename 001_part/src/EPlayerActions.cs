@@ -1,5 +1,5 @@
 /// <summary>
-/// Acción que un PlayerStateManager lleva a cabo (currentAction / lastAction).
+/// Action a PlayerStateManager carries out (currentAction / lastAction).
 /// </summary>
 public enum EPlayerActions
 {

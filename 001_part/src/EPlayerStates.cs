@@ -1,5 +1,5 @@
 /// <summary>
-/// Estados de PlayerStateManager: cada uno (menos PS_None) tiene su estado en stateList.
+/// States of PlayerStateManager: each one (but PS_None) has its state in stateList.
 /// </summary>
 public enum EPlayerStates
 {

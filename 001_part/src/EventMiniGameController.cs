@@ -2,9 +2,9 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// Mini misión que un vendedor del mercado negro pide antes de vender: conocer, hablar o bailar
-/// con gente, pedir una cita, subir relaciones o hacer puntos en el minijuego. Cuenta el progreso
-/// con los eventos estáticos de PlayerStateManager.
+/// Mini mission a black-market seller asks for before selling: meet, talk or dance with people,
+/// ask for a date, raise relations or score points in the mini-game. It counts the progress
+/// through PlayerStateManager's static events.
 /// </summary>
 public class EventMiniGameController
 {
@@ -21,13 +21,13 @@ public class EventMiniGameController
 
 	public MinigameType type;
 	/// <summary>
-	/// Personas distintas que hacen falta, o puntos en el minijuego.
+	/// Different people needed, or points in the mini-game.
 	/// </summary>
 	public int objective;
 	public int progress;
 	public PlayerTalkState.ETalkSubject subject;
 
-	// youtubers ya contados, para que cada uno cuente una vez
+	// youtubers already counted, so that each one counts once
 	private List<int> counted = new List<int>();
 
 	public void SetupMinigame(MinigameType _type, int _objective)
@@ -41,7 +41,7 @@ public class EventMiniGameController
 	}
 
 	/// <summary>
-	/// Una misión de persona al azar (el minijuego solo lo piden los puestos de consolas y juegos).
+	/// A random people mission (only the consoles and games stalls ask for the mini-game).
 	/// </summary>
 	public void GenerateRandom()
 	{

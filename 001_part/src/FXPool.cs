@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Efectos de partículas de la escena (el humo de los objetos rotos). Cada efecto pedido es una
-/// copia nueva de su prefab, que destruye quien lo pidió.
+/// Particle effects of the scene (the smoke of broken objects). Each effect asked for is a new
+/// copy of its prefab, which whoever asked for it destroys.
 /// </summary>
 public class FXPool : MonoBehaviour
 {

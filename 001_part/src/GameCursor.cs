@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Cursor del ratón según lo que hace el jugador (normal, clic, arrastrar, papelera, mover,
-/// rotar o acercar la cámara). Vive entre escenas desde la de arranque.
+/// Mouse cursor according to what the player is doing (normal, click, drag, bin, move, rotate or
+/// zoom the camera). It lives across scenes from the start scene on.
 /// </summary>
 public class GameCursor : MonoBehaviour {
 

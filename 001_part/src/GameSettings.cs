@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Opciones del juego (audio y cámara) y gráficas, guardadas en PlayerPrefs. SceneQualtyChanger las
-/// carga y aplica al arrancar; las pantallas de opciones las cambian y las vuelven a aplicar.
+/// Game options (audio and camera) and graphics options, kept in PlayerPrefs. SceneQualtyChanger
+/// loads and applies them at start; the options screens change them and apply them again.
 /// </summary>
 public static class GameSettings {
 
@@ -12,12 +12,12 @@ public static class GameSettings {
 	private const string PREF_RES_WIDTH = "GRAPHICS_RES_WIDTH";
 	private const string PREF_RES_HEIGHT = "GRAPHICS_RES_HEIGHT";
 
-	// audio (0..1), guardado por SoundManager
+	// audio (0..1), saved by SoundManager
 	public static float f_audioGeneral = 1f;
 	public static float f_audioMusic = 1f;
 	public static float f_audioEffects = 1f;
 
-	// 1 normal, -1 invertida: CameraMove multiplica el movimiento por este valor
+	// 1 normal, -1 inverted: CameraMove multiplies the movement by this value
 	public static int i_camera = 1;
 
 	public static int graphics_quality;
@@ -26,14 +26,14 @@ public static class GameSettings {
 	public static int i_ResHeight;
 	public static int vsync;
 
-	// efectos de postproceso (1 activado), según el nivel de calidad
+	// postprocessing effects (1 on), following the quality level
 	public static int i_FXAA;
 	public static int i_Bloom;
 	public static int i_SSAO;
 	public static int i_ColorCorrection;
 
 	/// <summary>
-	/// Se lanza cada vez que se aplican las opciones gráficas (PostprocessingListener).
+	/// Raised each time the graphics options are applied (PostprocessingListener).
 	/// </summary>
 	public static event System.Action eventSettingsChanged;
 
@@ -50,7 +50,7 @@ public static class GameSettings {
 	}
 
 	/// <summary>
-	/// Guarda y aplica el audio y la cámara.
+	/// Saves and applies the audio and the camera.
 	/// </summary>
 	public static void ApplyGameSettings() {
 		SoundManager.setVolumes(f_audioGeneral, f_audioMusic, f_audioEffects);
@@ -59,8 +59,8 @@ public static class GameSettings {
 	}
 
 	/// <summary>
-	/// Aplica calidad, resolución y pantalla completa; los efectos y el vsync siguen al nivel de
-	/// calidad.
+	/// Applies quality, resolution and full screen; the effects and vsync follow the quality
+	/// level.
 	/// </summary>
 	public static void ApplyGraphicsSettings() {
 		QualitySettings.SetQualityLevel(graphics_quality, true);
@@ -75,7 +75,7 @@ public static class GameSettings {
 	}
 
 	/// <summary>
-	/// Guarda las opciones gráficas; se aplican en el siguiente arranque (hace falta reiniciar).
+	/// Saves the graphics options; they apply at the next start (a restart is needed).
 	/// </summary>
 	public static void SaveGraphicsSettings() {
 		PlayerPrefs.SetInt(PREF_QUALITY, graphics_quality);

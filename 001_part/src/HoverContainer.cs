@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Contenedor de los hovers cuando no hay UIController en la escena (Hover toma de aquí la cámara
-/// de la interfaz y el padre).
+/// Container of the hovers when the scene has no UIController (Hover takes the interface camera
+/// and the parent from here).
 /// </summary>
 public class HoverContainer : MonoBehaviour
 {

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Objeto sobre el que MousePick hace clic (ClickedObject con el punto del mundo) o deja de hacerlo.
+/// Object MousePick clicks on (ClickedObject with the world point) or stops clicking on.
 /// </summary>
 public interface IInteractable
 {

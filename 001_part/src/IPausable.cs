@@ -1,5 +1,5 @@
 /// <summary>
-/// Elemento que Game pausa y reanuda (Game.AddPausableElement, Game.Pause, Game.Resum).
+/// Element that Game pauses and resumes (Game.AddPausableElement, Game.Pause, Game.Resum).
 /// </summary>
 public interface IPausable
 {

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Partícula de experiencia de UIExpParticlesFX: guarda a quién avisar cuando termina su vuelo.
+/// Experience particle of UIExpParticlesFX: keeps whom to tell when its flight ends.
 /// </summary>
 public class ParticleFX : MonoBehaviour
 {

@@ -1,14 +1,14 @@
 using UnityEngine;
 
 /// <summary>
-/// Lleva al personaje al sitio de cada fase de su vídeo (pensar, grabar, editar) con la orden de
-/// crear vídeo, y le deja como siguiente acción la de esa fase; el estado del objeto la arranca
-/// (JumpState) al llegar.
+/// Takes the character to the place of each phase of its video (think, record, edit) with the
+/// create-video order, and leaves that phase's action as its next action; the object's state
+/// starts it (JumpState) on arrival.
 /// </summary>
 public static class PlayerCreateVideoHelper
 {
 	/// <summary>
-	/// Pensar el vídeo: sentado en el ordenador del vídeo si está completo; si no, de pie.
+	/// Thinking the video: seated at the video's computer if it is complete; otherwise standing.
 	/// </summary>
 	public static void GoThink(PlayerStateManager player)
 	{
@@ -24,8 +24,8 @@ public static class PlayerCreateVideoHelper
 	}
 
 	/// <summary>
-	/// Grabar: el vlog donde esté, el unboxing en la caja, la música con la guitarra y los juegos
-	/// en el aparato de su plataforma del grupo del vídeo; lo demás, en el ordenador.
+	/// Recording: the vlog wherever it is, the unboxing at the box, the music with the guitar and
+	/// the games on the device of their platform in the video's group; the rest, at the computer.
 	/// </summary>
 	public static void GoRecord(PlayerStateManager player)
 	{
@@ -54,7 +54,7 @@ public static class PlayerCreateVideoHelper
 				device = Game.instance.tObjects.Find(o => o is TGenericConsole && (o as TGenericConsole).platform == platform && o.GetGroup() == video.data.Id_group_pc) as TGenericConsole;
 			}
 
-			// Un vídeo automático se graba solo, con los estados Auto de cada aparato.
+			// An automatic video records by itself, with each device's Auto states.
 			bool auto = video.data.Automatic > 0;
 			if (guitar != null)
 				Go(player, guitar, EPlayerStates.PS_GuitarUse, EPlayerActions.PA_UseGuitar);
@@ -81,8 +81,8 @@ public static class PlayerCreateVideoHelper
 	}
 
 	/// <summary>
-	/// Editar: en el ordenador del vídeo; al dejar de grabar allí se pasa a editar. Un vídeo
-	/// automático se edita solo (PS_ComputerUseAuto).
+	/// Editing: at the video's computer; stopping the recording there goes on to editing. An
+	/// automatic video edits by itself (PS_ComputerUseAuto).
 	/// </summary>
 	public static void GoEdit(PlayerStateManager player)
 	{
@@ -97,7 +97,7 @@ public static class PlayerCreateVideoHelper
 	}
 
 	/// <summary>
-	/// El ordenador del grupo con el que se hace el vídeo.
+	/// The computer of the group the video is made with.
 	/// </summary>
 	private static TComputer GetComputer(VideoMaker video)
 	{

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Punto de aparición de un personaje en la escena (el del jugador o el de otros youtubers). Puede
-/// imponer la vestimenta y marcar que quien aparece en él vende cosas.
+/// Spawn point of a character in the scene (the player's or other youtubers'). It can impose the
+/// outfit and mark that whoever appears at it sells things.
 /// </summary>
 public class PlayerSpawn : MonoBehaviour
 {
@@ -12,13 +12,13 @@ public class PlayerSpawn : MonoBehaviour
 	public ClothDAO.Dresscode dresscode;
 	public ClothDAO.DresscodeColor color;
 
-	// puesto de venta
+	// sales stall
 	public bool sellsStuff = false;
 	public bool sellsConsole = false;
 	public bool sellsGames = false;
 
 	/// <summary>
-	/// El personaje que aparece en un puesto de venta es un vendedor.
+	/// The character that appears at a sales stall is a seller.
 	/// </summary>
 	public void SetupPlayer(PlayerStateManager player)
 	{

@@ -2,9 +2,9 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// Música y efectos de la interfaz. Los volúmenes (general, música, efectos) y si el sonido está
-/// activado se guardan en PlayerPrefs; los clips se cargan de Resources (Music/, Sounds/) y suenan
-/// por AudioSources hijos de un objeto que sobrevive a los cambios de escena.
+/// Music and interface sound effects. The volumes (general, music, effects) and whether sound is
+/// on are kept in PlayerPrefs; the clips are loaded from Resources (Music/, Sounds/) and play
+/// through AudioSources that are children of an object that outlives scene changes.
 /// </summary>
 public class SoundManager : MonoBehaviour {
 
@@ -24,7 +24,7 @@ public class SoundManager : MonoBehaviour {
 	private Dictionary<string, AudioSource> audioSourcePool = new Dictionary<string, AudioSource>();
 
 	private static SoundManager Get() {
-		// Se crea la primera vez que alguien pide un sonido o una música.
+		// Created the first time someone asks for a sound or a music.
 		if (instance == null) {
 			GameObject go = new GameObject("SoundManager");
 			DontDestroyOnLoad(go);
@@ -62,7 +62,7 @@ public class SoundManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Guarda los tres volúmenes y aplica el nuevo a la música que suena.
+	/// Saves the three volumes and applies the new one to the music playing.
 	/// </summary>
 	public static void setVolumes(float general, float music, float sound) {
 		PlayerPrefs.SetFloat(PREF_GENERAL, general);
@@ -78,8 +78,8 @@ public class SoundManager : MonoBehaviour {
 	#region Music
 
 	/// <summary>
-	/// Cambia la música de fondo; con la misma que ya suena no hace nada, y con una cadena vacía la
-	/// para.
+	/// Changes the background music; with the one already playing it does nothing, and with an
+	/// empty string it stops it.
 	/// </summary>
 	public static void setCurrentMusic(string name) {
 		SoundManager sm = Get();
@@ -112,7 +112,7 @@ public class SoundManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Suena el efecto en la posición dada, con una AudioSource por nombre que se reutiliza.
+	/// Plays the effect at the given position, with one AudioSource per name that is reused.
 	/// </summary>
 	public static void playSound(string name, Vector3 position) {
 		if (!getSoundEnabled())

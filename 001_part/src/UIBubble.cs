@@ -2,8 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Bocadillo con un emoticono sobre la cabeza de un personaje. Se muestra un tiempo y sale con la
-/// animación de EmoticonInOut, que al acabar llama a CompleteHide.
+/// Speech bubble with an emoticon over a character's head. It shows for a while and leaves with
+/// EmoticonInOut's animation, which calls CompleteHide when it ends.
 /// </summary>
 public class UIBubble : MonoBehaviour
 {
@@ -16,7 +16,7 @@ public class UIBubble : MonoBehaviour
 	private float lastShowTime = float.MinValue;
 
 	/// <summary>
-	/// Segundos desde el último emoticono mostrado.
+	/// Seconds since the last emoticon shown.
 	/// </summary>
 	public float TimeSinceLast
 	{
@@ -29,7 +29,7 @@ public class UIBubble : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Muestra el emoticono id durante duration segundos; con force sustituye al que se vea.
+	/// Shows emoticon id for duration seconds; with force it replaces the one showing.
 	/// </summary>
 	public void Show(int id, float duration, bool force)
 	{

@@ -2,13 +2,13 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// Interfaz de la partida: las pantallas (popups, indexadas por EPopup), la que está activa y la
-/// anterior, y los popups genéricos, que se encolan mientras otro está a la vista.
+/// The game's interface: the screens (popups, indexed by EPopup), the active one and the previous
+/// one, and the generic popups, which are queued while another one is in view.
 /// </summary>
 public class UIController : MonoBehaviour
 {
 	/// <summary>
-	/// Índice de cada pantalla en popups. Hay código que usa los números directamente
+	/// Index of each screen in popups. Some code uses the numbers directly
 	/// (CreateVideo 1, Shop 4, Events 5, VideoPlanning 15, InfoPC 20, InfoHouse 21, Mobile 23,
 	/// GenericPopup 30).
 	/// </summary>
@@ -48,7 +48,7 @@ public class UIController : MonoBehaviour
 		Courses = Corses
 	}
 
-	// Nombres con los que otros ficheros piden la pantalla del móvil.
+	// Names other files ask for the phone's screen by.
 	public enum POPUPS { Mobile = EPopup.Mobile }
 	public enum Popups { IPhoneWallpapper = EPopup.Mobile }
 
@@ -83,7 +83,7 @@ public class UIController : MonoBehaviour
 	public GameObject prefabUiEditor;
 	public GameObject prefabUiWebShop;
 
-	// el ordenador abre la tienda o el editor cuando el jugador se sienta
+	// the computer opens the shop or the editor when the player sits down
 	public bool openStore = false;
 	public bool openVideoEditor = false;
 
@@ -96,7 +96,7 @@ public class UIController : MonoBehaviour
 
 	void Update()
 	{
-		// El siguiente popup de la cola sale cuando ya no queda ninguno a la vista.
+		// The next popup of the queue shows once none is left in view.
 		if (popupQueue.Count > 0 && !IsTherePopupVisible())
 		{
 			UIGenericPopup.Data data = popupQueue[0];
@@ -106,7 +106,7 @@ public class UIController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Al cargar una escena: sin pantallas ni popups abiertos ni en cola.
+	/// On loading a scene: no screens or popups open or queued.
 	/// </summary>
 	public void Reset()
 	{
@@ -135,8 +135,8 @@ public class UIController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// La pantalla que estaba abierta (o ninguna) queda como la anterior, a la que se vuelve con
-	/// HideAndActiveLastScreen; la nueva puede cambiarla al rellenarse.
+	/// The screen that was open (or none) becomes the previous one, which HideAndActiveLastScreen
+	/// goes back to; the new one may change it as it fills.
 	/// </summary>
 	private void Show(UIGenericScreen screen)
 	{
@@ -161,7 +161,7 @@ public class UIController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Cierra la pantalla activa; con resetLast se olvida también la anterior.
+	/// Closes the active screen; with resetLast the previous one is forgotten too.
 	/// </summary>
 	public void HideActiveScreen(bool resetLast = true)
 	{
@@ -173,7 +173,7 @@ public class UIController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Cierra la pantalla activa y vuelve a la anterior, si la hay.
+	/// Closes the active screen and goes back to the previous one, if any.
 	/// </summary>
 	public void HideAndActiveLastScreen()
 	{
@@ -190,7 +190,7 @@ public class UIController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Activa todas las pantallas (para que se inicialicen durante la carga).
+	/// Activates every screen (so that they initialize during the loading).
 	/// </summary>
 	public void ShowAllScreens()
 	{
@@ -202,8 +202,8 @@ public class UIController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Cierra todas las pantallas menos el resultado del vídeo abierto: el editor lo abre al
-	/// publicar, cuando el personaje deja el ordenador y su monitor cierra las pantallas.
+	/// Closes every screen but an open video result: the editor opens it on publishing, when the
+	/// character leaves the computer and its monitor closes the screens.
 	/// </summary>
 	public void HideAllScreens()
 	{
@@ -301,7 +301,7 @@ public class UIController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Muestra el popup ahora o, si ya hay uno a la vista, lo pone en la cola.
+	/// Shows the popup now or, if one is already in view, puts it in the queue.
 	/// </summary>
 	private void ShowPopup(UIGenericPopup.Data data)
 	{
@@ -339,7 +339,7 @@ public class UIController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Popup de un solo botón con el retrato del youtuber que habla.
+	/// One-button popup with the portrait of the youtuber speaking.
 	/// </summary>
 	public void ShowGenericPopupHomoYoutuber(string title, string des, YoutuberController youtuber, UIGenericPopup.delegate_Result callback = null)
 	{
@@ -352,7 +352,7 @@ public class UIController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Oferta del mercado negro: arriba el mensaje, abajo el nombre de la misión.
+	/// Black-market offer: the message above, the mission's name below.
 	/// </summary>
 	public void ShowGenericPopupSuperHomoYoutuber(string title, string missionName, string message, Sprite spriteItem, YoutuberController youtuber)
 	{
@@ -364,7 +364,7 @@ public class UIController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Oferta del mercado negro con precio en el botón de aceptar.
+	/// Black-market offer with a price on the accept button.
 	/// </summary>
 	public void ShowGenericPopupSuperBiYoutuber(string title, string missionName, string message, string price, Sprite spriteItem, YoutuberController youtuber, UIGenericPopup.delegate_Result callback)
 	{
@@ -401,7 +401,7 @@ public class UIController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// La respuesta sale en el mismo popup de la pregunta.
+	/// The answer shows in the same popup as the question.
 	/// </summary>
 	public void ShowMiniHistoriaResult(DAO.Mini_historia historia, string result, bool positive)
 	{
@@ -409,7 +409,7 @@ public class UIController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Salir al menú principal, tras confirmarlo.
+	/// Leave for the main menu, after confirming it.
 	/// </summary>
 	public void ShowExitPopup()
 	{
@@ -422,7 +422,7 @@ public class UIController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Fin de la partida por no pagar los gastos: se vuelve al menú principal.
+	/// Game over for not paying the expenses: back to the main menu.
 	/// </summary>
 	public void ShowGameOver()
 	{
@@ -439,7 +439,7 @@ public class UIController : MonoBehaviour
 	#region Faces
 
 	/// <summary>
-	/// Foto del amigo de la narrativa.
+	/// Photo of the narrative's friend.
 	/// </summary>
 	public void GetFriendFace(GenerateYoutubers.OnComplete callback)
 	{
@@ -447,7 +447,7 @@ public class UIController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Foto del yo del futuro.
+	/// Photo of the future self.
 	/// </summary>
 	public void GetOldMeFace(GenerateYoutubers.OnComplete callback)
 	{

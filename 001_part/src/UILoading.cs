@@ -2,8 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Pantalla de carga entre escenas, con su barra de progreso. Vive entre escenas desde la de
-/// arranque; Loader lanza en ella la corrutina que carga cada escena.
+/// Loading screen between scenes, with its progress bar. It lives across scenes from the start
+/// scene on; Loader runs on it the coroutine that loads each scene.
 /// </summary>
 public class UILoading : MonoBehaviour {
 
@@ -25,7 +25,7 @@ public class UILoading : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Progreso de 0 a 1.
+	/// Progress from 0 to 1.
 	/// </summary>
 	public void SetPercent(float percent) {
 		percent = Mathf.Clamp01(percent);
@@ -34,7 +34,7 @@ public class UILoading : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Muestra la pantalla de carga; el callback se llama cuando ya se ve.
+	/// Shows the loading screen; the callback is called once it is in view.
 	/// </summary>
 	public void ShowLoading(UIGenericScreen.delegate_InFinished callback = null) {
 		showing = true;

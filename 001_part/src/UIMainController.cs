@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Menú principal: cambia entre sus pantallas (menú, cargar partida, opciones) y muestra el panel
-/// de confirmación.
+/// Main menu: switches between its screens (menu, load game, options) and shows the confirmation
+/// panel.
 /// </summary>
 public class UIMainController : MonoBehaviour {
 
@@ -59,7 +59,7 @@ public class UIMainController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// La pantalla actual sale y la nueva se prepara (PreInit, Init) y entra.
+	/// The current screen leaves and the new one is prepared (PreInit, Init) and comes in.
 	/// </summary>
 	public void ChangeScreen(MAIN_SCREEN screen) {
 		if (currentScreen != null)
@@ -71,7 +71,7 @@ public class UIMainController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Los tres textos son claves de locale.
+	/// The three texts are locale keys.
 	/// </summary>
 	public void showPopupConfirmation(string title, string acceptBut, string cancelBut, UIMenuConfirmation.delegate_Result callback) {
 		popupConfirmation.In(title, acceptBut, cancelBut, callback);

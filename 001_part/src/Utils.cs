@@ -4,12 +4,12 @@ using System.Text;
 using UnityEngine;
 
 /// <summary>
-/// Utilidades sueltas: ficheros, hashes, JSON y escalas de las barras de estadísticas.
+/// Loose utilities: files, hashes, JSON and the scales of the stats bars.
 /// </summary>
 public static class Utils
 {
 	/// <summary>
-	/// Borra la carpeta con todo lo que tenga; si no existe no hace nada.
+	/// Deletes the folder with everything in it; if it does not exist it does nothing.
 	/// </summary>
 	public static void DeleteDirectory(string path)
 	{
@@ -18,7 +18,7 @@ public static class Utils
 	}
 
 	/// <summary>
-	/// MD5 del texto, en hexadecimal (se usa como nombre de fichero).
+	/// MD5 of the text, in hexadecimal (used as a file name).
 	/// </summary>
 	public static string Md5Sum(string text)
 	{
@@ -33,7 +33,7 @@ public static class Utils
 	}
 
 	/// <summary>
-	/// Lee un valor escrito en JSON (por ejemplo "256").
+	/// Reads a value written in JSON (for example "256").
 	/// </summary>
 	public static T GetFromJson<T>(string json)
 	{
@@ -41,8 +41,8 @@ public static class Utils
 	}
 
 	/// <summary>
-	/// Escala de una barra para el valor: devuelve la potencia de 10 por encima y deja en min la
-	/// de debajo (5500 da min 1000 y máximo 10000; por debajo de 10, min 0 y máximo 10).
+	/// Scale of a bar for the value: returns the power of 10 above it and leaves the one below in min
+	/// (5500 gives min 1000 and maximum 10000; below 10, min 0 and maximum 10).
 	/// </summary>
 	public static float GetMaxForNum(float value, out float min)
 	{

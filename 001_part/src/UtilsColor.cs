@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Conversión de colores entre RGB y HSV (h, s y v de 0 a 1).
+/// Colour conversion between RGB and HSV (h, s and v from 0 to 1).
 /// </summary>
 public static class UtilsColor
 {
