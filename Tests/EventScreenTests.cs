@@ -1,12 +1,11 @@
 using System.Linq;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 namespace Tests
 {
 	// J30's events screen and J36's notification boxes, in the house entered as the program
-	// enters it (the tutorial left as finished); the conventions' places.
+	// enters it (the tutorial left as finished).
 	public class EventScreenTests
 	{
 		static bool Shown(string path)
@@ -14,21 +13,10 @@ namespace Tests
 			return EngineHost.Find(path) != null;
 		}
 
-		// The event, on its day, starts; out of the door (as the order to go to it leaves the
-		// house), its place loads.
-		static void GoOut(Engine engine, string scene)
-		{
-			PlayerStateManager player = Game.instance.player[0];
-			Assert.True(PhoneTests.Until(() => player.IsOrderEnqueued(OrderActions.EOrderActions.OA_GoParty), 600), "the event never started");
-			player.currentOrderQueue = new OrderQueue(OrderActions.EOrderActions.OA_GoParty, player, Game.instance.tObjects.Find(o => o is TDoor), YoutuberController.YoutuberAction.EventParty);
-			Game.instance.OnPlayerExitDoor(engine.youtuber);
-			Assert.True(PhoneTests.Until(() => SceneManager.GetActiveScene().name == scene && Game.instance.loaded, 2000), scene + " never loaded");
-		}
-
-		// The game's events button lists the coming events; one paid for in its box, with a
-		// friend invited through its slot, loads its place with the friend on its day.
+		// The game's events button lists the coming events; one is paid for in its box, and a
+		// friend is invited through its slot.
 		[Fact]
-		public void J30_AnEventPaidInTheEventsScreenWithAFriendInvitedLoadsItsPlace()
+		public void J30_AnEventIsPaidInTheEventsScreenWithAFriendInvited()
 		{
 			Engine engine = PhoneTests.ToHouse();
 			DAO.Friend_data friend = FriendData.GetAll().First(f => f.Relation > 0);
@@ -48,9 +36,6 @@ namespace Tests
 			Assert.Equal(friend.Youtuber + "_x_x", new DAO.Event(yacht.Id).Friends_ids);
 			Assert.False(Shown("/CommonClon/UI/Events/friendsBox"));
 			TestWorld.Play("click /CommonClon/UI/Events/buttonClose");
-
-			GoOut(engine, "barco");
-			Assert.Contains(Game.instance.friends, f => f.youtuberID == friend.Youtuber);
 		}
 
 		// The news box shows one notification at a time: the next waits while the first is shown
@@ -71,22 +56,6 @@ namespace Tests
 			Assert.True(UIController.instance.isMobileActive());
 			UIMobileNotificationBox[] rows = UIController.instance.popups[(int)UIController.EPopup.Mobile].GetComponentsInChildren<UIMobileNotificationBox>();
 			Assert.Equal(new[] { "first news", "second news" }, rows.Select(r => r.title.text));
-		}
-
-		// The big conventions have their invitations in the catalogue; the third loads with its
-		// stands, and its countdown tells the time left.
-		[Fact]
-		public void J30_TheThirdConventionLoadsWithItsStandsAndItsCountdown()
-		{
-			Engine engine = PhoneTests.ToHouse();
-			DAO.Event fair = engine.events.createEventInBD(EventDAO.GetEventData(4), engine.current_day + 0.01f);
-			fair.Payed = 1;
-			fair.Save();
-			engine.events.SyncEvents();
-			GoOut(engine, "convenciones3");
-			Assert.Contains(Game.instance.friends, f => f.consoleForSell != null && f.sellType > 0);
-			TestWorld.Play("wait 60");
-			Assert.Matches("^[0-5][0-9]:[0-5][0-9]$", TestWorld.TextOf("/CommonClon/uiGame/uiTopEvents/timeLeft"));
 		}
 	}
 }

@@ -137,13 +137,15 @@ namespace Tests
 			Home();
 		}
 
-		// The fair's setup runs to its end (its stands sell the retro console, with its logo);
-		// leaving early shows the summary.
+		// The fair's setup runs to its end (its stands sell the retro console, with its logo), and
+		// its countdown tells the time left; leaving early shows the summary.
 		[Fact]
 		public void TheConventionSetsUpItsStandsAndEndsWhenThePlayerLeaves()
 		{
 			GoTo((e, day) => e.events.createEventInBD(EventDAO.GetEventData(6), day), "convenciones1");
 			Assert.Contains(Game.instance.friends, f => f.consoleForSell != null && f.sellType > 0);
+			TestWorld.Play("wait 60");
+			Assert.Matches("^[0-5][0-9]:[0-5][0-9]$", TestWorld.TextOf("/CommonClon/uiGame/uiTopEvents/timeLeft"));
 			TestWorld.Play("click buttonLeave");
 			Assert.True(PhoneTests.Until(Summary, 300), "no summary");
 			Home();

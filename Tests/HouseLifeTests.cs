@@ -89,12 +89,17 @@ namespace Tests
 			TestWorld.Play("click btn#" + (n + 1));
 		}
 
+		// The course's box over the character names it while it runs; at its end the results show
+		// the skills it gave, and their button completes it.
 		[Fact]
-		public void J33_ABoughtCourseIsStudiedAtTheBookshelfThroughTheDays()
+		public void J33_ABoughtCourseIsStudiedAtTheBookshelfThroughTheDaysAndItsResultsCompleteIt()
 		{
 			Game game = TestWorld.ToHouse();
 			Engine e = game.GetEngine();
 			int me = e.youtuber.GetID();
+			// A popup that an earlier game left open in the interface (which outlives the games)
+			// would hide the course's box.
+			UIController.instance.HideAllPopups();
 			OrderAtBookshelf("Start a course");
 			float money = e.Money;
 			TestWorld.Play("click buttonStart", "wait");
@@ -103,6 +108,9 @@ namespace Tests
 			Assert.Equal(OrderActions.EOrderActions.OA_Course, p.currentOrder);
 			Assert.True(EngineHost.RunUntil(() => p.currentStateEnum == EPlayerStates.PS_Study, 300), "never reached the bookshelf");
 			Assert.True(EngineHost.RunUntil(() => p.youtuber.action == YoutuberController.YoutuberAction.Coursing, 300), "never started the course");
+			UIBoxCourseStatus box = Object.FindObjectOfType<UIBoxCourseStatus>();
+			Assert.True(WaitFor(() => box.thisCanvas.enabled, 60), "the course's box never showed");
+			Assert.Equal("Scriptwriting, basic", TestWorld.TextOf("/UISpawner/uiBoxCourseStatus/nameText"));
 			// Ten seconds of a three-day course.
 			EngineHost.RunFrames(300);
 			float progress = e.courses.GetActualProgress(me);
@@ -110,12 +118,29 @@ namespace Tests
 			// The last moment of its days: the course ends, the character leaves the shelf and
 			// the progress is in the save.
 			DAO.Course_state state = e.courses.course_statesDAO[0];
-			state.Progress = e.courses.GetCourse((Courses.CourseType)state.Course_type).Days - 0.0001f;
+			DAO.Course course = e.courses.GetCourse((Courses.CourseType)state.Course_type);
+			float scripting = e.youtuber.scripting;
+			state.Progress = course.Days - 0.0001f;
 			Assert.True(EngineHost.RunUntil(() => p.currentStateEnum == EPlayerStates.PS_Idle, 300), "never left the bookshelf");
 			Assert.Equal(YoutuberController.YoutuberAction.Idle, p.youtuber.action);
 			DAO.Course_states saved = new DAO.Course_states();
 			saved.GetBySqlStatement("select * from course_state where id_savegame={0};", Engine.GetSavegame());
 			Assert.True(saved[0].Progress >= 3f);
+
+			UICourseResult results = (UICourseResult)UIController.instance.popups[(int)UIController.EPopup.CourseResults];
+			Assert.True(WaitFor(() => results.gameObject.activeInHierarchy, 300), "the results never showed");
+			Assert.True(WaitFor(() => !box.thisCanvas.enabled, 30), "the course's box stayed over the results");
+			Assert.Equal("Scriptwriting, basic", TestWorld.TextOf("/CommonClon/UI/CourseResults/titulo"));
+			Assert.Equal("Basic", TestWorld.TextOf("/CommonClon/UI/CourseResults/labelStars"));
+			Assert.Equal(scripting + course.Script, e.youtuber.scripting, 3);
+			Assert.True(e.courses.IsCourseActive(me));
+			// Its button comes once the bars have filled.
+			Assert.True(WaitFor(() => results.goButton.activeInHierarchy, 300), "the button never came");
+			TestWorld.Play("click /CommonClon/UI/CourseResults/buttonClose", "wait 30");
+			Assert.False(results.gameObject.activeInHierarchy);
+			Assert.True(e.courses.HasCourse((Courses.CourseType)state.Course_type, me));
+			Assert.False(e.courses.IsCourseActive(me));
+			Assert.Equal("Course finished!", TestWorld.TextOf("/UISpawner/labelComplete"));
 		}
 
 		[Fact]

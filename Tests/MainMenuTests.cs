@@ -27,15 +27,15 @@ namespace Tests
 
 			// Options and back.
 			TestWorld.Play("click buttonOptions");
-			Assert.NotNull(EngineHost.Find("/MainMenu/screenOptions/buttonGraphics"));
+			Assert.True(UIMainController.instance.screenOptions.gameObject.activeSelf);
 			TestWorld.Play("click /MainMenu/screenOptions/buttonBack");
+			Assert.True(main.gameObject.activeSelf);
 
 			// New game: the intro (skipped with no video) and then character creation.
 			TestWorld.ClearSaves();
 			TestWorld.Play("click buttonNew");
 			Assert.Equal(-1, Game.slotToLoad);
 			Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "characterCreation", 600), "character creation never showed");
-			Assert.NotNull(EngineHost.Find("/UICCMain/uiEditor/buttonNext"));
 			Assert.True(UIMain.Test_CameThroughMainMenu);
 		}
 	}

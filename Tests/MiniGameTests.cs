@@ -83,15 +83,27 @@ namespace Tests
 				EngineHost.RunFrame();
 			}
 			Assert.Equal(1f, game.GetRound());
-			Assert.True(int.Parse(game.GetPoints()) >= 5, "points " + game.GetPoints());
+			int caught = int.Parse(game.GetPoints());
+			Assert.True(caught >= 5, "points " + caught);
 			Assert.Equal(0, game.GetFails());
 			// Moved to the far left and left there, the catcher misses: the fourth miss starts the
-			// next round early.
-			Input.mousePosition -= new Vector3(Screen.width, 0f, 0f);
-			Assert.True(EngineHost.RunUntil(() => game.GetRound() == 2f, 300), "the round went on");
-			Assert.True(game.GetTimeLeft() > 10f);
-			MiniGameController.CloseCurrentMinigame();
-			Input.mousePosition = new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
+			// next round early, and the third round's ends the game, which gives back the items
+			// caught as its score.
+			score = -1;
+			PlayerStateManager.event_MinigameCompleteWithScore += Scored;
+			try
+			{
+				Input.mousePosition -= new Vector3(Screen.width, 0f, 0f);
+				Assert.True(EngineHost.RunUntil(() => game.GetRound() == 2f, 300), "the round went on");
+				Assert.True(game.GetTimeLeft() > 10f);
+				Assert.True(EngineHost.RunUntil(() => MiniGameController.currentMiniGame == null, 3000), "the game never ended");
+			}
+			finally
+			{
+				PlayerStateManager.event_MinigameCompleteWithScore -= Scored;
+				Input.mousePosition = new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
+			}
+			Assert.Equal(caught, score);
 		}
 
 		[Fact]
@@ -150,8 +162,10 @@ namespace Tests
 				Assert.True(EngineHost.RunUntil(() => MiniGameController.currentMiniGame == null, 8000), "the mini-game never ended");
 			}
 			finally { PlayerStateManager.event_MinigameCompleteWithScore -= Scored; }
-			// Its score came back (the idle falling catcher still catches what drops onto it).
-			Assert.True(score >= 0, "no score came back");
+			// The game's points came back as its score (the idle falling catcher still catches what
+			// drops onto it).
+			float points = (float)typeof(MiniGameAbstract).GetField("totalPoints", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(game);
+			Assert.Equal((int)points, score);
 			Assert.True(game == null);
 			Assert.True(house.cameras.mainCamera.GetComponent<MousePick>().enabled);
 			Assert.True(EngineHost.RunUntil(() => player.currentStateEnum != EPlayerStates.PS_Recreativa, 100));

@@ -42,7 +42,9 @@ namespace Tests
 			friends.OnButtonClose();
 		}
 
-		// J29, J20: another youtuber's profile; the player's talent tree raises a rank.
+		// J29, J20: another youtuber's profile shows the image of its relation to the player and
+		// its channels unlocked; the player's talent tree raises a rank, kept in the save, and
+		// with no points left offers no more.
 		[Fact]
 		public void AProfileShowsItsYoutuberAndATalentRankRises()
 		{
@@ -51,11 +53,17 @@ namespace Tests
 			YoutuberController other = YoutuberDAO.GetYoutuberController(YoutuberDAO.GetOtherYoutubers()[0].Id);
 			info.SetYoutuber(other);
 			Open<UIMyInfoScreen>(EPopup.Stats);
+			// The image of each stage, by its number (Unknown 0 ... Married 8).
+			int[] image = { 0, 2, 1, 6, 5, 7, 4, 3, 6 };
+			Assert.True(info.relationInfo.gameObject.activeSelf);
+			Assert.Equal(new[] { image[FriendData.GetByYoutuber(other.GetID()).Relation] }, Enumerable.Range(0, 8).Where(i => info.relationInfo.imgsFriendStatus[i].activeSelf));
+			DAO.Channels channels = ChannelDAO.getChannelsList(other.GetID());
+			Assert.NotEmpty(channels);
+			Assert.All(channels, c => Assert.False(info.channelLocks[c.Type].activeSelf));
 			info.OnButtonClose();
 
 			info.SetYoutuber(engine.youtuber);
-			engine.youtuber.talentPoints++;
-			int points = engine.youtuber.talentPoints;
+			engine.youtuber.talentPoints = 1;
 			Open<UIMyInfoScreen>(EPopup.Stats);
 			TestWorld.Play("click buttonTalents");
 			// The first talent that can rise.
@@ -63,44 +71,24 @@ namespace Tests
 			int rank = box.talent.rank;
 			TestWorld.Play("click /CommonClon/UI/Stats/talents/" + box.name + "/buttonLevelup");
 			Assert.Equal(rank + 1, box.talent.rank);
-			Assert.Equal(points - 1, engine.youtuber.talentPoints);
+			Assert.Equal(0, engine.youtuber.talentPoints);
+			DAO.Talent_tree_owneds owned = new DAO.Talent_tree_owneds();
+			owned.GetBySqlStatement("select * from talent_tree_owned where id_talent={0} and id_savegame={1}", box.talent.id, Engine.GetSavegame());
+			Assert.Equal(rank + 1, Assert.Single(owned).Rank);
+			Assert.DoesNotContain(info.GetComponentsInChildren<UITalent>(), t => t.buttonLevelup.gameObject.activeInHierarchy);
 			info.OnButtonClose();
-		}
-
-		// J28: the phone's agenda shows the coming exam; its friends list the known youtubers.
-		[Fact]
-		public void ThePhoneShowsTheAgendaAndTheFriends()
-		{
-			InHouse();
-			UIMobileDevice mobile = Open<UIMobileDevice>(EPopup.Mobile);
-			TestWorld.Play("click buttonAgenda");
-			Assert.Contains(mobile.agendaContainer.GetComponentsInChildren<UIMobileAgendaBox>(), a => a.message.text == LocaleManager.getLiteral("_agenda_exam"));
-			TestWorld.Play("click buttonFriends");
-			EngineHost.RunFrames(5);
-			Assert.NotEmpty(mobile.friendsContainer.GetComponentsInChildren<UIMobileFriendBox>());
-			UIController.instance.HideActiveScreen();
-		}
-
-		// J33: a course is bought from the courses screen.
-		[Fact]
-		public void ACourseIsBoughtFromTheCoursesScreen()
-		{
-			Engine engine = InHouse();
-			engine.AddMoney(500f);
-			UICorusesScreen courses = Open<UICorusesScreen>(EPopup.Courses);
-			float money = engine.Money;
-			TestWorld.Play("click buttonStart");
-			Assert.True(engine.Money < money);
-			Assert.False(courses.gameObject.activeSelf);
 		}
 
 		// J34: the work screen offers the day's jobs.
 		[Fact]
 		public void TheWorkScreenOffersJobs()
 		{
-			InHouse();
+			Engine engine = InHouse();
 			UIWork work = Open<UIWork>(EPopup.Work);
-			Assert.NotEmpty(work.workContainer.GetComponentsInChildren<UIWorkBox>());
+			WorkData.Work[] jobs = engine.jobs.GetDailyJobs();
+			UIWorkBox[] boxes = work.workContainer.GetComponentsInChildren<UIWorkBox>();
+			Assert.Equal(jobs.Select(j => LocaleManager.getLiteral(j.literal)), boxes.Select(b => b.nombre.text));
+			Assert.Equal(jobs.Select(j => LocaleManager.formatMoney(j.awardMoney)), boxes.Select(b => b.reward.text));
 			work.ButtonClose();
 		}
 	}

@@ -104,47 +104,4 @@ namespace Tests
 		}
 
 	}
-
-	// J33: the player's own course, from the bookshelf to its results.
-	public class CourseResultTests
-	{
-		[Fact]
-		public void J33_ThePlayersFinishedCourseShowsItsResultsWhoseButtonCompletesIt()
-		{
-			TestWorld.ToHouse();
-			Engine e = Game.instance.GetEngine();
-			PlayerStateManager p = Game.instance.player[0];
-			int me = e.youtuber.GetID();
-			// A popup that an earlier game left open in the interface (which outlives the games)
-			// would hide the course's box.
-			UIController.instance.HideAllPopups();
-			TestWorld.Play("click bookshelf", "click /UISpawner/circularMenu/itemTemplate(Clone)/btn", "wait", "click buttonStart", "wait");
-			Assert.True(TutorialTests.WaitFor(() => p.youtuber.action == YoutuberController.YoutuberAction.Coursing, 300), "never started the course");
-			// The box over the character names the course while it runs.
-			UIBoxCourseStatus box = Object.FindObjectOfType<UIBoxCourseStatus>();
-			Assert.True(TutorialTests.WaitFor(() => box.thisCanvas.enabled, 60), "the course's box never showed: " + UIController.instance.activePopup + " " + UIController.instance.IsTherePopupVisible() + " " + e.game_paused);
-			Assert.Equal("Scriptwriting, basic", TestWorld.TextOf("/UISpawner/uiBoxCourseStatus/nameText"));
-
-			// The last moment of its days: the character leaves the shelf and the results show the
-			// skills the course gave.
-			DAO.Course_state state = e.courses.course_statesDAO[0];
-			DAO.Course course = e.courses.GetCourse((Courses.CourseType)state.Course_type);
-			float scripting = e.youtuber.scripting;
-			state.Progress = course.Days - 0.0001f;
-			UICourseResult results = (UICourseResult)UIController.instance.popups[(int)UIController.EPopup.CourseResults];
-			Assert.True(TutorialTests.WaitFor(() => results.gameObject.activeInHierarchy, 300), "the results never showed");
-			Assert.True(TutorialTests.WaitFor(() => !box.thisCanvas.enabled, 30), "the course's box stayed over the results");
-			Assert.Equal("Scriptwriting, basic", TestWorld.TextOf("/CommonClon/UI/CourseResults/titulo"));
-			Assert.Equal("Basic", TestWorld.TextOf("/CommonClon/UI/CourseResults/labelStars"));
-			Assert.Equal(scripting + course.Script, e.youtuber.scripting, 3);
-			Assert.True(e.courses.IsCourseActive(me));
-			// Its button comes once the bars have filled, and completes the course.
-			Assert.True(TutorialTests.WaitFor(() => results.goButton.activeInHierarchy, 300), "the button never came");
-			TestWorld.Play("click /CommonClon/UI/CourseResults/buttonClose", "wait 30");
-			Assert.False(results.gameObject.activeInHierarchy);
-			Assert.True(e.courses.HasCourse((Courses.CourseType)state.Course_type, me));
-			Assert.False(e.courses.IsCourseActive(me));
-			Assert.Equal("Course finished!", TestWorld.TextOf("/UISpawner/labelComplete"));
-		}
-	}
 }

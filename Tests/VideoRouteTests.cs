@@ -79,6 +79,8 @@ namespace Tests
 			TMonitor monitor = Object.FindObjectOfType<TMonitor>();
 			Assert.True(EngineHost.RunUntil(() => monitor.editorScreen != null && monitor.editorScreen.gameObject.activeInHierarchy, 600), "the editor never showed");
 			string editor = PathOf(monitor.editorScreen.transform);
+			// An empty timeline cannot be published.
+			Assert.False(monitor.editorScreen.publishButton.interactable);
 			for (int i = 0; i < video.clips.Count; i++)
 				TestWorld.Play("drag " + editor + "/clips/clip(Clone) " + editor + "/timeline " + (i * 100));
 			Assert.Equal(video.clips.Count, monitor.editorScreen.editor.GetClipCount());

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests
 {
-	// J14-J16, J19, J20: making a video, the recording mini-game, the channel, networks and talents, through the project's
+	// J14-J16, J19: making a video, the recording mini-game, the channel and networks, through the project's
 	// classes and the video screens as the interface holds them (Scenes.VideoScreens).
 	public class VideoTests
 	{
@@ -67,56 +67,8 @@ namespace Tests
 			return t.parent == null ? "/" + t.name : PathOf(t.parent) + "/" + t.name;
 		}
 
-		// J14: a gameplay video of an owned game goes from thinking to recording, gets a clip
-		// from an owned card, and the editor (the monitor's copy) publishes only with clips.
-		[Fact]
-		public void AVideoIsRecordedAndTheEditorPublishesOnlyWithClips()
-		{
-			Engine engine = TestWorld.NewGame();
-			object[] kept = Keep();
-			try
-			{
-				UIController ui = Interface();
-				// As the house's engine start does.
-				ChannelDAO.Init();
-				DAO.Channel channel = ChannelDAO.getChannel(ChannelDAO.ChannelType.Gaming);
-				DAO.Gaming_games games = new DAO.Gaming_games();
-				games.GetBySqlStatement("select * from gaming_game where id_savegame={0}", engine.savegameData.Id);
-				VideoMaker video = new VideoMaker(VideoMaker.VideoType.Gameplay, (int)channel.Id, engine.youtuber.GetID(), games[0]);
-				engine.videoMaker.Add(video);
-				Player(engine);
-				video.NextStep();
-				Assert.Equal(VideoMaker.EState.Thinking, video.status);
-				// The planning screen's start: the house's computer group, webcam and mic.
-				video.CreateVideo(1f, 1, 1, 1, 1);
-				video.NextStep();
-				Assert.Equal(VideoMaker.EState.Recording, video.status);
-
-				// The editor copied as the monitor copies it, over a video with no clips.
-				engine.currentWorkingVideoMaker = video;
-				UIVideoEditor editor = Object.Instantiate(ui.prefabUiEditor).GetComponent<UIVideoEditor>();
-				editor.transform.SetParent(ui.transform, false);
-				editor.gameObject.SetActive(true);
-				editor.CustomFillData();
-				Assert.False(editor.publishButton.interactable);
-				editor.OnPublishButton();
-				Assert.False(ui.videoResult.gameObject.activeSelf);
-
-				// A clip from an owned card, dropped on the timeline, lets it publish.
-				DAO.Action_card card = CardsDAO.getRandomOwnedCard(CardsDAO.CardSection.Start, engine.savegameData.Id, video.channelType, 1, new List<long>());
-				Assert.NotNull(card);
-				video.addClip(new VideoMaker.ClipData(card, null, 0, true, 1, 1));
-				editor.CustomFillData();
-				ClipMaker clip = editor.clipsContainer.GetComponentInChildren<ClipMaker>();
-				editor.editor.SlotDrop(clip, Vector2.zero);
-				Assert.Equal(1, editor.editor.GetClipCount());
-				Assert.True(editor.publishButton.interactable);
-			}
-			finally { Restore(kept); }
-		}
-
-		// J14: the edited video is published from the result screen; then it renders, uploads and
-		// is published, and gathers views with the days.
+		// J14: a published video renders and uploads; its comments come on their screen, and it
+		// gathers views with the days (VideoRouteTests plays the result screen up to the upload).
 		[Fact]
 		public void APublishedVideoRendersUploadsAndGathersViews()
 		{
@@ -151,7 +103,8 @@ namespace Tests
 				video.addClip(new VideoMaker.ClipData(card, null, 0, true, 1, 1));
 
 				// Edited: the clip on the timeline, then published from the editor (its copy's button
-				// keeps the template's call, so the copy is called as its button would).
+				// keeps the template's call, so the copy is called as its button would) and from the
+				// result as its button does; then it renders.
 				engine.currentWorkingVideoMaker = video;
 				UIVideoEditor editor = Object.Instantiate(ui.prefabUiEditor).GetComponent<UIVideoEditor>();
 				editor.transform.SetParent(ui.transform, false);
@@ -160,12 +113,9 @@ namespace Tests
 				editor.editor.SlotDrop(editor.clipsContainer.GetComponentInChildren<ClipMaker>(), Vector2.zero);
 				editor.OnPublishButton();
 				Assert.True(video.getAbsoluteScore() > 0);
-				TestWorld.Play("wait 600");
-				Assert.True(ui.videoResult.goButtonPublish.activeInHierarchy, "publish not shown " + ui.videoResult.gameObject.activeInHierarchy);
-				TestWorld.Play("click " + PathOf(ui.videoResult.goButtonPublish.transform));
-				// Published: the videos box of the game's screen (when it is shown) starts rendering.
-				Assert.True(video.status == VideoMaker.EState.Pending || video.status == VideoMaker.EState.Rendering);
-				if (video.status == VideoMaker.EState.Pending) video.finishPublish(engine.current_day);
+				video.NextStep();
+				Assert.Equal(VideoMaker.EState.Pending, video.status);
+				video.finishPublish(engine.current_day);
 				for (int i = 0; i < 200 && video.status != VideoMaker.EState.Comments; i++)
 					video.UpdateCurrentState(engine.current_day += 0.05f, 0.05f);
 				Assert.Equal(VideoMaker.EState.Comments, video.status);
@@ -352,8 +302,11 @@ namespace Tests
 			{
 				DAO.Channels ranking = ChannelDAO.getRankingChannels();
 				Assert.True(ranking.Count > 1);
+				Assert.Equal(ranking.Select(c => c.Subscribers).OrderByDescending(n => n), ranking.Select(c => c.Subscribers));
+				// The player's place: after every channel with more subscribers than its best one.
+				long mine = ranking.Where(c => c.Id_youtuber == engine.youtuber.GetID()).Max(c => c.Subscribers);
 				int position = ChannelDAO.GetRanking(YoutuberDAO.GetYoutuber(engine.youtuber.GetID()));
-				Assert.InRange(position, 1, ranking.Count);
+				Assert.Equal(ranking.Count(c => c.Subscribers > mine) + 1, position);
 			}
 			finally { Restore(kept); }
 		}
@@ -490,27 +443,6 @@ namespace Tests
 			Assert.False(promo.gameObject.activeSelf);
 			Assert.False(video.isPromobable);
 			Assert.InRange(new DAO.Video(video.data.Id).Promo_factor, 1.1f, 1.2f);
-		}
-
-		// J20: a talent point raises a gaming talent a rank, kept in the save; with no points left
-		// the next one is refused.
-		[Fact]
-		public void ATalentPointRaisesATalentAndNoPointsRefuse()
-		{
-			Engine engine = TestWorld.NewGame();
-			object[] kept = Keep();
-			try
-			{
-				engine.talentController.loadGamingTalents();
-				engine.youtuber.talentPoints = 1;
-				Assert.True(engine.talentController.rankUp(1, (int)UITalentTree.treeType.Gaming));
-				Assert.Equal(0, engine.youtuber.talentPoints);
-				DAO.Talent_tree_owneds owned = new DAO.Talent_tree_owneds();
-				owned.GetBySqlStatement("select * from talent_tree_owned where id_talent={0} and id_savegame={1}", 1, Engine.GetSavegame());
-				Assert.Equal(1, Assert.Single(owned).Rank);
-				Assert.False(engine.talentController.rankUp(1, (int)UITalentTree.treeType.Gaming));
-			}
-			finally { Restore(kept); }
 		}
 
 		// J19: the best network the channel's subscribers reach takes it in; its member stats grow
