@@ -137,13 +137,15 @@ namespace Tests
 			Home();
 		}
 
-		// The fair's setup runs to its end (its stands sell the retro console, with its logo);
-		// leaving early shows the summary.
+		// The fair's setup runs to its end (its stands sell the retro console, with its logo), and
+		// its countdown tells the time left; leaving early shows the summary.
 		[Fact]
 		public void TheConventionSetsUpItsStandsAndEndsWhenThePlayerLeaves()
 		{
 			GoTo((e, day) => e.events.createEventInBD(EventDAO.GetEventData(6), day), "convenciones1");
 			Assert.Contains(Game.instance.friends, f => f.consoleForSell != null && f.sellType > 0);
+			TestWorld.Play("wait 60");
+			Assert.Matches("^[0-5][0-9]:[0-5][0-9]$", TestWorld.TextOf("/CommonClon/uiGame/uiTopEvents/timeLeft"));
 			TestWorld.Play("click buttonLeave");
 			Assert.True(PhoneTests.Until(Summary, 300), "no summary");
 			Home();
@@ -163,7 +165,7 @@ namespace Tests
 		}
 
 		// A wedding goes ahead with the fiance(e) still engaged: the couple marry and, after the
-		// march, go home. One whose friend is no longer engaged is called off on its day.
+		// march, go home. One whose friend has become an enemy (a hater) is called off on its day.
 		[Fact]
 		public void TheWeddingWithTheEngagedFriendMarriesThemAndOneNoLongerEngagedIsCalledOff()
 		{
@@ -183,7 +185,7 @@ namespace Tests
 
 			Engine engine = Engine.Get();
 			engine.tutorial.istutorialActive = false;
-			friend.Relation = (long)FriendData.EFriendRelation.Friend;
+			friend.Relation = (long)FriendData.EFriendRelation.Hater;
 			friend.Save();
 			DAO.Event off = EventDAO.AddWeddingEvent((int)friend.Youtuber);
 			off.Day = engine.current_day + 0.01f;
