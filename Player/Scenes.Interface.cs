@@ -38,7 +38,9 @@ public static partial class Scenes
 		stats.talentsButton = Button(stats.gameObject, "buttonTalents", stats.ButtonTalents);
 		UITalentTree tree = Child<UITalentTree>(stats.gameObject, "talents");
 		tree.talentType = UITalentTree.treeType.Gaming;
+		// The tree is a tab of its own, hidden until the Talents button shows it.
 		stats.goTalents = tree.gameObject;
+		tree.gameObject.SetActive(false);
 		tree.talentBoxes = new UITalent[16];
 		for (int i = 0; i < tree.talentBoxes.Length; i++)
 		{
@@ -62,6 +64,10 @@ public static partial class Scenes
 		stats.relationInfo.imgsFriendStatus = Objects(Many<Image>(stats.relationInfo.gameObject, "status", 8));
 		stats.relationInfo.buttonBlues = Enumerable.Range(0, 8).Select(i => Button(stats.relationInfo.gameObject, "action" + i, null).gameObject).ToArray();
 		foreach (GameObject action in stats.relationInfo.buttonBlues) Child<Text>(action, "Text");
+		// The left lists (my team, friends, followed): a row is a button that shows its youtuber.
+		stats.menuMyTeam = YoutuberList(stats.gameObject, "menuMyTeam");
+		stats.menuFriends = YoutuberList(stats.gameObject, "menuFriends");
+		stats.menuFollowing = YoutuberList(stats.gameObject, "menuFollowing");
 		Screen<UIChannelScreen>(ui, canvas, EPopup.Channel);
 
 		UIFriendsScreen friends = Screen<UIFriendsScreen>(ui, canvas, EPopup.Friends);
@@ -329,6 +335,15 @@ public static partial class Scenes
 		Persist(link.onClick, open);
 		blocker = Child<Image>(page, name + "Locked").gameObject;
 		return link.gameObject;
+	}
+
+	// A list of the profile's left menu, whose row template (a button) the copies keep.
+	static UIMyInfoMenuYoutuber YoutuberList(GameObject parent, string name)
+	{
+		UIMyInfoMenuYoutuber list = Child<UIMyInfoMenuYoutuber>(parent, name);
+		list.itemTemplate = Button(list.gameObject, "itemTemplate", null).gameObject.AddComponent<UIMyInfoMenuYoutuberItem>();
+		Persist(list.itemTemplate.GetComponent<Button>().onClick, list.itemTemplate.OnClick);
+		return list;
 	}
 
 	// Slots of a kind, in order.

@@ -302,6 +302,7 @@ public static partial class Scenes
 		row.gameObject.AddComponent<Image>();
 		row.network_icons = SkillArt(2);
 		row.channelTypeSprites = SkillArt(types);
+		UnityEventTools.AddPersistentListener(Button(row.gameObject, "buttonProfile", null).onClick, row.ButtonVerPerfil);
 		row.gameObject.SetActive(false);
 		ranking.boxRankingPrefab = row.gameObject;
 

@@ -108,7 +108,7 @@ public class UIMyInfoScreen : UIGenericScreen, IScrollable
 
         // Other youtubers get only the channel tab; talents, album and the profile, talents and
         // cards buttons are hidden.
-        if (youtuber != Engine.Get().youtuber)
+        if (youtuber.GetID() != Engine.Get().youtuber.GetID())
         {
             talentsButton.interactable = false;
 

@@ -43,4 +43,13 @@ public class UIUserInfo : MonoBehaviour
 				buttons[i].gameObject.SetActive(false);
 		}
 	}
+
+	/// <summary>
+	/// The box's own button: the player's profile.
+	/// </summary>
+	public void OnButtonProfile()
+	{
+		((UIMyInfoScreen)UIController.instance.popups[(int)UIController.EPopup.Stats]).SetYoutuber(Engine.Get().youtuber);
+		UIController.instance.ShowScreen(UIController.EPopup.Stats);
+	}
 }
