@@ -63,9 +63,10 @@ public static partial class Scenes
 		Button(game.uiTopEvents.gameObject, "buttonLeave", game.uiTopEvents.ButtonIrseYa);
 		// The game's events button opens the list of the coming events.
 		Button(game.gameObject, "buttonEvents", () => UIController.instance.ShowScreen(EPopup.Events));
-		// The player's box: the player's own profile.
+		// The player's box: the player's own profile, and the friends screen.
 		game.goBoxUser = Child<Image>(game.gameObject, "goBoxUser").gameObject;
 		Button(game.goBoxUser, "buttonMyProfile", () => game.userInfo.OnButtonProfile());
+		Button(game.goBoxUser, "buttonFriendList", () => UIController.instance.ShowScreen(EPopup.Friends));
 		game.goBoxNotiAgenda = NotificationBox(game, "boxNotiAgenda", SystemNotifications.NotificationType.Agenda);
 		game.goBoxNotiNews = NotificationBox(game, "boxNotiNews", SystemNotifications.NotificationType.News);
 
