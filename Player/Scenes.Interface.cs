@@ -75,7 +75,9 @@ public static partial class Scenes
 		UIFriendElement friend = Child<UIFriendElement>(friends.content.gameObject, "friend");
 		friend.goButtonChat = Button(friend.gameObject, "buttonChat", null).gameObject;
 		Persist(friend.goButtonChat.GetComponent<Button>().onClick, friend.OnButtonChatPressed);
-		friend.relationImages = Many<Image>(friend.gameObject, "relation", 7);
+		friend.relationImages = Many<Image>(friend.gameObject, "relation", 9);
+		// Only the unknown relation's icon shows until the row is filled.
+		foreach (Image icon in friend.relationImages.Skip(1)) icon.gameObject.SetActive(false);
 		friends.prefab = friend.gameObject;
 		friends.popuplist_friend_channel = PopupList(friends.gameObject, "popupChannel");
 		friends.popuplist_friend_relation = PopupList(friends.gameObject, "popupRelation");

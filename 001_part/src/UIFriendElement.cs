@@ -55,7 +55,7 @@ public class UIFriendElement : MonoBehaviour {
 			double valorBarra = friendingi.Level/FriendData.GetNextLevel(friendingi);
 			Debug.Log ("(" + youIndex + " Level:" + friendingi.Level + " Relation:" + friendingi.Relation + " factor:" + friendingi.Factor);
 			friendBar.fillAmount = (float)valorBarra;
-			string texto = friendingi.Relation.ToString();
+			string texto = ((FriendData.EFriendRelation)friendingi.Relation).ToString();
 			// Relation 3 uses a literal key suffixed with the other youtuber's avatar sex.
 			if(friendingi.Relation == 3)
 				texto += "_"+YoutuberDAO.GetYoutuberController((int)friendingi.Youtuber).avatar.sex;
