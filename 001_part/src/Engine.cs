@@ -397,6 +397,7 @@ public class Engine
 		else
 			delta_time = Time.deltaTime * speed_factor / seconds_per_day;
 		current_day += delta_time;
+		hourly_delta += delta_time;
 
 		// When the party's time runs out the guests leave, or the player comes home from the
 		// party place.
@@ -432,7 +433,6 @@ public class Engine
 		if (expenses > 0f && expenses <= Money)
 			SpendWithoutCheck(expenses);
 
-		hourly_delta += delta_time;
 		int hour = Mathf.FloorToInt(current_day * 24f);
 		if (hour != last_hour)
 		{
@@ -467,10 +467,13 @@ public class Engine
 	}
 
 	/// <summary>
-	/// Published videos gather views; a video that has reached Finish leaves the list.
+	/// Videos render and upload with each frame; published videos gather views once a game hour,
+	/// with the hour's time (they count views and subscribers in whole numbers, which a frame's
+	/// share never reaches). A video that has reached Finish leaves the list.
 	/// </summary>
 	void UpdateVideos()
 	{
+		bool newHour = Mathf.FloorToInt(current_day * 24f) != last_hour;
 		for (int i = videoMaker.Count - 1; i >= 0; i--)
 		{
 			VideoMaker v = videoMaker[i];
@@ -480,7 +483,10 @@ public class Engine
 				continue;
 			}
 			v.UpdateVideo(delta_time, GetControllerInScene(v.data.Id_youtuber));
-			v.UpdateCurrentState(current_day, delta_time);
+			if (v.status != VideoMaker.EState.Published)
+				v.UpdateCurrentState(current_day, delta_time);
+			else if (newHour)
+				v.UpdateCurrentState(current_day, hourly_delta);
 			if (v.status == VideoMaker.EState.Finish)
 			{
 				videoMaker.RemoveAt(i);
