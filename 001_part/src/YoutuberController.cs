@@ -233,6 +233,9 @@ public class YoutuberController
 		hunger = 100f;
 		motivation = 100f;
 		social_life = 100f;
+		// Each skill weighs its raw score in a video's totals (score x skill), and grows from
+		// there with videos and courses.
+		scripting = acting = editing = sound = effects = 1f;
 		mainLevel = 1;
 		talentPoints = 0;
 		voiceType = _avatar != null && _avatar.sex == AvatarData.ESex.Female ? 2 : 1;
