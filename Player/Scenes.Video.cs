@@ -1,13 +1,12 @@
 // Scene data of the video-making screens, as the interface holds them: the planning screen
 // (popups[VideoPlanning]), the recording mini-game and the card game (screens the interface holds
 // beside its popups), the editor that the computer's monitor copies (UIController.prefabUiEditor),
-// the result, comments and details screens, the promotion screens and the strike popup, the
-// experience sparks and level-up notice and popup, the game's top bar and video cards, and the
-// channel screen. A screen
-// the interface already made is completed; one it lacks is made here, hidden. The fill gives every
-// other field its object; set here is what it cannot guess: the editor's timeline (which holds only
-// its clips and the separator), the templates the code copies, the rows it walks and the buttons'
-// calls.
+// the top panel of the video's steps, the result, comments and details screens, the promotion
+// screens and the strike popup, the experience sparks and level-up notice and popup, the game's
+// top bar and video cards, and the channel screen. A screen the interface already made is
+// completed; one it lacks is made here, hidden. The fill gives every other field its object; set
+// here is what it cannot guess: the editor's timeline (which holds only its clips and the
+// separator), the templates the code copies, the rows it walks and the buttons' calls.
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -163,6 +162,15 @@ public static partial class Scenes
 			portrait.player = Figure(portrait.gameObject);
 		}
 
+		// The steps of the video on its way (planning, recording, editing) at the top, where the
+		// bulbs fly to; it comes in and goes out on its triggers.
+		UIPanelTopPasosVideo steps = Child<UIPanelTopPasosVideo>(canvas, "panelTopPasosVideo");
+		steps.animator = steps.gameObject.AddComponent<Animator>();
+		steps.animator.runtimeAnimatorController = new RuntimeAnimatorController { states = new[] { State("panel_top_out", null), State("panel_top_in", null) }, anyStateTransitions = new[] { On("in", "panel_top_in"), On("out", "panel_top_out") } };
+		steps.steps = VideoRows<Image>(steps.gameObject, "step", 3);
+		steps.step_titles = VideoRows<Text>(steps.gameObject, "stepTitle", 3);
+		steps.name_titles = VideoRows<Text>(steps.gameObject, "nameTitle", 3);
+
 		UIVideoResult result = ui.videoResult = VideoScreen<UIVideoResult>(ui, canvas, EPopup.VideoResult);
 		result.goButtonPublish = Call(result.gameObject, "buttonPublish", result.publishButton).gameObject;
 		result.goButtonCancel = Call(result.gameObject, "buttonClose", result.OnButtonClose).gameObject;
@@ -253,6 +261,9 @@ public static partial class Scenes
 		card.progress_bars = new System.Collections.Generic.List<Image>(VideoRows<Image>(card.gameObject, "barViews", 8));
 		card.progress_bars_subscribers = new System.Collections.Generic.List<Image>(VideoRows<Image>(card.gameObject, "barSubscribers", 8));
 		card.comments = VideoRows<Image>(card.gameObject, "comment", 5);
+		// A published video's comments.
+		card.moreDetails = Button(card.gameObject, "buttonMoreDetails", null);
+		UnityEventTools.AddPersistentListener(card.moreDetails.onClick, card.ShowVideoCommentsOnly);
 		cards.originalBoxVideo = card.gameObject;
 
 		UIChannelScreen screen = VideoScreen<UIChannelScreen>(ui, canvas, EPopup.Channel);
