@@ -130,9 +130,6 @@ namespace Tests
 				engine.narrativa.Init();
 				engine.talentController.loadGamingTalents();
 				Player(engine);
-				// A new youtuber's skills are 0 (they grow with videos and courses), which scores
-				// a first video 0: skills as a few courses leave them.
-				engine.youtuber.scripting = engine.youtuber.acting = engine.youtuber.editing = engine.youtuber.sound = engine.youtuber.effects = 10f;
 				TComputer computer = TestWorld.Make<TComputer>();
 				computer.gameObject.SetActive(false);
 				Game.instance.tObjects = new List<TObject> { computer };
@@ -183,6 +180,38 @@ namespace Tests
 				Assert.True(video.data.Views > views);
 			}
 			finally { Restore(kept); }
+		}
+
+		// J14: a published video gathers views as the engine's hours pass (it is stepped with an
+		// hour's time; stepped with each frame's share, every step's whole views were 0).
+		[Fact]
+		public void APublishedVideoGathersViewsWithTheEnginesHours()
+		{
+			Engine engine = TestWorld.ToHouse().GetEngine();
+			VideoMaker video = NewVideo(engine);
+			video.NextStep();
+			video.CreateVideo(1f, 1, 1, 1, 1);
+			video.NextStep();
+			video.NextStep();
+			video.addClip(new VideoMaker.ClipData(CardsDAO.getRandomOwnedCard(CardsDAO.CardSection.Start, engine.savegameData.Id, video.channelType, 1, new List<long>()), null, 0, true, 1, 1));
+			// Edited (the editor scores the clip dropped on its timeline), then uploaded and out of
+			// its comments.
+			engine.currentWorkingVideoMaker = video;
+			UIVideoEditor editor = Object.Instantiate(UIController.instance.prefabUiEditor).GetComponent<UIVideoEditor>();
+			editor.transform.SetParent(UIController.instance.transform, false);
+			editor.gameObject.SetActive(true);
+			editor.CustomFillData();
+			editor.editor.SlotDrop(editor.clipsContainer.GetComponentInChildren<ClipMaker>(), Vector2.zero);
+			Object.DestroyImmediate(editor.gameObject);
+			video.data.Upload_time = 0.001f;
+			video.status = VideoMaker.EState.Uploading;
+			Assert.True(EngineHost.RunUntil(() => video.status == VideoMaker.EState.Comments, 100), "never uploaded");
+			video.NextStep();
+			Assert.Equal(VideoMaker.EState.Published, video.status);
+			// Three game hours, the clock ten times faster.
+			engine.speed_factor = 10f;
+			TestWorld.Play("wait 230");
+			Assert.True(video.data.Views > 0);
 		}
 
 		// J14: the card game records a video: situations in a row, cards dealt to the hand; a card
