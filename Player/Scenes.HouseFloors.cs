@@ -69,6 +69,8 @@ public static partial class Scenes
 			states = new[]
 			{
 				State("idle", "idle"),
+				// A walk lasts until another trigger ends it.
+				State("walk", "walk"),
 				// At the fridge: in, eating until told out, out.
 				State("anim_nevera_eat_in", "in", Exit("anim_nevera_eat_idle")),
 				State("anim_nevera_eat_idle", "freezer_eat", On("freezer_out", "anim_nevera_eat_out")),
@@ -88,7 +90,7 @@ public static partial class Scenes
 			},
 			anyStateTransitions = new[]
 			{
-				On("freezer_in", "anim_nevera_eat_in"), On("dance_light", "anim_dance_light"), On("dance_disco", "anim_dance_disco"),
+				On("walk", "walk"), On("freezer_in", "anim_nevera_eat_in"), On("dance_light", "anim_dance_light"), On("dance_disco", "anim_dance_disco"),
 				On(new[] { "mobile_in", "!play_mobile" }, "anim_mobil_in_noArm"), On(new[] { "mobile_in", "play_mobile" }, "anim_mobil_play_in"),
 				On("selfie_in", "anim_stand_selfie_idle"), On("repair", "anim_technician_repair"),
 			},
