@@ -260,6 +260,11 @@ public class UIEventBox : MonoBehaviour
         // The event is reloaded by Id before being marked paid, so the save starts from the stored
         // record rather than the copy the card was filled from.
         eventReference = new DAO.Event(eventReference.Id);
+        // The cost shown on the card is spent, as the phone agenda pays; without the money the
+        // event stays unpaid.
+        float powerUpPrice = 1 + Game.instance.GetEngine().lifeObjectives.GetPerkPowerup(LifeObjectivesDAO.Recompensas.ShopPrices);
+        if (!Game.instance.GetEngine().SpendMoney(eventReference.Cost * powerUpPrice))
+            return;
         eventReference.Payed = 1;
         eventReference.Save();
         Game.instance.GetEngine().events.SyncEvents();
