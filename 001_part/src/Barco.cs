@@ -121,13 +121,12 @@ public class Barco : Place {
     {
         YoutuberController youtuber = null;
 
-        // The list searched here is new and empty, so this always returns null and no guest is
-        // spawned.
-        YoutuberController[] youtubers = new List<YoutuberController>().FindAll(y => !people.Contains(y)).ToArray();
+        // The other youtubers not aboard yet.
+        DAO.Youtuber[] youtubers = YoutuberDAO.GetOtherYoutubers().FindAll(y => !people.Exists(p => p.GetID() == y.Id)).ToArray();
 
         if (youtubers.Length > 0)
         {
-            youtuber = youtubers[UnityEngine.Random.Range(0, youtubers.Length)];
+            youtuber = YoutuberDAO.GetYoutuberController(youtubers[UnityEngine.Random.Range(0, youtubers.Length)].Id);
         }
 
         return youtuber;
