@@ -226,9 +226,10 @@ public class UIMissionHover : UIGenericScreen {
 		}
 
 
-		// The story is stored only after all fields are filled, because the early return above
-		// leaves it unset.
-		storyShowing = s;
+		// Only an offered story is kept for Accept, Cancel and Close; an accepted one is only looked
+		// at. It is stored after all fields are filled, because the early return above leaves it
+		// unset.
+		storyShowing = isAccepted ? null : s;
 
 
 
