@@ -35,7 +35,7 @@ public static partial class Scenes
 		// The canvas of the circular menus that clicked objects open.
 		UISpawner spawner = Root<Canvas>("UISpawner").gameObject.AddComponent<UISpawner>();
 		spawner.originalCircularPanel = Child<UICircularMenu>(spawner.gameObject, "circularMenu").gameObject;
-		spawner.uiBoxRelacioStatus = Child<UIBoxRelacioStatus>(spawner.gameObject, "uiBoxRelacioStatus");
+		spawner.uiBoxRelacioStatus = Child<RectTransform>(spawner.gameObject, "uiBoxRelacioStatus").gameObject.AddComponent<UIBoxRelacioStatus>();
 		spawner.uiBoxRelacioStatus.gameObject.SetActive(false);
 		CourseStatus(spawner);
 		Root<CommonClon>("CommonClon");

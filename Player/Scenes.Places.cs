@@ -24,7 +24,7 @@ public static partial class Scenes
 		MainCamera();
 		UISpawner spawner = Root<Canvas>("UISpawner").gameObject.AddComponent<UISpawner>();
 		spawner.originalCircularPanel = Child<UICircularMenu>(spawner.gameObject, "circularMenu").gameObject;
-		spawner.uiBoxRelacioStatus = Child<UIBoxRelacioStatus>(spawner.gameObject, "uiBoxRelacioStatus");
+		spawner.uiBoxRelacioStatus = Child<RectTransform>(spawner.gameObject, "uiBoxRelacioStatus").gameObject.AddComponent<UIBoxRelacioStatus>();
 		spawner.uiBoxRelacioStatus.gameObject.SetActive(false);
 		// The portraits' model, as in the house: the player's character.
 		Root<GenerateYoutubers>("GenerateYoutubers").player = CommonClon.instance.GetComponentInChildren<Game>(true).prefabPlayer;
