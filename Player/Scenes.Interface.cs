@@ -215,6 +215,7 @@ public static partial class Scenes
 		mobile.agendaButton = Button(mobile.gameObject, "buttonAgenda", mobile.ButtonOpenAgenda);
 		mobile.selfieButton = Button(mobile.gameObject, "buttonSelfie", mobile.ButtonOpenSelfie);
 		mobile.notificationsButton = Button(mobile.gameObject, "buttonNotifications", mobile.ButtonOpenNotifications);
+		Button(mobile.gameObject, "buttonClose", mobile.HideMobile);
 		mobile.wallScreen = Child<Image>(mobile.gameObject, "wall").gameObject;
 		mobile.wallContainer = Child<VerticalLayoutGroup>(mobile.wallScreen, "content").transform;
 		mobile.wallRowPrefab = Child<UIMobileWallBox>(prefabs, "wallRow").gameObject;
