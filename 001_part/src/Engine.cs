@@ -826,6 +826,7 @@ public class Engine
 			return;
 		GamingGamesOwnedDAO.AddPurchasedGame((int)game.Id, StoreDAO.PuchaseState.Delivering);
 		DeliveryDataDAO.AddGameDelivery(game, DeliveryDay());
+		missions.SetProgressByObjective("mis_buy_game", 1);
 	}
 
 	/// <summary>

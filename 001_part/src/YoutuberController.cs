@@ -534,6 +534,7 @@ public class YoutuberController
 			{
 				ExamDAO.AddWeekHours(futureWork.time);
 				CountStudySession();
+				Engine.Get().missions.SetProgressByObjective("mis_go_school", 1);
 			}
 			futureWork = null;
 		}
