@@ -304,6 +304,7 @@ public class PlayerTalkState : BasePlayerInteractionState
                                                     {
                                                         DeliveryDataDAO.AddGameDelivery(targetPlayer.gameForSell, Game.instance.GetEngine().current_day);
                                                         GamingGamesOwnedDAO.AddPurchasedGame((int)targetPlayer.gameForSell.Id, StoreDAO.PuchaseState.Delivering);
+                                                        Game.instance.GetEngine().missions.SetProgressByObjective("mis_buy_game", 1);
                                                     }
                                                 }
                                                 else if (targetPlayer.rewardCloth != null)
