@@ -101,6 +101,20 @@ namespace Tests
 			Assert.True(PhoneTests.Until(() => SceneManager.GetActiveScene().name == "habitacio_marc_house0" && Game.instance.loaded, 2000), "never back home");
 		}
 
+		// From the first house the character, dressed for a paid fair on its day, walks out by the
+		// door, and the fair's place loads.
+		[Fact]
+		public void J30_FromTheFirstHouseTheCharacterWalksOutByTheDoorToThePlace()
+		{
+			Engine engine = PhoneTests.ToHouse();
+			DAO.Event fair = engine.events.createEventInBD(EventDAO.GetEventData(6), engine.current_day + 0.01f);
+			EventDAO.SetHasPayed((int)fair.Id);
+			engine.events.SyncEvents();
+			Assert.True(PhoneTests.Until(() => EngineHost.Find("/CommonClon/UI/Closet/buttonParty") != null, 600), "never dressed for the fair");
+			TestWorld.Play("click /CommonClon/UI/Closet/buttonParty");
+			Assert.True(PhoneTests.Until(() => SceneManager.GetActiveScene().name == "convenciones1" && Game.instance.loaded, 2000), "never went out by the door");
+		}
+
 		// The disco, with the invited friend and other guests: a guest met there is a new friend,
 		// and leaving early shows the summary with that friend.
 		[Fact]

@@ -265,6 +265,38 @@ namespace Tests
 			Assert.Null(EngineHost.Find(UI + "lifeObjectives/row1"));
 		}
 
+		// An accepted commission is looked at in its details, which are closed: it stays.
+		[Fact]
+		public void J31_AnAcceptedCommissionStaysWhenLookedAt()
+		{
+			ToHouse();
+			Story story = StoryFactory.createStory(new DAO.Story_data(1));
+			story.AcceptStory();
+			TestWorld.Play("click " + UI + "lifeObjectives/tab1", "click " + UI + "lifeObjectives/row0/buttonPlus");
+			Assert.Equal(story.data.Id, StoryFactory.activeStories[0].data.Id);
+			TestWorld.Play("click " + UI + "missionBrief/buttonClose");
+			Assert.Contains(StoryFactory.activeStories, s => s.data.Id == story.data.Id);
+			Assert.Single(StoryDAO.GetAllStories());
+		}
+
+		// The go-school mission is completed by the door's study, once over, and claimed.
+		[Fact]
+		public void J32_TheGoSchoolMissionIsCompletedByAStudyAndClaimed()
+		{
+			Engine e = PhoneTests.ToHouse();
+			// The mission the new game drew is done with, and the go-school one is the active one.
+			MissionDAO.SetCompleted((int)e.missions.activeMission.Id);
+			MissionDAO.SetClaimed((int)e.missions.activeMission.Id);
+			DAO.Mission_datas school = new DAO.Mission_datas();
+			school.GetBySqlStatement("SELECT * FROM mission_data WHERE objective = {0}", MissionDAO.MIS_GO_SCHOOL);
+			DAO.Mission mission = MissionDAO.CreateMissionFromData(school[0]);
+			e.missions.ReloadMissions();
+			TestWorld.Play("click door", "click /UISpawner/circularMenu/itemTemplate(Clone)/btn");
+			Assert.True(PhoneTests.Until(() => new DAO.Mission(mission.Id).Completed == 1, 4500), "the study never completed the mission");
+			TestWorld.Play("click " + UI + "lifeObjectives/tab2", "click " + UI + "lifeObjectives/row0/buttonReward");
+			Assert.Equal(1, new DAO.Mission(mission.Id).Claimed);
+		}
+
 		[Fact]
 		public void J36_PopupsShowOneAtATimeAndAMarketOfferIsAnsweredOrLetPass()
 		{
