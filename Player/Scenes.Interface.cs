@@ -179,6 +179,12 @@ public static partial class Scenes
 		gameBox.imageTypes = gameBox.boxes.Select(b => Child<Image>(b.gameObject, "image")).ToArray();
 		gameBox.textTypes = gameBox.boxes.Select(b => Child<Text>(b.gameObject, "text")).ToArray();
 		games.videoEntryPrefab = gameBox.gameObject;
+		// The filters by console, genre and rating list the games again.
+		games.menuConsoles = Child<Dropdown>(games.gameObject, "menuConsoles");
+		games.menuGenere = Child<Dropdown>(games.gameObject, "menuGenere");
+		games.menuRating = Child<Dropdown>(games.gameObject, "menuRating");
+		foreach (Dropdown menu in new[] { games.menuConsoles, games.menuGenere, games.menuRating })
+			UnityEventTools.AddPersistentListener(menu.onValueChanged, v => games.OnDropdownUpdateData());
 		Button(games.gameObject, "buttonClose", games.OnButtonClose);
 		UIConsolesCollection consoles = Screen<UIConsolesCollection>(ui, canvas, EPopup.CollectionConsoles);
 		Button(consoles.gameObject, "buttonClose", consoles.OnButtonClose);
@@ -248,7 +254,7 @@ public static partial class Scenes
 	}
 
 	// The web shop's browser, its stores (each store's object is the one the browser shows) and
-	// the games store's item template and cart slots.
+	// the stores' item templates, filters and cart slots.
 	static void ShopPrefab(UIController ui, GameObject prefabs)
 	{
 		UIWebShopScreen shop = Child<UIWebShopScreen>(prefabs, "UIWebShop");
@@ -321,6 +327,135 @@ public static partial class Scenes
 		Persist(games.amazingOnCartPurchaseButton.onClick, games.OnAmazingOnPurchaseClicked);
 		Persist(Button(games.amazingOnCart, "buttonDeleteAll", null).onClick, games.OnAmazingOnDeleteAllClicked);
 		games.animCarritoText = games.gameObject.AddComponent<Animator>();
+
+		// The other stores: each lists copies of its item (the technology, consoles and clothes
+		// stores by a filter) and keeps a cart whose slots (each with a button that takes its item
+		// out) hold what is bought at once.
+		UINewejjShop tech = shop.newejj;
+		tech.trNewejjContent = Child<VerticalLayoutGroup>(tech.gameObject, "content").transform;
+		tech.originalItemBox = ShopItem(tech.gameObject, 5);
+		Persist(Button(tech.gameObject, "filterAll", null).onClick, () => tech.SetFilter(-1));
+		foreach (int model in System.Enum.GetValues(typeof(TechonolgyItem.TYPE)))
+			Persist(Button(tech.gameObject, "filter" + (TechonolgyItem.TYPE)model, null).onClick, () => tech.SetFilter(model));
+		Persist(Button(tech.gameObject, "buttonCart", null).onClick, tech.newejjCartClicked);
+		tech.newejjCarttext = Child<Text>(tech.gameObject, "cartPrice");
+		tech.newejjCart = Child<Image>(tech.gameObject, "cart").gameObject;
+		tech.newejjCartItem = CartSlots(tech.newejjCart, i => () => tech.OnnewejjDeleteClicked(i));
+		tech.newejjCartItemTitle = Parts<Text>(tech.newejjCartItem, "title");
+		tech.newejjCartItemImage = Parts<Image>(tech.newejjCartItem, "image");
+		tech.newejjCartItemPrice = Parts<Text>(tech.newejjCartItem, "price");
+		tech.newejjCartItemDate = Parts<Text>(tech.newejjCartItem, "date");
+		tech.newejjCartPurchaseButton = Button(tech.newejjCart, "buttonPurchase", null);
+		Persist(tech.newejjCartPurchaseButton.onClick, tech.OnnewejjPurchaseClicked);
+		Persist(Button(tech.newejjCart, "buttonDeleteAll", null).onClick, tech.OnnewejjDeleteAllClicked);
+
+		UIAllConsoles consoles = shop.consoles;
+		consoles.trConsolesContent = Child<VerticalLayoutGroup>(consoles.gameObject, "content").transform;
+		consoles.originalConsoleItemBox = ShopItem(consoles.gameObject, 0);
+		Persist(Button(consoles.gameObject, "filterConsoles", null).onClick, consoles.OnConsoleFilter);
+		Persist(Button(consoles.gameObject, "filterMobiles", null).onClick, consoles.OnMobileFilter);
+		Persist(Button(consoles.gameObject, "filterTablets", null).onClick, consoles.OnPortableFilter);
+		Persist(Button(consoles.gameObject, "buttonCart", null).onClick, consoles.ConsolesCartClicked);
+		consoles.consolesCarttext = Child<Text>(consoles.gameObject, "cartPrice");
+		consoles.consolesCart = Child<Image>(consoles.gameObject, "cart").gameObject;
+		consoles.consolesCartItem = CartSlots(consoles.consolesCart, i => () => consoles.OnConsolesDeleteClicked(i));
+		consoles.consolesCartItemTitle = Parts<Text>(consoles.consolesCartItem, "title");
+		consoles.consolesCartItemImage = Parts<Image>(consoles.consolesCartItem, "image");
+		consoles.consolesCartItemEdition = Parts<Text>(consoles.consolesCartItem, "edition");
+		consoles.consolesCartItemPrice = Parts<Text>(consoles.consolesCartItem, "price");
+		consoles.consolesCartItemDate = Parts<Text>(consoles.consolesCartItem, "date");
+		consoles.consolesCartPrice = Child<Text>(consoles.consolesCart, "price");
+		consoles.consolesCartPurchaseButton = Button(consoles.consolesCart, "buttonPurchase", null);
+		Persist(consoles.consolesCartPurchaseButton.onClick, consoles.OnConsolesPurchaseClicked);
+		Persist(Button(consoles.consolesCart, "buttonDeleteAll", null).onClick, consoles.OnConsolesDeleteAllClicked);
+		// Its cart waits closed (the other stores close theirs as they fill).
+		consoles.consolesCart.SetActive(false);
+
+		UIIdeaShop deco = shop.idea;
+		deco.trIdeaContent = Child<VerticalLayoutGroup>(deco.gameObject, "content").transform;
+		deco.originalItemBox = ShopItem(deco.gameObject, 0);
+		Persist(Button(deco.gameObject, "buttonCart", null).onClick, deco.IdeaCartClicked);
+		deco.ideaCarttext = Child<Text>(deco.gameObject, "cartPrice");
+		deco.ideaCart = Child<Image>(deco.gameObject, "cart").gameObject;
+		deco.ideaCartItem = CartSlots(deco.ideaCart, i => () => deco.OnIdeaDeleteClicked(i));
+		deco.ideaCartItemTitle = Parts<Text>(deco.ideaCartItem, "title");
+		deco.ideaCartItemImage = Parts<Image>(deco.ideaCartItem, "image");
+		deco.ideaCartItemEdition = Parts<Text>(deco.ideaCartItem, "edition");
+		deco.ideaCartItemPrice = Parts<Text>(deco.ideaCartItem, "price");
+		deco.ideaCartItemDate = Parts<Text>(deco.ideaCartItem, "date");
+		deco.ideaCartPurchaseButton = Button(deco.ideaCart, "buttonPurchase", null);
+		Persist(deco.ideaCartPurchaseButton.onClick, deco.OnIdeaPurchaseClicked);
+		Persist(Button(deco.ideaCart, "buttonDeleteAll", null).onClick, deco.OnIdeaDeleteAllClicked);
+
+		UISuperfoodShop food = shop.superfood;
+		food.trSuperfoodContent = Child<VerticalLayoutGroup>(food.gameObject, "content").transform;
+		food.originalItemBox = ShopItem(food.gameObject, 0);
+		Persist(Button(food.gameObject, "buttonCart", null).onClick, food.superfoodCartClicked);
+		food.superfoodCartText = Child<Text>(food.gameObject, "cartPrice");
+		food.superfoodCart = Child<Image>(food.gameObject, "cart").gameObject;
+		food.superfoodCartItem = CartSlots(food.superfoodCart, i => () => food.OnSuperfoodDeleteClicked(i));
+		food.superfoodCartItemTitle = Parts<Text>(food.superfoodCartItem, "title");
+		food.superfoodCartItemImage = Parts<Image>(food.superfoodCartItem, "image");
+		food.superfoodCartItemPrice = Parts<Text>(food.superfoodCartItem, "price");
+		food.superfoodCartItemDate = Parts<Text>(food.superfoodCartItem, "date");
+		food.superfoodCartPurchaseButton = Button(food.superfoodCart, "buttonPurchase", null);
+		Persist(food.superfoodCartPurchaseButton.onClick, food.OnSuperfoodPurchaseClicked);
+		Persist(Button(food.superfoodCart, "buttonDeleteAll", null).onClick, food.OnSuperfoodDeleteAllClicked);
+
+		// The clothes store filters by the kind of piece (the body's own features are not sold).
+		UITobbyShop clothes = shop.tobby;
+		clothes.trTobbyContent = Child<VerticalLayoutGroup>(clothes.gameObject, "content").transform;
+		clothes.originalItemBox = ShopItem(clothes.gameObject, 0);
+		Persist(Button(clothes.gameObject, "filterAll", null).onClick, () => clothes.SetFilter(-1));
+		foreach (PieceData.Type type in new[] { PieceData.Type.torso, PieceData.Type.legs, PieceData.Type.shoes, PieceData.Type.hat, PieceData.Type.glasses, PieceData.Type.neck, PieceData.Type.piercing })
+			Persist(Button(clothes.gameObject, "filter" + type, null).onClick, () => clothes.SetFilter((int)type));
+		Persist(Button(clothes.gameObject, "buttonCart", null).onClick, clothes.TobbyCartClicked);
+		clothes.tobbyCart = Child<Image>(clothes.gameObject, "cart").gameObject;
+		clothes.tobbyCartItem = CartSlots(clothes.tobbyCart, i => () => clothes.OnTobbyDeleteClicked(i));
+		clothes.tobbyCartItemTitle = Parts<Text>(clothes.tobbyCartItem, "title");
+		clothes.tobbyCartItemImage = Parts<Image>(clothes.tobbyCartItem, "image");
+		clothes.tobbyCartItemPrice = Parts<Text>(clothes.tobbyCartItem, "price");
+		clothes.tobbyCartItemDate = Parts<Text>(clothes.tobbyCartItem, "date");
+		clothes.tobbyCartPrice = Child<Text>(clothes.tobbyCart, "price");
+		clothes.tobbyCartPurchaseButton = Button(clothes.tobbyCart, "buttonPurchase", null);
+		Persist(clothes.tobbyCartPurchaseButton.onClick, clothes.OnTobbyPurchaseClicked);
+		Persist(Button(clothes.tobbyCart, "buttonDeleteAll", null).onClick, clothes.OnTobbyDeleteAllClicked);
+	}
+
+	// A store's item, which the store copies for each row: the quality stars the store shows, the
+	// powers (icon and figure, hidden until the store sets them) and the information hovers (shown
+	// by the store for what has them, the second only for what has a second list). A copy that
+	// flies to the cart leaves the layout.
+	static UIGenericShopItemBox ShopItem(GameObject store, int stars)
+	{
+		UIGenericShopItemBox item = Child<UIGenericShopItemBox>(store, "item");
+		item.gameObject.AddComponent<LayoutElement>();
+		item.starsQuality = Many<Image>(item.gameObject, "star", stars);
+		item.iconPower = Many<Image>(item.gameObject, "power", 4);
+		item.textPower = item.iconPower.Select(p => Child<Text>(p.gameObject, "text")).ToArray();
+		foreach (Image power in item.iconPower) power.gameObject.SetActive(false);
+		item.info = Child<Image>(item.gameObject, "info").gameObject;
+		Image[] hovers = Many<Image>(item.info, "hover", 2);
+		item.textInfoHover = hovers.Select(h => Child<Text>(h.gameObject, "text")).ToArray();
+		hovers[1].gameObject.SetActive(false);
+		item.info.SetActive(false);
+		item.gameObject.SetActive(false);
+		return item;
+	}
+
+	// A cart's three slots; the call given for a slot's index is its delete button's.
+	static GameObject[] CartSlots(GameObject cart, System.Func<int, UnityAction> delete)
+	{
+		GameObject[] slots = Objects(Many<Image>(cart, "item", 3));
+		for (int i = 0; i < slots.Length; i++)
+			Persist(Button(slots[i], "buttonDelete", null).onClick, delete(i));
+		return slots;
+	}
+
+	// A part of each slot, in order.
+	static T[] Parts<T>(GameObject[] slots, string name) where T : Component
+	{
+		return slots.Select(s => Child<T>(s, name)).ToArray();
 	}
 
 	static GameObject Link(GameObject page, string name, UnityAction open, out GameObject blocker)
