@@ -82,6 +82,17 @@ namespace Tests
 			return button;
 		}
 
+		// Buys the item of a title in a store of the shop (its select button, then the cart's
+		// purchase) and closes the shop.
+		static void BuyInStore(string store, string title)
+		{
+			OpenShop();
+			string shop = PathOfShop();
+			TestWorld.Play("click " + shop + "/main/" + (store == "newejj" ? "buttonNewejj" : "buttonConsoles"), "wait");
+			TestWorld.Play("click " + Nth("button", b => b.GetComponentInParent<UIGenericShopItemBox>() is UIGenericShopItemBox box && box.button.gameObject == b && box.title.text == title),
+				"click " + shop + "/" + store + "/buttonCart", "click " + shop + "/" + store + "/cart/buttonPurchase", "click " + shop + "/buttonClose", "wait 5");
+		}
+
 		[Fact]
 		public void J22_AGameBoughtInTheComputersShopCostsItsPriceAndIsDeliveredButNotWithTooLittleMoney()
 		{
@@ -154,7 +165,8 @@ namespace Tests
 		{
 			Engine engine = InHouse();
 			DAO.Gaming_platform console = new DAO.Gaming_platform((long)GamingPlatformDAO.GamingPlatform.ConsoleB1G1);
-			engine.purchaseConsole(GamingPlatformDAO.GamingPlatform.ConsoleB1G1, 0);
+			BuyInStore("consoles", GamingGameLibraryDAO.getConsoleFullName(console.Name));
+			Assert.Equal(500f - console.Price, engine.Money, 2);
 			engine.current_day += engine.deliverySystem.GetDeliveryTime();
 			Assert.True(EngineHost.RunUntil(() => EngineHost.Find("box") != null, 300), "the box never came");
 			Choose("box", LocaleManager.getLiteral("OA_BoxOpen"));
@@ -219,7 +231,7 @@ namespace Tests
 		public void J25_TheComputerIsUpgradedWithABetterCaseFromTheBox()
 		{
 			Engine engine = InHouse();
-			engine.PurchaseTech(new DAO.Technology_item(9), 0);
+			BuyInStore("newejj", LocaleManager.getLiteral("pc_case_name_2"));
 			Assert.Equal(100f, engine.Money);
 			engine.current_day += engine.deliverySystem.GetDeliveryTime();
 			Assert.True(EngineHost.RunUntil(() => EngineHost.Find("box") != null, 300), "the box never came");
