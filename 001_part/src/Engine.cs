@@ -258,6 +258,8 @@ public class Engine
 		youtuberSelected = youtuber.GetID();
 
 		CreateSubsystems();
+		// The videos find their channel among the ones InitEngine reads.
+		InitEngine();
 
 		videoMaker.Clear();
 		Videos videos = new Videos();
@@ -268,8 +270,6 @@ public class Engine
 			vm.Load(v, current_day);
 			videoMaker.Add(vm);
 		}
-
-		InitEngine();
 	}
 
 	/// <summary>
@@ -636,11 +636,12 @@ public class Engine
 
 	static bool IsWorking(VideoMaker v)
 	{
-		return v != null && !VideoMaker.IsVideoPublished(v);
+		return v != null && (!VideoMaker.IsVideoPublished(v) || v.status == VideoMaker.EState.Pending);
 	}
 
 	/// <summary>
-	/// The video the youtuber is making (not yet published), or null.
+	/// The video the youtuber is making (not yet published, or made and waiting to be published),
+	/// or null.
 	/// </summary>
 	public VideoMaker GetCurrentWorkingVideo(long youtuberId)
 	{
@@ -693,7 +694,7 @@ public class Engine
 	/// </summary>
 	public void RemoveAllVideosInProgress(long youtuberId)
 	{
-		videoMaker.RemoveAll(v => IsWorking(v) && v.data.Id_youtuber == youtuberId);
+		videoMaker.RemoveAll(v => v != null && !VideoMaker.IsVideoPublished(v) && v.data.Id_youtuber == youtuberId);
 	}
 
 	#endregion
