@@ -38,7 +38,7 @@ public class UIUserInfo : MonoBehaviour
 		for (int i = 0; i < buttons.Count; i++)
 		{
 			if (i < seats)
-				buttons[i].Init(i < collabs.Count ? collabs[i] : null, this);
+				buttons[i].Init(i + 1 < collabs.Count ? collabs[i + 1] : null, this);
 			else
 				buttons[i].gameObject.SetActive(false);
 		}
