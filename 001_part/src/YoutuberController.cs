@@ -72,6 +72,11 @@ public class YoutuberController
 	/// Views needed for one point of channel experience.
 	/// </summary>
 	const float kViewsPerExp = 100f;
+	/// <summary>
+	/// A job's energy (WorkData.Work.awardEnergy, which sets the DoingJob rate) is counted in
+	/// tenths of the energy bar, as the job offer's check reads it.
+	/// </summary>
+	const float kJobEnergyScale = 10f;
 
 	public DAO.Youtuber data;
 	public AvatarData avatar;
@@ -377,7 +382,7 @@ public class YoutuberController
 
 	public float GetCurrentSpeedEnergy()
 	{
-		return base_energy_speed + energy_speed[action];
+		return base_energy_speed + (action == YoutuberAction.DoingJob ? energy_speed[action] / kJobEnergyScale : energy_speed[action]);
 	}
 
 	public float GetCurrentSpeedFood()
