@@ -85,12 +85,15 @@ public static partial class Scenes
 				State("anim_stand_selfie_idle", "selfie", On("selfie_out", "anim_stand_selfie_out")),
 				State("anim_stand_selfie_out", "out", Exit("anim_mobil_idle_noArm")),
 				State("anim_technician_repair", "repair", Exit("idle")),
+				// Mom's scolding, until she is told idle, and the scolded one's shame.
+				State("anim_bronca", "bronca"),
+				State("anim_humiliated", null, Exit("idle")),
 			},
 			anyStateTransitions = new[]
 			{
 				On("freezer_in", "anim_nevera_eat_in"), On("dance_light", "anim_dance_light"), On("dance_disco", "anim_dance_disco"),
 				On(new[] { "mobile_in", "!play_mobile" }, "anim_mobil_in_noArm"), On(new[] { "mobile_in", "play_mobile" }, "anim_mobil_play_in"),
-				On("selfie_in", "anim_stand_selfie_idle"), On("repair", "anim_technician_repair"),
+				On("selfie_in", "anim_stand_selfie_idle"), On("repair", "anim_technician_repair"), On("bronca", "anim_bronca"), On("humiliated", "anim_humiliated"),
 			},
 		};
 		Resources.AddAsset("Animator/Bip Controller", controller);

@@ -58,6 +58,8 @@ public static partial class Scenes
 			archer.gameObject.AddComponent<CharacterAnimationEventsHandler>();
 			Point(archer.gameObject, "arrow_flecha");
 		}
+		// Mom is not dressed by the customizer: her body carries the body controller itself.
+		game.prefabMom.transform.GetChild(0).GetComponent<Animator>().runtimeAnimatorController = body;
 		game.prefabTechnician.transform.GetChild(0).GetComponent<Animator>().runtimeAnimatorController = new RuntimeAnimatorController
 		{
 			states = new[] { State("idle", "idle"), State("anim_technician_repair", null, Exit("idle")) },
