@@ -245,6 +245,7 @@ public static partial class Scenes
 		Screen<UIGenericScreen>(ui, canvas, EPopup.GenericPopup);
 		VideoScreens(ui);
 		EventScreens(ui);
+		HouseLifeInterface(ui, canvas);
 	}
 
 	// The web shop's browser, its stores (each store's object is the one the browser shows) and
