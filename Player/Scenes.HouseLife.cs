@@ -2,9 +2,10 @@
 // the bookshelf with its book (courses and study), the armchair (sitting), the things the
 // mother cleans and the dance floor's spots (where guests and idle collaborators dance). House()
 // calls this after its own furniture. Also the interface's parts of life in the house, which the
-// interface builder calls: the rival's (or old self's) popup with its close button, the order
-// queue's boxes (each with its cancel, pause and resume buttons), the notification box of the
-// month's expenses and the weekly expenses screen's collaborator rows and close button.
+// interface builder calls: the rival's (or old self's) popup with its close button, the contract
+// button of another youtuber's profile, the order queue's boxes (each with its cancel, pause and
+// resume buttons), the notification box of the month's expenses and the weekly expenses
+// screen's collaborator rows and close button.
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
@@ -45,6 +46,10 @@ public static partial class Scenes
 		rival.imagePerson = Child<RawImage>(rival.gameObject, "person");
 		Button(rival.gameObject, "buttonClose", rival.OnButtonClose, "_button_accept");
 		rival.gameObject.SetActive(false);
+
+		// Another youtuber's profile hires him (or fires him) with its contract button.
+		UIMyInfoScreen profile = (UIMyInfoScreen)ui.popups[(int)EPopup.Stats];
+		profile.btnContract = Button(profile.gameObject, "btnContract", profile.OnButtonContratar);
 
 		// The order queue's boxes: hidden until "in" shows one, "out" takes it away, and the end of
 		// its out clip frees the box.
