@@ -73,5 +73,23 @@ namespace Tests
 			Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "habitacio_marc_house0", 600), "Continue never loaded the save");
 			Assert.Equal(SqliteDatabase.getSaveGamePath(second), DAO.SQL.DBPATH);
 		}
+
+		// A game saved with its video rendering (as after the first video) is continued into the
+		// house, with the video on its way.
+		[Fact]
+		public void AGameSavedWithAVideoOnItsWayIsContinued()
+		{
+			Engine engine = TestWorld.ToHouse().GetEngine();
+			DAO.Gaming_games games = new DAO.Gaming_games();
+			games.GetBySqlStatement("select * from gaming_game where id_savegame={0}", engine.savegameData.Id);
+			VideoMaker video = new VideoMaker(VideoMaker.VideoType.Gameplay, (int)ChannelDAO.getChannel(ChannelDAO.ChannelType.Gaming).Id, engine.youtuber.GetID(), games[0]);
+			video.NextStep();
+			video.CreateVideo(1f, 1, 1, 1, 1);
+			video.finishPublish(engine.current_day);
+			TestWorld.ToMainMenu();
+			TestWorld.Play("click buttonContinue");
+			Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "habitacio_marc_house0" && Game.instance.loaded && !UILoading.instance.IsShowing(), 2000), "the save never continued");
+			Assert.Contains(Engine.Get().videoMaker, v => v.data.Id == video.data.Id);
+		}
 	}
 }

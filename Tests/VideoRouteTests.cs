@@ -135,5 +135,34 @@ namespace Tests
 			Assert.Empty(video.clips);
 			Assert.True(EngineHost.RunUntil(() => collaborator.currentStateEnum != EPlayerStates.PS_ComputerUseAuto, 300), "he never stood up");
 		}
+
+		// J13: a collaborator's automatic video, made, waits in his slot; his menu publishes it.
+		[Fact]
+		public void J13_ACollaboratorsMadeVideoIsPublishedFromHisMenu()
+		{
+			PlayerStateManager collaborator = TestWorld.ToThirdHouseWithCollaborator();
+			DAO.Gaming_games games = new DAO.Gaming_games();
+			games.GetBySqlStatement("select * from gaming_game where id_savegame={0}", Engine.GetSavegame());
+			VideoMaker video = new VideoMaker(VideoMaker.VideoType.Gameplay, (int)ChannelDAO.getChannel(ChannelDAO.ChannelType.Gaming).Id, collaborator.youtuberID, games[0]);
+			Engine.Get().videoMaker.Add(video);
+			video.data.Automatic = 1;
+			video.data.Title = "Together";
+			video.NextStep();
+			video.CreateVideo(1f, 0, 1, 1, 1);
+			// Recorded and edited by himself at the desk, as his states step it.
+			video.NextStep();
+			video.NextStep();
+			video.NextStep();
+			Assert.Equal(VideoMaker.EState.Pending, video.status);
+			UIGameCollaboratorButton slot = UIController.instance.uiGame.userInfo.collaboratorButton;
+			Assert.True(EngineHost.RunUntil(() => slot.videoEndedbox.activeSelf, 100), "his slot never told of it");
+			TestWorld.Play("click " + TestWorld.BodyOf(collaborator));
+			int n = TestWorld.MenuEntry("_player_pending_video_to_publish");
+			Assert.True(n >= 0, "no publish entry");
+			TestWorld.Play("click btn#" + (n + 1));
+			Assert.True(EngineHost.RunUntil(() => UIController.instance.videoResult.goButtonPublish.activeInHierarchy, 900), "the result never showed");
+			TestWorld.Play("click " + UI + "VideoResult/buttonPublish");
+			Assert.True(EngineHost.RunUntil(() => video.status == VideoMaker.EState.Rendering, 100), "never published: " + video.status);
+		}
 	}
 }
