@@ -1,9 +1,10 @@
 // Scene data of the house for its visitors: the window the archer climbs in through (its point
 // outside and its point inside the room); the relation box over the player while it talks with a
 // visitor; the interaction states of the body controller (each tagged as the interaction states
-// wait for, reached by the triggers of both sides' answers); and what the archer's and the
-// technician's prefabs carry: their controllers, with the states the code waits for by name, and
-// the archer's arrow, which the shot's animation event hides once it has hit the computer.
+// wait for, reached by the triggers of both sides' answers); and what the archer's, the
+// technician's and mom's prefabs carry: their controllers, with the states the code waits for by
+// name (mom's is the body controller), and the archer's arrow, which the shot's animation event
+// hides once it has hit the computer.
 // House() calls this after its own furniture.
 using System.Collections.Generic;
 using System.Linq;
