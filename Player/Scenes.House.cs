@@ -55,6 +55,10 @@ public static partial class Scenes
 		Computer(new Vector3(-1f, 0f, 3f));
 		Shelves(new Vector3(1.5f, 0f, 3.5f));
 		Box(new Vector3(0f, 0f, -2.5f));
+		// The decorations the catalogue sells, each in its place: shown once owned, and copied by
+		// the box that brings one.
+		Root<TDecoration>("trash_bin").type = DecorationDAO.TYPE.TRASH_BIN;
+		Root<TDecoration>("fan").type = DecorationDAO.TYPE.FAN;
 
 		Game game = CommonClon.instance.GetComponentInChildren<Game>(true);
 		if (game.prefabPlayer == null || game.prefabPlayer.GetComponent<PlayerStateManager>() == null)
