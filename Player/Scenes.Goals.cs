@@ -108,6 +108,9 @@ public static partial class Scenes
 		}
 		UIMissionHover brief = ui.missionBrief = goals.missionBrief = Child<UIMissionHover>(canvas, "missionBrief");
 		Button(brief.gameObject, "buttonClose", brief.CloseWindow);
+		// An offered commission's boxes: accept it, or decline it.
+		brief.boxAccept = Button(brief.gameObject, "boxAccept", brief.AcceptStory, "_button_accept").gameObject;
+		brief.boxCancel = Button(brief.gameObject, "boxCancel", brief.CancelStory, "_button_cancel").gameObject;
 
 		UIGenericPopupMarkExam mark = ui.popMarkExam = Child<UIGenericPopupMarkExam>(canvas, "popMarkExam");
 		mark.animatorEnvelope = Child<Animator>(mark.gameObject, "envelope");
