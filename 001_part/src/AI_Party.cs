@@ -123,8 +123,26 @@ public class AI_Party : AI_Base
 		else
 		{
 			canDo.Clear();
-			// The list was just cleared, so this always returns here and the choice below is never
-			// reached.
+			// A dance floor spot is free with no other friend within 0.12 of it, as the collaborator's
+			// search.
+			availableDanceSpots.Clear();
+			foreach (Transform t in Game.instance.actionPositions.trDanceFloor)
+			{
+				if (!Game.instance.friends.Exists((PlayerStateManager p) => p != manager && Vector3.Distance(p.transform.position, t.position) < 0.12f))
+				{
+					availableDanceSpots.Add(t);
+				}
+			}
+			if (availableDanceSpots.Count > 0)
+			{
+				canDo.Add(ECanDO.Dance);
+			}
+			// The freezer once the guest has danced since he last used it, unless he has gone too long
+			// without dancing.
+			if (timeSinceLastFreezer > timeWithoutDancing && !TooMuchTimeWithoutDancing() && Game.instance.tObjects.Exists((TObject o) => o is TFreezer))
+			{
+				canDo.Add(ECanDO.UseFreezer);
+			}
 			if (canDo.Count <= 0)
 			{
 				return;
