@@ -137,12 +137,8 @@ public class AI_Party : AI_Base
 			{
 				canDo.Add(ECanDO.Dance);
 			}
-			// The freezer once the guest has danced since he last used it, unless he has gone too long
-			// without dancing.
-			if (timeSinceLastFreezer > timeWithoutDancing && !TooMuchTimeWithoutDancing() && Game.instance.tObjects.Exists((TObject o) => o is TFreezer))
-			{
-				canDo.Add(ECanDO.UseFreezer);
-			}
+			// The freezer is not offered: a guest there neither eats (PlayerUseFreezerState feeds only
+			// collaborators) nor is let go (its close event never comes for him), so he would stay.
 			if (canDo.Count <= 0)
 			{
 				return;
