@@ -59,7 +59,8 @@ public class FriendData
         ColaborateOneVideo,
         Hug,
         SuperKiss,
-        Interview
+        Interview,
+        ColabYourNewPack
     };
 
     public static string[] SFriendRelationDescriptions =

@@ -473,7 +473,7 @@ public class TPlayer : TActionObject
                 // ColabYourNewPack is still listed when money is under 2, but marked as not
                 // affordable.
                 bool canAfford = true;
-                if (cross_actions[i].Action == (long)FriendData.EFriendActions.Gift){
+                if (cross_actions[i].Action == (long)FriendData.EFriendActions.ColabYourNewPack){
                     if (Game.instance.GetEngine().Money < 2f){
                         canAfford = false;
                     }
