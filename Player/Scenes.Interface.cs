@@ -317,24 +317,12 @@ public static partial class Scenes
 		UnityEventTools.AddPersistentListener(games.amazingOnConsole.onValueChanged, v => games.OnDropdownConsoleChanged());
 		Persist(Button(games.gameObject, "buttonCart", null).onClick, games.AmzingOnCartClicked);
 		games.amazingOnCart = Child<Image>(games.gameObject, "cart").gameObject;
-		int slots = 3;
-		games.amazingOnCartItem = new GameObject[slots];
-		games.amazingOnCartItemTitle = new Text[slots];
-		games.amazingOnCartItemImage = new Image[slots];
-		games.amazingOnCartItemEdition = new Text[slots];
-		games.amazingOnCartItemPrice = new Text[slots];
-		games.amazingOnCartItemDate = new Text[slots];
-		for (int i = 0; i < slots; i++)
-		{
-			GameObject slot = games.amazingOnCartItem[i] = Child<Image>(games.amazingOnCart, "item" + i).gameObject;
-			games.amazingOnCartItemTitle[i] = Child<Text>(slot, "title");
-			games.amazingOnCartItemImage[i] = Child<Image>(slot, "image");
-			games.amazingOnCartItemEdition[i] = Child<Text>(slot, "edition");
-			games.amazingOnCartItemPrice[i] = Child<Text>(slot, "price");
-			games.amazingOnCartItemDate[i] = Child<Text>(slot, "date");
-			int index = i;
-			Persist(Button(slot, "buttonDelete", null).onClick, () => games.OnamazingOnDeleteClicked(index));
-		}
+		games.amazingOnCartItem = CartSlots(games.amazingOnCart, i => () => games.OnamazingOnDeleteClicked(i));
+		games.amazingOnCartItemTitle = Parts<Text>(games.amazingOnCartItem, "title");
+		games.amazingOnCartItemImage = Parts<Image>(games.amazingOnCartItem, "image");
+		games.amazingOnCartItemEdition = Parts<Text>(games.amazingOnCartItem, "edition");
+		games.amazingOnCartItemPrice = Parts<Text>(games.amazingOnCartItem, "price");
+		games.amazingOnCartItemDate = Parts<Text>(games.amazingOnCartItem, "date");
 		games.amazingOnCartPrice = Child<Text>(games.amazingOnCart, "price");
 		games.amazingOnCartPurchaseButton = Button(games.amazingOnCart, "buttonPurchase", null);
 		Persist(games.amazingOnCartPurchaseButton.onClick, games.OnAmazingOnPurchaseClicked);
