@@ -75,16 +75,10 @@ public static partial class Scenes
 
 		NotificationBox(game, "boxNotiMoney", SystemNotifications.NotificationType.Money);
 		UIWeeklyExpenses expenses = (UIWeeklyExpenses)ui.popups[(int)EPopup.WeeklyExpenses];
-		expenses.colabsName = new Text[4];
-		expenses.colabsSalary = new Text[4];
-		expenses.colabsImage = new Image[4];
-		for (int i = 0; i < 4; i++)
-		{
-			GameObject row = Child<LayoutElement>(expenses.gameObject, "colab" + i).gameObject;
-			expenses.colabsName[i] = Child<Text>(row, "name");
-			expenses.colabsSalary[i] = Child<Text>(row, "salary");
-			expenses.colabsImage[i] = Child<Image>(row, "image");
-		}
+		GameObject[] rows = Objects(Many<LayoutElement>(expenses.gameObject, "colab", 4));
+		expenses.colabsName = Parts<Text>(rows, "name");
+		expenses.colabsSalary = Parts<Text>(rows, "salary");
+		expenses.colabsImage = Parts<Image>(rows, "image");
 		Button(expenses.gameObject, "buttonClose", expenses.OnButtonClose);
 	}
 }
