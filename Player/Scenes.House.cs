@@ -43,12 +43,7 @@ public static partial class Scenes
 		Furniture<TDoor>("door", new Vector3(0f, 0f, -4f));
 		Furniture<TBed>("bed", new Vector3(3f, 0f, 2f));
 		Furniture<TFreezer>("freezer", new Vector3(-3f, 0f, 2f));
-		// The canvas of the circular menus that clicked objects open.
-		UISpawner spawner = Root<Canvas>("UISpawner").gameObject.AddComponent<UISpawner>();
-		spawner.originalCircularPanel = Child<UICircularMenu>(spawner.gameObject, "circularMenu").gameObject;
-		spawner.uiBoxRelacioStatus = Child<RectTransform>(spawner.gameObject, "uiBoxRelacioStatus").gameObject.AddComponent<UIBoxRelacioStatus>();
-		spawner.uiBoxRelacioStatus.gameObject.SetActive(false);
-		spawner.uiExpParticles = CommonClon.instance.GetComponentInChildren<UIExpParticlesFX>(true);
+		UISpawner spawner = Spawner();
 		CourseStatus(spawner);
 		Root<CommonClon>("CommonClon");
 		// The computer, the shelves and the box wake after the game (their health needs it).
@@ -91,6 +86,18 @@ public static partial class Scenes
 		HouseLife();
 		Visitors();
 		ComputerSeat();
+	}
+
+	// The canvas of the circular menus that clicked objects open, with the relation box shown over
+	// a talk and the experience sparks (the interface's).
+	static UISpawner Spawner()
+	{
+		UISpawner spawner = Root<Canvas>("UISpawner").gameObject.AddComponent<UISpawner>();
+		spawner.originalCircularPanel = Child<UICircularMenu>(spawner.gameObject, "circularMenu").gameObject;
+		spawner.uiBoxRelacioStatus = Child<RectTransform>(spawner.gameObject, "uiBoxRelacioStatus").gameObject.AddComponent<UIBoxRelacioStatus>();
+		spawner.uiBoxRelacioStatus.gameObject.SetActive(false);
+		spawner.uiExpParticles = CommonClon.instance.GetComponentInChildren<UIExpParticlesFX>(true);
+		return spawner;
 	}
 
 	// The main camera (of the house and the places): it picks what is clicked, moves, rotates and

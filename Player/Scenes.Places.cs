@@ -22,11 +22,7 @@ public static partial class Scenes
 		// The main camera picks the clicked guests and things, as in the house; the circular menus
 		// open on their canvas.
 		MainCamera();
-		UISpawner spawner = Root<Canvas>("UISpawner").gameObject.AddComponent<UISpawner>();
-		spawner.originalCircularPanel = Child<UICircularMenu>(spawner.gameObject, "circularMenu").gameObject;
-		spawner.uiBoxRelacioStatus = Child<RectTransform>(spawner.gameObject, "uiBoxRelacioStatus").gameObject.AddComponent<UIBoxRelacioStatus>();
-		spawner.uiBoxRelacioStatus.gameObject.SetActive(false);
-		spawner.uiExpParticles = CommonClon.instance.GetComponentInChildren<UIExpParticlesFX>(true);
+		Spawner();
 		// The portraits' model, as in the house: the player's character.
 		Root<GenerateYoutubers>("GenerateYoutubers").player = CommonClon.instance.GetComponentInChildren<Game>(true).prefabPlayer;
 		ActionPositions positions = Root<ActionPositions>("ActionPositions");
