@@ -172,7 +172,8 @@ namespace Tests
 		}
 
 		// A console game's video is recorded at the console on the mini-game of the game's genre
-		// (a racing game's is the invaders), played with Space to its score; the video goes on.
+		// (a racing game's is the invaders), played with Space to its score; the video goes on with
+		// the clips the game gave to the editor, and is published.
 		[Fact]
 		public void AConsoleGamesRecordingPlaysTheMiniGameOfItsGenreToAScore()
 		{
@@ -202,6 +203,15 @@ namespace Tests
 			finally { PlayerStateManager.event_MinigameCompleteWithScore -= Scored; }
 			Assert.True(score > 0, "score " + score);
 			Assert.Equal(VideoMaker.EState.Editing, video.status);
+			// The game gave the video its clips: on the timeline of the editor, it is published.
+			Assert.NotEmpty(video.clips);
+			TMonitor monitor = Object.FindObjectOfType<TMonitor>();
+			Assert.True(EngineHost.RunUntil(() => monitor.editorScreen != null && monitor.editorScreen.gameObject.activeInHierarchy, 600), "the editor never showed");
+			string editor = PathOf(monitor.editorScreen.transform);
+			TestWorld.Play("drag " + editor + "/clips/clip(Clone) " + editor + "/timeline", "click buttonPublish");
+			Assert.True(EngineHost.RunUntil(() => UIController.instance.videoResult.goButtonPublish.activeInHierarchy, 900), "the result never showed");
+			TestWorld.Play("click /CommonClon/UI/VideoResult/buttonPublish");
+			Assert.Equal(VideoMaker.EState.Rendering, video.status);
 		}
 
 		// The views curve of a published video (VideoMaker updates it each tick of the video's

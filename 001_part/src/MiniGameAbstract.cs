@@ -129,8 +129,30 @@ public class MiniGameAbstract : MonoBehaviour
 	public virtual void OnRoundEnd()
 	{}
 
+	/// <summary>
+	/// A game with no clip rule of its own gives the clips of a video of its level.
+	/// </summary>
 	public virtual void OnGameEnd()
-	{}
+	{
+		AddClips(VideoMaker.GetMaxClips(Level));
+	}
+
+	/// <summary>
+	/// The player's working video gets a clip for each whole clip won, each of an owned card drawn
+	/// as the card game draws its cards; none during the tutorial.
+	/// </summary>
+	protected void AddClips(int clipsWon)
+	{
+		for(int i = 0; i < clipsWon; i++)
+		{
+			VideoMaker qualityInProgress = Engine.Get().GetMyYoutuberWorkingVideo();
+
+			if (qualityInProgress != null && !Game.instance.GetEngine().tutorial.istutorialActive)
+			{
+				qualityInProgress.addClip(new VideoMaker.ClipData(CardsDAO.getRandomOwnedCard(CardsDAO.CardSection.MidVideo, Engine.GetSavegame(), qualityInProgress.channelType, qualityInProgress.getYoutuberChannelLevel(), new System.Collections.Generic.List<long>()), null, 0, false, 0, 0));
+			}
+		}
+	}
 
 	public virtual void Update()
 	{

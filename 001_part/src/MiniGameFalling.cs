@@ -233,14 +233,7 @@ public class MiniGameFalling : MiniGameAbstract
 		int clipsWon2 = (int)Mathf.Floor(clipsWon);
 		clipsWon -= clipsWon2;
 
-		for(int i = 0; i < clipsWon2; i++)
-		{
-			VideoMaker qualityInProgress = Engine.Get().GetMyYoutuberWorkingVideo();
-
-			if (qualityInProgress != null && !Game.instance.GetEngine().tutorial.istutorialActive)
-			{
-			}
-		}
+		AddClips(clipsWon2);
 		if (actualRound >= rounds)
 		{
 			EndGame();

@@ -140,6 +140,7 @@ public class MiniGameFlappy : MiniGameAbstract
 
 	public override void OnGameEnd()
 	{
+		base.OnGameEnd();
 
 		scenePlayer.EndGame();
 

@@ -194,6 +194,7 @@ public class MiniGameInvaders : MiniGameAbstract
 	public override void OnGameEnd()
 	{
 		StopEnemies();
+		base.OnGameEnd();
 	}
 
 	private void UpdatePlayer()
