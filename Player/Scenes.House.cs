@@ -54,6 +54,10 @@ public static partial class Scenes
 		// the box that brings one.
 		Root<TDecoration>("trash_bin").type = DecorationDAO.TYPE.TRASH_BIN;
 		Root<TDecoration>("fan").type = DecorationDAO.TYPE.FAN;
+		// The phones the catalogue sells (TMobile, group 0), as ItemsAssigner expects them: copied
+		// by the box that brings one.
+		foreach (GamingPlatformDAO.GamingPlatform phone in new[] { GamingPlatformDAO.GamingPlatform.MobileB1G1, GamingPlatformDAO.GamingPlatform.MobileB2G1, GamingPlatformDAO.GamingPlatform.MobileB1G2, GamingPlatformDAO.GamingPlatform.MobileB2G2 })
+			Root<TMobile>(phone.ToString()).platform = phone;
 
 		Game game = CommonClon.instance.GetComponentInChildren<Game>(true);
 		if (game.prefabPlayer == null || game.prefabPlayer.GetComponent<PlayerStateManager>() == null)
