@@ -195,7 +195,10 @@ public static partial class Scenes
 		shelf.upperGamesShelf = Point(games.gameObject, "upperGamesShelf");
 		for (int i = 0; i < 6; i++) Child<MeshRenderer>(shelf.upperGamesShelf.gameObject, "game" + i);
 		shelf.consolesRefs = Point(consoles.gameObject, "consolesRefs");
-		Child<TConsole>(shelf.consolesRefs.gameObject, "console").platform = GamingPlatformDAO.GamingPlatform.ConsoleB1G1;
+		TConsole console = Child<TConsole>(shelf.consolesRefs.gameObject, "console");
+		console.platform = GamingPlatformDAO.GamingPlatform.ConsoleB1G1;
+		// A console kept on the shelf is plugged into no television.
+		EngineHost.LeaveEmpty(console, "associatedTelevision");
 		Child<TPortable>(shelf.consolesRefs.gameObject, "portable").platform = GamingPlatformDAO.GamingPlatform.PortableConsoleB1G1;
 		foreach (Transform t in shelf.consolesRefs)
 		{
