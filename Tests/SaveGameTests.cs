@@ -100,5 +100,18 @@ namespace Tests
 			Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "habitacio_marc_house0" && Game.instance.loaded && !UILoading.instance.IsShowing(), 2000), "the save never continued");
 			Assert.Contains(Engine.Get().videoMaker, v => v.data.Id == video.data.Id);
 		}
+
+		// A console owned and kept on the shelf (as its opened box leaves it) is on the shelf again
+		// when the game is continued.
+		[Fact]
+		public void AConsoleKeptOnTheShelfIsThereAfterContinue()
+		{
+			TestWorld.ToHouse();
+			GamingPlatformDAO.PurchaseConsoleImmeadiate((int)GamingPlatformDAO.GamingPlatform.ConsoleB1G1, 0);
+			TestWorld.ToMainMenu();
+			TestWorld.Play("click buttonContinue");
+			Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "habitacio_marc_house0" && Game.instance.loaded && !UILoading.instance.IsShowing(), 2000), "the save never continued");
+			Assert.NotNull(EngineHost.Find("/GameShelf/consolesShelf/consolesRefs/console"));
+		}
 	}
 }

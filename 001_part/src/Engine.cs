@@ -274,7 +274,7 @@ public class Engine
 
 	/// <summary>
 	/// Sets the engine up for the scene just loaded: reloads what each subsystem keeps from the
-	/// database and finds and fills the scene's shelf.
+	/// database and finds the scene's shelf.
 	/// </summary>
 	public void InitEngine()
 	{
@@ -288,8 +288,6 @@ public class Engine
 		}
 
 		gamesShelf = Object.FindObjectOfType<GameShelf>();
-		if (gamesShelf != null)
-			gamesShelf.InitShelves();
 
 		ChannelDAO.Init();
 		CardsDAO.InitUnread();

@@ -360,6 +360,9 @@ public class Game : MonoBehaviour {
 					UILoading.instance.SetPercent(0.85f);
 
 					itemsAssigner.ReUpdateConsole();
+					// The shelf is filled after the consoles on the table are shown, as a delivery does:
+					// those kept on the shelf (not active) are shown again there.
+					engine.gamesShelf.InitShelves();
 					yield return null;
 
 					UILoading.instance.SetPercent(0.87f);
