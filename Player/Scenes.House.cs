@@ -54,6 +54,10 @@ public static partial class Scenes
 		// the box that brings one.
 		Root<TDecoration>("trash_bin").type = DecorationDAO.TYPE.TRASH_BIN;
 		Root<TDecoration>("fan").type = DecorationDAO.TYPE.FAN;
+		// The phones the catalogue sells (TMobile, group 0), as ItemsAssigner expects them: copied
+		// by the box that brings one.
+		foreach (GamingPlatformDAO.GamingPlatform phone in new[] { GamingPlatformDAO.GamingPlatform.MobileB1G1, GamingPlatformDAO.GamingPlatform.MobileB2G1, GamingPlatformDAO.GamingPlatform.MobileB1G2, GamingPlatformDAO.GamingPlatform.MobileB2G2 })
+			Root<TMobile>(phone.ToString()).platform = phone;
 
 		Game game = CommonClon.instance.GetComponentInChildren<Game>(true);
 		if (game.prefabPlayer == null || game.prefabPlayer.GetComponent<PlayerStateManager>() == null)
@@ -191,7 +195,10 @@ public static partial class Scenes
 		shelf.upperGamesShelf = Point(games.gameObject, "upperGamesShelf");
 		for (int i = 0; i < 6; i++) Child<MeshRenderer>(shelf.upperGamesShelf.gameObject, "game" + i);
 		shelf.consolesRefs = Point(consoles.gameObject, "consolesRefs");
-		Child<TConsole>(shelf.consolesRefs.gameObject, "console").platform = GamingPlatformDAO.GamingPlatform.ConsoleB1G1;
+		TConsole console = Child<TConsole>(shelf.consolesRefs.gameObject, "console");
+		console.platform = GamingPlatformDAO.GamingPlatform.ConsoleB1G1;
+		// A console kept on the shelf is plugged into no television.
+		EngineHost.LeaveEmpty(console, "associatedTelevision");
 		Child<TPortable>(shelf.consolesRefs.gameObject, "portable").platform = GamingPlatformDAO.GamingPlatform.PortableConsoleB1G1;
 		foreach (Transform t in shelf.consolesRefs)
 		{
