@@ -57,7 +57,11 @@ public static partial class Scenes
 		// The phones the catalogue sells (TMobile, group 0), as ItemsAssigner expects them: copied
 		// by the box that brings one.
 		foreach (GamingPlatformDAO.GamingPlatform phone in new[] { GamingPlatformDAO.GamingPlatform.MobileB1G1, GamingPlatformDAO.GamingPlatform.MobileB2G1, GamingPlatformDAO.GamingPlatform.MobileB1G2, GamingPlatformDAO.GamingPlatform.MobileB2G2 })
-			Root<TMobile>(phone.ToString()).platform = phone;
+		{
+			TMobile mobile = Root<TMobile>(phone.ToString());
+			mobile.platform = phone;
+			mobile.goCameraWhenUsed = Child<Camera>(mobile.gameObject, "cameraWhenUsed").gameObject;
+		}
 
 		Game game = CommonClon.instance.GetComponentInChildren<Game>(true);
 		if (game.prefabPlayer == null || game.prefabPlayer.GetComponent<PlayerStateManager>() == null)
@@ -204,6 +208,8 @@ public static partial class Scenes
 		{
 			t.gameObject.AddComponent<MeshRenderer>();
 			t.gameObject.AddComponent<BoxCollider>();
+			// The camera that shows the game while a video is recorded on it.
+			t.GetComponent<TGenericConsole>().goCameraWhenUsed = Child<Camera>(t.gameObject, "cameraWhenUsed").gameObject;
 		}
 	}
 
