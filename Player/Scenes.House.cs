@@ -39,6 +39,8 @@ public static partial class Scenes
 		positions.trStartingPlayer = Point(positions.gameObject, "trStartingPlayer");
 		Root<PlayerSpawn>("PlayerSpawn").isMainPlayer = true;
 		Root<Door>("Door");
+		// The smoke that a worn computer gives off.
+		Root<FXPool>("FXPool");
 		Furniture<TFloor>("floor", new Vector3(1f, 0f, -2f));
 		Furniture<TDoor>("door", new Vector3(0f, 0f, -4f));
 		Furniture<TBed>("bed", new Vector3(3f, 0f, 2f));
