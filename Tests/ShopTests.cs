@@ -187,7 +187,8 @@ namespace Tests
 			Engine engine = InHouse(10f);
 			TComputer pc = Object.FindObjectOfType<TComputer>();
 			Assert.Equal(100f, engine.techHealth.objects[pc.GetUniqueID()]);
-			// Worn out, as weeks of use leave it: broken.
+			// Worn out, as weeks of use leave it: broken, once its lesson (a free repair) is done.
+			engine.tutorial.CancelPostTutorial(TutorialManager.PostTutorial.Reparar);
 			engine.techHealth.objects[pc.GetUniqueID()] = 3f;
 			TestWorld.Play("wait");
 			Assert.True(pc.isDead);
