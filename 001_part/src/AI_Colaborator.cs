@@ -125,6 +125,7 @@ public class AI_Colaborator : AI_Base
 		// Needs below 20 block work and study, so the rest branch further down can take over.
 		if(haveToWork && v!=null && v.status!=VideoMaker.EState.Published && v.status!=VideoMaker.EState.Uploading && v.status!=VideoMaker.EState.Rendering && v.status!=VideoMaker.EState.Pending && colaborator.hunger >= 20 && colaborator.energy >= 20 ){
 			manager.CreateVideo();
+			return;
 		}else if(Engine.Get().courses.IsCourseActive(manager.youtuberID) && !Engine.Get().courses.GetIsCoursePending(manager.youtuberID) ){
 			TObject library = Game.instance.tObjects.Find(o=>!o.isBeingUsed && o is TShelvesBooks);
 			if(library!=null && colaborator.hunger >= 20 && colaborator.energy >= 20 ){ 
