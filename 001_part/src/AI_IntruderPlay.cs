@@ -118,6 +118,7 @@ public class AI_IntruderPlay : AI_Base {
 
 		if(forceWalk)
 		{
+			forceMove = false;
 			ForceWalk();
 			return;
 		}
