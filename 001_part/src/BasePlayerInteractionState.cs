@@ -140,7 +140,7 @@ public class BasePlayerInteractionState : BasePlayerState {
                 Game.instance.GetEngine().youtuber.currentFriendInteraction = null;
                 Game.instance.GetEngine().youtuber.currentNPCResponse = null;
 
-                if (targetPlayer.currentAction == associatedAction)
+                if (targetPlayer != null && targetPlayer.currentAction == associatedAction)
                 {
                     targetPlayer.currentAction = EPlayerActions.PA_None;
                 }
