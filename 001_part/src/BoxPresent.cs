@@ -309,7 +309,7 @@ public class BoxPresent : MonoBehaviour
             {
                 Game.instance.itemsAssigner.DisposeFactoyItem(goItem);
             }
-            if (Engine.Get().deliverySystem.currentItem.type == DeliverySystem.Item.TYPE.TECH)
+            else if (Engine.Get().deliverySystem.currentItem.type == DeliverySystem.Item.TYPE.TECH)
             {
                 DAO.Technology_item tech = TechnologyDAO.GetAll().Find(t => t.Id == Engine.Get().deliverySystem.currentItem.referenceDataTech);
                 if ((int)tech.Model == 7)
