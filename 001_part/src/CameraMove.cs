@@ -215,7 +215,8 @@ public class CameraMove : MonoBehaviour
                 }
                 else
                 {
-                    GameCursor.instance.SetCursor(GameCursor.CursorType.PAN);
+                    if (GameCursor.instance != null)
+                        GameCursor.instance.SetCursor(GameCursor.CursorType.PAN);
                     if (Input.GetKey(KeyCode.W))
                     {
                         // Keys pan at one fifth of moveSensitivity. Example: 20 × 0.2 gives 4
