@@ -42,6 +42,15 @@ public class CameraWebCamRealtimeRT : MonoBehaviour
     public void Release()
     {
         // Libera texture
+        if (camera != null)
+        {
+            camera.targetTexture = null;
+        }
+        if (renderTexture != null)
+        {
+            renderTexture.Release();
+            Destroy(renderTexture);
+        }
         renderTexture = null;
 
         // Desactiva el componente
