@@ -100,6 +100,7 @@ public class CaratulaGenerator : MonoBehaviour {
 		if (game == null)
 		{
 			Debug.LogError("Caratula generator -> Game is Null");
+			Destroy(rtex);
 			yield break;
 		}
 
@@ -244,6 +245,8 @@ public class CaratulaGenerator : MonoBehaviour {
 		cam.enabled = false;
 		RenderTexture.active = null;
 		cam.targetTexture = null;
+		rtex.Release();
+		Destroy(rtex);
 		// Caches and writes the JPG before the callback so a second request finds it.
 		SetPhoto(getCaratulaFileName(game), t);
 		if(_callback != null)_callback(t, data);
