@@ -169,6 +169,7 @@ public class CardsDAO
 			if(cards.Count>0)
 			{
 				CardsDAO.rewardCard(id_savegame, cards[0].Id);
+				PlayerPrefs.SetInt(key_position, 1);
 				return cards[0];
 			}
 		}
