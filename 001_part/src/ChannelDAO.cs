@@ -191,6 +191,7 @@ public class ChannelDAO
             // Runs one query per channel, so Init costs grows with the number of player channels.
             num_strikes += ChannelDAO.GetStrikedVideos(channels[i].Id).Count;
         }
+        _myChannelsArray = System.Array.FindAll(_myChannelsArray, ch => ch != null);
     }
 
     public static void Save()
@@ -306,6 +307,9 @@ public class ChannelDAO
             if (!myChannels.ContainsKey(t))
             {
                 myChannels.Add(t, c);
+                int n = _myChannelsArray == null ? 0 : _myChannelsArray.Length;
+                System.Array.Resize(ref _myChannelsArray, n + 1);
+                _myChannelsArray[n] = c;
             }
         }
         return c;
@@ -645,7 +649,7 @@ public class ChannelDAO
     public static Dictionary<KeyValuePair<long, VideoType>, long> GetGlobalVideosDone()
     {
         Videos list = new Videos();
-        list.GetBySqlStatement("select extra_id,video_type,count(*) as views from video where  status > 0 and extra_id in (select id_game from gaming_game_owned where id_savegame={0}) group by extra_id,video_type;",
+        list.GetBySqlStatement("select extra_id,video_type,count(*) as views from video where id_savegame={0} and status > 0 and extra_id in (select id_game from gaming_game_owned where id_savegame={0}) group by extra_id,video_type;",
             Engine.GetSavegame());
 
         Dictionary<KeyValuePair<long, VideoType>, long> vds =
