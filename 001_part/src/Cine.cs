@@ -337,7 +337,7 @@ public class Cine : PlaceEvent
         {
             return;
         }
-        if (Game.instance.isPartyOutside)
+        if (Game.instance.isPartyOutside && rendererScreen.material.mainTexture != null)
 		{
 			// While the film plays, it follows the game pause state: paused when the game pauses,
 			// resumed when it unpauses.
