@@ -33,7 +33,7 @@ public class Collaborators
                 if (psm.youtuber != Engine.Get().youtuber)
                 {
                     DAO.Friend_data fd = FriendData.GetByYoutuber(psm.youtuberID);
-                    if (fd != null && fd.Relation == (long)FriendData.EFriendRelation.Colaborator)
+                    if (psm.isCollaborator || (fd != null && fd.Relation == (long)FriendData.EFriendRelation.Colaborator))
                     {
                         Debug.Log("AI_Colaborator found, leaving house");
                         AI_Colaborator col = psm.gameObject.GetComponent<AI_Colaborator>();
