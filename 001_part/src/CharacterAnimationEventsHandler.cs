@@ -55,7 +55,7 @@ public class CharacterAnimationEventsHandler : MonoBehaviour {
         ConsolePlay sb = player.currentObject.gameObject.GetComponent<ConsolePlay>();
 		if (sb == null)
 			return;
-		sb.LeaveCopy ();
+		sb.LeaveCopy (player);
 	}
 
     public void OnAnimationEventLeavePad()

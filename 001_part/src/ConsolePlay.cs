@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -15,7 +16,8 @@ Vector3 originalPosition;
 Vector3 consoleOriginalPos;
 Quaternion consoleOriginalRot;
 public bool beingUsed; // Si su transform es el del mando, que no deje hacer otro drop
-    private GameObject copyMando;
+    // One controller copy per holder, so each character's LeaveCopy removes the copy in its own hand.
+    private readonly Dictionary<PlayerStateManager, GameObject> copiesMando = new Dictionary<PlayerStateManager, GameObject>();
     private GameObject portableCopy;
     private GameObject copyTablet;
 
@@ -36,19 +38,23 @@ public bool beingUsed; // Si su transform es el del mando, que no deje hacer otr
     {
         // The copy leaves the scene controller in place, so several characters can hold one at the
         // same time.
-        copyMando = Instantiate(mando.gameObject);
+        LeaveCopy(holder);
+        GameObject copyMando = Instantiate(mando.gameObject);
+        copiesMando[holder] = copyMando;
         copyMando.transform.SetParent(holder.gameObject.GetComponent<PlayerCustomizer>().smc.root.GetComponent<BipedBones>().padBone);
         // The same local offset as Grab, so original and copy sit the same way on the pad bone.
         copyMando.transform.localPosition = new Vector3(0.0081f, 0.0064f, -0.001f);
         copyMando.transform.localRotation = Quaternion.Euler(4.372453f, 86.38051f, 132.1555f);
     }
 
-    public void LeaveCopy()
+    public void LeaveCopy(PlayerStateManager holder)
     {
-        if (!copyMando)
+        GameObject copyMando;
+        if (!copiesMando.TryGetValue(holder, out copyMando))
         {
             return;
         }
+        copiesMando.Remove(holder);
         Destroy(copyMando);
     }
 
