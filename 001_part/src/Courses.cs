@@ -101,19 +101,19 @@ public class Courses {
 
     public Course_state GetCourseState(CourseType _type, int yid)
     { 
-        // This replaces the working list with states of one type, in done and active alike, and it
-        // stays that way until ReUpdate runs.
-        course_statesDAO.GetBySqlStatement("select * from course_state where course_type={0} and id_savegame={1};",
+        Course_states typeStates = new Course_states();
+        typeStates.GetBySqlStatement("select * from course_state where course_type={0} and id_savegame={1};",
             (int)_type, Engine.GetSavegame());
-        if (course_statesDAO.FindAll((o) => { return o.Id_youtuber == yid; }).Count >= 1) return course_statesDAO.FindAll((o) => { return o.Id_youtuber == yid; })[0];
+        if (typeStates.FindAll((o) => { return o.Id_youtuber == yid; }).Count >= 1) return typeStates.FindAll((o) => { return o.Id_youtuber == yid; })[0];
         return null;
     }
 
     public bool HasCourse(CourseType _type, int yid)
     {
-        course_statesDAO.GetBySqlStatement("select * from course_state where course_type={0} and id_savegame={1};",
+        Course_states typeStates = new Course_states();
+        typeStates.GetBySqlStatement("select * from course_state where course_type={0} and id_savegame={1};",
             (int)_type, Engine.GetSavegame());
-        if (course_statesDAO.FindAll((o) => { return o.Id_youtuber == yid; }).Count >= 1) return course_statesDAO.FindAll((o) => { return o.Id_youtuber == yid; })[0].Done >= 1;
+        if (typeStates.FindAll((o) => { return o.Id_youtuber == yid; }).Count >= 1) return typeStates.FindAll((o) => { return o.Id_youtuber == yid; })[0].Done >= 1;
         return false;
     }
 
