@@ -123,6 +123,12 @@ public class DragHandler : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndD
 			this.transform.SetParent(originalParent);
 			this.transform.SetAsFirstSibling();
 			this.transform.position = startPosition;
+			// The slot may already have counted the clip: it is reset and the points recalculated.
+			resetClip();
+			if (disableOnEndDrag) {
+				this.gameObject.SetActive(false);
+				disableOnEndDrag = false;
+			}
 
 		}else{
 
