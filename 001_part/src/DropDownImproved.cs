@@ -58,11 +58,11 @@ public class DropDownImproved : Dropdown {
 
         int i = 0;
         foreach(Dictionary<string,object> dat in dataExtra) {
-            if(dat.ContainsKey( "bg" ) ) {
+            if(items[i].imageBG && dat.ContainsKey( "bg" ) ) {
                 // A "bg" value of 0 hides the background, and any other value shows it. Without
                 // the key, the background is shown in grey at 0.7.
                 items[i].imageBG.enabled = Convert.ToInt32( dat["bg"] ) == 0 ? false : true;
-            } else {
+            } else if(items[i].imageBG) {
                 items[i].imageBG.enabled = true;
                 items[i].imageBG.color = new Color(0.7f, 0.7f, 0.7f);
             }
