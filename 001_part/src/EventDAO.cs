@@ -378,7 +378,7 @@ public static class EventDAO {
 		// generated wedding, cinema, disco and presentation events are created already paid.
 		ev.Payed = 0;
         ev.Id_event = eventRef.Id;
-        ev.Friends_ids = "x_x_x";
+        ev.Friends_ids = friendsIds;
 		ev.Name = nameEvent;
 		ev.Dresscode = eventRef.Dresscode;
 		ev.Assisted = 0;
