@@ -75,10 +75,11 @@ public static class ExamDAO
         int nextMonth = 1;
 		int nextYear = 0;
 		// Bases the month on the last marked exam; with none, month 1 of year 0 is used.
-		if (GetLastExamDone() != null) 
+		DAO.Exams lastMarked = GetLastExams(1);
+		if (lastMarked != null) 
 		{
-			nextMonth = Game.instance.GetEngine().agendaDAO.GetMonthFromDate(GetLastExamDone().Day);
-			nextYear = Game.instance.GetEngine().agendaDAO.GetYearFromDate(GetLastExamDone().Day);
+			nextMonth = Game.instance.GetEngine().agendaDAO.GetMonthFromDate(lastMarked[0].Day);
+			nextYear = Game.instance.GetEngine().agendaDAO.GetYearFromDate(lastMarked[0].Day);
             nextMonth++;
 		}
 		
