@@ -600,6 +600,7 @@ public class FriendData
         }
 
         if (relation == EFriendRelation.More_than_friends ||
+            relation == EFriendRelation.Colaborator ||
             relation == EFriendRelation.Friend ||
             relation == EFriendRelation.Someone ||
             relation == EFriendRelation.Unknown)
@@ -609,6 +610,7 @@ public class FriendData
         }
 
         if (relation == EFriendRelation.Dating ||
+            relation == EFriendRelation.Colaborator ||
             relation == EFriendRelation.More_than_friends ||
             relation == EFriendRelation.Friend ||
             relation == EFriendRelation.Someone ||
@@ -619,6 +621,7 @@ public class FriendData
         }
 
         if (relation == EFriendRelation.Engaged ||
+            relation == EFriendRelation.Colaborator ||
             relation == EFriendRelation.Dating ||
             relation == EFriendRelation.More_than_friends ||
             relation == EFriendRelation.Friend ||
@@ -630,6 +633,7 @@ public class FriendData
         }
 
         if (relation == EFriendRelation.Married ||
+            relation == EFriendRelation.Colaborator ||
             relation == EFriendRelation.Engaged ||
             relation == EFriendRelation.Dating ||
             relation == EFriendRelation.More_than_friends ||
