@@ -1472,11 +1472,11 @@ public class Game : MonoBehaviour {
 		List<PlayerStateManager> psm = objectUseQueue[groupNum];
         int i = 0;
         // Entries are pruned in place while walking, so i only advances when an entry is kept.
-        // Null managers, managers with no current order, and managers whose target now maps to a
-        // different key are dropped, and the queue head is always a live matching request.
+        // Null managers, managers with no current order or target, and managers whose target now
+        // maps to a different key are dropped, and the queue head is always a live matching request.
         while (i < psm.Count)
         {
-            if (psm[i] == null || psm[i].currentOrderQueue == null )
+            if (psm[i] == null || psm[i].currentOrderQueue == null || psm[i].currentOrderQueue.targetObject == null)
             {
                 psm.RemoveAt(i);
                 continue;
