@@ -375,9 +375,8 @@ public class GamingGameLibraryDAO
 	public static Gaming_game GetGameForDefaultID(long id)
 	{
 		Gaming_games games = new Gaming_games ();
-		// This matches every game whose default_id is less than or equal to id, so the first row
-		// returned is not tied to id alone.
-		games.GetBySqlStatement ("select * from gaming_game where default_id<={0} and id_savegame={1};", new object[] {id, Engine.GetSavegame() });
+		// This matches the game whose id_default equals id.
+		games.GetBySqlStatement ("select * from gaming_game where id_default={0} and id_savegame={1};", new object[] {id, Engine.GetSavegame() });
 		if(games.Count < 1)
 			return null;
 		return games[0];
@@ -438,7 +437,7 @@ public class GamingGameLibraryDAO
                       new object[] { delta_time, current_date, savegame});
 		
 		//Games with low Trending will be retired.
-		  SQL.ExecuteNonQuery ("update gaming_game set retire_date={0} where launch_date<{1} and retire_date>{2} and trending_current<=20",new object[] { current_date, current_date, current_date});
+		  SQL.ExecuteNonQuery ("update gaming_game set retire_date={0} where launch_date<{1} and retire_date>{2} and trending_current<=20 and id_savegame={3}",new object[] { current_date, current_date, current_date, savegame});
 
 	}
 	
@@ -553,12 +552,12 @@ public class GamingGameLibraryDAO
 		float pendiente = 0.2f; 
 		
 		float value=0.0f;
-		if(platf.Launch_date > current_date) // not yet published, not yet trending.
+		if(platf.Launch_date >= current_date) // not yet published, not yet trending.
 		{
 			value=0.0f;
 		}
 		
-		if(platf.Retire_date >= 0)//Retiro bajado a 0 para no importunar con las fechas futuras.
+		else if(platf.Retire_date >= 0)//Retiro bajado a 0 para no importunar con las fechas futuras.
 		{
 			float time_x = current_date - platf.Launch_date;
 			time_x /= platf.Retire_date - platf.Launch_date;
