@@ -257,13 +257,13 @@ public static class GamingPlatformDAO
 		allPlatforms.GetAll ();
 
 		DAO.Gaming_platforms_owneds platformsOwned = new DAO.Gaming_platforms_owneds ();
-		platformsOwned.GetAll ();
+		platformsOwned.GetBySqlStatement("select * from gaming_platforms_owned where id_savegame={0};", Engine.GetSavegame());
 
 		//Generamos una lista con las consolas disponibles a comprar
 		List<DAO.Gaming_platform> listNotOwned = new List<DAO.Gaming_platform> ();
 
-		// Owned rows from every save are loaded, so a platform owned in any save is treated as
-		// owned here.
+		// Owned rows of the current save are loaded, so only a platform owned in this save is
+		// treated as owned here.
 		for (int i = 0; i < allPlatforms.Count; i++) {
 		
 			//Cojemos lo que hemos comrpado de cada una
@@ -310,6 +310,10 @@ public static class GamingPlatformDAO
 			newGameOwned.Id_platform = platform;
 			newGameOwned.Id_group = group;
 			newGameOwned.Save ();
+			if (owned_platforms != null)
+			{
+				owned_platforms[platform] = StoreDAO.PuchaseState.Delivering;
+			}
 		}
 
 	}
