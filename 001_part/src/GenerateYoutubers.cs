@@ -92,6 +92,7 @@ public class GenerateYoutubers : MonoBehaviour
 	{
 		photoCache = new Dictionary<string,Sprite>();
 		cacheQueue = new List<string>();
+		OnLevelWasLoaded();
 	}
 
 	// Update is called once per frame
