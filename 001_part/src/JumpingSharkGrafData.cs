@@ -59,12 +59,12 @@ public class JumpingSharkGrafData
 		if (lifetime <= jumping_shark_time) {
 			current_value = starting_value + growing_ramp * lifetime;
 		} else {
-			// gotoDay computes the same line in closed form but does not clamp; with 25, 5, 3, 15
+			// gotoDay computes the same line in closed form and clamps like Update; with 25, 5, 3, 15
 			// at day 20 it gives 25+75-15 = 85.
-			current_value = starting_value + growing_ramp * jumping_shark_time - decrease_ramp * (lifetime - jumping_shark_time);
+			current_value = Mathf.Clamp (starting_value + growing_ramp * jumping_shark_time, 0f, 100f) - decrease_ramp * (lifetime - jumping_shark_time);
 		}
 
-		
+		current_value = Mathf.Clamp (current_value, 0f, 100f);
 		return current_value;
 	}
 
