@@ -140,7 +140,10 @@ public class LifeObjectivesDAO
 	{
 		DAO.Life_objective objective = GetObjective (rel);
 		if (myObjectives.ContainsKey (rel)) {
-			return GetObjectiveCount (rel).Progress / float.Parse (myObjectives [rel].Milestone.Split (';') [GetObjectiveCount (rel).Tier]);
+			DAO.Life_objective_count count = GetObjectiveCount (rel);
+			if (count == null)
+				return 0.0f;
+			return count.Progress / float.Parse (myObjectives [rel].Milestone.Split (';') [count.Tier]);
 		}
 
 		return 0.0f;
@@ -260,7 +263,7 @@ public class LifeObjectivesDAO
 		int n = 0;
 		foreach (string key in myObjectives.Keys) {
 			DAO.Life_objective_count count = GetObjectiveCount (key);
-			if (count != null && count.Complete != 0) {
+			if (GetObjectiveTier (key) >= myObjectives [key].Milestone.Split (';').Length) {
 				n += 1;
 			}
 		}
@@ -287,7 +290,7 @@ public class LifeObjectivesDAO
 	}
 
 	/// <summary>
-	/// Base 0.05 plus 0.05 per objective whose current row is complete, so two give 0.15. The
+	/// Base 0.05 plus 0.05 per objective with a completed tier, so two give 0.15. The
 	/// result is at least 0.05, so GetPerkreward only computes it when Init has not.
 	/// </summary>
 	float CalculatePerkReward ()
@@ -295,7 +298,7 @@ public class LifeObjectivesDAO
 		float reward = 0.05f;
 		foreach (string key in myObjectives.Keys) {
 			DAO.Life_objective_count count = GetObjectiveCount (key);
-			if (count != null && count.Complete == 1) {
+			if (GetObjectiveTier (key) > 0) {
 				reward += 0.05f;
 			}
 		}
