@@ -119,6 +119,9 @@ public class MaterialCombiner : MonoBehaviour
 
             Mesh m = UFTMeshUtil.getObjectMesh(r.gameObject);
 
+            Vector2[] originalUVs = m.uv;
+            Vector2[] atlasUVs = originalUVs.Clone() as Vector2[];
+
             for (int sub = 0; sub < m.subMeshCount; sub++)
             {
                 if (r.materials[sub].mainTexture == null)
@@ -127,12 +130,12 @@ public class MaterialCombiner : MonoBehaviour
                     continue;
                 }
 
-                Vector2[] originalUVs = m.uv;
-                Vector2[] atlasUVs = new Vector2[originalUVs.Length];
                 int indexRect = dictionarySubPerIndexTexture[currentSubMesh];
+                int[] subTriangles = m.GetTriangles(sub);
 
-                for (int j = 0; j < atlasUVs.Length; j++)
+                for (int t = 0; t < subTriangles.Length; t++)
                 {
+                    int j = subTriangles[t];
                     // Scales each UV into the texture's rect, e.g. rect x 0.5, width 0.25 turns u
                     // = 0.4 into 0.6; UVs outside 0..1 land in other rects.
                     atlasUVs[j] = new Vector2((originalUVs[j].x * packingResult[indexRect].width) + packingResult[indexRect].x, (originalUVs[j].y * packingResult[indexRect].height) + packingResult[indexRect].y);
@@ -151,8 +154,8 @@ public class MaterialCombiner : MonoBehaviour
                 currentSubMesh++;
             }
 
-            // Each pass over a sub-mesh overwrites the same new mesh, so the result keeps the UVs
-            // of the last textured sub-mesh only.
+            // Each pass over a sub-mesh rewrites the same new mesh with the UVs remapped so far,
+            // so the result holds the UVs of every textured sub-mesh.
             meshFilter.sharedMesh = newMesh;
             renderers[i].material = newMaterial;
         }
