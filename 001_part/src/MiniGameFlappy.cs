@@ -120,7 +120,7 @@ public class MiniGameFlappy : MiniGameAbstract
 			}
 
 			//Init pipe (posIni, posEnd)
-			posAux.y = pipe.transform.localPosition.x;
+			posAux.y = pipe.transform.localPosition.y;
 			posAux.x = objectsStart.localPosition.x;
 			pipe.Init(posAux, objectsEnd.localPosition.x, PipeBackToBucket);
 			
