@@ -62,6 +62,15 @@ public static class MissionDAO {
         // Loads every mission whose house requirement is at or below the given house; -1 means the
         // engine's current house.
         missionDatas.GetBySqlStatement("SELECT * FROM mission_data WHERE house_req <= {0}", house);
+
+        availableMissions.Clear();
+        foreach (DAO.Mission_data mdata in missionDatas) {
+            MType mtype = (MType)mdata.Type;
+            if (!availableMissions.ContainsKey(mtype)) {
+                availableMissions[mtype] = new DAO.Mission_datas();
+            }
+            availableMissions[mtype].Add(mdata);
+        }
     }
 
     public static DAO.Mission_datas GetAll() {
@@ -317,8 +326,8 @@ public static class MissionDAO {
 
 
     public static DAO.Mission_data GetNextMissionByType(MType type) {
-        // Reloads when the cache has no list for this type, but the reload only fills missionDatas
-        // and never adds entries to availableMissions.
+        // Reloads when the cache has no list for this type; the reload refills missionDatas and
+        // groups its rows by type into availableMissions.
         if (availableMissions == null || !availableMissions.ContainsKey(type) || availableMissions[type].Count == 0) {
             PreloadHouseMissions();
         }
