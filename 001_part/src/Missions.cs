@@ -49,8 +49,11 @@ public class Missions  {
         }
 
         // Progress counts only for the currently active mission; reports for other objectives are
-        // dropped.
-        if (activeMission.Id == idMission) {
+        // dropped. A mission missing since the load is read again first.
+        if (activeMission == null) {
+            ReloadMissions();
+        }
+        if (activeMission != null && activeMission.Id == idMission) {
             SetProgress(progress);
             return;
         }
