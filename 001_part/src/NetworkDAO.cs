@@ -73,19 +73,22 @@ public class NetworkDAO
     public static void JoinNetwork(long id_youtuber, long id_channel, long id_network) {
 
 		Network_users network_users = new Network_users ();
-		// Only one row per channel and savegame is expected; only the first row found is examined.
+		// A channel may have several rows in a savegame (for example a banned one and an active one); all are examined.
 		network_users.GetBySqlStatement ("select * from network_user where id_savegame={0} and id_channel={1};", new object[]{Engine.GetSavegame(), id_channel});
 		if (network_users.Count > 0) {
+			foreach (Network_user nu in network_users) {
+				if (nu.Id_network == id_network) {
+					// The channel is already in this network, banned or not, so nothing is inserted
+					// and the narrative step is not triggered.
+					return;
+				}
+			}
 			// Switching networks removes the old membership only if it is not banned. A banned row
 			// is kept so the ban keeps counting until DeleteBanneds clears it.
-			if (id_network != network_users [0].Id_network) {
-				if (network_users [0].Banned == 0) {
-					network_users [0].Delete ();
+			foreach (Network_user nu in network_users) {
+				if (nu.Banned == 0) {
+					nu.Delete ();
 				}
-			} else {
-				// The channel is already in this network, banned or not, so nothing is inserted
-				// and the narrative step is not triggered.
-				return;
 			}
 		}
 
