@@ -82,7 +82,7 @@ public class OutlineObject : MonoBehaviour
         if (!Engine.Get().IsSelectedYoutuberInteractable() &&  GetComponent<TMonitor>() == null && GetComponent<TTelevision>() == null && GetComponent<TBasicPCBuyer>() == null) return;
 
         // Floors mark themselves outlined but keep the normal cursor.
-        if (GetComponent<TFloor>() == null)
+        if (GetComponent<TFloor>() == null && GameCursor.instance != null)
         {
             GameCursor.instance.SetCursor(GameCursor.CursorType.CLICK);
         }
@@ -166,10 +166,7 @@ public class OutlineObject : MonoBehaviour
     {
         // Leaves isOutlined set if the game, main camera or cursor is missing.
         if (Game.instance == null || Game.instance.cameras.mainCamera == null || GameCursor.instance == null) return;
-        if (!Game.instance.cameras.mainCamera.isActiveAndEnabled)
-        {
-            GameCursor.instance.SetCursor(GameCursor.CursorType.NORMAL);
-        }
+        GameCursor.instance.SetCursor(GameCursor.CursorType.NORMAL);
         isOutlined = false;
     }
 }
