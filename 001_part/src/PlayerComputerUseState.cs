@@ -279,11 +279,12 @@ public class PlayerComputerUseState : BasePlayerState
         if (MiniGameController.currentMiniGame != null && MiniGameController.currentMiniGame.gameObject.activeSelf && !manager.isFriend)
         {
             MiniGameController.CloseCurrentMinigame();
-            tempVideoMaker.NextStep();
+            if (tempVideoMaker != null)
+                tempVideoMaker.NextStep();
 
             // The video change is announced only when there is no order or the order is still
             // active. That avoids a notification for a paused order.
-            if(manager.isFriend || manager.currentOrderQueue == null || manager.currentOrderQueue.isActive)
+            if(tempVideoMaker != null && (manager.isFriend || manager.currentOrderQueue == null || manager.currentOrderQueue.isActive))
             {
                 Game.instance.GetEngine().OnVideoStateChanged((int)tempVideoMaker.data.Id_youtuber);
             }
