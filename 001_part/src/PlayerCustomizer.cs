@@ -136,7 +136,8 @@ public class PlayerCustomizer : MonoBehaviour
             // played instead.
             revertToOriginalAnimatorFrame = false;
             Destroy(smr);
-            Destroy(smc.GetComponent<Animator>());
+            DestroyImmediate(smc.GetComponent<Animator>());
+            smc.gameObject.AddComponent<Animator>();
             // DestroyImmediate is needed so that the !smc.root check below sees the root as gone
             // within this same frame and recreates it.
             DestroyImmediate(smc.root);
@@ -288,7 +289,7 @@ public class PlayerCustomizer : MonoBehaviour
                         usedGameObjects.Add(currentType, InstantiatePrefab(prefab));
                         go = usedGameObjects[currentType];
                     }
-                    else if (!usedGameObjects[currentType].name.Contains(prefab.name) || currentType == PieceData.Type.mouth || currentType == PieceData.Type.eyes)
+                    else if (currentType == PieceData.Type.mouth || currentType == PieceData.Type.eyes || !usedGameObjects[currentType].name.Contains(prefab.name))
                     {
                         DestroyImmediate(usedGameObjects[currentType]);
                         usedGameObjects.Remove(currentType);
