@@ -1172,7 +1172,7 @@ public class PlayerStateManager : MonoBehaviour, IPausable {
                 // The weekly study cap is 20 hours scaled by the StudyTime perk. A perk of 0.5
                 // raises it to 20 × 1.5 = 30 hours.
                 multY = 1f + Game.instance.GetEngine().lifeObjectives.GetPerkPowerup(LifeObjectivesDAO.Recompensas.StudyTime);
-                if (ExamDAO.GetNext().Hours_study_week < 20f*multY) {
+                if (ExamDAO.GetNext() != null && ExamDAO.GetNext().Hours_study_week < 20f*multY) {
 
                     shelves = Game.instance.tObjects.Find(o => o is TShelvesBooks && !o.isBeingUsed) as TShelvesBooks;
                     if (shelves != null)
@@ -1511,7 +1511,7 @@ public class PlayerStateManager : MonoBehaviour, IPausable {
         // entries from actionQueue, which must not change during the foreach.
         List<OrderQueue> list = new List<OrderQueue>();
         foreach(OrderQueue item in this.actionQueue) {
-            if(item.order == EOrderActions.OA_CreateVideo || item.order == EOrderActions.OA_Course) {
+            if(item.order == EOrderActions.OA_CreateVideo || item.order == EOrderActions.OA_Course || item.order == EOrderActions.OA_WaitVideo) {
                 this.PauseCurrentAction(item.id);
             } else {
                 list.Add(item);
