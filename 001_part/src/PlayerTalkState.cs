@@ -186,7 +186,7 @@ public class PlayerTalkState : BasePlayerInteractionState
                                 targetPlayer.caratulaGameForSell = Sprite.Create((Texture2D)tex, new Rect(0, 0, tex.width, tex.height - 28), new Vector2(0f, 0f), 128f);
 
                                 UIController.instance.ShowGenericPopupSuperHomoYoutuber(LocaleManager.getLiteral("_disco_blackmarket_intro_title"),
-                                     targetPlayer.eventMinigameController.Find(m => !m.IsComplete()).GetMiniMisisonName(), message, GetSpriteRewardItemMarket(), targetPlayer.youtuber);
+                                     targetPlayer.eventMinigameController.Find(m => !m.IsComplete())?.GetMiniMisisonName() ?? string.Empty, message, GetSpriteRewardItemMarket(), targetPlayer.youtuber);
                             });
 
                             message = LocaleManager.getLiteral("_disco_blackmarket_offer_item_down_game",
@@ -206,7 +206,7 @@ public class PlayerTalkState : BasePlayerInteractionState
                         // Game offers show their popup from the cover callback instead.
                         if(manager.talkSubject != ETalkSubject.BlackMarketGame)
                             UIController.instance.ShowGenericPopupSuperHomoYoutuber(LocaleManager.getLiteral("_disco_blackmarket_intro_title"),
-                                targetPlayer.eventMinigameController.Find(m => !m.IsComplete()).GetMiniMisisonName(), message, GetSpriteRewardItemMarket(), targetPlayer.youtuber);
+                                targetPlayer.eventMinigameController.Find(m => !m.IsComplete())?.GetMiniMisisonName() ?? string.Empty, message, GetSpriteRewardItemMarket(), targetPlayer.youtuber);
                     }
                     else
                     {
@@ -249,15 +249,20 @@ public class PlayerTalkState : BasePlayerInteractionState
                                             // Money is spent before the item is granted; the
                                             // missions are cleared and the quest counter raised
                                             // right after the payment.
-                                            if (Game.instance.GetEngine().SpendMoney(fPrice))
+                                            bool noSpace = (manager.talkSubject == ETalkSubject.BlackMarketConsole && GamingPlatformDAO.FreeConsolesSpace() <= 0) ||
+                                                (manager.talkSubject == ETalkSubject.BlackMarketGame && GamingGamesOwnedDAO.FreeGamesSpace() <= 0);
+                                            if (noSpace || Game.instance.GetEngine().SpendMoney(fPrice))
                                             {
-                                                targetPlayer.eventMinigameController.Clear();
-                                                targetPlayer.completedQuest++;
+                                                if (!noSpace)
+                                                {
+                                                    targetPlayer.eventMinigameController.Clear();
+                                                    targetPlayer.completedQuest++;
+                                                }
 
                                                 if (manager.talkSubject == ETalkSubject.BlackMarketConsole)
                                                 {
-                                                    // With no free console slot the console is not
-                                                    // delivered even though it was paid for; a popup is
+                                                    // With no free console slot the console is neither
+                                                    // charged nor delivered; a popup is
                                                     // shown only if no other popup is visible.
                                                     if (GamingPlatformDAO.FreeConsolesSpace() <= 0)
                                                     {
@@ -288,7 +293,7 @@ public class PlayerTalkState : BasePlayerInteractionState
                                                 else if (manager.talkSubject == ETalkSubject.BlackMarketGame)
                                                 {
                                                     // Same rule for games: with no free game slot the
-                                                    // paid game is not delivered.
+                                                    // game is neither charged nor delivered.
                                                     if (GamingGamesOwnedDAO.FreeGamesSpace() <= 0)
                                                     {
                                                         if (!UIController.instance.IsTherePopupVisible())
