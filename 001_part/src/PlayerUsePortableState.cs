@@ -20,6 +20,7 @@ public class PlayerUsePortableState : BasePlayerState
 	public override void OnEnterState()
 	{
 		onceGenericCameraChange = false;
+		started = false;
 		tObject = manager.currentOrderQueue.targetObject;
 		manager.currentObject = tObject;
 		// Joining the use queue first lets NextUser report whoever is ahead of this character.
