@@ -72,8 +72,9 @@ public class Presentacio : PlaceEvent
                 Game.instance.friends.Add(segurata);
                 segurata.GetComponent<AI_Segurata>().myVIP = thisFriend;
 
-                // The integer Random.Range excludes the max, so this picks enum values 0, 1 or 2.
-                AI_Segurata.ObjectiveType typeOBj = (AI_Segurata.ObjectiveType)Random.Range(0, 3);
+                // The integer Random.Range excludes the max, so this picks enum values 0, 1 or 2; with
+                // no retro console, only 0 (NumFollowers).
+                AI_Segurata.ObjectiveType typeOBj = (AI_Segurata.ObjectiveType)Random.Range(0, allRetros.Count > 0 ? 3 : 1);
                 segurata.GetComponent<AI_Segurata>().objective = typeOBj;
                 switch (typeOBj)
                 {
@@ -106,7 +107,7 @@ public class Presentacio : PlaceEvent
         Gaming_platform retroSelected;
         // With no objective console, one is picked at random. All stores still share a single
         // console.
-        if (platformChosen == null)
+        if (platformChosen == null && allRetros.Count > 0)
             retroSelected = allRetros[Random.Range(0, allRetros.Count)];
         else
             retroSelected = platformChosen;
