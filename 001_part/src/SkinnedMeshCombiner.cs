@@ -32,7 +32,7 @@ public class SkinnedMeshCombiner : MonoBehaviour
 		var currentSMR = this.gameObject.GetComponent<SkinnedMeshRenderer>() as SkinnedMeshRenderer;
 		if( currentSMR != null )
 		{
-			Destroy( currentSMR );
+			DestroyImmediate( currentSMR );
 		}
 
 		//Resets
@@ -162,11 +162,11 @@ public class SkinnedMeshCombiner : MonoBehaviour
 			{
 				Mesh m = MeshCreationHelper.CreateMesh( smr.sharedMesh, sub );
 				//Modify uvs following the packingResult rects
-				if( packMaterials )
+				int indexRect;
+				if( packMaterials && dictionarySubPerIndexTexture.TryGetValue( currentSubMesh, out indexRect ) )
 				{
 					Vector2[] originalUVs = m.uv;
 					Vector2[] atlasUVs = new Vector2[originalUVs.Length];
-					int indexRect = dictionarySubPerIndexTexture[currentSubMesh];
 					for( int i = 0; i < atlasUVs.Length; i++ )
 					{
 						// Example: with rect x=0.5 and width=0.25, u=0.4 becomes 0.5+0.1=0.6.
@@ -191,7 +191,7 @@ public class SkinnedMeshCombiner : MonoBehaviour
 		{
 			// The bind pose is taken from the copied skeleton's current pose. bindposes must match
 			// bones in length and order.
-			bindposes.Add( bones[b].worldToLocalMatrix * transform.worldToLocalMatrix );
+			bindposes.Add( bones[b].worldToLocalMatrix );
 		}
 		SkinnedMeshRenderer r = this.gameObject.AddComponent<SkinnedMeshRenderer>();
 		// Left disabled; callers reach it through GetSMR.
