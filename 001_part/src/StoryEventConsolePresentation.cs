@@ -20,9 +20,8 @@ public class StoryEventConsolePresentation : Story
         evt = EventDAO.CreatePresentation((int)platform.Id, platform.Anounce_date, false);
 		Game.instance.GetEngine().events.AddIncomingEvent(evt);
 		evt.Payed = 1;
-        // Finish_date is the end of that announce day: the fractional part of the current time is
-        // added back to reach the next whole day.
-        data.Finish_date = platform.Anounce_date + (1 - Game.instance.GetEngine().current_day % 1f);
+        // Finish_date is the end of that announce day.
+        data.Finish_date = platform.Anounce_date + (1 - platform.Anounce_date % 1f);
         data.Param3 = evt.Id;
         data.Save();
 
@@ -90,8 +89,8 @@ public class StoryEventConsolePresentation : Story
         //data
         float presDate = Game.instance.GetEngine().current_day + 7f;
         DAO.Gaming_platforms platforms = GamingPlatformDAO.GetAllPlatforms();
-        // Only platforms announced 7 to 8 days from now qualify; the first match is taken.
-        platforms.RemoveAll(o => o.Anounce_date < presDate || o.Anounce_date > presDate + 1);//7 days to launch
+        // Only platforms announced 6 to 8 days from now qualify; the first match is taken.
+        platforms.RemoveAll(o => o.Anounce_date < presDate - 1 || o.Anounce_date > presDate + 1);//7 days to launch
         if (platforms.Count == 0)
             return;
 
@@ -130,7 +129,8 @@ public class StoryEventConsolePresentation : Story
     public override void LoadStory(DAO.Story story)
     {
         platform = GamingPlatformDAO.GetPlatformById(story.Param1);
-        // Reads data.Param3, not story.Param3, so data must already be set before this runs.
+        data = story;
+        // Reads data.Param3, which now holds the loaded record.
         if (data.Param3 > 0)
             evt = EventDAO.GetEvent(data.Param3);
     }
