@@ -24,7 +24,8 @@ public class StoryEventPresentation : Story
 		Game.instance.GetEngine().events.AddIncomingEvent(evt);
 		evt.Payed = 1;
         // The same midpoint, rounded up to the end of that day.
-        data.Finish_date = game.Anounce_date + (game.Launch_date - game.Anounce_date) / 2 + (1 - Game.instance.GetEngine().current_day % 1f);
+        var midpoint = game.Anounce_date + (game.Launch_date - game.Anounce_date) / 2;
+        data.Finish_date = midpoint + (1 - midpoint % 1f);
         data.Param3 = evt.Id;
         data.Save();
         StoryFactory.AcceptStory(this);
