@@ -164,8 +164,8 @@ public  class StoryMakeVideoOutside:Story
             // negative gap removes subscribers.
             subs = (int)((ch.Subscribers - ch2.Subscribers) * 0.1f);
             subs = (int)(subs * UnityEngine.Random.Range(.6f, 1.4f));
-            ch.Subscribers += (int)subs;
-            ch.Save();
+            ch2.Subscribers += (int)subs;
+            ch2.Save();
 
             // This flags the cached channel stats for recalculation after the subscriber change.
             ChannelDAO.ChannelStatsNeedsUpdate = true;
