@@ -86,14 +86,13 @@ public class TGenericConsole : TActionObject
     if (index == -1)
       return;
 
-    // Indices are positions in the actions list, so on non-sellable platforms repair becomes index
-    // 0 and opens the sell menu.
-    if (index == 0)
+    // Indices are positions in the actions list, so the chosen entry is matched by its text.
+    if (actions[index] == LocaleManager.getLiteral("_sell"))
     { //Sell Console
       OpenSellMenu();
     }
 
-    if (index == 1) //repair
+    if (actions[index] != LocaleManager.getLiteral("_sell")) //repair
       Repair();
   }
 
