@@ -201,10 +201,12 @@ public class TPlayer : TActionObject
 					{
 						Game.instance.player[0].talkSubject = PlayerTalkState.ETalkSubject.None;
 						//Add npc and level 0 if not introduced already to talk
-						if (!Game.instance.GetEngine().eventController.dictTalks.ContainsKey(targetPlayer.youtuber.GetID())){
-							Game.instance.GetEngine().eventController.dictTalks.Add(targetPlayer.youtuber.GetID(), 0);
-						} else {
-							Game.instance.GetEngine().eventController.dictTalks[targetPlayer.youtuber.GetID()] = Game.instance.GetEngine().eventController.dictTalks[targetPlayer.youtuber.GetID()] + 1;
+						if (Game.instance.GetEngine().eventController != null) {
+							if (!Game.instance.GetEngine().eventController.dictTalks.ContainsKey(targetPlayer.youtuber.GetID())){
+								Game.instance.GetEngine().eventController.dictTalks.Add(targetPlayer.youtuber.GetID(), 0);
+							} else {
+								Game.instance.GetEngine().eventController.dictTalks[targetPlayer.youtuber.GetID()] = Game.instance.GetEngine().eventController.dictTalks[targetPlayer.youtuber.GetID()] + 1;
+							}
 						}
 					}
 					
