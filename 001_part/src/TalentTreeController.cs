@@ -40,7 +40,7 @@ public class TalentTreeController
         pointsOfYoutuber = Game.instance.GetEngine().youtuber.talentPoints;
         int totalPointsSpended = 0;
         DAO.Talent_tree_owneds talentsA = new DAO.Talent_tree_owneds();
-        talentsA.GetAll();
+        talentsA.GetBySqlStatement("SELECT * FROM talent_tree_owned WHERE id_savegame = {0}", Engine.GetSavegame());
         foreach (DAO.Talent_tree_owned t in talentsA)
         {
             if (t.Rank > 0)
@@ -61,7 +61,7 @@ public class TalentTreeController
         talentsBD.GetBySqlStatement("SELECT * FROM talent_tree WHERE id_talenttree = {0}", GAMING_ID);
 
         DAO.Talent_tree_owneds ownedTalents = new DAO.Talent_tree_owneds();
-        ownedTalents.GetAll();
+        ownedTalents.GetBySqlStatement("SELECT * FROM talent_tree_owned WHERE id_savegame = {0}", Engine.GetSavegame());
 
         gamingTalents = new TalentTreeGaming();
         gamingTalents.InitializeTalents(talentsBD, ownedTalents);
