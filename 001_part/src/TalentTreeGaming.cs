@@ -232,7 +232,7 @@ public class TalentTreeGaming
                 }
             }
 
-            return soyComprable;
+            return soyComprable && talent.rank < talent.rankMax;
 
         }
 
