@@ -110,6 +110,7 @@ public class TutorialManager {
 					// fourth.
 					if(actualTutorialNum >= tutorialsStart.Count - 1){
 						istutorialActive = false;//ya ha hecho el primer tutorial, posts no activados
+						actualTutorialNum = tutorialsStart.Count;
                     }else{
 						istutorialActive = true;//no ha hecho el primer tutorial
                     }
@@ -231,6 +232,7 @@ public class TutorialManager {
             }
             if (actualTutorialNum >= tutorialsStart.Count) {
                 //end tutorial
+                UIController.instance.tutorial.gameObject.SetActive(false);
                 istutorialActive = false;
                 actualTutorial = null;
                 RealtimeCharacterGenerator.Instance.Release(renderTextureId);
