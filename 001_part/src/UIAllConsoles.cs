@@ -158,9 +158,9 @@ private enum FilterType
 
     void ConsoleItemSelected(Gaming_platform platform, UIGenericShopItemBox go)
     {
-        // Cart entries are matched by platform reference. After FillConsoles reloads the
-        // platforms, an old entry no longer matches a new box's platform.
-        ItemCart item = consoleOnCartList.Find(o => o.platform == platform);
+        // Cart entries are matched by platform Id, so an entry still matches after FillConsoles
+        // reloads the platforms.
+        ItemCart item = consoleOnCartList.Find(o => o.platform.Id == platform.Id);
 
         if (item == null)
         {
@@ -218,7 +218,7 @@ private enum FilterType
         else
         {
             consoleOnCartList.Remove(item);
-            item.goPlatform.ChangeState(UIGenericShopItemBox.itemState.normal);
+            go.ChangeState(UIGenericShopItemBox.itemState.normal);
             AnimTextCarritoOut();
         }
 
@@ -254,15 +254,14 @@ private enum FilterType
         float perkOff = 0;
         if (Engine.Get().talentController.gamingTalents.getProgress(TalentTreeGaming.TalentType.OffPrice))
         {
-            // The sum is divided by the integer 100; a fractional value from getValue would make
-            // this floor division instead of a true ratio.
-            float valor = ((100 + Engine.Get().talentController.gamingTalents.getValue(TalentTreeGaming.TalentType.OffPrice)) / 100);
+            // The talent value is a percentage; 10 gives a ratio of 0.1.
+            float valor = (Engine.Get().talentController.gamingTalents.getValue(TalentTreeGaming.TalentType.OffPrice) / 100f);
             perkOff += valor;
         }
 
         // The talent discount is subtracted only here, so row prices can differ from the header
-        // total. With a powerup of 0 and a talent value of 10, perkOff is 1.1 and extraShop is
-        // -0.1, so a 200 item shows -20.
+        // total. With a powerup of 0 and a talent value of 10, perkOff is 0.1 and extraShop is
+        // 0.9, so a 200 item shows 180.
         float extraShop = 1f + Game.instance.GetEngine().lifeObjectives.GetPerkPowerup(LifeObjectivesDAO.Recompensas.ShopPrices) - perkOff;
 
         foreach (var item in consoleOnCartList)
