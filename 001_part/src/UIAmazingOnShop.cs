@@ -309,10 +309,10 @@ public class UIAmazingOnShop : MonoBehaviour
         foreach (var gameBox in amazingOnCartList)
         {
 			GameItemCart gic = gameBox;
-            // Looks the game up in the current list; the result is dereferenced without a null
-            // check, so every cart game must still be listed.
+            // Looks the game up in the current list; cart games that are no longer listed are
+            // skipped.
             UIGameItemBox gi = gameItemBoxList.Find(i => i.GetGame().Id == gic.game.Id);
-            gi.SetStateForEdition(UIGameEditionBox.itemState.normal, gic.edition);
+            if (gi != null) gi.SetStateForEdition(UIGameEditionBox.itemState.normal, gic.edition);
         }
         amazingOnCartList.Clear();
         UpdateAmazinOnCart();
@@ -326,7 +326,7 @@ public class UIAmazingOnShop : MonoBehaviour
     {
         GameItemCart gic = amazingOnCartList[i];
         UIGameItemBox gi = gameItemBoxList.Find(item => item.GetGame().Id == gic.game.Id);
-        gi.SetStateForEdition(UIGameEditionBox.itemState.normal, gic.edition);
+        if (gi != null) gi.SetStateForEdition(UIGameEditionBox.itemState.normal, gic.edition);
         amazingOnCartList.RemoveAt(i);
         UpdateAmazinOnCart();
 		AnimTextCarritoOut();
