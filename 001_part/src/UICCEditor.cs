@@ -115,9 +115,10 @@ public class UICCEditor : MonoBehaviour
         }
         else
         {
-            // GetNewBox already activates the box; it is not added to instances, so Empty will
-            // never hide it.
+            // GetNewBox already activates the box; it is added to instances, so Empty will
+            // hide it and later calls reuse it.
             box = GetNewBox();
+            instances.Add(box);
             return box;
         }
     }
