@@ -49,7 +49,7 @@ public class UICardBox : MonoBehaviour {
 		//	Save the current card.
 		card = _card;
 		clickCallback = _callback;
-		callbackClick = _callback;
+		callbackClick = _callbackClick;
 
 		bool isAvailable = false;
 		bool isOwned = false;
