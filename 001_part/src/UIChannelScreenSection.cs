@@ -100,9 +100,14 @@ public class UIChannelScreenSectionInfo : UIChannelScreenSection
 
 		Channels mm = ChannelDAO.GetBestChannelsList( ranking-2, 3);
 		for (int j = 0; j < rankingAlias.Length; ++j) {
-			// Assumes GetBestChannelsList returns at least rankingAlias.Length entries; ch is read
-			// for its youtuber before the null test on the next lines.
-			Channel ch = mm [j];
+			// GetBestChannelsList may return fewer than rankingAlias.Length entries; a missing
+			// entry leaves its row blank.
+			Channel ch = (j < mm.Count) ? mm [j] : null;
+			if (ch == null) {
+				rankingChannel [j].text = string.Empty;
+				rankingAlias [j].text = string.Empty;
+				continue;
+			}
 			Youtuber y = new Youtuber (ch.Id_youtuber);
 			rankingNumber [j].text = (j + ranking - 1).ToString();
 			rankingChannel [j].text = ((ch == null) ? string.Empty : ch.Name);
