@@ -86,7 +86,7 @@ public class UICorusesScreen : UIGenericScreen, IScrollable
                                   inProgress ? LocaleManager.getLiteral("purchased") : LocaleManager.formatMoney(courseTier1.Price * lpBonus),
                                   attCol.ToArray(),
                                   LocaleManager.getLiteral("_empezar_curso"),
-                                  (Game.instance.GetEngine().Money >= courseTier1.Price * lpBonus),
+                                  (inProgress || Game.instance.GetEngine().Money >= courseTier1.Price * lpBonus),
                                   (int)courseTier1.Id,
                         (int id) =>
                         {
