@@ -124,6 +124,7 @@ public class UICreativityVideoType : MonoBehaviour {
         if( ava ) {
             setActive();
             blocker.SetActive( false );
+            imgItem.color = Color.white;
         } else {
             setDisabled();
             blocker.SetActive( true );
