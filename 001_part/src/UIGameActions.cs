@@ -395,7 +395,7 @@ public class UIGameActions : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Rebuilds the player's queue in box order. Orders with no visible box are dropped, and with a
+	/// Rebuilds the player's queue in box order. Orders with no visible box keep their place, and with a
 	/// null current queue the result is empty.
 	/// </summary>
 	void ReDoQueue (List<UIGameBoxAction> newQueue, List<OrderQueue> newOrderQueue, List<OrderQueue> currentQueue, OrderQueue ignore = null)
@@ -408,6 +408,19 @@ public class UIGameActions : MonoBehaviour
 				continue;
 			if (newOq != null)
 				newOrderQueue.Add (newOq);
+		}
+		if (currentQueue != null) {
+			List<OrderQueue> boxedOrders = new List<OrderQueue> (newOrderQueue);
+			newOrderQueue.Clear ();
+			int next = 0;
+			foreach (OrderQueue q in currentQueue) {
+				if (q == null || (ignore != null && q.id == ignore.id))
+					continue;
+				if (newQueue.Find (b => b.index == q.id) == null)
+					newOrderQueue.Add (q);
+				else if (next < boxedOrders.Count)
+					newOrderQueue.Add (boxedOrders [next++]);
+			}
 		}
 		activePlayer.actionQueue = newOrderQueue;
 
