@@ -83,7 +83,7 @@ public class UIGameBoxAction : MonoBehaviour {
 			return;
 		if (isMoving)
 		{
-			iTween.StopByName("moving");
+			iTween.StopByName(this.gameObject, "moving");
 			coroutineFired = false;
 		}
 		if (coroutineFired)

@@ -12,8 +12,6 @@ public class iTween : MonoBehaviour
 {
 	public enum EaseType { easeOutQuad, easeInSine, easeInOutCubic, easeOutBounce, linear }
 
-	static List<iTween> running = new List<iTween>();
-
 	string type, tweenName;
 	Hashtable args;
 	float delay, time, elapsed, fromValue, toValue;
@@ -39,9 +37,9 @@ public class iTween : MonoBehaviour
 		foreach (iTween tween in target.GetComponents<iTween>()) tween.Dispose();
 	}
 
-	public static void StopByName(string name)
+	public static void StopByName(GameObject target, string name)
 	{
-		foreach (iTween tween in running.ToArray()) if (tween.tweenName == name) tween.Dispose();
+		foreach (iTween tween in target.GetComponents<iTween>()) if (tween.tweenName == name) tween.Dispose();
 	}
 
 	static void Launch(GameObject target, string type, Hashtable args)
@@ -54,7 +52,6 @@ public class iTween : MonoBehaviour
 		tween.tweenName = args.Contains("name") ? (string)args["name"] : null;
 		tween.delay = args.Contains("delay") ? Convert.ToSingle(args["delay"]) : 0f;
 		tween.time = args.Contains("time") ? Convert.ToSingle(args["time"]) : 1f;
-		running.Add(tween);
 	}
 
 	void Update()
@@ -131,7 +128,6 @@ public class iTween : MonoBehaviour
 	void Dispose()
 	{
 		disposed = true;
-		running.Remove(this);
 		Destroy(this);
 	}
 }
