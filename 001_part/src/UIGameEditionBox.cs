@@ -133,6 +133,7 @@ public class UIGameEditionBox : MonoBehaviour
 		}
 
 		titlePrice.gameObject.SetActive(true);
+		textPrice.enabled = true;
 		button.interactable = true;
 		button.enabled = true;
 		button.gameObject.SetActive(true);
