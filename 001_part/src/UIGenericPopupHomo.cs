@@ -11,6 +11,7 @@ public class UIGenericPopupHomo : UIGenericPopup {
     public Text textDes;
     public Animator animator;
     float timeToHide = 0;
+    Coroutine waitRoutine;
     public override void In(delegate_InFinished callback, delegate_Result _callbackResult)
     {
         base.In(callback, _callbackResult);
@@ -19,10 +20,12 @@ public class UIGenericPopupHomo : UIGenericPopup {
 
 		// Stop any countdown left from an earlier showing, so a reopened popup never closes on the
 		// old timer.
-		StopCoroutine("cWaitAndClose");
+		if (waitRoutine != null)
+			StopCoroutine(waitRoutine);
+		waitRoutine = null;
         // A waitTime of zero or less keeps the popup open until the player presses OK.
         if (timeToHide > 0)
-			StartCoroutine(cWaitAndClose(timeToHide));
+			waitRoutine = StartCoroutine(cWaitAndClose(timeToHide));
     }
 
 
