@@ -305,8 +305,8 @@ public class UILifeObjectives : MonoBehaviour {
 				StoryFactory.LoadStories();
 			}
 
-			// Skipped stories do not advance i. Because of that, a row index no longer matches
-			// StoryFactory.activeStories, which plusButtonClicked indexes by row position.
+			// Skipped stories do not advance i, so plusButtonClicked skips the same stories when
+			// mapping a row position back to StoryFactory.activeStories.
 			foreach(Story s in StoryFactory.activeStories)
 			{
 				// no mostrar estas stories (se mostrarán desde otros lugares (nuevos)
@@ -583,7 +583,7 @@ public class UILifeObjectives : MonoBehaviour {
 		{
 			
 
-			missionBrief.FillStory(StoryFactory.activeStories[pos], true);
+			missionBrief.FillStory(StoryFactory.activeStories.Where(s => !(s is StoryEventCinemaParty || s is StoryMakeVideoOutside)).ElementAt(pos), true);
 			missionBrief.In();
 		}
 		else if(current_section == 2)
