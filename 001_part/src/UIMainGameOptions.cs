@@ -105,10 +105,11 @@ public class UIMainGameOptions : UIMainScreen
 	
 	public IEnumerator cReloadGame()
 	{
-		// The loading screen stays up through the reload; it is hidden only when the guard fails.
+		// The loading screen stays up through the reload; it is hidden when no reload happens.
+		bool from_init = init_process;
 		UILoading.instance.ShowLoading ();
 		yield return new WaitForSeconds (1f);
-		if(!init_process && dropLanguage != null)
+		if(!from_init && dropLanguage != null)
 		{
 			// change language only reloading if language is different than current
 			if(langs[dropLanguage.value] != LocaleManager.currentLanguage) 
@@ -128,6 +129,10 @@ public class UIMainGameOptions : UIMainScreen
 				yield return null;
 				UnityEngine.SceneManagement.SceneManager.LoadScene(0);
 			}
+			else
+			{
+				UILoading.instance.HideLoading ();
+			}
 		}
 		else
 		{
@@ -139,7 +144,10 @@ public class UIMainGameOptions : UIMainScreen
 	public void OnButtonBack()
 	{
 		// The camera toggle is saved only when leaving through Back.
-		GameSettings.i_camera =  toggleCameraMode.isOn ? -1 : 1;
+		if(toggleCameraMode != null)
+		{
+			GameSettings.i_camera =  toggleCameraMode.isOn ? -1 : 1;
+		}
 		GameSettings.ApplyGameSettings ();
 		UIMainController.instance.ChangeScreen (UIMainController.MAIN_SCREEN.OPTIONS_MAIN);
 	}
