@@ -372,21 +372,23 @@ public class UIMobileAgendaBox : MonoBehaviour {
 			int indexEventValidFriend = 0;
 
 			// Friend ids are '_'-separated; an entry containing "x" marks an empty slot. Valid ids
-			// fill allYoutubersFromEvents in order, so at most three may be non-"x".
+			// are stored in allYoutubersFromEvents at their own slot position.
 			for (int i = 0; i < friendIdsSplitted.Length; i++) {
 
 				if (!friendIdsSplitted[i].ToLower().Contains("x")) {
 
 					// A slot already holding a friend cannot be clicked again.
-					if (indexEventValidFriend == 0) {
+					if (i == 0) {
 						this.friend1Button.interactable = false;
-					} else if (indexEventValidFriend == 1) {
+					} else if (i == 1) {
 						this.friend2Button.interactable = false;
-					} else if (indexEventValidFriend == 2) {
+					} else if (i == 2) {
 						this.friend3Button.interactable = false;
 					}
 
-					allYoutubersFromEvents[indexEventValidFriend] = YoutuberDAO.GetYoutuberController(int.Parse(friendIdsSplitted[i]));
+					if (i < allYoutubersFromEvents.Length) {
+						allYoutubersFromEvents[i] = YoutuberDAO.GetYoutuberController(int.Parse(friendIdsSplitted[i]));
+					}
 					indexEventValidFriend++;
 				}
 			}
@@ -401,20 +403,20 @@ public class UIMobileAgendaBox : MonoBehaviour {
 
 			int ImgPos = 0;
 
-			// Valid friends are packed at the front of the array, so the first null ends the list.
+			// Empty slots are null in the array and are skipped.
 			for (int allYoutubers = 0; allYoutubers < allYoutubersFromEvents.Length; allYoutubers++) {
 
 				if (allYoutubersFromEvents[allYoutubers] == null) {
-					break;
+					continue;
 				}
 
-				// The callback increments a shared ImgPos instead of capturing the loop index, so
-				// avatar slots fill in the order photos arrive, not the order friends appear in
-				// Friends_ids.
+				// The callback captures the slot index, so each avatar is shown in the slot its
+				// friend occupies in Friends_ids.
+				int slot = allYoutubers;
 				Game.instance.youtubeGen.GetPhoto(allYoutubersFromEvents[allYoutubers], delegate(Sprite s, UnityEngine.Object d) { 
 
-					avatarFriend[ImgPos].sprite = s;	
-					plusFriends [ImgPos].gameObject.SetActive (false);
+					avatarFriend[slot].sprite = s;	
+					plusFriends [slot].gameObject.SetActive (false);
 					ImgPos++;
 
 		        }, null);
@@ -537,11 +539,11 @@ public class UIMobileAgendaBox : MonoBehaviour {
 
 				if (!friendIdsSplitted[i].ToLower().Contains("x")) {
 
-					if (indexEventValidFriend == 0) {
+					if (i == 0) {
 						this.friend1Button.interactable = false;
-					} else if (indexEventValidFriend == 1) {
+					} else if (i == 1) {
 						this.friend2Button.interactable = false;
-					} else if (indexEventValidFriend == 2) {
+					} else if (i == 2) {
 						this.friend3Button.interactable = false;
 					}
 					indexEventValidFriend++;
@@ -615,11 +617,11 @@ public class UIMobileAgendaBox : MonoBehaviour {
 
 					if (!friendIdsSplitted[i].ToLower().Contains("x")) {
 
-						if (indexEventValidFriend == 0) {
+						if (i == 0) {
 							this.friend1Button.interactable = false;
-						} else if (indexEventValidFriend == 1) {
+						} else if (i == 1) {
 							this.friend2Button.interactable = false;
-						} else if (indexEventValidFriend == 2) {
+						} else if (i == 2) {
 							this.friend3Button.interactable = false;
 						}
 						indexEventValidFriend++;
