@@ -717,7 +717,8 @@ public class UIMobileDevice : UIGenericScreen
 		friendsButton.interactable = true;
 		agendaButton.interactable = true;
 		
-		if(Game.instance.GetEngine().progress.CheckProgressElement(ProgressController.ProgressElement.MobileSelfie))
+		if(Game.instance.GetEngine().progress.CheckProgressElement(ProgressController.ProgressElement.MobileSelfie) ||
+		   Engine.Get().tutorial.IsActiveObjective(TutorialState.EObjective.AbreSelfie))
 		{
 			selfieButton.interactable = true;
 		}
