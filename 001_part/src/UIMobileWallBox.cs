@@ -19,13 +19,17 @@ public class UIMobileWallBox : MonoBehaviour {
 
   private Sprite loadedFace = null;
   /// <summary>
-  /// Coroutine that finishes in one step. The face is requested only once per row and only while
-  /// the row is active.
+  /// Coroutine that finishes in one step. The face is requested only once per author shown in the row
+  /// and only while the row is active.
   /// </summary>
   public IEnumerator Init(DAO.Social_network  snet, Color color)
   {
     socialEntry = snet;
+    YoutuberController previousYoutuber = youtuber;
     youtuber = YoutuberDAO.GetYoutuberController((int)socialEntry.Youtuber_id);
+    if (previousYoutuber == null || previousYoutuber.GetID() != youtuber.GetID()) {
+      loadedFace = null;
+    }
     
     userName.text = youtuber.name;
     if (loadedFace == null && gameObject.activeSelf) {
