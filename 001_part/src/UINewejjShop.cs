@@ -175,8 +175,13 @@ public class UINewejjShop : MonoBehaviour
             }
 
             // Ownership is per group. The group comes from the target of the player's current
-            // order, and this line assumes that order and target exist.
-            int idGroup = Game.instance.GetPlayerFromId(Engine.Get().youtuber.GetID(), true).currentOrderQueue.targetObject.GetGroup();
+            // order, or is group 0 when there is no order or target.
+            int idGroup = 0;
+
+            if (Game.instance.GetPlayerFromId(Engine.Get().youtuber.GetID(), true).currentOrderQueue != null && Game.instance.GetPlayerFromId(Engine.Get().youtuber.GetID(), true).currentOrderQueue.targetObject != null)
+            {
+                idGroup = Game.instance.GetPlayerFromId(Engine.Get().youtuber.GetID(), true).currentOrderQueue.targetObject.GetGroup();
+            }
     
             // An item counts as owned only when a row matches both this technology and this group.
             if (ownedList.Find(o => o.Id_technology == iTech.Id && o.Id_group == idGroup) != null)
@@ -186,6 +191,13 @@ public class UINewejjShop : MonoBehaviour
             else
             {
                 box.ChangeState(UIGenericShopItemBox.itemState.normal);
+            }
+
+            NewejjItemCart cartItem = newejjCartList.Find(o => o.tech.Id == iTech.Id);
+            if (cartItem != null)
+            {
+                cartItem.go = box;
+                box.ChangeState(UIGenericShopItemBox.itemState.selected);
             }
 
             box.button.onClick.AddListener(() =>
@@ -214,7 +226,7 @@ public class UINewejjShop : MonoBehaviour
 
     void ItemSelected(DAO.Technology_item tech, UIGenericShopItemBox go)
     {
-        NewejjItemCart item = newejjCartList.Find(o => o.tech == tech);
+        NewejjItemCart item = newejjCartList.Find(o => o.tech.Id == tech.Id);
 
         if (item == null)
         {
@@ -336,7 +348,8 @@ public class UINewejjShop : MonoBehaviour
     {
         foreach (NewejjItemCart item in newejjCartList)
         {
-            item.go.ChangeState(UIGenericShopItemBox.itemState.normal);
+            if (item.go != null)
+                item.go.ChangeState(UIGenericShopItemBox.itemState.normal);
         }
         newejjCartList.Clear();
         UpdateNewejjCart();
@@ -345,7 +358,8 @@ public class UINewejjShop : MonoBehaviour
 
     public void OnnewejjDeleteClicked(int i)
     {
-        newejjCartList[i].go.ChangeState(UIGenericShopItemBox.itemState.normal);
+        if (newejjCartList[i].go != null)
+            newejjCartList[i].go.ChangeState(UIGenericShopItemBox.itemState.normal);
         newejjCartList.RemoveAt(i);
         UpdateNewejjCart();
         AnimTextCarritoOut();
