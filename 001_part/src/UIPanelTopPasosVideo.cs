@@ -34,8 +34,11 @@ public class UIPanelTopPasosVideo : MonoBehaviour {
 		// The singleton is set in Start, so instance is null for anything that reads it earlier.
 		instance = this;
 		ShouldBeVisible(false);
-		// Subscribed in Start but removed in OnDisable, so after a disable and enable the panel no
-		// longer gets VideoStart events.
+	}
+
+	// Subscribed in OnEnable and removed in OnDisable, so VideoStart events resume after a
+	// disable and enable.
+	void OnEnable(){
 		VideoMaker.event_VideoStart += VideoMaker_event_VideoStart;
 	}
 
