@@ -173,6 +173,12 @@ public class UIStrikeResolvePopup : MonoBehaviour
         {
             var network_dao = NetworkDAO.GetNetwork(network.Id_network);
 
+            var videoMaker = Game.instance.GetEngine().GetVideoInProgressByID(video.Id);
+            if (videoMaker != null)
+                video = videoMaker.data;
+            else
+                video = new Video(video.Id);
+
             // Strike_protection is used as a chance; success settles the strike as 3, failure
             // records 2 and keeps the popup open with the failure text.
             if (MathFuncs.CheckProbability((int)network_dao.Strike_protection))
