@@ -121,6 +121,13 @@ public class UITobbyShop : MonoBehaviour {
                 box.ChangeState(UIGenericShopItemBox.itemState.normal);
             }
 
+            TobbyItemCart inCart = tobbyCartList.Find(o => o.cloth.Id == iCloth.Id);
+            if (inCart != null)
+            {
+                inCart.go = box;
+                box.ChangeState(UIGenericShopItemBox.itemState.selected);
+            }
+
             box.setDressCode((int)iCloth.Dresscode);
             box.setDressCodeColor((int)iCloth.Dresscode_color);
 
@@ -148,8 +155,8 @@ public class UITobbyShop : MonoBehaviour {
 	void ItemSelected(DAO.Cloth_item cloth, UIGenericShopItemBox go)
     {
 		// A second click on an item already in the cart removes it. Items are matched by
-		// reference.
-		TobbyItemCart t = tobbyCartList.Find (o => o.cloth == cloth);
+		// id.
+		TobbyItemCart t = tobbyCartList.Find (o => o.cloth.Id == cloth.Id);
 		if (t == null) {
 
 			/*popup cuando se llena el carrito*/
@@ -242,7 +249,10 @@ public class UITobbyShop : MonoBehaviour {
 			tobbyCartItemTitle[j].text = LocaleManager.getLiteral(t.cloth.Title);
             tobbyCartItemPrice[j].text = LocaleManager.formatMoney(fItemPrice);
 			tobbyCartItemDate[j].text = LocaleManager.getLiteral("immediately");
-			tobbyCartItemImage[j].sprite = t.go.imageItem.sprite;
+			if (t.go != null)
+				tobbyCartItemImage[j].sprite = t.go.imageItem.sprite;
+			else if (AssetsLoader.images.ContainsKey("Store/Cloth/" + t.cloth.Store_icon_path))
+				tobbyCartItemImage[j].sprite = AssetsLoader.images["Store/Cloth/" + t.cloth.Store_icon_path].sprite;
 			tobbyCartItem[j].SetActive(true);
 
             j++;
@@ -272,7 +282,8 @@ public class UITobbyShop : MonoBehaviour {
     {
         foreach (TobbyItemCart t in tobbyCartList)
         {
-            t.go.ChangeState(UIGenericShopItemBox.itemState.normal);
+            if (t.go != null)
+                t.go.ChangeState(UIGenericShopItemBox.itemState.normal);
         }
         tobbyCartList.Clear();
 
@@ -285,7 +296,8 @@ public class UITobbyShop : MonoBehaviour {
     {
         // Index i is the cart row position. Rows are filled in list order, so row i matches
         // tobbyCartList[i].
-        tobbyCartList[i].go.ChangeState(UIGenericShopItemBox.itemState.normal);
+        if (tobbyCartList[i].go != null)
+            tobbyCartList[i].go.ChangeState(UIGenericShopItemBox.itemState.normal);
         tobbyCartList.RemoveAt(i);
 
         UpdateTobbyCart();
