@@ -309,8 +309,8 @@ public class UIVideoCardsGame : UIGenericScreen
     private Color getColorBar(long val, long total)
 	{
 		// Share of subscribers mapped onto hue 0..0.55, so an empty band shows red and a full band
-		// shows cyan. A channel with 0 subscribers divides by zero.
-		float perc = ((float)val) / ((float)total);
+		// shows cyan. A channel with 0 subscribers shows every band as empty.
+		float perc = total > 0 ? ((float)val) / ((float)total) : 0f;
 		return Color.HSVToRGB(perc * .55f, 1, 1);
 	}
 
