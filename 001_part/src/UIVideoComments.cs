@@ -102,6 +102,7 @@ public class UIVideoComments : UIGenericScreen {
     /// </summary>
     IEnumerator WaitForSecondsOrClick(float secondsToWait) {
         var current = 0.0f;
+        yield return null;
         while ( true ) {
             current += Time.deltaTime;
             if ( current >= secondsToWait )
