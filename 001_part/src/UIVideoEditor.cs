@@ -249,9 +249,8 @@ public class UIVideoEditor : UIGenericScreen
             {
                 dh.OnEndDrag(null);
                 dh.floatingParent = this.transform;
-                // Effects that were being dragged are parented under the clips container as well,
-                // not the effects container.
-                effectsItem.transform.SetParent(clipsContainer);
+                // Effects that were being dragged are parented back under the effects container.
+                effectsItem.transform.SetParent(effectsContainer.transform);
                 effectsItem.transform.localRotation = Quaternion.identity;
                 effectsItem.transform.localScale = Vector3.one;
                 effectsItem.transform.localPosition = Vector3.zero;
