@@ -202,6 +202,7 @@ public class UIVideoResult : UIGenericScreen
 		boxRecord1.SetActive(false);
 		boxRecord2.SetActive(false);
 		boxRecord3.SetActive(false);
+		has_record = false;
 		// Records are always read from the player's Gaming channel, whichever youtuber made the
 		// video.
 		DAO.Channel channel = ChannelDAO.getChannel(ChannelDAO.ChannelType.Gaming, (long)Engine.Get().youtuber.GetID());
@@ -396,7 +397,7 @@ public class UIVideoResult : UIGenericScreen
 		// The target can go past 1.0 when the gain crosses one or more levels. Example: fill 0.8
 		// plus gain 0.5 gives 1.3, which is one level and 0.3 more.
 		float wantedAmountGreen = bar_green.fillAmount + inc;
-		bool levelUp = wantedAmountGreen >= 1.0f;
+		bool levelUp = inc > 0.0f && wantedAmountGreen >= 1.0f;
 
 		while(true)
 		{
@@ -404,7 +405,7 @@ public class UIVideoResult : UIGenericScreen
 			// duration.
 			bar_green.fillAmount += Time.deltaTime * spintime;
 
-			if(bar_green.fillAmount > wantedAmountGreen && levelUp == false)
+			if(bar_green.fillAmount >= wantedAmountGreen && levelUp == false)
 			{
 				bar_green.fillAmount = wantedAmountGreen;
 				break;
@@ -466,7 +467,7 @@ public class UIVideoResult : UIGenericScreen
 
 		Game.instance.GetEngine().miniHistorias.CheckKeyPoint(MiniHistorias.KeyPoint.PublicarVideo);
 
-		// has_record is never reset here, so once set it stays true on this instance.
+		// has_record is reset in FillData, so it only reflects records from this video.
 		if(has_record == true)
 		{
 			CardsDAO.rewardNewCardIfAvailable(Engine.GetSavegame(), Engine.Get().youtuber.mainLevel, 60, "CardRecord");
