@@ -118,7 +118,7 @@ public class VideoCaratulaGenerator : MonoBehaviour
 			cam.Render();
 			Texture2D transpTexture = new Texture2D(rtex.width, rtex.height, TextureFormat.RGB24, true);
 			transpTexture.ReadPixels(new Rect(0, 0, sqrX, sqrY), 0, 0);
-			transpTexture.Apply(false);
+			transpTexture.Apply(true);
 
 			transpTexture.filterMode = FilterMode.Trilinear;
 			transpTexture.anisoLevel = 4;
@@ -129,6 +129,7 @@ public class VideoCaratulaGenerator : MonoBehaviour
 			cam.enabled = false;
 			RenderTexture.active = null;
 			cam.targetTexture = null;
+			Destroy(rtex);
 
 			//--save
 			SetPhoto (this.getCaratulaFileName (youtuber, game), transpTexture);
@@ -216,7 +217,7 @@ public class VideoCaratulaGenerator : MonoBehaviour
 				cam.Render();
 				Texture2D transpTexture = new Texture2D(rtex.width, rtex.height, TextureFormat.RGB24, true);
 				transpTexture.ReadPixels(new Rect(0, 0, sqrX, sqrY), 0, 0);
-				transpTexture.Apply(false);
+				transpTexture.Apply(true);
 
 				transpTexture.filterMode = FilterMode.Trilinear;
 				transpTexture.anisoLevel = 4;
@@ -225,6 +226,7 @@ public class VideoCaratulaGenerator : MonoBehaviour
 				cam.enabled = false;
 				RenderTexture.active = null;
 				cam.targetTexture = null;
+				Destroy(rtex);
 
 				//--called!
 				if (_callback != null)
