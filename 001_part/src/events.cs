@@ -331,9 +331,11 @@ public class Events
                             {
                                 if (friendData.Relation == (long)FriendData.EFriendRelation.Hater)
                                 {
-                                    // Deleted from the database, but the in-memory list still
-                                    // holds it until it is re-synced.
+                                    // Deleted from the database and from the in-memory list,
+                                    // and the start flag is cleared so later events run.
                                     eventToDo.Delete();
+                                    incomingEvents.RemoveAll(e => e.Id == eventToDo.Id);
+                                    ResetPlayerDidSetToGo();
                                     UIController.instance.ShowGenericPopupHomoYoutuber(LocaleManager.getLiteral("planton_title"), LocaleManager.getLiteral("planton_des"), Engine.Get().youtuber);
                                     return;
                                 }
