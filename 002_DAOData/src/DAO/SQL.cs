@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Mono.Data.Sqlite;
 using System.Data;
+using System.Globalization;
 using UnityEngine;
 
 namespace DAO
@@ -12,8 +13,8 @@ namespace DAO
 
         /// <summary>
         /// The placeholders {0}, {1} and so on stand for the items of sqlParams by position.
-        /// Strings become named parameters, and all other values are written into the SQL text as
-        /// text.
+        /// Strings and dates become named parameters, null becomes NULL, and all other values are
+        /// written into the SQL text as invariant-culture text.
         /// </summary>
         public static int ExecuteNonQuery(string sql, params object[] sqlParams)
         {
@@ -21,23 +22,23 @@ namespace DAO
             // String parameters are numbered from 1 in their own sequence. For the arguments ("a",
             // 5, "b"), {0} becomes @val1, {1} becomes 5 and {2} becomes @val2.
             int j = 1;
-            Dictionary<string, string> strings = new Dictionary<string, string>();
+            Dictionary<string, object> strings = new Dictionary<string, object>();
             foreach (var param in sqlParams)
             {
-                if (param is string)
+                if (param is string || param is DateTime)
                 {
                     // A quoted '{i}' is replaced first so its quotes are dropped, because a
                     // parameter must not sit inside a string literal.
                     sql = sql.Replace("'{" + i + "}'", "@val" + j);
                     sql = sql.Replace("{" + i + "}", "@val" + j);
-                    strings.Add("@val" + j, (string)param);
+                    strings.Add("@val" + j, param);
                     j++;
                 }
                 else
                 {
-                    // Non-string values such as numbers are inserted with ToString, so their text
-                    // depends on the current culture.
-                    sql = sql.Replace("{" + i + "}", param.ToString());
+                    // Non-string values such as numbers are inserted as invariant-culture text,
+                    // so their text does not depend on the current culture.
+                    sql = sql.Replace("{" + i + "}", param == null ? "NULL" : Convert.ToString(param, CultureInfo.InvariantCulture));
                 }
                 i++;
             }
