@@ -1118,10 +1118,10 @@ namespace DAOData
 						// The field keeps whatever value it had before.
 						if (HasField("price", dr) && !(dr.IsDBNull(dr.GetOrdinal("price"))))
 						{
-							// The direct casts require the reader to return exactly float for
-							// price and long for integer columns. Any other boxed type throws
-							// InvalidCastException.
-							Price = (float)dr["price"];
+							// Convert.ToSingle accepts any numeric type for price. The direct
+							// casts require the reader to return exactly long for integer
+							// columns. Any other boxed type throws InvalidCastException.
+							Price = Convert.ToSingle(dr["price"]);
 							UnsetNull(DAO.Cloth_item.Fields.Price);
 						}
 						else
@@ -1323,6 +1323,8 @@ namespace DAOData
 							SetNull(DAO.Cloth_item.Fields.Buy_location);
 						}
 					}
+
+					_isDirty = false;
 
 					// The snapshot is taken after all fields are filled, so it reflects the row as
 					// read.
