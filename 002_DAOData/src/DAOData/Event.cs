@@ -889,7 +889,7 @@ namespace DAOData
 						if (!HasField("day", reader) || reader.IsDBNull(reader.GetOrdinal("day"))) { SetNull(Fields.Day); }
 						else
 						{
-							this.Day = (float)reader["day"];
+							this.Day = Convert.ToSingle(reader["day"]);
 							UnsetNull(Fields.Day);
 						}
 						if (!HasField("cost", reader) || reader.IsDBNull(reader.GetOrdinal("cost"))) { SetNull(Fields.Cost); }
