@@ -747,7 +747,7 @@ namespace DAOData {
                             SetNull(Fields.Price);
                         else
                         {
-                            Price = ((float)(dr["price"]));
+                            Price = Convert.ToSingle(dr["price"]);
 				            UnsetNull(Fields.Price);
 			            }
 
@@ -755,7 +755,7 @@ namespace DAOData {
                             SetNull(Fields.Hunger_reward);
                         else
                         {
-                            Hunger_reward = ((float)(dr["hunger_reward"]));
+                            Hunger_reward = Convert.ToSingle(dr["hunger_reward"]);
 				            UnsetNull(Fields.Hunger_reward);
 			            }
 
