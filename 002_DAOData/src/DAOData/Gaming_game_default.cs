@@ -1582,6 +1582,7 @@ namespace DAOData
 					     }
 				    }
 				    
+					_isDirty = false;
 					// Taken after the read loop, so the snapshot holds the loaded values.
 					if(_concurrency != ConcurrencyOptions.Ignore)
 					{
