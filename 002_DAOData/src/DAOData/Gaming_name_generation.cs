@@ -375,7 +375,7 @@ namespace DAOData
         public virtual long Id
         {
             get { return _id; }
-            // Setting marks the object dirty, so a Get or Fill also marks it dirty until a
+            // Setting marks the object dirty, so a Fill also marks it dirty until a
             // constructor or Save resets the flag.
             protected set
             {
@@ -603,6 +603,7 @@ namespace DAOData
                             UnsetNull(Fields.Genre);
                         }
                     }
+                    _isDirty = false;
                     // The snapshot is taken once, after the last row; with a primary-key lookup at
                     // most one row is returned.
                     if (_concurrency != ConcurrencyOptions.Ignore)
