@@ -845,40 +845,39 @@ abstract public class Gaming_platform
                     if(!HasField("anounce_date",reader) || reader.IsDBNull(reader.GetOrdinal("anounce_date"))) SetNull(Fields.Anounce_date);
                     else
                     {
-                         // This is a direct unbox, so it throws if SQLite returns the value as
-                         // anything other than a boxed float, such as a double. Fill uses
-                         // Convert.ToSingle instead.
-                         Anounce_date = (float)(reader["anounce_date"]);
+                         // Convert.ToSingle accepts the value whether SQLite returns it as a
+                         // boxed float or a double, as Fill does.
+                         Anounce_date = Convert.ToSingle(reader["anounce_date"]);
                          UnsetNull(Fields.Anounce_date);
                     }
                     if(!HasField("launch_date",reader) || reader.IsDBNull(reader.GetOrdinal("launch_date"))) SetNull(Fields.Launch_date);
                     else
                     {
-                         Launch_date = (float)(reader["launch_date"]);
+                         Launch_date = Convert.ToSingle(reader["launch_date"]);
                          UnsetNull(Fields.Launch_date);
                     }
                     if(!HasField("anounce_retire_date",reader) || reader.IsDBNull(reader.GetOrdinal("anounce_retire_date"))) SetNull(Fields.Anounce_retire_date);
                     else
                     {
-                         Anounce_retire_date = (float)(reader["anounce_retire_date"]);
+                         Anounce_retire_date = Convert.ToSingle(reader["anounce_retire_date"]);
                          UnsetNull(Fields.Anounce_retire_date);
                     }
                     if(!HasField("retire_date",reader) || reader.IsDBNull(reader.GetOrdinal("retire_date"))) SetNull(Fields.Retire_date);
                     else
                     {
-                         Retire_date = (float)(reader["retire_date"]);
+                         Retire_date = Convert.ToSingle(reader["retire_date"]);
                          UnsetNull(Fields.Retire_date);
                     }
                     if(!HasField("traction",reader) || reader.IsDBNull(reader.GetOrdinal("traction"))) SetNull(Fields.Traction);
                     else
                     {
-                         Traction = (float)(reader["traction"]);
+                         Traction = Convert.ToSingle(reader["traction"]);
                          UnsetNull(Fields.Traction);
                     }
                     if(!HasField("price",reader) || reader.IsDBNull(reader.GetOrdinal("price"))) SetNull(Fields.Price);
                     else
                     {
-                         Price = (float)(reader["price"]);
+                         Price = Convert.ToSingle(reader["price"]);
                          UnsetNull(Fields.Price);
                     }
                     if(!HasField("name",reader) || reader.IsDBNull(reader.GetOrdinal("name"))) SetNull(Fields.Name);
