@@ -1685,9 +1685,8 @@ namespace DAOData
                         this.SetNull(Fields.Probabilidad);
                     }
                     else {
-                        // Unlike Fill, which goes through Convert.ToSingle, this reads the column
-                        // through a direct float unbox.
-                        this.Probabilidad = (float)reader["probabilidad"];
+                        // Like Fill, this reads the column through Convert.ToSingle.
+                        this.Probabilidad = Convert.ToSingle(reader["probabilidad"]);
                         this.UnsetNull(Fields.Probabilidad);
                     }
                     if(!HasField("level_min", reader) || reader.IsDBNull(reader.GetOrdinal("level_min"))) {
@@ -1862,6 +1861,8 @@ namespace DAOData
                     }
 
                     } // while
+
+                    this._isDirty = false;
 
                     // With concurrency enabled, the snapshot is taken right after loading, so
                     // IsDataEqual later compares against the row as it was read here. After a
