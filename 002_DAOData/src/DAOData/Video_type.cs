@@ -819,10 +819,11 @@ namespace DAOData {
 		/// change between the two calls.
 		/// </summary>
 		private byte[] GetSerializedObject(Video_type cls) {
-			// Each long becomes 8 bytes from BinaryWriter. A null Name becomes zero bytes, and a
-			// non-null Name becomes a length prefix followed by the UTF-8 text. For example, Name
+			// Each long becomes 8 bytes from BinaryWriter. Name is taken as it reads back from
+			// the database: a null Name as an empty string, with trailing whitespace removed. It
+			// becomes a length prefix followed by the UTF-8 text. For example, Name
 			// "abc" with seven long fields gives 1 + 3 + 7 * 8 = 60 bytes in total.
-			byte[] serializedIdColumn = ObjectToByteArray(cls.Id);byte[] serializedNameColumn = ObjectToByteArray(cls.Name);byte[] serializedChannel_typeColumn = ObjectToByteArray(cls.Channel_type);byte[] serializedMax_videos_per_itemColumn = ObjectToByteArray(cls.Max_videos_per_item);byte[] serializedBest_sound_setColumn = ObjectToByteArray(cls.Best_sound_set);byte[] serializedBest_background_musicColumn = ObjectToByteArray(cls.Best_background_music);byte[] serializedChroma_requiredColumn = ObjectToByteArray(cls.Chroma_required);byte[] serializedRequires_channel_itemColumn = ObjectToByteArray(cls.Requires_channel_item);
+			byte[] serializedIdColumn = ObjectToByteArray(cls.Id);byte[] serializedNameColumn = ObjectToByteArray(cls.IsNull(Fields.Name) || cls.Name == null ? string.Empty : cls.Name.TrimEnd());byte[] serializedChannel_typeColumn = ObjectToByteArray(cls.Channel_type);byte[] serializedMax_videos_per_itemColumn = ObjectToByteArray(cls.Max_videos_per_item);byte[] serializedBest_sound_setColumn = ObjectToByteArray(cls.Best_sound_set);byte[] serializedBest_background_musicColumn = ObjectToByteArray(cls.Best_background_music);byte[] serializedChroma_requiredColumn = ObjectToByteArray(cls.Chroma_required);byte[] serializedRequires_channel_itemColumn = ObjectToByteArray(cls.Requires_channel_item);
 		    byte[] serializedObject = new byte[ serializedIdColumn.Length + serializedNameColumn.Length + serializedChannel_typeColumn.Length + serializedMax_videos_per_itemColumn.Length + serializedBest_sound_setColumn.Length + serializedBest_background_musicColumn.Length + serializedChroma_requiredColumn.Length + serializedRequires_channel_itemColumn.Length ];
 
 		    // Each column is copied at an offset equal to the summed lengths of all columns before
@@ -868,8 +869,8 @@ namespace DAOData {
 		/// <param name="obj">Object to convert to byte array</param>
 		/// <returns>Byte array representation of passed in object</returns>
 		private byte[] ObjectToByteArray(object obj) {
-			// A null value contributes zero bytes. A null Name and an empty Name serialize
-			// differently, because the empty string still writes a one-byte length prefix.
+			// A null value contributes zero bytes, while an empty string still writes a one-byte
+			// length prefix.
 			if(obj == null) {
 				return new byte[0];
 			}
