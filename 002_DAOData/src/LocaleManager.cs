@@ -90,13 +90,19 @@ public class LocaleManager {
                 PlayerPrefs.SetString("LANGUAGE",currentLanguage);
             }
         } else {
-            // With a saved preference the separators and the symbolic flag stay at these defaults,
-            // because the Thousands_separator, Decimal_separator and Symbolic_language literals
-            // are only read on the system-language path.
+            // With a saved preference the separators and the symbolic flag start at these defaults
+            // and are then read from the loaded translation.
             mile_separator = " ";
             decimal_separator = ".";
             isSimbolic = false;
             loadLocale(lang);
+            if(LocaleManager.locale != null
+                && LocaleManager.locale.Count>0)
+            {
+                mile_separator = getLiteral("Thousands_separator");
+                decimal_separator = getLiteral("Decimal_separator");
+                isSimbolic = (getLiteral("Symbolic_language") == "Y");
+            }
         }
     }
     
@@ -149,13 +155,13 @@ public class LocaleManager {
         int whole_part = (int)current_date;
         // The whole part counts days added to default_stating_date.
         current_date -= whole_part;
-        current_date = current_date / 24;
+        current_date = current_date * 24;
         int hours = (int)current_date;
         current_date -= hours;
-        current_date = current_date / 60;
+        current_date = current_date * 60;
         int minutes = (int)current_date;
         current_date -= minutes;
-        current_date = current_date / 60;
+        current_date = current_date * 60;
         int seconds = (int)current_date;
 
         //Convert Seconds to Date/Time
@@ -169,13 +175,13 @@ public class LocaleManager {
 		//Start FORMAT-DATE.
 		int whole_part = (int)current_date;
 		current_date -= whole_part;
-		current_date = current_date / 24;
+		current_date = current_date * 24;
 		int hours = (int)current_date;
 		current_date -= hours;
-		current_date = current_date / 60;
+		current_date = current_date * 60;
 		int minutes = (int)current_date;
 		current_date -= minutes;
-		current_date = current_date / 60;
+		current_date = current_date * 60;
 		int seconds = (int)current_date;
 
         //Convert Seconds to Date/Time
@@ -501,7 +507,7 @@ public class LocaleManager {
 			temp_line = temp_line.Trim ("\r\n".ToCharArray ());
 
 			string[] temp_tabs = temp_line.Split ('\t');
-			if (!string.IsNullOrEmpty (temp_tabs [key_index])) {
+			if (temp_tabs.Length > key_index && temp_tabs.Length > value_index && !string.IsNullOrEmpty (temp_tabs [key_index])) {
 				if (additive == false) {
 					if (!locale.ContainsKey(temp_tabs [key_index])){
 						locale.Add (temp_tabs [key_index], temp_tabs [value_index].Replace("\\n","\n"));
