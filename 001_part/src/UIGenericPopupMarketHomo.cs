@@ -22,7 +22,7 @@ public class UIGenericPopupMarketHomo : UIGenericPopup {
 
         StopCoroutine("cWaitAndClose");
         // The 8 is fixed here and ignores Data.waitTime.
-        StartCoroutine(cWaitAndClose(8));
+        StartCoroutine("cWaitAndClose", 8f);
     }
 
 
