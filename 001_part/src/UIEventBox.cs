@@ -78,19 +78,17 @@ public class UIEventBox : MonoBehaviour
         friend2Button.gameObject.SetActive(false);
         friend3Button.gameObject.SetActive(false);
 
-        // Friends_ids is a list split on underscores where entries containing "x" mark empty
-        // slots; only numeric IDs are parsed, and at most three fit in youtcontrollers.
+        // Friends_ids is a list split on underscores where entries containing "x" or "X" mark empty
+        // slots; only numeric IDs are parsed, each kept at its own slot of youtcontrollers.
         string invFriends = eventToSet.Friends_ids;
         string[] invFriendsArr = invFriends.Split('_');
 
         YoutuberController[] youtcontrollers = new YoutuberController[3];
-        int j = 0;
-        for (int i = 0; i < invFriendsArr.Length; i++)
+        for (int i = 0; i < invFriendsArr.Length && i < youtcontrollers.Length; i++)
         {
-            if (!invFriendsArr[i].Contains("x"))
+            if (!invFriendsArr[i].ToLower().Contains("x"))
             {
-                youtcontrollers[j] = YoutuberDAO.GetYoutuberController(int.Parse(invFriendsArr[i]));
-                j++;
+                youtcontrollers[i] = YoutuberDAO.GetYoutuberController(int.Parse(invFriendsArr[i]));
             }
         }
 
@@ -100,20 +98,18 @@ public class UIEventBox : MonoBehaviour
         plusFriends[0].gameObject.SetActive(true);
         plusFriends[1].gameObject.SetActive(true);
         plusFriends[2].gameObject.SetActive(true);
-        int ImgPos = 0;
-        // Stops at the first empty entry, since the filled ones are packed at the front.
+        // Empty slots are skipped.
         for (int i = 0; i < youtcontrollers.Length; i++)
         {
             
-            if (youtcontrollers[i] == null) break;
+            if (youtcontrollers[i] == null) continue;
 
-            // ImgPos advances inside the callback, so the avatars fill in the order the photos
-            // arrive rather than in list order.
+            // Each avatar is shown in the slot its friend holds in Friends_ids.
+            int slot = i;
             Game.instance.youtubeGen.GetPhoto(youtcontrollers[i], delegate (Sprite s, Object data) { 
 
-            avatarFriend[ImgPos].sprite = s;
-                plusFriends[ImgPos].gameObject.SetActive(false);
-                ImgPos++;
+            avatarFriend[slot].sprite = s;
+                plusFriends[slot].gameObject.SetActive(false);
 
             }, null);
         
