@@ -137,12 +137,11 @@ public class UIIdeaShop : MonoBehaviour
     }
 
     /// <summary>
-    /// Toggles the item in and out of the cart. The list is searched by reference to the decoration
-    /// object.
+    /// Toggles the item in and out of the cart. The list is searched by the decoration's id.
     /// </summary>
     void ItemSelected(DAO.Decoration_item deco, UIGenericShopItemBox go)
     {
-        IdeaItemCart tech = ideaCartList.Find(o => o.deco == deco);
+        IdeaItemCart tech = ideaCartList.Find(o => o.deco.Id == deco.Id);
 
         if (tech == null)
         {
@@ -273,7 +272,8 @@ public class UIIdeaShop : MonoBehaviour
     {
         foreach (IdeaItemCart item in ideaCartList)
         {
-            item.go.ChangeState(UIGenericShopItemBox.itemState.normal);
+            if (item.go != null)
+                item.go.ChangeState(UIGenericShopItemBox.itemState.normal);
         }
         ideaCartList.Clear();
         UpdateIdeaCart();
@@ -285,7 +285,8 @@ public class UIIdeaShop : MonoBehaviour
     /// </summary>
     public void OnIdeaDeleteClicked(int i)
     {
-        ideaCartList[i].go.ChangeState(UIGenericShopItemBox.itemState.normal);
+        if (ideaCartList[i].go != null)
+            ideaCartList[i].go.ChangeState(UIGenericShopItemBox.itemState.normal);
         ideaCartList.RemoveAt(i);
         UpdateIdeaCart();
         AnimTextCarritoOut();
