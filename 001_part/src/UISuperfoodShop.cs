@@ -129,7 +129,7 @@ public class UISuperfoodShop : MonoBehaviour{
 
 	private void ItemSelected(DAO.Food_data food,UIGenericShopItemBox go) {
 
-		SuperfoodItemCart cart = superfoodCartList.Find(o=>o.food == food);
+		SuperfoodItemCart cart = superfoodCartList.Find(o=>o.food.Id == food.Id);
 
 		if(cart == null)
 		{
@@ -280,7 +280,8 @@ public class UISuperfoodShop : MonoBehaviour{
 	public void OnSuperfoodDeleteAllClicked() {
 		foreach(SuperfoodItemCart c in superfoodCartList)
 		{
-			c.go.ChangeState(UIGenericShopItemBox.itemState.normal);
+			if(c.go != null)
+				c.go.ChangeState(UIGenericShopItemBox.itemState.normal);
 		}
 		superfoodCartList.Clear();
 		UpdateSuperfoodCart();
@@ -292,7 +293,8 @@ public class UISuperfoodShop : MonoBehaviour{
 	/// order.
 	/// </summary>
 	public void OnSuperfoodDeleteClicked(int i) {
-		superfoodCartList[i].go.ChangeState(UIGenericShopItemBox.itemState.normal);
+		if(superfoodCartList[i].go != null)
+			superfoodCartList[i].go.ChangeState(UIGenericShopItemBox.itemState.normal);
 		superfoodCartList.RemoveAt(i);
 		UpdateSuperfoodCart();
 		AnimTextCarritoOut();
