@@ -299,13 +299,13 @@ public class GamingGameLibraryDAO
 		string statement ;
 		
 		if(genere.Length == 0 && platform.Length == 0){
-			statement =String.Format("select * from gaming_game where launch_date<={0} and retire_date>={1} and id_savegame={2}",current_date, current_date,savegame); 
+			statement =String.Format(System.Globalization.CultureInfo.InvariantCulture, "select * from gaming_game where launch_date<={0} and retire_date>={1} and id_savegame={2}",current_date, current_date,savegame); 
 		}else if(genere.Length == 0 && platform.Length > 0){
-			statement =String.Format("select * from gaming_game where launch_date<={0} and retire_date>={1} and id_savegame={2} and id_platform in ({3})",current_date, current_date,savegame, platf); 
+			statement =String.Format(System.Globalization.CultureInfo.InvariantCulture, "select * from gaming_game where launch_date<={0} and retire_date>={1} and id_savegame={2} and id_platform in ({3})",current_date, current_date,savegame, platf); 
 		}else if(genere.Length > 0 && platform.Length == 0){
-			statement =String.Format("select * from gaming_game where launch_date<={0} and retire_date>={1} and id_savegame={2} and id_genre in ({3})",current_date, current_date,savegame, gene); 
+			statement =String.Format(System.Globalization.CultureInfo.InvariantCulture, "select * from gaming_game where launch_date<={0} and retire_date>={1} and id_savegame={2} and id_genre in ({3})",current_date, current_date,savegame, gene); 
 		}else{
-			statement =String.Format("select * from gaming_game where launch_date<={0} and retire_date>={1} and id_savegame={2} and id_genre in ({3}) and id_platform in ({4})",current_date, current_date,savegame, gene, platf); 
+			statement =String.Format(System.Globalization.CultureInfo.InvariantCulture, "select * from gaming_game where launch_date<={0} and retire_date>={1} and id_savegame={2} and id_genre in ({3}) and id_platform in ({4})",current_date, current_date,savegame, gene, platf); 
 		}
 		if(sort == ESortBy.None){
 			statement += ";";
@@ -830,7 +830,7 @@ public class GamingGameLibraryDAO
 		Gaming_platforms activePlatforms = new Gaming_platforms();
 		// Only platforms that stay on sale for more than 10 more days are kept. With none, no
 		// platform filter is applied at all.
-		activePlatforms.GetBySqlStatement("SELECT * FROM gaming_platform WHERE launch_date <= " + (Engine.Get ().current_day) + " AND retire_date>" + (Engine.Get ().current_day + 10f));
+		activePlatforms.GetBySqlStatement("SELECT * FROM gaming_platform WHERE launch_date <= " + Engine.Get ().current_day.ToString(System.Globalization.CultureInfo.InvariantCulture) + " AND retire_date>" + (Engine.Get ().current_day + 10f).ToString(System.Globalization.CultureInfo.InvariantCulture));
 		
 		if (activePlatforms.Count > 0) {
 			
@@ -871,7 +871,7 @@ public class GamingGameLibraryDAO
 		string platformString = string.Empty;
 		
 		Gaming_platforms activePlatforms = new Gaming_platforms();
-		activePlatforms.GetBySqlStatement("SELECT * FROM gaming_platform WHERE launch_date <= " + (Engine.Get ().current_day));
+		activePlatforms.GetBySqlStatement("SELECT * FROM gaming_platform WHERE launch_date <= " + Engine.Get ().current_day.ToString(System.Globalization.CultureInfo.InvariantCulture));
 		
 		if (activePlatforms.Count > 0) {
 			

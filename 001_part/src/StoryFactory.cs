@@ -98,7 +98,7 @@ public class StoryFactory
         DAO.Storys storieList = new DAO.Storys();
         // Only stories for this savegame that are unfinished and not yet past their deadline are
         // loaded.
-        storieList.GetBySqlStatement("select * from story where finish_date>=" + Engine.Get().current_day + " and complete=0 and id_savegame =" + Engine.GetSavegame());
+        storieList.GetBySqlStatement("select * from story where finish_date>=" + Engine.Get().current_day.ToString(System.Globalization.CultureInfo.InvariantCulture) + " and complete=0 and id_savegame =" + Engine.GetSavegame());
         foreach (DAO.Story s in storieList)
         {
             StoryFactory.LoadStory(s);
@@ -632,7 +632,7 @@ public class StoryMakeVideoGaming : Story
         DAO.Videos videos = new DAO.Videos();
         // Only videos published after the order was created count. They must match the game
         // (extra_id) and the video type, and have status published or higher.
-        videos.GetBySqlStatement("select * from video where id_savegame=" + Engine.GetSavegame() + " and extra_id=" + data.Param1 + " and video_type=" + data.Param2 + " and status>=" + (int)DAO.Video.ePublishStatus.published + " and publish_date>" + data.Creation_date);
+        videos.GetBySqlStatement("select * from video where id_savegame=" + Engine.GetSavegame() + " and extra_id=" + data.Param1 + " and video_type=" + data.Param2 + " and status>=" + (int)DAO.Video.ePublishStatus.published + " and publish_date>" + data.Creation_date.ToString(System.Globalization.CultureInfo.InvariantCulture));
         if (videos.Count > 0)
         {
             Debug.Log("status=" + videos[0].Status);

@@ -542,7 +542,7 @@ abstract public class Action_card
             }
             else
             {
-                sql = sql.Replace("{" + i + "}", o.ToString());
+                sql = sql.Replace("{" + i + "}", Convert.ToString(o, System.Globalization.CultureInfo.InvariantCulture));
             }
             i++;
         }

@@ -533,7 +533,7 @@ abstract public class Agenda
             }
             else
             {
-                sql = sql.Replace("{" + i + "}", o.ToString());
+                sql = sql.Replace("{" + i + "}", Convert.ToString(o, System.Globalization.CultureInfo.InvariantCulture));
             }
             i++;
         }

@@ -439,7 +439,7 @@ abstract public class Avatar_piece
             }
             else
             {
-                sql = sql.Replace("{" + i + "}", o.ToString());
+                sql = sql.Replace("{" + i + "}", Convert.ToString(o, System.Globalization.CultureInfo.InvariantCulture));
             }
             i++;
         }

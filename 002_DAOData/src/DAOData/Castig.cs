@@ -247,7 +247,7 @@ abstract public class Castig
             }
             else
             {
-                sql = sql.Replace("{" + i + "}", o.ToString());
+                sql = sql.Replace("{" + i + "}", Convert.ToString(o, System.Globalization.CultureInfo.InvariantCulture));
             }
             i++;
         }

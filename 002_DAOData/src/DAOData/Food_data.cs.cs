@@ -1033,7 +1033,7 @@ namespace DAOData {
                 {
                     // Non-string arguments go into the text through ToString() and are not passed
                     // as parameters.
-                    sql = sql.Replace("{" + sqlParamCounter + "}", o.ToString());
+                    sql = sql.Replace("{" + sqlParamCounter + "}", Convert.ToString(o, System.Globalization.CultureInfo.InvariantCulture));
                 }
 
                 sqlParamCounter++;

@@ -1813,7 +1813,7 @@ dbCommand.Parameters.AddWithValue("@val14", _oldPrimaryKeyValue);
 				{
 					// The argument is pasted in as its ToString text. A null argument throws a
 					// NullReferenceException here.
-					sql = sql.Replace("{" + paramPosition + "}", o.ToString());
+					sql = sql.Replace("{" + paramPosition + "}", Convert.ToString(o, System.Globalization.CultureInfo.InvariantCulture));
 				}
 				paramPosition++;
 			}

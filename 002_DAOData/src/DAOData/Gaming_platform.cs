@@ -1124,7 +1124,7 @@ abstract public class Gaming_platform
                 // Values that are not strings are pasted into the SQL text using ToString, so
                 // their formatting depends on the current culture. A null element throws a
                 // NullReferenceException here.
-                sql = sql.Replace("{" + i + "}", o.ToString());
+                sql = sql.Replace("{" + i + "}", Convert.ToString(o, System.Globalization.CultureInfo.InvariantCulture));
             }
             i++;
         }
