@@ -427,6 +427,7 @@ abstract public class Agenda
                          UnsetNull(Fields.Type);
                     }
                 }
+                _isDirty = false;
                 if(_concurrency != ConcurrencyOptions.Ignore) 
                     _concurrencyArray = GetSerializedObject(this);
             }

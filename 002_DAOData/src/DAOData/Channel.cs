@@ -1425,6 +1425,7 @@ abstract public class Channel
                          UnsetNull(Fields.Views);
                     }
                 }
+                _isDirty = false;
             }
         }
     }

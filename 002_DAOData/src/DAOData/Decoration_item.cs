@@ -301,6 +301,7 @@ abstract public class Decoration_item
                          UnsetNull(Fields.Price);
                     }
                 }
+                _isDirty = false;
             }
         }
     }

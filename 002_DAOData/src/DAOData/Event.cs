@@ -965,6 +965,7 @@ namespace DAOData
 					{
 						_concurrencyArray = GetSerializedObject(this);
 					}
+     _isDirty = false;
 				}
 			}
 		}

@@ -949,6 +949,7 @@ abstract public class Event_data
                          UnsetNull(Fields.Weight_relation);
                     }
                 }
+                _isDirty = false;
             }
         }
     }

@@ -811,6 +811,7 @@ namespace DAOData {
 
 				    }
 
+				    _isDirty = false;
 				    // Cache off this byte array to determine if there are any changes later
 				    if (_concurrency != ConcurrencyOptions.Ignore)
 					    this._concurrencyArray = GetSerializedObject(this);

@@ -822,6 +822,7 @@ abstract public class Gaming_game
                          UnsetNull(Fields.Trending_start);
                     }
                 }
+                _isDirty = false;
             }
         }
     }

@@ -256,6 +256,7 @@ abstract public class Gaming_genre
                          UnsetNull(Fields.Target_sex);
                     }
                 }
+                _isDirty = false;
             }
         }
     }

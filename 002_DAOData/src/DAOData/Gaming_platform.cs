@@ -917,6 +917,7 @@ abstract public class Gaming_platform
                 }
                 // The snapshot is taken after every field has been set, so it matches what
                 // IsDataEqual will later read back.
+                _isDirty = false;
                 if(_concurrency != ConcurrencyOptions.Ignore) 
                     _concurrencyArray = GetSerializedObject(this);
             }

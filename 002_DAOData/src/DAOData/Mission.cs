@@ -336,6 +336,7 @@ abstract public class Mission
                          UnsetNull(Fields.Progress_extra);
                     }
                 }
+                _isDirty = false;
             }
         }
     }

@@ -345,6 +345,7 @@ abstract public class Mission_data
                          UnsetNull(Fields.Type);
                     }
                 }
+                _isDirty = false;
             }
         }
     }

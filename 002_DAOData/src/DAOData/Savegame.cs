@@ -462,6 +462,7 @@ abstract public class Savegame
                          UnsetNull(Fields.Unpayed);
                     }
                 }
+                _isDirty = false;
             }
         }
     }

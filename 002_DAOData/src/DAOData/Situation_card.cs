@@ -656,6 +656,7 @@ public abstract class Situation_card
                         SetNull(Fields.Skill_value);
                     }
                 }
+                _isDirty = false;
                 // The snapshot is taken after reading, for the check in Save.
                 if (_concurrency != ConcurrencyOptions.Ignore)
                 {

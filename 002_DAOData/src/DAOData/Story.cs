@@ -683,6 +683,7 @@ abstract public class Story
                          UnsetNull(Fields.Min_subs);
                     }
                 }
+                _isDirty = false;
                 if(_concurrency != ConcurrencyOptions.Ignore) 
                     _concurrencyArray = GetSerializedObject(this);
             }

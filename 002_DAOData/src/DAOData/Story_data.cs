@@ -373,6 +373,7 @@ abstract public class Story_data
                          UnsetNull(Fields.Param2);
                     }
                 }
+                _isDirty = false;
             }
         }
     }

@@ -310,6 +310,7 @@ abstract public class Talent_tree
                          UnsetNull(Fields.Type);
                     }
                 }
+                _isDirty = false;
             }
         }
     }

@@ -589,6 +589,7 @@ abstract public class Technology_item
                          UnsetNull(Fields.Special_feature_2);
                     }
                 }
+                _isDirty = false;
             }
         }
     }

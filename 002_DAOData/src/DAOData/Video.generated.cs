@@ -2705,6 +2705,7 @@ abstract public partial class Video
                          UnsetNull(Fields.Percent_score);
                     }
                 }
+                _isDirty = false;
                 if(_concurrency != ConcurrencyOptions.Ignore) 
                     _concurrencyArray = GetSerializedObject(this);
             }

@@ -1029,6 +1029,7 @@ abstract public class Youtuber
                          UnsetNull(Fields.Voice_type);
                     }
                 }
+                _isDirty = false;
             }
         }
     }
