@@ -1,3 +1,4 @@
+using UnityEngine;
 using System.Linq;
 using Xunit;
 
@@ -100,6 +101,38 @@ namespace Tests
 			Assert.Equal(49, rivals.Count);
 			Assert.DoesNotContain(rivals, c => c.Id_youtuber == engine.youtuber.GetID());
 			Assert.True(ChannelDAO.GetRanking(engine.youtuber.data) >= 1);
+		}
+
+		// A channel made after the load, a fraction written under a comma-decimal culture and the
+		// card a key forces once.
+		[Fact]
+		public void WhatIsWrittenAfterTheLoadIsKept()
+		{
+			Engine engine = TestWorld.NewGame();
+			ChannelDAO.Init();
+			DAO.Channel second = ChannelDAO.createChannel(ChannelDAO.ChannelType.Music, MarketData.MarketLanguages.English, engine.youtuber.GetID(), "second");
+			Assert.Contains(ChannelDAO.getChannelsList(), c => c.Id == second.Id);
+			second.Views = 123;
+			ChannelDAO.Save();
+			Assert.Equal(123, new DAO.Channel(second.Id).Views);
+
+			System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+			System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("es-ES");
+			try
+			{
+				DAO.SQL.ExecuteNonQuery("update channel set video_needed={0} where id={1}", 1.5f, second.Id);
+				DAO.Channels rows = new DAO.Channels();
+				rows.GetBySqlStatement("select * from channel where video_needed={0}", 1.5f);
+				Assert.Equal(second.Id, rows.Single().Id);
+			}
+			finally
+			{
+				System.Globalization.CultureInfo.CurrentCulture = culture;
+			}
+
+			PlayerPrefs.SetInt("TestCard", 0);
+			Assert.NotNull(CardsDAO.rewardNewCardIfAvailable(Engine.GetSavegame(), 99, 0, "TestCard"));
+			Assert.Equal(1, PlayerPrefs.GetInt("TestCard"));
 		}
 
 		[Fact]

@@ -211,6 +211,7 @@ namespace Tests
 				rows.GetBySqlStatement("select * from event where id = {0}", off.Id);
 				return rows.Count == 0;
 			}, 600), "the wedding was not called off");
+			Assert.Null(engine.events.GetEvent((int)off.Id));
 			Assert.False(Game.instance.player[0].IsOrderEnqueued(OrderActions.EOrderActions.OA_GoParty));
 		}
 	}

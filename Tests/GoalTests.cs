@@ -56,6 +56,10 @@ namespace Tests
 			YoutuberController me = engine.youtuber;
 			engine.courses.ReUpdate();
 			engine.courses.StartCourse(engine.courses.GetCourse(Courses.CourseType.NarrationScript_bas));
+			// The courses screen looks up the other courses; the active one stays.
+			Assert.Null(engine.courses.GetCourseState(Courses.CourseType.Interpret_bas, me.GetID()));
+			Assert.False(engine.courses.HasCourse(Courses.CourseType.Interpret_bas, me.GetID()));
+			Assert.True(engine.courses.IsCourseActive(me.GetID()));
 			me.JumpState(YoutuberController.YoutuberAction.Coursing);
 			for (int i = 0; i < 100 && me.action == YoutuberController.YoutuberAction.Coursing; i++)
 			{
@@ -79,9 +83,15 @@ namespace Tests
 			ExamDAO.ExamFinished(true);
 			float mark = ExamDAO.GetMark(exam);
 			Assert.InRange(mark, 3f, 5f);
-			// An exam not gone to is marked -99.
-			exam.Done = 0;
-			Assert.Equal(-99f, ExamDAO.GetMark(exam));
+			// An exam not gone to is marked -99, and the next one comes a month after it.
+			ExamDAO.ScheduleNewExam(engine, engine.current_day);
+			DAO.Exam missed = ExamDAO.GetNext();
+			missed.Done = 0;
+			Assert.Equal(-99f, ExamDAO.GetMark(missed));
+			missed.Mark = -99;
+			missed.Save();
+			ExamDAO.ScheduleNewExam(engine, engine.current_day);
+			Assert.True(ExamDAO.GetNext().Day > missed.Day);
 		}
 
 		[Fact]

@@ -19,6 +19,9 @@ namespace Tests
 				Assert.True(EngineHost.RunUntil(() => UIMainController.instance != null && !UILoading.instance.IsShowing(), 2000), "the menu never came back");
 				Assert.Equal("es", PlayerPrefs.GetString("LANGUAGE", ""));
 				Assert.Equal("Salir", TestWorld.TextOf("/MainMenu/screenMain/buttonQuit/label"));
+				// The game's options screen shows the language in use, which reloads nothing.
+				TestWorld.Play("click buttonOptions", "wait 40", "click buttonGame", "wait 120");
+				Assert.False(UILoading.instance.IsShowing());
 			}
 			finally
 			{

@@ -84,12 +84,18 @@ namespace Tests
 
 		// Buys the item of a title in a store of the shop (its select button, then the cart's
 		// purchase) and closes the shop.
-		static void BuyInStore(string store, string title)
+		// With refilter, the item is selected, the list rebuilt, the item unselected, the list
+		// rebuilt again, and the item selected once more.
+		static void BuyInStore(string store, string title, bool refilter = false)
 		{
 			OpenShop();
 			string shop = PathOfShop();
+			System.Func<string> item = () => "click " + Nth("button", b => b.GetComponentInParent<UIGenericShopItemBox>() is UIGenericShopItemBox box && box.button.gameObject == b && box.title.text == title);
 			TestWorld.Play("click " + shop + "/main/" + (store == "newejj" ? "buttonNewejj" : "buttonConsoles"), "wait");
-			TestWorld.Play("click " + Nth("button", b => b.GetComponentInParent<UIGenericShopItemBox>() is UIGenericShopItemBox box && box.button.gameObject == b && box.title.text == title),
+			if (refilter)
+				for (int i = 0; i < 2; i++)
+					TestWorld.Play(item(), "click " + shop + "/" + store + "/filterAll", "wait 60");
+			TestWorld.Play(item(),
 				"click " + shop + "/" + store + "/buttonCart", "click " + shop + "/" + store + "/cart/buttonPurchase", "click " + shop + "/buttonClose", "wait 5");
 		}
 
@@ -232,7 +238,7 @@ namespace Tests
 		public void J25_TheComputerIsUpgradedWithABetterCaseFromTheBox()
 		{
 			Engine engine = InHouse();
-			BuyInStore("newejj", LocaleManager.getLiteral("pc_case_name_2"));
+			BuyInStore("newejj", LocaleManager.getLiteral("pc_case_name_2"), true);
 			Assert.Equal(100f, engine.Money);
 			engine.current_day += engine.deliverySystem.GetDeliveryTime();
 			Assert.True(EngineHost.RunUntil(() => EngineHost.Find("box") != null, 300), "the box never came");

@@ -98,6 +98,7 @@ namespace Tests
 			Assert.False(tutorial.istutorialActive);
 			Assert.Null(tutorial.actualTutorial);
 			Assert.Equal("3", e.savegameData.Tutorial);
+			Assert.False(ui.gameObject.activeSelf);
 			Assert.False(ui.popup.activeInHierarchy || ui.tooltips[0].activeInHierarchy);
 			Assert.Contains("Study", MenuOf("door"));
 			Assert.True(MenuOf("computer").Length > 1);
