@@ -94,6 +94,26 @@ namespace Tests
 			Assert.True(ExamDAO.GetNext().Day > missed.Day);
 		}
 
+		// The cash box's every tier claimed: the objectives are all done and the percentage reads.
+		[Fact]
+		public void EveryTierOfTheCashBoxIsClaimed()
+		{
+			engine.youtuber.perks = (YoutuberDAO.Perks)2;
+			engine.lifeObjectives.Init();
+			foreach (float milestone in new[] { 500f, 5000f, 50000f })
+			{
+				engine.lifeObjectives.SetValueObjective(LifeObjectivesDAO.OBJ_CAJA, milestone);
+				Assert.Equal(1f, engine.lifeObjectives.GetObjectivePercentage(LifeObjectivesDAO.OBJ_CAJA));
+				// What ClaimReward stores: the tier's row is complete.
+				DAO.Life_objective_count count = engine.lifeObjectives.GetObjectiveCount(LifeObjectivesDAO.OBJ_CAJA);
+				count.Complete = 1;
+				count.Save();
+				engine.lifeObjectives.RechargeMyData();
+			}
+			Assert.True(engine.lifeObjectives.CheckAllObjectivesCompleted());
+			Assert.Equal(0f, engine.lifeObjectives.GetObjectivePercentage(LifeObjectivesDAO.OBJ_CAJA));
+		}
+
 		[Fact]
 		public void DaysWorkIsDoneAndPaid()
 		{

@@ -493,6 +493,17 @@ namespace Tests
 				Assert.Equal(network.Id, NetworkDAO.GetNetwork(channel).Id);
 				NetworkDAO.UpdateNetworkMemberStats(channel.Id, 500, 20, 3f);
 				Assert.Equal(500, NetworkDAO.GetNetworkChannel(channel.Id).Month_views);
+
+				// Banned from it, the channel asks twice to join the other network: it is in once.
+				DAO.Network_user banned = NetworkDAO.GetNetworkChannelEvenIfBanned(network.Id, channel.Id);
+				banned.Banned = 1;
+				banned.Save();
+				long other = NetworkDAO.GetNetworks().First(n => n.Id != network.Id).Id;
+				NetworkDAO.JoinNetwork(engine.youtuber.GetID(), channel.Id, other);
+				NetworkDAO.JoinNetwork(engine.youtuber.GetID(), channel.Id, other);
+				DAO.Network_users active = new DAO.Network_users();
+				active.GetBySqlStatement("select * from network_user where id_savegame={0} and id_channel={1} and banned=0;", Engine.GetSavegame(), channel.Id);
+				Assert.Equal(other, active.Single().Id_network);
 			}
 			finally { Restore(kept); }
 		}
