@@ -12,7 +12,7 @@ namespace Tests
 			return EngineHost.Find(path).GetComponent<Button>().interactable;
 		}
 
-		// J6: the editor's pieces and colours, one trait, the channel type, both names; the new
+		// The editor's pieces and colours, one trait, the channel type, both names; the new
 		// youtuber, its avatar pieces and channel are saved and the house loads with it.
 		[Fact]
 		public void CreationWalksItsStepsAndSavesTheYoutuber()
@@ -71,7 +71,7 @@ namespace Tests
 			Assert.Equal((int)ChannelDAO.ChannelType.Gaming, Assert.Single(channels).Type);
 		}
 	
-		// J38: the developer panels, which no game scene loads, built as their scenes hold them.
+		// The developer panels, which no game scene loads, built as their scenes hold them.
 		// The avatar tester shows a row a part and its buttons change the avatar and tell the
 		// cloth editor, which keeps a cloth_item row per piece in the shipped database (here a
 		// copy) and writes the avatar's code, which the preview creator shows; the random player

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests
 {
-	// J30's events screen and J36's notification boxes, in the house entered as the program
+	// The events screen and the notification boxes, in the house entered as the program
 	// enters it (the tutorial left as finished).
 	public class EventScreenTests
 	{
@@ -16,7 +16,7 @@ namespace Tests
 		// The game's events button lists the coming events; one is paid for in its box, and a
 		// friend is invited through its slot.
 		[Fact]
-		public void J30_AnEventIsPaidInTheEventsScreenWithAFriendInvited()
+		public void AnEventIsPaidInTheEventsScreenWithAFriendInvited()
 		{
 			Engine engine = PhoneTests.ToHouse();
 			DAO.Friend_data friend = FriendData.GetAll().First(f => f.Relation > 0);
@@ -41,7 +41,7 @@ namespace Tests
 		// The news box shows one notification at a time: the next waits while the first is shown
 		// and comes in once it has gone out; clicked, the box opens the phone on its news.
 		[Fact]
-		public void J36_TheNewsBoxShowsItsNotificationsOneAtATimeAndOpensThePhonesNews()
+		public void TheNewsBoxShowsItsNotificationsOneAtATimeAndOpensThePhonesNews()
 		{
 			Engine engine = PhoneTests.ToHouse();
 			const string news = "/CommonClon/uiGame/boxNotiNews";

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-	// J30 events and J31 stories, on a new game in its own save file.
+	// Events and stories, on a new game in its own save file.
 	public class EventTests : System.IDisposable
 	{
 		public void Dispose()
@@ -65,7 +65,7 @@ namespace Tests
 		}
 	}
 
-	// J30's places, in the game: an event paid for, with a friend invited, starts on its day and,
+	// The places, in the game: an event paid for, with a friend invited, starts on its day and,
 	// out of the door (as the order to go to it leaves the house), its place loads; the player
 	// plays it to its end (the summary with the new friends) and comes home.
 	public class EventPlaceTests
@@ -104,7 +104,7 @@ namespace Tests
 		// From the first house the character, dressed for a paid fair on its day, walks out by the
 		// door, and the fair's place loads.
 		[Fact]
-		public void J30_FromTheFirstHouseTheCharacterWalksOutByTheDoorToThePlace()
+		public void FromTheFirstHouseTheCharacterWalksOutByTheDoorToThePlace()
 		{
 			Engine engine = PhoneTests.ToHouse();
 			DAO.Event fair = engine.events.createEventInBD(EventDAO.GetEventData(6), engine.current_day + 0.01f);

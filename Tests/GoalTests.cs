@@ -179,7 +179,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J35_TheFirstLessonIsPlayedWithTypedLinesAndTheVideoLessonFollows()
+		public void TheFirstLessonIsPlayedWithTypedLinesAndTheVideoLessonFollows()
 		{
 			Engine e = ToHouse();
 			TutorialManager tutorial = e.tutorial;
@@ -212,7 +212,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J31_TheOldMeHasAFaceOfItsOwnAndAMiniStoryIsOfferedAndPaidAsAnswered()
+		public void TheOldMeHasAFaceOfItsOwnAndAMiniStoryIsOfferedAndPaidAsAnswered()
 		{
 			Engine e = ToHouse();
 			// The old me is the player some years on: the player's name and sex, a face of its own.
@@ -259,7 +259,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J31_ACommissionIsCompletedByItsVideoAndNarrativeObjectivesFollowTheSteps()
+		public void ACommissionIsCompletedByItsVideoAndNarrativeObjectivesFollowTheSteps()
 		{
 			Engine e = ToHouse();
 			// A friend's commission: a video of a game, by a date.
@@ -297,7 +297,7 @@ namespace Tests
 
 		// An accepted commission is looked at in its details, which are closed: it stays.
 		[Fact]
-		public void J31_AnAcceptedCommissionStaysWhenLookedAt()
+		public void AnAcceptedCommissionStaysWhenLookedAt()
 		{
 			ToHouse();
 			Story story = StoryFactory.createStory(new DAO.Story_data(1));
@@ -311,7 +311,7 @@ namespace Tests
 
 		// The go-school mission is completed by the door's study, once over, and claimed.
 		[Fact]
-		public void J32_TheGoSchoolMissionIsCompletedByAStudyAndClaimed()
+		public void TheGoSchoolMissionIsCompletedByAStudyAndClaimed()
 		{
 			Engine e = PhoneTests.ToHouse();
 			// The mission the new game drew is done with, and the go-school one is the active one.
@@ -328,7 +328,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J36_PopupsShowOneAtATimeAndAMarketOfferIsAnsweredOrLetPass()
+		public void PopupsShowOneAtATimeAndAMarketOfferIsAnsweredOrLetPass()
 		{
 			ToHouse();
 			UIController ui = UIController.instance;

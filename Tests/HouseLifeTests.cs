@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-	// J26, J33, J9: the house's closet, bookshelf, armchair and the things the mother cleans,
+	// The house's closet, bookshelf, armchair and the things the mother cleans,
 	// played with the program's input lines in a new game's first house.
 	public class HouseLifeTests
 	{
@@ -38,7 +38,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J26_ADressedPieceIsWornAndKeptInTheSave()
+		public void ADressedPieceIsWornAndKeptInTheSave()
 		{
 			Game game = TestWorld.ToHouse();
 			int me = game.GetEngine().youtuber.GetID();
@@ -65,7 +65,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J26_ClosingTheClosetPutsTheOldClothesBack()
+		public void ClosingTheClosetPutsTheOldClothesBack()
 		{
 			Game game = TestWorld.ToHouse();
 			int me = game.GetEngine().youtuber.GetID();
@@ -92,7 +92,7 @@ namespace Tests
 		// The course's box over the character names it while it runs; at its end the results show
 		// the skills it gave, and their button completes it.
 		[Fact]
-		public void J33_ABoughtCourseIsStudiedAtTheBookshelfThroughTheDaysAndItsResultsCompleteIt()
+		public void ABoughtCourseIsStudiedAtTheBookshelfThroughTheDaysAndItsResultsCompleteIt()
 		{
 			Game game = TestWorld.ToHouse();
 			Engine e = game.GetEngine();
@@ -144,7 +144,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J33_StudyingAtTheBookshelfCountsForTheExamAndTooLittleFailsIt()
+		public void StudyingAtTheBookshelfCountsForTheExamAndTooLittleFailsIt()
 		{
 			Game game = TestWorld.ToHouse();
 			Engine e = game.GetEngine();
@@ -168,7 +168,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J33_TwentyHoursOfStudyInAWeekAreEnough()
+		public void TwentyHoursOfStudyInAWeekAreEnough()
 		{
 			Game game = TestWorld.ToHouse();
 			PlayerStateManager p = game.player[0];
@@ -182,7 +182,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J9_TheArmchairSeatsTheCharacterUntilAnotherOrder()
+		public void TheArmchairSeatsTheCharacterUntilAnotherOrder()
 		{
 			Game game = TestWorld.ToHouse();
 			PlayerStateManager p = game.player[0];
@@ -199,7 +199,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J9_MomCleansTheHouseOneThingAfterAnother()
+		public void MomCleansTheHouseOneThingAfterAnother()
 		{
 			Game game = TestWorld.ToHouse();
 			PlayerStateManager mom = game.momReference;

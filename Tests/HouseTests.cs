@@ -4,14 +4,14 @@ using Xunit;
 
 namespace Tests
 {
-	// J7-J13: the house, entered as the program enters it (a new game from the menu through
+	// The house, entered as the program enters it (a new game from the menu through
 	// character creation), and played through Game with the program's input lines.
 	public class HouseTests
 	{
 		const string Menu = "/UISpawner/circularMenu/itemTemplate(Clone)/btn";
 
 		[Fact]
-		public void J7_TheClockRunsStopsOnPauseAndANewMonthChargesTheExpenses()
+		public void TheClockRunsStopsOnPauseAndANewMonthChargesTheExpenses()
 		{
 			Engine e = TestWorld.ToHouse().GetEngine();
 			Assert.Equal("habitacio_marc_house0", SceneManager.GetActiveScene().name);
@@ -50,7 +50,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J8_TheBedsMenuPutsTheOrderInTheQueueAndTheCharacterWalksToTheBed()
+		public void TheBedsMenuPutsTheOrderInTheQueueAndTheCharacterWalksToTheBed()
 		{
 			PlayerStateManager p = OrderRest(TestWorld.ToHouse());
 			Assert.Equal(OrderActions.EOrderActions.OA_Rest, p.currentOrder);
@@ -61,7 +61,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J9_SleepingRestoresEnergyWhileTheClockRunsFast()
+		public void SleepingRestoresEnergyWhileTheClockRunsFast()
 		{
 			Game game = TestWorld.ToHouse();
 			game.GetEngine().youtuber.energy = 50f;
@@ -74,7 +74,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J10_TheKeysMoveRotateAndZoomTheCamera()
+		public void TheKeysMoveRotateAndZoomTheCamera()
 		{
 			CameraMove camera = TestWorld.ToHouse().cameras.mainCamera.GetComponent<CameraMove>();
 			Vector3 target = camera.target.position;
@@ -89,7 +89,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J12_MomLivesInTheFirstHouseAndComesToScoldForTooFewStudyHours()
+		public void MomLivesInTheFirstHouseAndComesToScoldForTooFewStudyHours()
 		{
 			Game game = TestWorld.ToHouse();
 			Assert.NotNull(game.momReference.GetComponent<AI_MomInHouse>());
@@ -101,7 +101,7 @@ namespace Tests
 		}
 	
 		[Fact]
-		public void J11_TheNextHouseIsComparedAndMovedToForItsPrice()
+		public void TheNextHouseIsComparedAndMovedToForItsPrice()
 		{
 			Engine e = TestWorld.ToHouse().GetEngine();
 			e.narrativa.DEBUG_CompletarPaso(Narrativa.EPaso.Casa1_Cambiar);
@@ -119,7 +119,7 @@ namespace Tests
 		}
 	
 		[Fact]
-		public void J13_AHiredFriendWorksInTheBiggerHouseAndIsPaidMonthly()
+		public void AHiredFriendWorksInTheBiggerHouseAndIsPaidMonthly()
 		{
 			Engine e = TestWorld.ToHouse().GetEngine();
 			// Hired, the friend becomes a collaborator, who works in the third house.
@@ -171,7 +171,7 @@ namespace Tests
 		static long Owned(FoodData.TYPE type) { return FoodDAO.GetOwned(type).Quantity; }
 
 		[Fact]
-		public void J9_EatingASandwichFromTheFridgeUsesOneUpFillsHungerAndEndsIdle()
+		public void EatingASandwichFromTheFridgeUsesOneUpFillsHungerAndEndsIdle()
 		{
 			Engine e = ToHouse(1);
 			FoodDAO.AddPurchaseFood(FoodDAO.GetFood(FoodData.TYPE.SANDWICH), 2);
@@ -189,7 +189,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J9_AFoodNoLongerOwnedCannotBeEatenAndClosingTheScreenEndsTheVisit()
+		public void AFoodNoLongerOwnedCannotBeEatenAndClosingTheScreenEndsTheVisit()
 		{
 			Engine e = ToHouse(1);
 			e.youtuber.hunger = 30f;
@@ -203,7 +203,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J9_InTheFirstHouseTheFridgeFeedsWithoutAScreenAndTheCharacterGoesBackToIdle()
+		public void InTheFirstHouseTheFridgeFeedsWithoutAScreenAndTheCharacterGoesBackToIdle()
 		{
 			Engine e = TestWorld.ToHouse().GetEngine();
 			e.tutorial.istutorialActive = false;
@@ -215,7 +215,7 @@ namespace Tests
 			Assert.True(e.youtuber.hunger > 99f);
 		}
 		[Fact]
-		public void J10_GoingUpTheStairsShowsTheUpperFloorAndComingDownHidesIt()
+		public void GoingUpTheStairsShowsTheUpperFloorAndComingDownHidesIt()
 		{
 			ToHouse(4);
 			PlayerStateManager p = Game.instance.player[0];

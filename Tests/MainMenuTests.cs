@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests
 {
-	// J2: the main menu's buttons, clicked as the program clicks them.
+	// The main menu's buttons, clicked as the program clicks them.
 	public class MainMenuTests
 	{
 		[Fact]

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-	// J15: the mini-games, in the house entered as the program enters it, started as the game
+	// The mini-games, in the house entered as the program enters it, started as the game
 	// starts them (the recording screen's copy, the controller's copy for the arcade machine) and
 	// played with the keys and the mouse that they read.
 	public class MiniGameTests

@@ -4,12 +4,12 @@ using Xunit;
 
 namespace Tests
 {
-	// J4, J5: the main menu's option screens, played as the program plays them.
+	// The main menu's option screens, played as the program plays them.
 	public class OptionsTests
 	{
 		// Another language reloads the game from scene 0, and the menu comes back in it.
 		[Fact]
-		public void J5_AnotherLanguageReloadsTheGameInIt()
+		public void AnotherLanguageReloadsTheGameInIt()
 		{
 			TestWorld.ToMainMenu();
 			try
@@ -37,7 +37,7 @@ namespace Tests
 		// A graphics change waits for Apply, which saves it for the next start and asks to
 		// restart; "later" keeps the game running.
 		[Fact]
-		public void J4_AGraphicsChangeIsSavedOnApplyForTheNextStart()
+		public void AGraphicsChangeIsSavedOnApplyForTheNextStart()
 		{
 			TestWorld.ToMainMenu();
 			TestWorld.Play("click buttonOptions", "wait 40", "click buttonGraphics", "wait 40");

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests
 {
-	// J28 the phone and J30 its invitations, in the house entered as the program enters it; the
+	// The phone and its invitations, in the house entered as the program enters it; the
 	// tutorial is left as finished (its end tells the phone's widget to show).
 	public class PhoneTests
 	{
@@ -51,7 +51,7 @@ namespace Tests
 		// A better phone arrives (as the delivery hands it to the widget): the widget's apps open
 		// the phone on the wall with a friend's post, the friends, the agenda and the news.
 		[Fact]
-		public void J28_TheWidgetsAppsOpenThePhoneOnWallFriendsAgendaAndNews()
+		public void TheWidgetsAppsOpenThePhoneOnWallFriendsAgendaAndNews()
 		{
 			Engine engine = ToHouse();
 			GamingPlatformDAO.PurchaseConsoleImmeadiate((int)GamingPlatformDAO.GamingPlatform.MobileB2G2, 0);
@@ -82,11 +82,11 @@ namespace Tests
 			Assert.Equal("news item", TestWorld.TextOf("/CommonClon/UI/Mobile/notifications/content/notificationRow(Clone)/title"));
 		}
 
-		// J30: an invitation in the agenda, opened and paid for, with a friend invited through its
+		// An invitation in the agenda, opened and paid for, with a friend invited through its
 		// slot, starts on its day and, out of the door, its place loads with the friend; one the
 		// player says no to stays unpaid and is dropped when its day passes.
 		[Fact]
-		public void J30_AnInvitationAcceptedInTheAgendaLoadsItsPlaceWithTheFriendAndOneDeclinedIsDropped()
+		public void AnInvitationAcceptedInTheAgendaLoadsItsPlaceWithTheFriendAndOneDeclinedIsDropped()
 		{
 			Engine engine = ToHouse();
 			DAO.Friend_data friend = FriendData.GetAll().First(f => f.Relation > 0);
@@ -128,7 +128,7 @@ namespace Tests
 		// selfie camera on; the photo taken comes back to the phone as a new post, which is sent to
 		// the wall with its photo.
 		[Fact]
-		public void J28_ASelfieTakenWithThePhoneIsPostedOnTheWall()
+		public void ASelfieTakenWithThePhoneIsPostedOnTheWall()
 		{
 			Engine engine = ToHouse();
 			GamingPlatformDAO.PurchaseConsoleImmeadiate((int)GamingPlatformDAO.GamingPlatform.MobileB2G2, 0);

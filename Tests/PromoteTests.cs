@@ -6,7 +6,7 @@ namespace Tests
 {
 	public class PromoteTests
 	{
-		// J18: from level 10 with a phone, the video's card offers the forums promotion too; bought,
+		// From level 10 with a phone, the video's card offers the forums promotion too; bought,
 		// it costs ten times the level, raises the video's views by 1.2 to 1.4, and opens the
 		// phone on a new post with the game's cover.
 		[Fact]

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-	// J3: a new game writes its save, Load lists the saves newest first, loads one and deletes one.
+	// A new game writes its save, Load lists the saves newest first, loads one and deletes one.
 	public class SaveGameTests
 	{
 		// From the main menu through character creation to the house, where the game makes the

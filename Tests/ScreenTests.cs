@@ -30,7 +30,7 @@ namespace Tests
 			return (T)UIController.instance.popups[(int)popup];
 		}
 
-		// J27: the friends screen ranks the other youtubers and the player.
+		// The friends screen ranks the other youtubers and the player.
 		[Fact]
 		public void TheFriendsScreenRanksEveryYoutuber()
 		{
@@ -42,7 +42,7 @@ namespace Tests
 			friends.OnButtonClose();
 		}
 
-		// J29, J20: another youtuber's profile shows the image of its relation to the player and
+		// Another youtuber's profile shows the image of its relation to the player and
 		// its channels unlocked; the player's talent tree raises a rank, kept in the save, and
 		// with no points left offers no more.
 		[Fact]
@@ -79,7 +79,7 @@ namespace Tests
 			info.OnButtonClose();
 		}
 
-		// J34: the work screen offers the day's jobs.
+		// The work screen offers the day's jobs.
 		[Fact]
 		public void TheWorkScreenOffersJobs()
 		{

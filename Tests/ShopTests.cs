@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-	// J22-J25: the computer's shop, the delivery box, the shelves and the computer's health, in a
+	// The computer's shop, the delivery box, the shelves and the computer's health, in a
 	// new game played to the house as the program plays it, clicked as a player clicks them.
 	public class ShopTests
 	{
@@ -100,7 +100,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J22_AGameBoughtInTheComputersShopCostsItsPriceAndIsDeliveredButNotWithTooLittleMoney()
+		public void AGameBoughtInTheComputersShopCostsItsPriceAndIsDeliveredButNotWithTooLittleMoney()
 		{
 			Engine engine = InHouse();
 			OpenShop();
@@ -127,7 +127,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J23_TheDeliveredBoxOpensAndTheGameIsOwnedOnTheShelf()
+		public void TheDeliveredBoxOpensAndTheGameIsOwnedOnTheShelf()
 		{
 			Engine engine = InHouse();
 			DAO.Gaming_game game = GamingGameLibraryDAO.GetActiveGames(engine.current_day, Engine.GetSavegame(), GamingGameLibraryDAO.ESortBy.None, new GamingGameLibraryDAO.GamingGameGenre[0], new[] { GamingPlatformDAO.GamingPlatform.PC }).First(g => GamingGamesOwnedDAO.isGameOwned((int)g.Id) == StoreDAO.PuchaseState.NotOwned);
@@ -145,7 +145,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J24_TheShelvesShowTheCollectionsAndAGameIsSoldBack()
+		public void TheShelvesShowTheCollectionsAndAGameIsSoldBack()
 		{
 			Engine engine = InHouse();
 			Choose("consolesShelf", LocaleManager.getLiteral("OA_Collection_consoles"));
@@ -167,7 +167,7 @@ namespace Tests
 		// A console bought comes in the box, is kept on the consoles shelf and is sold back from
 		// there for a quarter of its price.
 		[Fact]
-		public void J24_ABoughtConsoleIsKeptOnTheShelfAndSoldBack()
+		public void ABoughtConsoleIsKeptOnTheShelfAndSoldBack()
 		{
 			Engine engine = InHouse();
 			DAO.Gaming_platform console = new DAO.Gaming_platform((long)GamingPlatformDAO.GamingPlatform.ConsoleB1G1);
@@ -188,7 +188,7 @@ namespace Tests
 		// A worn-out computer breaks; its menu offers the paid repair (disabled with too little
 		// money), and its sheet's repair brings the technician.
 		[Fact]
-		public void J25_ABrokenComputersRepairIsPaidAndBringsTheTechnician()
+		public void ABrokenComputersRepairIsPaidAndBringsTheTechnician()
 		{
 			Engine engine = InHouse(10f);
 			TComputer pc = Object.FindObjectOfType<TComputer>();
@@ -216,10 +216,10 @@ namespace Tests
 			Assert.True(engine.unexpectedIntruders.oneTimeTechnician);
 		}
 
-		// J14's house side: the computer's video entry goes through the games shelf, where a game
+		// The house side of making a video: the computer's video entry goes through the games shelf, where a game
 		// and a video type are picked, back to the computer.
 		[Fact]
-		public void J14_TheComputersVideoEntryPicksAGameOnTheShelfAndSitsDownToThinkItUp()
+		public void TheComputersVideoEntryPicksAGameOnTheShelfAndSitsDownToThinkItUp()
 		{
 			Engine engine = InHouse();
 			Choose("computer", LocaleManager.getLiteral("create_video_gaming"));
@@ -235,7 +235,7 @@ namespace Tests
 
 		// The better case bought for the computer comes in the box and takes the basic one's place.
 		[Fact]
-		public void J25_TheComputerIsUpgradedWithABetterCaseFromTheBox()
+		public void TheComputerIsUpgradedWithABetterCaseFromTheBox()
 		{
 			Engine engine = InHouse();
 			BuyInStore("newejj", LocaleManager.getLiteral("pc_case_name_2"), true);

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests
 {
-	// J1: scene 0 applies the settings and loads the splash, which opens the temporary database;
+	// Scene 0 applies the settings and loads the splash, which opens the temporary database;
 	// the loading screen then brings the main menu.
 	public class StartTests
 	{

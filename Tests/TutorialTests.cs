@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-	// J35: the opening tutorial's third and fourth lessons (studying through the door, the
+	// The opening tutorial's third and fourth lessons (studying through the door, the
 	// computer's shop) played with the program's input lines in a new game's first house, to the
 	// tutorial's end.
 	public class TutorialTests
@@ -39,7 +39,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J35_TheStudyAndShopLessonsArePlayedWithTypedLinesToTheTutorialsEnd()
+		public void TheStudyAndShopLessonsArePlayedWithTypedLinesToTheTutorialsEnd()
 		{
 			// A new game saved as one that finished the first two lessons, loaded from the main
 			// menu as a program started afresh loads it (no character creation came before).

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-	// J14: a video made end to end in a new game, with typed lines only, as the tutorial's video
+	// A video made end to end in a new game, with typed lines only, as the tutorial's video
 	// lesson leads: the games shelf, a game and its type, the planning screen, the card game's
 	// recording, the editor, the result's publish.
 	public class VideoRouteTests
@@ -27,12 +27,12 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J14_AVideoIsMadeFromTheShelfToPublishedWithTypedLines()
+		public void AVideoIsMadeFromTheShelfToPublishedWithTypedLines()
 		{
 			Engine e = TestWorld.ToHouse().GetEngine();
 			TutorialManager tutorial = e.tutorial;
 			UITutorial lesson = UIController.instance.tutorial;
-			// The first lesson, as GoalTests.J35 plays it, to the video lesson's popup.
+			// The first lesson, as GoalTests plays it, to the video lesson's popup.
 			Assert.True(EngineHost.RunUntil(() => lesson.popup.activeInHierarchy, 100), "the welcome never showed");
 			TestWorld.Play("click " + UI + "tutorial/popup/buttonOk", "wait 20", "key W", "key Q", "key Plus", "click floor");
 			Assert.True(EngineHost.RunUntil(() => tutorial.IsActive<TutorialStateVideo>() && lesson.popup.activeInHierarchy, 400), "the video lesson never showed");
@@ -105,10 +105,10 @@ namespace Tests
 			Assert.Contains(VideoMaker.GetVideosDone(video.data.Id_channel), v => v.Title == "My first video");
 		}
 
-		// J13: a hired collaborator chosen at his menu makes the video: the player picks the game,
+		// A hired collaborator chosen at his menu makes the video: the player picks the game,
 		// the planning screen leaves it automatic, and he records and edits it alone at the desk.
 		[Fact]
-		public void J13_AChosenCollaboratorRecordsAndEditsAnAutomaticVideoByHimself()
+		public void AChosenCollaboratorRecordsAndEditsAnAutomaticVideoByHimself()
 		{
 			PlayerStateManager collaborator = TestWorld.ToThirdHouseWithCollaborator();
 			TestWorld.Play("click " + TestWorld.BodyOf(collaborator));
@@ -138,9 +138,9 @@ namespace Tests
 			Assert.True(EngineHost.RunUntil(() => collaborator.currentStateEnum != EPlayerStates.PS_ComputerUseAuto, 300), "he never stood up");
 		}
 
-		// J13: a collaborator's automatic video, made, waits in his slot; his menu publishes it.
+		// A collaborator's automatic video, made, waits in his slot; his menu publishes it.
 		[Fact]
-		public void J13_ACollaboratorsMadeVideoIsPublishedFromHisMenu()
+		public void ACollaboratorsMadeVideoIsPublishedFromHisMenu()
 		{
 			PlayerStateManager collaborator = TestWorld.ToThirdHouseWithCollaborator();
 			DAO.Gaming_games games = new DAO.Gaming_games();

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests
 {
-	// J14-J16, J19: making a video, the recording mini-game, the channel and networks, through the project's
+	// Making a video, the recording mini-game, the channel and networks, through the project's
 	// classes and the video screens as the interface holds them (Scenes.VideoScreens).
 	public class VideoTests
 	{
@@ -67,7 +67,7 @@ namespace Tests
 			return t.parent == null ? "/" + t.name : PathOf(t.parent) + "/" + t.name;
 		}
 
-		// J14: a published video renders and uploads; its comments come on their screen, and it
+		// A published video renders and uploads; its comments come on their screen, and it
 		// gathers views with the days (VideoRouteTests plays the result screen up to the upload).
 		[Fact]
 		public void APublishedVideoRendersUploadsAndGathersViews()
@@ -132,7 +132,7 @@ namespace Tests
 			finally { Restore(kept); }
 		}
 
-		// J14: a published video gathers views as the engine's hours pass (it is stepped with an
+		// A published video gathers views as the engine's hours pass (it is stepped with an
 		// hour's time; stepped with each frame's share, every step's whole views were 0).
 		[Fact]
 		public void APublishedVideoGathersViewsWithTheEnginesHours()
@@ -164,7 +164,7 @@ namespace Tests
 			Assert.True(video.data.Views > 0);
 		}
 
-		// J14: the card game records a video: situations in a row, cards dealt to the hand; a card
+		// The card game records a video: situations in a row, cards dealt to the hand; a card
 		// played (clicked) becomes the video's clip for its situation and costs its energy. With
 		// no energy for any card, the cards stay disabled and a click plays none; only Next is
 		// left, which moves the video on to editing.
@@ -207,7 +207,7 @@ namespace Tests
 			Assert.Equal(VideoMaker.EState.Editing, video.status);
 		}
 
-		// J14: editing orders the clips: each clip dragged onto the timeline takes the place of its
+		// Editing orders the clips: each clip dragged onto the timeline takes the place of its
 		// drop point (one clip's width a place), one dropped off the timeline goes back to the
 		// recorded clips.
 		[Fact]
@@ -250,7 +250,7 @@ namespace Tests
 			return timeline.transform.Cast<Transform>().Select(t => t.GetComponent<ClipMaker>()).Where(c => c != null).ToArray();
 		}
 
-		// J15: the recording mini-game (the puzzle) plays its rounds from clicks on its tiles and
+		// The recording mini-game (the puzzle) plays its rounds from clicks on its tiles and
 		// ends with the boards solved as its score.
 		[Fact]
 		public void ThePuzzlePlaysItsRoundsToAScoreFromClicks()
@@ -322,7 +322,7 @@ namespace Tests
 			return clicks;
 		}
 
-		// J16: the channel's rivals are ranked by their channels, the player's among them.
+		// The channel's rivals are ranked by their channels, the player's among them.
 		[Fact]
 		public void TheChannelIsRankedAmongTheRivals()
 		{
@@ -351,10 +351,10 @@ namespace Tests
 			return video;
 		}
 
-		// J21: an ended video's reward flies as experience sparks from the player to the bar; their
+		// An ended video's reward flies as experience sparks from the player to the bar; their
 		// landing pays the experience, a level is reached, and its notice opens the level-up popup.
 		[Fact]
-		public void J21_AVideosExperienceReachesALevelUpPopup()
+		public void AVideosExperienceReachesALevelUpPopup()
 		{
 			Engine engine = TestWorld.ToHouse().GetEngine();
 			VideoMaker video = NewVideo(engine);
@@ -382,10 +382,10 @@ namespace Tests
 			Assert.False(popup.gameObject.activeSelf);
 		}
 
-		// J37: a game's cover, a video's cover (with the youtuber's portrait) and a youtuber's live
+		// A game's cover, a video's cover (with the youtuber's portrait) and a youtuber's live
 		// portrait are drawn (blank art) and handed back at their sizes.
 		[Fact]
-		public void J37_CoversAndPortraitsAreDrawn()
+		public void CoversAndPortraitsAreDrawn()
 		{
 			Engine engine = TestWorld.ToHouse().GetEngine();
 			VideoMaker video = NewVideo(engine);
@@ -400,11 +400,11 @@ namespace Tests
 			Assert.Equal(1024, live.width);
 		}
 
-		// J17: a video uploaded with copyrighted clips gets a strike; the top bar tells of it and
+		// A video uploaded with copyrighted clips gets a strike; the top bar tells of it and
 		// opens the channel, whose summary lists it; the video's card in the videos tab opens its
 		// details, and its strike button the popup that resolves it by paying the fine.
 		[Fact]
-		public void J17_AStruckVideosDetailsOpenFromTheChannelAndItsFineResolvesIt()
+		public void AStruckVideosDetailsOpenFromTheChannelAndItsFineResolvesIt()
 		{
 			Engine engine = TestWorld.ToHouse().GetEngine();
 			VideoMaker video = NewVideo(engine);
@@ -440,11 +440,11 @@ namespace Tests
 			Assert.False(ui.GetComponentInChildren<UIBoxVideo>().strikeButton.activeSelf);
 		}
 
-		// J18: a video on its way shows its card; the card's promotion opens the promotion screen,
+		// A video on its way shows its card; the card's promotion opens the promotion screen,
 		// whose first tier (from level 2) is refused without money and bought with it: the price
 		// (five times the level) paid, the video's views multiplied by 1.1 to 1.2 from then on.
 		[Fact]
-		public void J18_APromotionIsBoughtFromTheVideosCard()
+		public void APromotionIsBoughtFromTheVideosCard()
 		{
 			Engine engine = TestWorld.ToHouse().GetEngine();
 			engine.tutorial.istutorialActive = false;
@@ -475,7 +475,7 @@ namespace Tests
 			Assert.InRange(new DAO.Video(video.data.Id).Promo_factor, 1.1f, 1.2f);
 		}
 
-		// J19: the best network the channel's subscribers reach takes it in; its member stats grow
+		// The best network the channel's subscribers reach takes it in; its member stats grow
 		// with a video's figures.
 		[Fact]
 		public void TheChannelJoinsTheBestNetworkItReaches()

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-	// J12, J27: the house's visitors (mom's pocket money, the lover, the technician, the archer
+	// The house's visitors (mom's pocket money, the lover, the technician, the archer
 	// through the window) and the relations played with a visitor, through Game and typed lines.
 	public class VisitorTests
 	{
@@ -32,7 +32,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J12_AfterAGoodExamMarkMomComesCongratulatesAndGivesFifty()
+		public void AfterAGoodExamMarkMomComesCongratulatesAndGivesFifty()
 		{
 			Game game = TestWorld.ToHouse();
 			// The next exam taken and marked 9, as the correction leaves it.
@@ -50,7 +50,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J12_InTheSharedFlatTheFlatmateComesInAfterTwoOrThreeDaysAndGoesAbout()
+		public void InTheSharedFlatTheFlatmateComesInAfterTwoOrThreeDaysAndGoesAbout()
 		{
 			Engine e = TestWorld.ToHouse().GetEngine();
 			// Moving to the shared flat, as the house-info screen moves.
@@ -72,7 +72,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J12_ThePaidRepairsTechnicianComesInThroughTheDoorOnceAndCannotBeClicked()
+		public void ThePaidRepairsTechnicianComesInThroughTheDoorOnceAndCannotBeClicked()
 		{
 			Game game = TestWorld.ToHouse();
 			TComputer pc = game.tObjects.Find(o => o is TComputer) as TComputer;
@@ -91,7 +91,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J12_TheArcherClimbsInThroughTheWindowOnce()
+		public void TheArcherClimbsInThroughTheWindowOnce()
 		{
 			Game game = TestWorld.ToHouse();
 			TComputer pc = game.tObjects.Find(o => o is TComputer) as TComputer;
@@ -110,7 +110,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J12_AHomePartyBringsTheInvitedFriendInAndSendsHerOffWhenItEnds()
+		public void AHomePartyBringsTheInvitedFriendInAndSendsHerOffWhenItEnds()
 		{
 			Game game = TestWorld.ToHouse();
 			Engine e = game.GetEngine();
@@ -137,7 +137,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J13_ACollaboratorSentOnACourseStudiesAtTheBookshelfByHimself()
+		public void ACollaboratorSentOnACourseStudiesAtTheBookshelfByHimself()
 		{
 			// Hired (as asking a friend to collaborate does), in the third house with its two desks.
 			PlayerStateManager collaborator = TestWorld.ToThirdHouseWithCollaborator();
@@ -152,7 +152,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J27_AFriendInvitedFromHisProfileComesHomeAndIsSentOffFromHisMenu()
+		public void AFriendInvitedFromHisProfileComesHomeAndIsSentOffFromHisMenu()
 		{
 			Game game = TestWorld.ToHouse();
 			DAO.Friend_data friend = FriendData.FindFriends().Find(f => f.Relation == (long)FriendData.EFriendRelation.Friend);
@@ -178,7 +178,7 @@ namespace Tests
 
 
 		[Fact]
-		public void J12_ALoverVisitsAndATalkWithHerRaisesTheRelation()
+		public void ALoverVisitsAndATalkWithHerRaisesTheRelation()
 		{
 			DAO.Friend_data friend = LoverComes();
 			float level = friend.Level, affinity = friend.Affinity;
@@ -196,7 +196,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J27_AFlirtFromTheLoversMenuRunsWithHerAndRaisesTheRelation()
+		public void AFlirtFromTheLoversMenuRunsWithHerAndRaisesTheRelation()
 		{
 			DAO.Friend_data friend = LoverComes();
 			friend.Affinity = 100;
@@ -211,7 +211,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J27_BreakingUpFromTheLoversMenuEndsTheMarriageAndSheLeaves()
+		public void BreakingUpFromTheLoversMenuEndsTheMarriageAndSheLeaves()
 		{
 			DAO.Friend_data friend = LoverComes();
 			PlayerStateManager lover = Game.instance.loverReference;
@@ -228,7 +228,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J27_ATalkRefusedByALoverWithNoAffinityLeftBreaksTheMarriageAndSheLeaves()
+		public void ATalkRefusedByALoverWithNoAffinityLeftBreaksTheMarriageAndSheLeaves()
 		{
 			DAO.Friend_data friend = LoverComes();
 			friend.Affinity = 0;
