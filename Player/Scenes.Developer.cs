@@ -34,7 +34,7 @@ public static partial class Scenes
 		tester.showCustomizer = true;
 		tester.customizer = Customizer(Child<Transform>(tester.gameObject, "Player").gameObject);
 		tester.content = Child<RectTransform>(tester.gameObject, "content");
-		UITestKAKA info = Child<UITestKAKA>(tester.gameObject, "info");
+		UICustomizerPieceInfo info = Child<UICustomizerPieceInfo>(tester.gameObject, "info");
 		info.label = Child<Text>(info.gameObject, "label");
 		tester.info = info.gameObject;
 		UIClothPropertiesEditor editor = tester.editor = Child<UIClothPropertiesEditor>(tester.gameObject, "editor");

@@ -95,7 +95,7 @@ namespace Tests
 				tester.showCustomizer = true;
 				tester.customizer = Scenes.Customizer(Scenes.Child<Transform>(tester.gameObject, "Player").gameObject);
 				tester.content = Scenes.Child<RectTransform>(tester.gameObject, "content");
-				UITestKAKA info = Scenes.Child<UITestKAKA>(tester.gameObject, "info");
+				UICustomizerPieceInfo info = Scenes.Child<UICustomizerPieceInfo>(tester.gameObject, "info");
 				info.label = Scenes.Child<Text>(info.gameObject, "label");
 				tester.info = info.gameObject;
 				UIClothPropertiesEditor editor = tester.editor = Scenes.Child<UIClothPropertiesEditor>(tester.gameObject, "editor");
@@ -106,7 +106,7 @@ namespace Tests
 				EngineHost.FillSerializedFields(tester.gameObject);
 				Assert.True(EngineHost.RunUntil(() => !tester.goLoading.activeSelf && editor.dresscode.options.Count > 0, 1000), "the avatar tester never loaded");
 				EngineHost.RunFrame();
-				Text hair = tester.content.GetChild((int)PieceData.Type.hair).GetComponent<UITestKAKA>().label;
+				Text hair = tester.content.GetChild((int)PieceData.Type.hair).GetComponent<UICustomizerPieceInfo>().label;
 				Assert.Equal("hair\nmodel = 1\nvar = 0\ncolor = 0", hair.text);
 
 				// Hair type: the next model (none), the hair taken off, the editor on its row.

@@ -98,18 +98,18 @@ public class ChangingPieces : MonoBehaviour
 
         //ahora lo de torso
 
-        foreach (GameObject toarso in torso)
+        foreach (GameObject torsoPiece in torso)
         {
-            toarso.SetActive(false);
+            torsoPiece.SetActive(false);
         }
         torso[0].SetActive(true);
 
 
         //ahora lo de mouth
 
-        foreach (GameObject MOOF in mouth)
+        foreach (GameObject mouthPiece in mouth)
         {
-            MOOF.SetActive(false);
+            mouthPiece.SetActive(false);
         }
         mouth[0].SetActive(true);
 

@@ -16,7 +16,7 @@ public class CharacterCustomizerTest : MonoBehaviour {
 
     public GameObject           info;
     public RectTransform        content;
-    Dictionary<PieceData.Type, UITestKAKA> kakes;
+    Dictionary<PieceData.Type, UICustomizerPieceInfo> pieceInfos;
 
     public UIClothPropertiesEditor          editor;
 
@@ -27,14 +27,14 @@ public class CharacterCustomizerTest : MonoBehaviour {
         init = false;
         goLoading.SetActive(true);
 
-        kakes = new Dictionary<PieceData.Type, UITestKAKA>();
+        pieceInfos = new Dictionary<PieceData.Type, UICustomizerPieceInfo>();
         foreach (PieceData.Type type in PieceData.PieceDataValuesHelper)
         {
             GameObject go = Instantiate(info);
             go.transform.SetParent(content);
             go.transform.localScale = Vector3.one;
             // Dictionary.Add throws if PieceDataValuesHelper lists a type twice.
-            kakes.Add(type, go.GetComponent<UITestKAKA>());
+            pieceInfos.Add(type, go.GetComponent<UICustomizerPieceInfo>());
         }
 
         StartCoroutine(cLoad());
@@ -86,7 +86,7 @@ public class CharacterCustomizerTest : MonoBehaviour {
         
         foreach(PieceData.Type type in PieceData.PieceDataValuesHelper)
         {
-            UITestKAKA kaka = kakes[type];
+            UICustomizerPieceInfo pieceInfo = pieceInfos[type];
             // Find returns null when the avatar has no piece of this type, and the next line then
             // throws.
             DAO.Avatar_piece piece = avatar.pieces.Find(o => o.Enum_type == (int)type);
@@ -95,7 +95,7 @@ public class CharacterCustomizerTest : MonoBehaviour {
             int variation = (int)piece.Variation;
             int color = (int)piece.Color;
 
-            kaka.label.text = type.ToString() + "\n" + "model = " + model + "\nvar = " + variation + "\ncolor = " + color;
+            pieceInfo.label.text = type.ToString() + "\n" + "model = " + model + "\nvar = " + variation + "\ncolor = " + color;
         }
     }
 

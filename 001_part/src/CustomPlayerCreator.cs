@@ -24,9 +24,9 @@ public class CustomPlayerCreator : MonoBehaviour
 		// Loading waits until the database callback reports that it is open.
 		SqliteDatabase.instance.StartDB (Application.dataPath + "/Resources/youtubers.bytes", () => {
 			Debug.Log ("BD init ok");
-			DAO.Savegames biasi = new DAO.Savegames ();
-			biasi.GetAll ();
-			Debug.Log ("count=" + biasi.Count);
+			DAO.Savegames savegames = new DAO.Savegames ();
+			savegames.GetAll ();
+			Debug.Log ("count=" + savegames.Count);
 			StartCoroutine (cLoad ());
 		});
 	}

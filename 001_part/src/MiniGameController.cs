@@ -12,7 +12,7 @@ public class MiniGameController : MonoBehaviour
     public MiniGameAbstract[] miniGames;
     public MiniGameAbstract actionGame, puzzleGame, simulationGame;
 
-    static MiniGameAbstract.GameEndedDelegate aam;
+    static MiniGameAbstract.GameEndedDelegate gameEnded;
 
     static Transform static_container = null;
     static MiniGameAbstract[] static_miniGames;

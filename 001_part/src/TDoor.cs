@@ -71,17 +71,17 @@ public class TDoor : TActionObject
       //Study
       if (index == 0)
       {
-        OrderQueue gini = new OrderQueue(EOrderActions.OA_Job, Game.instance.player[0], this);
-        gini.jobData = new OrderQueue.JobData();
+        OrderQueue studyOrder = new OrderQueue(EOrderActions.OA_Job, Game.instance.player[0], this);
+        studyOrder.jobData = new OrderQueue.JobData();
         // Duration in days: hours divided by 24, so 5 hours with no perk gives about 0.208.
-        gini.jobData.remaining = (5 * powerUp) / 24f;
+        studyOrder.jobData.remaining = (5 * powerUp) / 24f;
 
         if (Engine.Get().tutorial.istutorialActive)
-          gini.jobData.remaining /= 5;
+          studyOrder.jobData.remaining /= 5;
 
         // The study reuses the job order with a work entry whose hours match the scaled duration.
-        gini.jobData.work = new WorkData.Work("OA_Study", 0f, -50f, 5 * powerUp, 0, string.Empty);
-        Game.instance.player[0].EnqueueAction(gini);
+        studyOrder.jobData.work = new WorkData.Work("OA_Study", 0f, -50f, 5 * powerUp, 0, string.Empty);
+        Game.instance.player[0].EnqueueAction(studyOrder);
         Engine.Get().tutorial.CompleteObjective(TutorialState.EObjective.Estudiar);
         OutlineObject outlineObject  = GetComponent<OutlineObject>();
         outlineObject.DisableTutorialOutline();
@@ -99,8 +99,8 @@ public class TDoor : TActionObject
       //Exam
       if (index == 2)
       {
-        OrderQueue gini = new OrderQueue(EOrderActions.OA_GoExam, Game.instance.player[0], this);
-        Game.instance.player[0].EnqueueAction(gini);
+        OrderQueue examOrder = new OrderQueue(EOrderActions.OA_GoExam, Game.instance.player[0], this);
+        Game.instance.player[0].EnqueueAction(examOrder);
       }
 
       if (index == 4)

@@ -56,7 +56,7 @@ public class UICommentBox : MonoBehaviour {
             // cannot run coroutines.
             CommentGrowTime = commentText.Length / 30.0f;
             if (gameObject.activeSelf)
-                StartCoroutine(StartTextAnimation2());
+                StartCoroutine(cTextAnimation());
         } else
             CommentGrowTime = 0;
     }
@@ -69,7 +69,7 @@ public class UICommentBox : MonoBehaviour {
 
     }
 
-    IEnumerator StartTextAnimation2() {
+    IEnumerator cTextAnimation() {
         float passedtime = 0.0f;
         int length = 0;
         while (length < commentText.Length) {

@@ -11,11 +11,11 @@ public class UIMainLoad : UIMainScreen
 	{
 		// Listing runs only once the temp database has been started.
 		SqliteDatabase.instance.StartDB(SqliteDatabase.getTempDBPath(), delegate {
-			PreInit2();
+			ListSavegames();
 		});
 	}
 
-	public void PreInit2()
+	public void ListSavegames()
 	{
 		// DBPATH is switched to each save file in turn and restored to this value at the end.
 		string path_aux = DAO.SQL.DBPATH;

@@ -165,10 +165,10 @@ public class UIMissionHover : UIGenericScreen {
 			DAO.Gaming_game currentgame = new DAO.Gaming_game(((DAO.Story) s.data).Param2);
 						DAO.Gaming_platform consola = new DAO.Gaming_platform(currentgame.Id_platform);
 			
-			DAO.Event eveng = null;
+			DAO.Event storyEvent = null;
 			if(((DAO.Story) s.data).Param3 > 0)
 			{
-				eveng = EventDAO.GetEvent(((DAO.Story) s.data).Param3);
+				storyEvent = EventDAO.GetEvent(((DAO.Story) s.data).Param3);
 			}
 
 
@@ -177,8 +177,8 @@ public class UIMissionHover : UIGenericScreen {
 			dictionary.Add("name_videojuego",currentgame.Name);
 			dictionary.Add("console_name",LocaleManager.getLiteral(GamingGameLibraryDAO.getConsoleFullName(consola.Name)));
 			// fecha_evento is added only when the definition names an event (Param3 > 0).
-			if(eveng != null)
-				dictionary.Add("fecha_evento",LocaleManager.formatDate(eveng.Day,"default"));
+			if(storyEvent != null)
+				dictionary.Add("fecha_evento",LocaleManager.formatDate(storyEvent.Day,"default"));
 
 			
 			string heading = LocaleManager.getLiteral("story_presentation1_title");

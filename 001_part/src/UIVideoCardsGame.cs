@@ -501,12 +501,12 @@ public class UIVideoCardsGame : UIGenericScreen
 		UISituationBox situation = child.GetComponent<UISituationBox>();
 
 		situationTextString = CardsDAO.GetSituationName(situation.situation.Id);
-		StartCoroutine(StartTextAnimation2());
+		StartCoroutine(cTextAnimation());
 	}
 
 	string situationTextString = string.Empty;
 
-    IEnumerator StartTextAnimation2()
+    IEnumerator cTextAnimation()
 	{
 		var startTime = Time.timeSinceLevelLoad;
 

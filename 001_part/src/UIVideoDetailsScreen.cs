@@ -199,11 +199,11 @@ public class UIVideoDetailsScreen : UIGenericScreen {
 			{
 				UIVideoDetailsComment item =  GetBoxItem();
                 
-				Dictionary<string,string> kcie=new Dictionary<string, string>();
-				kcie.Add("param1",c.Param1);
-				kcie.Add("param2",c.Param2);
-				kcie.Add("param3",c.Param3);
-				item.comment.text = LocaleManager.getLiteral(c.Comment,kcie);
+				Dictionary<string,string> commentParams=new Dictionary<string, string>();
+				commentParams.Add("param1",c.Param1);
+				commentParams.Add("param2",c.Param2);
+				commentParams.Add("param3",c.Param3);
+				item.comment.text = LocaleManager.getLiteral(c.Comment,commentParams);
 				Youtuber commenter = YoutuberDAO.GetYoutuber((int)c.Id_user);
 				item.user.text = commenter.Name;
                 item.parentScreen = this;

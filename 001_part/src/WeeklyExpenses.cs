@@ -4,7 +4,7 @@
 /// </summary>
 public class WeeklyExpenses
 {
-    private static UIGenericPopup.delegate_Result wu;
+    private static UIGenericPopup.delegate_Result popupResult;
 
     public static float payToShowPopup = 0;
 

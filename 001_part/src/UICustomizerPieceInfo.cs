@@ -5,7 +5,7 @@ using UnityEngine.UI;
 /// Info row of CharacterCustomizerTest: one per piece type, its label shows the piece's model,
 /// variation and colour.
 /// </summary>
-public class UITestKAKA : MonoBehaviour
+public class UICustomizerPieceInfo : MonoBehaviour
 {
 	public Text label;
 }
