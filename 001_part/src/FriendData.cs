@@ -266,12 +266,12 @@ public class FriendData
         else if (fd.Relation == (long)EFriendRelation.Someone)
         {
             fd.Relation = (long)EFriendRelation.Friend;
-            CardsDAO.rewardNewCardIfAvailable(Engine.GetSavegame(), Engine.Get().youtuber.mainLevel, 20, "CardFriend");
+            CardsDAO.rewardNewCardIfAvailable(Engine.GetSavegame(), Engine.Get().youtuber.mainLevel, CardsDAO.PERC_UP_TO_FRIEND, "CardFriend");
         }
         else if (fd.Relation == (long)EFriendRelation.Friend && dating == true)
         {
             fd.Relation = (long)EFriendRelation.More_than_friends;
-            CardsDAO.rewardNewCardIfAvailable(Engine.GetSavegame(), Engine.Get().youtuber.mainLevel, 40, "CardMoreThanFriend");
+            CardsDAO.rewardNewCardIfAvailable(Engine.GetSavegame(), Engine.Get().youtuber.mainLevel, CardsDAO.PERC_UP_TO_MORE_THAN_FIENDS, "CardMoreThanFriend");
         }
         else if (fd.Relation == (long)EFriendRelation.Friend && dating == false)
         {
@@ -282,7 +282,7 @@ public class FriendData
         else if (fd.Relation == (long)EFriendRelation.More_than_friends)
         {
             fd.Relation = (long)EFriendRelation.Dating;
-            CardsDAO.rewardNewCardIfAvailable(Engine.GetSavegame(), Engine.Get().youtuber.mainLevel, 60, "CardDating");
+            CardsDAO.rewardNewCardIfAvailable(Engine.GetSavegame(), Engine.Get().youtuber.mainLevel, CardsDAO.PERC_UP_TO_DATING, "CardDating");
         }
         else if (fd.Relation == (long)EFriendRelation.Dating)
         {
@@ -335,7 +335,7 @@ public class FriendData
             yc.energy = 100;
 
             Game.instance.StartCoroutine(Engine.Get().collaborators.Init());
-            CardsDAO.rewardNewCardIfAvailable(Engine.GetSavegame(), Engine.Get().youtuber.mainLevel, 80, "CardColaborator");
+            CardsDAO.rewardNewCardIfAvailable(Engine.GetSavegame(), Engine.Get().youtuber.mainLevel, CardsDAO.PERC_UP_TO_COLABORATOR, "CardColaborator");
         }
         else if (relationTo == EFriendRelation.Friend)
         {

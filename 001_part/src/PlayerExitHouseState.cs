@@ -64,11 +64,11 @@ public class PlayerExitHouseState : BasePlayerState
 			if(manager.currentOrderQueue.jobData.work.awardMoney==0.0f)
 			{
 				Game.instance.GetEngine().miniHistorias.CheckKeyPoint(MiniHistorias.KeyPoint.AfterEstudiar);
-				CardsDAO.rewardNewCardIfAvailable(Engine.GetSavegame(), manager.youtuber.mainLevel,25, "AfterStudy");
+				CardsDAO.rewardNewCardIfAvailable(Engine.GetSavegame(), manager.youtuber.mainLevel, CardsDAO.PERC_STUDY, "AfterStudy");
 			}
 			else
 			{
-				CardsDAO.rewardNewCardIfAvailable(Engine.GetSavegame(), manager.youtuber.mainLevel,30, "AfterWork");
+				CardsDAO.rewardNewCardIfAvailable(Engine.GetSavegame(), manager.youtuber.mainLevel, CardsDAO.PERC_WORK, "AfterWork");
 			}
 		}
 

@@ -771,7 +771,7 @@ public class StoryMakeVideoGaming : Story
                     UIController.instance.ShowGenericPopupHomo(textTitle, textcontent, sphotostory, delegate (bool ok) {
                         // Money and the card are granted only when the popup callback runs.
                         Game.instance.GetEngine().AddMoney(data.Money);
-                        CardsDAO.rewardNewCardIfAvailable(Engine.GetSavegame(), Engine.Get().youtuber.mainLevel, 40, "CardOrder");
+                        CardsDAO.rewardNewCardIfAvailable(Engine.GetSavegame(), Engine.Get().youtuber.mainLevel, CardsDAO.PERC_ORDER, "CardOrder");
                     }, -1);
                 }
                 else if(Engine.Get().youtuber.GetLevel()>15)
@@ -780,7 +780,7 @@ public class StoryMakeVideoGaming : Story
                     textcontent = LocaleManager.getLiteral("story_gameplay1_complete");
                     UIController.instance.ShowGenericPopupHomo(textTitle, textcontent, sphotostory, delegate (bool ok) {
                         Game.instance.GetEngine().AddMoney(data.Money);
-                        CardsDAO.rewardNewCardIfAvailable(Engine.GetSavegame(), Engine.Get().youtuber.mainLevel, 40, "CardOrder");
+                        CardsDAO.rewardNewCardIfAvailable(Engine.GetSavegame(), Engine.Get().youtuber.mainLevel, CardsDAO.PERC_ORDER, "CardOrder");
                     }, -1);
                 }
                 else
@@ -793,7 +793,7 @@ public class StoryMakeVideoGaming : Story
                     {
                         UIController.instance.ShowGenericPopupHomo(textTitle, textcontent, sprite, delegate (bool ok) {
                             Game.instance.GetEngine().AddMoney(this.data.Money);
-                            CardsDAO.rewardNewCardIfAvailable(Engine.GetSavegame(), Engine.Get().youtuber.mainLevel, 40, "CardOrder");
+                            CardsDAO.rewardNewCardIfAvailable(Engine.GetSavegame(), Engine.Get().youtuber.mainLevel, CardsDAO.PERC_ORDER, "CardOrder");
                         }, -1);
                     }, null);
 

@@ -188,7 +188,7 @@ public  class StoryMakeVideoOutside:Story
             {
                 CardsDAO.rewardNewCardIfAvailable(Engine.GetSavegame(),
                         Engine.Get().youtuber.mainLevel,
-                        40, "CardOrder");
+                        CardsDAO.PERC_ORDER, "CardOrder");
             }, 8.0f);
         }, null);
 

@@ -280,7 +280,7 @@ public class UICourseResult : UIGenericScreen
     public void OnButtonClose()
     {
         Game.instance.GetEngine().lifeObjectives.CheckObjective( "obj_cursos" );
-		CardsDAO.rewardNewCardIfAvailable (Engine.GetSavegame (), Engine.Get ().youtuber.mainLevel, 100, "CardCourse");
+		CardsDAO.rewardNewCardIfAvailable (Engine.GetSavegame (), Engine.Get ().youtuber.mainLevel, CardsDAO.PERC_COURSE, "CardCourse");
 
         youtuber.setAction(YoutuberController.YoutuberAction.Idle);
         Game.instance.GetEngine().OnCourseComplete((int)couseState.Id_youtuber);

@@ -83,7 +83,7 @@ public class UIFoodScreen : UIGenericScreen, IScrollable {
 
         newBoxItem.title.text = LocaleManager.getLiteral(data.Name);
         newBoxItem.itemImg.sprite = AssetsLoader.images["foods/food_" + ((FoodData.TYPE)data.Type).ToString().ToLower()].sprite;
-        newBoxItem.num.text = q < 0 ? LocaleManager.getLiteral("unlimited") : q +  "/" + 10;
+        newBoxItem.num.text = q < 0 ? LocaleManager.getLiteral("unlimited") : q +  "/" + FoodDAO.MAX_OWNED_PRODUCTS;
         if (q == 0)
         {
             newBoxItem.btn.interactable = false;

@@ -99,7 +99,7 @@ public class UISuperfoodShop : MonoBehaviour{
 
 
 			box.ChangeState(UIGenericShopItemBox.itemState.normal);
-			if(own != null && own.Quantity >= 10)
+			if(own != null && own.Quantity >= FoodDAO.MAX_OWNED_PRODUCTS)
 			{
 				box.button.interactable = false;
 			}
@@ -182,7 +182,7 @@ public class UISuperfoodShop : MonoBehaviour{
 
 		// The button turns off once owned plus carted reaches ten, e.g. 7 owned and 3 in the cart;
 		// the fly-to-cart copy is then skipped.
-		if( loquetengo!= null && loquetengo.Quantity + cart.n >= 10)
+		if( loquetengo!= null && loquetengo.Quantity + cart.n >= FoodDAO.MAX_OWNED_PRODUCTS)
 		{
 			go.button.interactable = false;
 		}

@@ -470,7 +470,7 @@ public class UIVideoResult : UIGenericScreen
 		// has_record is reset in FillData, so it only reflects records from this video.
 		if(has_record == true)
 		{
-			CardsDAO.rewardNewCardIfAvailable(Engine.GetSavegame(), Engine.Get().youtuber.mainLevel, 60, "CardRecord");
+			CardsDAO.rewardNewCardIfAvailable(Engine.GetSavegame(), Engine.Get().youtuber.mainLevel, CardsDAO.PERC_VIDEO_RECORD, "CardRecord");
 		}
 	}
 

@@ -70,7 +70,7 @@ public class WorkData
             // Starting offset is the day within the week, 0 to 6. With 5 jobs and day 4, the picks
             // are indexes 4, 0 and 1.
             var currentWeek = (int)Game.instance.GetEngine().current_day % 7; // usamos como semilla el día actual en cada semana, los 7 elementos posibles de la lista
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < MaxJobsPerDay; i++)
             {
                 var jobIndex = (currentWeek + i) % tempList.Count;
                 result[i] = tempList[jobIndex];
