@@ -108,14 +108,14 @@ public class AI_Party : AI_Base
 	{
 		if (onlyDance)
 		{
-			OrderQueue currentOrderQueue = new OrderQueue(EOrderActions.OA_None, manager, (TObject)null);
+			OrderQueue currentOrderQueue = new OrderQueue(EOrderActions.OA_None, manager, null);
 			currentOrderQueue.wantedState = EPlayerStates.PS_Dance;
 			manager.currentOrderQueue = currentOrderQueue;
 			manager.currentAction = EPlayerActions.PA_Dance;
 		}
 		else if (onlyDrink)
 		{
-			OrderQueue currentOrderQueue2 = new OrderQueue(EOrderActions.OA_None, manager, (TObject)null);
+			OrderQueue currentOrderQueue2 = new OrderQueue(EOrderActions.OA_None, manager, null);
 			currentOrderQueue2.wantedState = EPlayerStates.PS_Drink;
 			manager.currentOrderQueue = currentOrderQueue2;
 			manager.currentAction = EPlayerActions.PA_RelaxDrink;

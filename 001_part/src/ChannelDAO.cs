@@ -224,8 +224,7 @@ public class ChannelDAO
     public static string GetRandomChannelName()
     {
         string[] names = randomNames;
-        string text = names[MathFuncs.RandomRange(0, names.Length)];
-        return text;
+        return names[MathFuncs.RandomRange(0, names.Length)];
     }
 
     public static string GetRandomChannelName(Youtuber yt, ChannelType t)

@@ -1621,14 +1621,14 @@ public class Game : MonoBehaviour {
 		// A null youtuber counts as the user's own player unless ai is one of the special visitor
 		// types, which have no youtuber record. The same type list is tested again below, so a new
 		// special type must be added to both conditions and to the dispatch at the end.
-		if (youtuber == null && (ai == null || ((ai as System.Type) != (typeof(AI_Mom)) && (ai as System.Type) != (typeof(AI_MomInHouse)) && (ai as System.Type) != (typeof(AI_Arrow)) && ((ai as System.Type) != typeof(AI_Technician)) && (ai as System.Type) != typeof(AI_Xaxa))))//Si es tu jugador
+		if (youtuber == null && (ai == null || (ai != (typeof(AI_Mom)) && ai != (typeof(AI_MomInHouse)) && ai != (typeof(AI_Arrow)) && (ai != typeof(AI_Technician)) && ai != typeof(AI_Xaxa))))//Si es tu jugador
 		{
 			yield return SpawnUserPlayer(_callback);
 			yield break;
 		}
 		
 		//Si es un amigo o una ia especial
-		if (ai == null || ((ai as System.Type) != (typeof(AI_Mom)) && (ai as System.Type) != (typeof(AI_MomInHouse)) && (ai as System.Type) != (typeof(AI_Arrow)) && ((ai as System.Type) != typeof(AI_Technician)) && (ai as System.Type) != typeof(AI_Xaxa)))
+		if (ai == null || (ai != (typeof(AI_Mom)) && ai != (typeof(AI_MomInHouse)) && ai != (typeof(AI_Arrow)) && (ai != typeof(AI_Technician)) && ai != typeof(AI_Xaxa)))
 		{
 			bool friendOnScene = false;
 			PlayerStateManager sceneFriend = null;
@@ -1703,15 +1703,15 @@ public class Game : MonoBehaviour {
 
 			}
 		}
-		else if ((ai as System.Type) == (typeof(AI_Mom)) || (ai as System.Type) == (typeof(AI_MomInHouse)))
+		else if (ai == (typeof(AI_Mom)) || ai == (typeof(AI_MomInHouse)))
 		{
 			yield return SpawnMom(ai, _callback);
 		}
-		else if ((ai as System.Type) == (typeof(AI_Technician)))
+		else if (ai == (typeof(AI_Technician)))
 		{
 			yield return SpawnTechnician( _callback);
 		}
-		else if ((ai as System.Type) == (typeof(AI_Arrow)))
+		else if (ai == (typeof(AI_Arrow)))
 		{
 			yield return SpawnArrow(_callback);
 		}

@@ -36,8 +36,7 @@ public class GameSaver
 
     public static Savegame GetEngineFromSlot(int slot)
     {
-        Savegame sg = new Savegame(slot);
-        return sg;
+        return new Savegame(slot);
     }
 
     /// <summary>

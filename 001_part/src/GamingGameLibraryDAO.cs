@@ -368,8 +368,7 @@ public class GamingGameLibraryDAO
 	
 	public static Gaming_game GetGameForID(long id)
 	{
-		Gaming_game game = new Gaming_game (id);
-		return game;
+		return new Gaming_game (id);
 	}
 	
 	public static Gaming_game GetGameForDefaultID(long id)
@@ -740,8 +739,7 @@ public class GamingGameLibraryDAO
 	
     public static Gaming_game GetGameForID(int id)
     {
-        Gaming_game game = new Gaming_game(id);
-        return game;       
+        return new Gaming_game(id);
     }
 
     public bool isGameRetired(Gaming_game game, float current_day)

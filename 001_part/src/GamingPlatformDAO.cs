@@ -220,8 +220,7 @@ public static class GamingPlatformDAO
         }
         if (owned_platforms.ContainsKey(platform))
         {
-            StoreDAO.PuchaseState res = owned_platforms[platform];
-            return res;
+            return owned_platforms[platform];
         }
 
 		DAO.Gaming_platforms_owneds platformOwned = new DAO.Gaming_platforms_owneds();
@@ -279,7 +278,7 @@ public static class GamingPlatformDAO
 		if (listNotOwned.Count > 0) {
 			DAO.Gaming_platform gp = listNotOwned[Random.Range(0, listNotOwned.Count)];
 			// A random purchase always goes into group 0.
-			PurchaseConsole ((int)gp.Id, (int)0);
+			PurchaseConsole ((int)gp.Id, 0);
 		}
 
 	}

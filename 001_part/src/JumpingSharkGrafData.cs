@@ -71,8 +71,7 @@ public class JumpingSharkGrafData
 	public JumpingSharkGrafData clone()
 	{
 		// The clone starts fresh: lifetime 0 and current value equal to the starting value.
-		JumpingSharkGrafData rval = new JumpingSharkGrafData (starting_value, growing_ramp, decrease_ramp, jumping_shark_time);
-		return rval;
+		return new JumpingSharkGrafData (starting_value, growing_ramp, decrease_ramp, jumping_shark_time);
 	}
 
 

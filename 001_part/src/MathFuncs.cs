@@ -50,8 +50,7 @@ public class MathFuncs
 	public static T RandomEnumValue<T> ()
 	{
 		var v = Enum.GetValues (typeof(T));
-		var result = (T)v.GetValue (RandomRange (0, v.Length));
-		return result;
+		return (T)v.GetValue (RandomRange (0, v.Length));
 	}
 
 	// More normalized random distribution

@@ -209,7 +209,7 @@ public class MiniGameInvaders : MiniGameAbstract
 
 		if (Input.GetKeyDown(KeyCode.Space) && Time.time >= nextShot)
 		{
-			GameObject fire = (GameObject)Instantiate(prefabFire, player.position, Quaternion.identity);
+			GameObject fire = Instantiate(prefabFire, player.position, Quaternion.identity);
 			fire.transform.SetParent(transform);
 			fire.transform.localScale = Vector3.one;
 			fire.GetComponent<Rigidbody2D>().velocity = new Vector2(0, fireSpeed);
@@ -287,7 +287,7 @@ public class MiniGameInvaders : MiniGameAbstract
 
 	private void SpawnEnemy(MiniGameInvadersEnemy.EType type, bool right, Vector2 pos, int squad)
 	{
-		GameObject go = (GameObject)Instantiate(enemyPrefabs[(int)type].gameObject, Vector3.zero, Quaternion.identity);
+		GameObject go = Instantiate(enemyPrefabs[(int)type].gameObject, Vector3.zero, Quaternion.identity);
 		go.transform.SetParent(transform, false);
 		go.SetActive(true);
 

@@ -29,7 +29,7 @@ public class PlayerAskCollaborationState : BasePlayerInteractionState
         {
             if (Game.instance.GetEngine().youtuber.currentFriendInteraction != null)
             {
-                if ((Game.instance.GetEngine().youtuber.currentFriendInteraction as DAOData.Friend_data).Relation == (long)FriendData.EFriendRelation.Friend)
+                if (Game.instance.GetEngine().youtuber.currentFriendInteraction.Relation == (long)FriendData.EFriendRelation.Friend)
                 {
                     FriendData.IncreaseRelation(Game.instance.GetEngine().youtuber.currentFriendInteraction, false);
                 }

@@ -47,8 +47,8 @@ public class PlayerAskDateState : BasePlayerInteractionState {
             {
                 // Both must hold for the same friend data: relation exactly Best and Level at
                 // least GetNextLevel.
-                if ((Game.instance.GetEngine().youtuber.currentFriendInteraction as DAOData.Friend_data).Relation == (long)FriendData.EFriendRelation.Friend &&
-                    (Game.instance.GetEngine().youtuber.currentFriendInteraction as DAOData.Friend_data).Level >= FriendData.GetNextLevel(Game.instance.GetEngine().youtuber.currentFriendInteraction))
+                if (Game.instance.GetEngine().youtuber.currentFriendInteraction.Relation == (long)FriendData.EFriendRelation.Friend &&
+                    Game.instance.GetEngine().youtuber.currentFriendInteraction.Level >= FriendData.GetNextLevel(Game.instance.GetEngine().youtuber.currentFriendInteraction))
                 {
                     FriendData.IncreaseRelation(Game.instance.GetEngine().youtuber.currentFriendInteraction, true);
                 }

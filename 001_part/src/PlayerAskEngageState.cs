@@ -42,8 +42,8 @@ public class PlayerAskEngageState : BasePlayerInteractionState
             {
                 // Raises only from Related, and only once Level reaches GetNextLevel; other
                 // relations are left unchanged.
-                if ((Game.instance.GetEngine().youtuber.currentFriendInteraction as DAOData.Friend_data).Relation == (long)FriendData.EFriendRelation.Dating &&
-                    (Game.instance.GetEngine().youtuber.currentFriendInteraction as DAOData.Friend_data).Level >= FriendData.GetNextLevel(Game.instance.GetEngine().youtuber.currentFriendInteraction))
+                if (Game.instance.GetEngine().youtuber.currentFriendInteraction.Relation == (long)FriendData.EFriendRelation.Dating &&
+                    Game.instance.GetEngine().youtuber.currentFriendInteraction.Level >= FriendData.GetNextLevel(Game.instance.GetEngine().youtuber.currentFriendInteraction))
                 {
                     FriendData.IncreaseRelation(Game.instance.GetEngine().youtuber.currentFriendInteraction, true);
                 }

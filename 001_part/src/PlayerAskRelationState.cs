@@ -42,8 +42,8 @@ public class PlayerAskRelationState : BasePlayerInteractionState {
             {
                 // Raises only from Friend once Level reaches GetNextLevel; the event logged on
                 // entry is AskSeriousRelation.
-                if ((Game.instance.GetEngine().youtuber.currentFriendInteraction as DAOData.Friend_data).Relation == (long)FriendData.EFriendRelation.Friend &&
-                    (Game.instance.GetEngine().youtuber.currentFriendInteraction as DAOData.Friend_data).Level >= FriendData.GetNextLevel(Game.instance.GetEngine().youtuber.currentFriendInteraction))
+                if (Game.instance.GetEngine().youtuber.currentFriendInteraction.Relation == (long)FriendData.EFriendRelation.Friend &&
+                    Game.instance.GetEngine().youtuber.currentFriendInteraction.Level >= FriendData.GetNextLevel(Game.instance.GetEngine().youtuber.currentFriendInteraction))
                 {
                     FriendData.IncreaseRelation(Game.instance.GetEngine().youtuber.currentFriendInteraction, true);
                 }

@@ -38,7 +38,7 @@ public class PlayerBreakRelationState : BasePlayerInteractionState
         {
             if (Game.instance.GetEngine().youtuber.currentFriendInteraction != null)
             {
-                if ((Game.instance.GetEngine().youtuber.currentFriendInteraction as DAOData.Friend_data).Relation != (long)FriendData.EFriendRelation.Friend)
+                if (Game.instance.GetEngine().youtuber.currentFriendInteraction.Relation != (long)FriendData.EFriendRelation.Friend)
                 {
                     once = true;
 

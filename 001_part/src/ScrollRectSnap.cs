@@ -75,7 +75,7 @@ public class ScrollRectSnap : MonoBehaviour {
 			{
 				// Each card's resting x is sampled by scrolling to it and reading the container
 				// back. With one active card the divisor is held at 1, so it sits at 0.
-				_scroll_rect.horizontalNormalizedPosition = (float)loop/(float)Mathf.Max(Screens-1,1);
+				_scroll_rect.horizontalNormalizedPosition = (float)loop/Mathf.Max(Screens-1,1);
 				_positions.Add(ScreensContainer.localPosition.x);
 				loop++;
 			}
@@ -115,7 +115,7 @@ public class ScrollRectSnap : MonoBehaviour {
 		}
 
 		// StartingScreen counts from 1, so screen 1 maps to normalized position 0.
-		_scroll_rect.horizontalNormalizedPosition = (float)(StartingScreen-1)/(float)Mathf.Max(Screens-1,1);	
+		_scroll_rect.horizontalNormalizedPosition = (float)(StartingScreen-1)/Mathf.Max(Screens-1,1);	
 
 		lastTargetIndex = StartingScreen - 1;
 

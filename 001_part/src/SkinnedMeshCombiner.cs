@@ -29,7 +29,7 @@ public class SkinnedMeshCombiner : MonoBehaviour
 	{
 		Debug.Log( "Combining..." );
 		float startTime = Time.realtimeSinceStartup;
-		var currentSMR = this.gameObject.GetComponent<SkinnedMeshRenderer>() as SkinnedMeshRenderer;
+		var currentSMR = this.gameObject.GetComponent<SkinnedMeshRenderer>();
 		if( currentSMR != null )
 		{
 			DestroyImmediate( currentSMR );

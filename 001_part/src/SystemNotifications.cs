@@ -57,7 +57,7 @@ public class SystemNotifications
                 DAO.Gaming_platform p = new DAO.Gaming_platform(v2.Id_platform);
                 Dictionary<string, string> dToPass = new Dictionary<string, string>();
                 dToPass.Add("game_name", v2.Name);
-                dToPass.Add("genre_name", GamingGameLibraryDAO.getGenreName((GamingGameLibraryDAO.GamingGameGenre)(int)(v2.Id_genre)));
+                dToPass.Add("genre_name", GamingGameLibraryDAO.getGenreName((GamingGameLibraryDAO.GamingGameGenre)v2.Id_genre));
                 dToPass.Add("console_name", GamingGameLibraryDAO.getConsoleFullName(p.Name));
                 string msg = LocaleManager.getLiteral("alert_game_launch", dToPass);
                 // The bottom 28 pixels of the cover are cut off the sprite.

@@ -283,8 +283,7 @@ public static class TechnologyDAO
     {
         // The key uses a 1-based level, for example model MONITOR at level 0 gives
         // "pc_monitor_name_1".
-        string desc = LocaleManager.getLiteral("pc_" + ((TechonolgyItem.TYPE)iTech.Model).ToString().ToLower() + "_name_" + (iTech.Model_level+1));
-        return desc;
+        return LocaleManager.getLiteral("pc_" + ((TechonolgyItem.TYPE)iTech.Model).ToString().ToLower() + "_name_" + (iTech.Model_level+1));
     }
     //--get description for item
     public static string GetItemDescription(Technology_item iTech)

@@ -444,8 +444,7 @@ public class UIChannelScreenSectionNetwork : UIChannelScreenSection
 		GameObject instance = (GameObject)Instantiate(boxMemberPrefab, Vector3.zero, Quaternion.identity);
 		instance.transform.SetParent(membersContainer, false);
 		instance.SetActive(true);
-		UIBoxMember box = instance.GetComponent<UIBoxMember>();
-		return box;
+		return instance.GetComponent<UIBoxMember>();
 	}
 
 	private void createNetwork(Network net, int i)

@@ -525,8 +525,7 @@ public class VideoMaker {
 						maxSkillPoints = Mathf.Clamp(maxSkillPoints, 1, 7);
 						// For example, level 3 with 7 maximum points gives (3-1) × 7 / 2 = 7.
 						// Level 1 gives no bonus.
-						int bonus = (level - 1) * maxSkillPoints / 2;
-						return bonus;
+						return (level - 1) * maxSkillPoints / 2;
 				}
 
 				/// <summary>
@@ -537,8 +536,7 @@ public class VideoMaker {
 				public int GetMicFilterBonus(int level) {
 						int maxSkillPoints = GetMaxClips();
 						maxSkillPoints = Mathf.Clamp(maxSkillPoints, 1, 7);
-						int bonus = (level - 1) * maxSkillPoints / 3;
-						return bonus;
+						return (level - 1) * maxSkillPoints / 3;
 				}
 
 				/// <summary>
@@ -2434,8 +2432,7 @@ public class VideoMaker {
 			public static long GetSelectedYoutuber() {
 				// A stored id of 0 means no collaborator is selected, so the player's own youtuber
 				// is used.
-				long should = collaboratorSelected == 0 ? Engine.Get().youtuber.GetID() : collaboratorSelected;
-				return should;
+				return collaboratorSelected == 0 ? Engine.Get().youtuber.GetID() : collaboratorSelected;
 			}
 
 			#region public

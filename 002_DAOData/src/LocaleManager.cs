@@ -166,8 +166,7 @@ public class LocaleManager {
 
         //Convert Seconds to Date/Time
         System.DateTime date = default_stating_date;
-        System.DateTime date_get = date.Add(new System.TimeSpan(whole_part, hours, minutes, seconds));
-		return date_get;
+        return date.Add(new System.TimeSpan(whole_part, hours, minutes, seconds));
     }
     
 	public static string formatDate(float current_date, string format="default")
@@ -204,8 +203,7 @@ public class LocaleManager {
         System.DateTime date = default_stating_date;
         // month is 1-based and year is an offset from default_stating_date, not an absolute year:
         // month 3, year 2 gives two years and two months later.
-        System.DateTime date_get = date.AddMonths(month-1).AddYears(year);
-        return date_get;
+        return date.AddMonths(month-1).AddYears(year);
     }
     public static float DeFormatDate(System.DateTime current_date)
     {
