@@ -39,7 +39,7 @@ public class Barco : Place {
 
                 YoutuberController youtuber = YoutuberDAO.GetYoutuberController((int)Game.instance.GetEngine().youtuber.currentFriendsParty[i].Youtuber);
                 
-                GameObject newYoutuberOBJ = Instantiate(Game.instance.prefabPlayer, Game.instance.actionPositions.trDanceFloor[i].position, Game.instance.actionPositions.trDanceFloor[i].rotation) as GameObject;
+                GameObject newYoutuberOBJ = Instantiate(Game.instance.prefabPlayer, Game.instance.actionPositions.trDanceFloor[i].position, Game.instance.actionPositions.trDanceFloor[i].rotation);
                 NavMeshAgent navagent = newYoutuberOBJ.GetComponent<NavMeshAgent>();
                 // The agent stays off while the avatar is customized and is only switched back on
                 // after the object is active.
@@ -84,7 +84,7 @@ public class Barco : Place {
                 continue;
             }
 
-            GameObject newYoutuberOBJ = Instantiate(Game.instance.prefabPlayer, Game.instance.actionPositions.trDiscoIdle[i].position, Game.instance.actionPositions.trDiscoIdle[i].rotation) as GameObject;
+            GameObject newYoutuberOBJ = Instantiate(Game.instance.prefabPlayer, Game.instance.actionPositions.trDiscoIdle[i].position, Game.instance.actionPositions.trDiscoIdle[i].rotation);
             NavMeshAgent navagent = newYoutuberOBJ.GetComponent<NavMeshAgent>();
             navagent.enabled = false;
             // The guest is recorded in people before customization, so GetRandomYoutuber will not

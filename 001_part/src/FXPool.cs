@@ -31,7 +31,7 @@ public class FXPool : MonoBehaviour
 			prefab = prefabSmoke2;
 		else if (effect == EEffect.SMOKE3)
 			prefab = prefabSmoke3;
-		GameObject go = Instantiate(prefab, position, Quaternion.identity) as GameObject;
+		GameObject go = Instantiate(prefab, position, Quaternion.identity);
 		go.transform.SetParent(transform, true);
 		go.SetActive(true);
 		return go;

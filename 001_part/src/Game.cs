@@ -1729,7 +1729,7 @@ public class Game : MonoBehaviour {
 
 		// The mom prefab is placed at the door end. Its agent is off until the warp, so it lands
 		// exactly on that point.
-		GameObject g = Instantiate(prefabMom, tdoor.trEndPosition.position, tdoor.trEndPosition.rotation) as GameObject;
+		GameObject g = Instantiate(prefabMom, tdoor.trEndPosition.position, tdoor.trEndPosition.rotation);
 		NavMeshAgent navagent = g.GetComponent<NavMeshAgent>();
 		navagent.enabled = false;
 
@@ -1768,7 +1768,7 @@ public class Game : MonoBehaviour {
 	{
 		TDoor tdoor = instance.tObjects.Find(o => o is TDoor) as TDoor;
 
-		GameObject g = Instantiate(prefabTechnician, tdoor.trEndPosition.position, tdoor.trEndPosition.rotation) as GameObject;
+		GameObject g = Instantiate(prefabTechnician, tdoor.trEndPosition.position, tdoor.trEndPosition.rotation);
 		NavMeshAgent navagent = g.GetComponent<NavMeshAgent>();
 		navagent.enabled = false;
 
@@ -1801,7 +1801,7 @@ public class Game : MonoBehaviour {
 		// The arrow enters through a window, starting outside it, so the scene needs a TWindow.
 		TWindow tdoor = instance.tObjects.Find(o => o is TWindow) as TWindow;
 
-		GameObject g = Instantiate(prefabArrow, tdoor.trStartOuter.position, tdoor.trStartOuter.rotation) as GameObject;
+		GameObject g = Instantiate(prefabArrow, tdoor.trStartOuter.position, tdoor.trStartOuter.rotation);
 		NavMeshAgent navagent = g.GetComponent<NavMeshAgent>();
 		navagent.enabled = false;
 		PlayerStateManager fm = g.GetComponent<PlayerStateManager>();
@@ -1865,7 +1865,7 @@ public class Game : MonoBehaviour {
 		// sight and stops the agent snapping to a mesh position while the avatar is customized. It
 		// is then warped to the door, or to the entrance when there is no door, before the agent
 		// is re-enabled.
-		GameObject g = Instantiate(prefabPlayer, new Vector3 (0,-100,0), Quaternion.identity) as GameObject;
+		GameObject g = Instantiate(prefabPlayer, new Vector3 (0,-100,0), Quaternion.identity);
 		NavMeshAgent navagent = g.GetComponent<NavMeshAgent>();
 		navagent.enabled = false;
 		g.transform.position = new Vector3 (0,-100,0);
@@ -1942,7 +1942,7 @@ public class Game : MonoBehaviour {
 		if(actionPositions == null || actionPositions.trStartingPlayer == null){
 			PlayerSpawn spawn = spawns.Find (obj => obj.isMainPlayer);
 			if (spawn != null) {
-				GameObject g = Instantiate (prefabPlayer, spawn.transform.position, spawn.transform.rotation) as GameObject;
+				GameObject g = Instantiate (prefabPlayer, spawn.transform.position, spawn.transform.rotation);
 				PlayerStateManager fm = g.GetComponent<PlayerStateManager> ();
 				// The player array is replaced each spawn, so only one main player exists after
 				// this.
@@ -1957,7 +1957,7 @@ public class Game : MonoBehaviour {
 			}
 		}
 		else {
-			GameObject g = Instantiate(prefabPlayer, actionPositions.trStartingPlayer.position, actionPositions.trStartingPlayer.rotation) as GameObject;
+			GameObject g = Instantiate(prefabPlayer, actionPositions.trStartingPlayer.position, actionPositions.trStartingPlayer.rotation);
 			PlayerStateManager fm = g.GetComponent<PlayerStateManager>();
 			player = new PlayerStateManager[1];
 			player[0] = fm;
@@ -1987,7 +1987,7 @@ public class Game : MonoBehaviour {
 
 		Debug.Log("Spawning " + youtuber.Name + "! dress " + (ClothDAO.Dresscode)dresscode + " dress color " + (ClothDAO.DresscodeColor)dresscode_color);
 
-		GameObject g = Instantiate(prefabPlayer, new Vector3 (0,-100,0), Quaternion.identity) as GameObject;
+		GameObject g = Instantiate(prefabPlayer, new Vector3 (0,-100,0), Quaternion.identity);
 		NavMeshAgent navagent = g.GetComponent<NavMeshAgent>();
 		navagent.enabled = false;
 		g.transform.position = new Vector3 (0,-100,0);

@@ -370,7 +370,7 @@ public class MiniGameFalling : MiniGameAbstract
 			bucketOff.RemoveAt(0);
 		}else
 		{
-			go = GameObject.Instantiate(fallingPrefabs[UnityEngine.Random.Range(0, fallingPrefabs.Length)], Vector3.zero, Quaternion.identity) as GameObject;
+			go = GameObject.Instantiate(fallingPrefabs[UnityEngine.Random.Range(0, fallingPrefabs.Length)], Vector3.zero, Quaternion.identity);
 			go.transform.SetParent(itemsParent, false);
 		}
 

@@ -88,7 +88,7 @@ public class MiniGameFlappy : MiniGameAbstract
 				clouds.RemoveAt(0);
 			}else
 			{
-				GameObject go = GameObject.Instantiate(cloudPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+				GameObject go = GameObject.Instantiate(cloudPrefab, Vector3.zero, Quaternion.identity);
 				go.transform.SetParent(backMoveParent, false);
 				cloud = go.GetComponent<FlappyCloud>();
 			}
@@ -114,7 +114,7 @@ public class MiniGameFlappy : MiniGameAbstract
 				pipes.RemoveAt(0);
 			}else
 			{
-				GameObject go = GameObject.Instantiate(pipePrefab, Vector3.zero, Quaternion.identity) as GameObject;
+				GameObject go = GameObject.Instantiate(pipePrefab, Vector3.zero, Quaternion.identity);
 				go.transform.SetParent(gameParent, false);
 				pipe = go.GetComponent<FlappyPipe>();
 			}

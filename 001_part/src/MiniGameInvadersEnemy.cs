@@ -106,7 +106,7 @@ public class MiniGameInvadersEnemy : MonoBehaviour {
     {
         if(type == EType.Enemy2)
         {
-            GameObject fire = (GameObject)Instantiate(prefabFire, srcFire.position, Quaternion.identity);
+            GameObject fire = Instantiate(prefabFire, srcFire.position, Quaternion.identity);
             fire.transform.SetParent((MiniGameController.currentMiniGame as MiniGameInvaders).transform);
             fire.transform.localScale = Vector3.one;
 
@@ -121,7 +121,7 @@ public class MiniGameInvadersEnemy : MonoBehaviour {
                 // at any distance.
                 Vector3 dir = miniGame.player.transform.position - transform.position;
 
-                GameObject fire = (GameObject)Instantiate(prefabFire, srcFire.position, Quaternion.identity);
+                GameObject fire = Instantiate(prefabFire, srcFire.position, Quaternion.identity);
                 fire.transform.SetParent((MiniGameController.currentMiniGame as MiniGameInvaders).transform);
                 fire.transform.localScale = Vector3.one;
 

@@ -198,7 +198,7 @@ public class PlayerSoundManager : MonoBehaviour {
 			audioSource = audioSourcePool[audioFileName];
 		}else {
 			
-			GameObject audioSourceObject = (GameObject) Instantiate(audioSourcePrefab, transform.position, Quaternion.identity);
+			GameObject audioSourceObject = Instantiate(audioSourcePrefab, transform.position, Quaternion.identity);
 			audioSourceObject.name = "AudioSource_" + audioFileName;
 			audioSource = audioSourceObject.GetComponent<AudioSource>();
 			
@@ -233,7 +233,7 @@ public class PlayerSoundManager : MonoBehaviour {
 					audioSource = audioSourcePool[name];
 				}else {
 					
-					GameObject audioSourceObject = (GameObject) Instantiate(audioSourcePrefab, transform.position, Quaternion.identity);
+					GameObject audioSourceObject = Instantiate(audioSourcePrefab, transform.position, Quaternion.identity);
 					audioSourceObject.name = "AudioSource_" + name;
 					audioSource = audioSourceObject.GetComponent<AudioSource>();
 					

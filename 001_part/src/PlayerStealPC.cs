@@ -24,7 +24,7 @@ public class PlayerStealPC : BasePlayerState
     /// </summary>
     public GameObject GetMonitorCopy()
     {
-        GameObject monitorCopy = GameObject.Instantiate(activeMonitor.gameObject) as GameObject;
+        GameObject monitorCopy = GameObject.Instantiate(activeMonitor.gameObject);
         monitorCopy.transform.SetParent(originalMonitorParent);
         monitorCopy.transform.position = originalMonitorPosition;
         monitorCopy.transform.rotation = originalMonitorRotation;

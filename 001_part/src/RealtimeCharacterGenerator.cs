@@ -112,7 +112,7 @@ public class RealtimeCharacterGenerator : MonoBehaviour
 
 	IEnumerator cGetRT(YoutuberController _youtuber, OnComplete _callback)
 	{
-		GameObject newInstance = Instantiate(prefabInstance.gameObject, startingPos, Quaternion.identity) as GameObject;
+		GameObject newInstance = Instantiate(prefabInstance.gameObject, startingPos, Quaternion.identity);
 		newInstance.transform.SetParent(transform);
 		newInstance.SetActive(true);
 

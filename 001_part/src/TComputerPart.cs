@@ -187,7 +187,7 @@ public class TMonitor : TComputerPart
 		    
 			if (editorScreen == null)
             {
-                GameObject menuToSpawn = (GameObject)GameObject.Instantiate(UIController.instance.prefabUiEditor);
+                GameObject menuToSpawn = GameObject.Instantiate(UIController.instance.prefabUiEditor);
                 UIVideoEditor screenController = menuToSpawn.GetComponent<UIVideoEditor>();
                 editorScreen = screenController;
                 editorScreen.transform.SetParent(uiScaler.transform, false);
@@ -204,7 +204,7 @@ public class TMonitor : TComputerPart
         {
             if (shopScreen == null)
             {
-                GameObject menuToSpawn = (GameObject)GameObject.Instantiate(UIController.instance.prefabUiWebShop);
+                GameObject menuToSpawn = GameObject.Instantiate(UIController.instance.prefabUiWebShop);
                 UIWebShopScreen screenController = menuToSpawn.GetComponent<UIWebShopScreen>();
                 shopScreen = screenController;
 

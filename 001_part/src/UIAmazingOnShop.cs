@@ -162,7 +162,7 @@ public class UIAmazingOnShop : MonoBehaviour
             }
 
             //Clonar y poner el game item en el carrito
-            GameObject aux = (GameObject)Instantiate(go.gameObject);
+            GameObject aux = Instantiate(go.gameObject);
             aux.transform.SetParent(go.transform.parent, false);
             // Own canvas with a higher sorting order so the clone draws above the other list
             // items.

@@ -441,7 +441,7 @@ public class UIChannelScreenSectionNetwork : UIChannelScreenSection
 
 	private UIBoxMember GetMemberBoxItem(int i) 
 	{
-		GameObject instance = (GameObject)Instantiate(boxMemberPrefab, Vector3.zero, Quaternion.identity);
+		GameObject instance = Instantiate(boxMemberPrefab, Vector3.zero, Quaternion.identity);
 		instance.transform.SetParent(membersContainer, false);
 		instance.SetActive(true);
 		return instance.GetComponent<UIBoxMember>();
@@ -449,7 +449,7 @@ public class UIChannelScreenSectionNetwork : UIChannelScreenSection
 
 	private void createNetwork(Network net, int i)
 	{
-		GameObject instance = (GameObject)Instantiate(boxNetworkPrefab, Vector3.zero, Quaternion.identity);
+		GameObject instance = Instantiate(boxNetworkPrefab, Vector3.zero, Quaternion.identity);
 		instance.transform.SetParent(networksContainer, false);
 		instance.SetActive(true);
 		UIBoxNetwork box = instance.GetComponent<UIBoxNetwork>();
@@ -536,7 +536,7 @@ public class UIChannelScreenSectionRanking : UIChannelScreenSection {
 		}
 		else
 		{
-			GameObject instance = (GameObject)Instantiate(boxRankingPrefab, Vector3.zero, Quaternion.identity);
+			GameObject instance = Instantiate(boxRankingPrefab, Vector3.zero, Quaternion.identity);
 			instance.transform.SetParent(rankingContainer, false);
 			UIBoxRanking box = instance.GetComponent<UIBoxRanking>();
 			rankingBoxes.Add (youtuberID, box);

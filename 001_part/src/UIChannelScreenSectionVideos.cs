@@ -71,7 +71,7 @@ public class UIChannelScreenSectionVideos : UIChannelScreenSection
     {
         // Parent with worldPositionStays false so the box takes the container's layout rather than
         // keeping a world position.
-        var go = GameObject.Instantiate(boxVideoPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+        var go = GameObject.Instantiate(boxVideoPrefab, Vector3.zero, Quaternion.identity);
         go.transform.SetParent(videosContainer, false);
         go.SetActive(true);
 

@@ -75,7 +75,7 @@ public class UICircularMenu : MonoBehaviour
 		// Entries of an earlier opening are reused; only the missing ones are cloned.
 		while (entries.Count < items.Length)
 		{
-			GameObject go = Instantiate(itemTemplate.gameObject) as GameObject;
+			GameObject go = Instantiate(itemTemplate.gameObject);
 			go.transform.SetParent(itemTemplate.transform.parent, false);
 			go.transform.localScale = itemTemplate.transform.localScale;
 			UIFilterItem entry = go.GetComponent<UIFilterItem>();

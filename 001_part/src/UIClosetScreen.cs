@@ -677,7 +677,7 @@ public class UIClosetScreen : UIGenericScreen
     UICCEditorBox GetBoxItem()
     {
 
-        GameObject theBoxItem = Instantiate(prefabEditorBoxItem, Vector3.zero, Quaternion.identity) as GameObject;
+        GameObject theBoxItem = Instantiate(prefabEditorBoxItem, Vector3.zero, Quaternion.identity);
         // SetParent keeps the world transform by default, so local position and scale are reset
         // afterwards to sit the box correctly in the content.
         theBoxItem.transform.SetParent(trContent);

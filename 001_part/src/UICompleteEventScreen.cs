@@ -171,7 +171,7 @@ public class UICompleteEventScreen : UIGenericScreen {
     UICompleteEventComment GetBoxItem()
     {
         GameObject newItem;
-        newItem = GameObject.Instantiate(prefabComment, Vector3.zero, Quaternion.identity) as GameObject;
+        newItem = GameObject.Instantiate(prefabComment, Vector3.zero, Quaternion.identity);
 
         newItem.transform.SetParent(trContent);
         newItem.transform.localPosition = Vector3.zero;

@@ -196,7 +196,7 @@ public class UICorusesScreen : UIGenericScreen, IScrollable
     UICourseItem GetBoxItem()
     {
         GameObject newItem;
-        newItem = GameObject.Instantiate(origianlBoxItem.gameObject, Vector3.zero, Quaternion.identity) as GameObject;
+        newItem = GameObject.Instantiate(origianlBoxItem.gameObject, Vector3.zero, Quaternion.identity);
 
         newItem.transform.SetParent(trContent);
         newItem.transform.localPosition = Vector3.zero;

@@ -140,7 +140,7 @@ public class UIEventScreen : UIGenericScreen {
 				if (prefabBoxes.Count>i){
 					prefabBox = prefabBoxes[i];	
 				}else{
-					prefabBox= Instantiate(prefabBoxFiesta,Vector3.zero,Quaternion.identity) as GameObject;
+					prefabBox= Instantiate(prefabBoxFiesta,Vector3.zero,Quaternion.identity);
 					prefabBoxes.Add(prefabBox);				
 				}
 				
@@ -211,7 +211,7 @@ public class UIEventScreen : UIGenericScreen {
 			if (friendsList.Count>i){
 				friendPrefab = friendsList[i];
 			}else{
-				friendPrefab = Instantiate(prefabFriends,Vector3.zero,Quaternion.identity) as GameObject;
+				friendPrefab = Instantiate(prefabFriends,Vector3.zero,Quaternion.identity);
 				friendsList.Add(friendPrefab);
 			}
 			

@@ -173,7 +173,7 @@ public class UIFoodScreen : UIGenericScreen, IScrollable {
 
     private UIFreezerItemBox GetBoxItem()
     {
-        GameObject instance = GameObject.Instantiate((GameObject)this.origianlBoxItem.gameObject, Vector3.zero, Quaternion.identity) as GameObject;
+        GameObject instance = GameObject.Instantiate((GameObject)this.origianlBoxItem.gameObject, Vector3.zero, Quaternion.identity);
 
         // The box is parented without keeping world position, so local position and scale are
         // reset afterwards.

@@ -62,7 +62,7 @@ public class UIFriendsScreen : UIGenericScreen,IScrollable
 		instances.Add(prefab.GetComponent<UIFriendElement>());
 		for(int i=1;i<100;i++)
 		{
-			GameObject go = Instantiate(prefab,Vector3.zero,Quaternion.identity) as GameObject;
+			GameObject go = Instantiate(prefab,Vector3.zero,Quaternion.identity);
 			instances.Add(go.GetComponent<UIFriendElement>());
 			go.transform.SetParent(content,true);
 			go.transform.localScale = Vector3.one;

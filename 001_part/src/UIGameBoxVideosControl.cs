@@ -70,7 +70,7 @@ public class UIGameBoxVideosControl : MonoBehaviour
 	private bool has_loaded = false;
 
 	public void AddVideo(VideoMaker video){
-		GameObject newVideo = GameObject.Instantiate(originalBoxVideo) as GameObject;
+		GameObject newVideo = GameObject.Instantiate(originalBoxVideo);
 		newVideo.transform.SetParent(trContent);
 		
 		// Every card is placed at the same spot; SetAsFirstSibling puts the newest first in the

@@ -316,7 +316,7 @@ public class UIGamesCollection : UIGenericScreen, IScrollable
         }
         else
         {
-            GameObject newItem = Instantiate(videoEntryPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+            GameObject newItem = Instantiate(videoEntryPrefab, Vector3.zero, Quaternion.identity);
             newItem.transform.SetParent(scrollParent, false);
             // New boxes go first in the layout, so later created games appear above earlier ones.
             newItem.transform.SetAsFirstSibling();

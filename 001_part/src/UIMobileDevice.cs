@@ -269,7 +269,7 @@ public class UIMobileDevice : UIGenericScreen
 		}
 		else
 		{
-			GameObject obj = (GameObject)Instantiate(notificationsRowPrefab, Vector3.one, Quaternion.identity);
+			GameObject obj = Instantiate(notificationsRowPrefab, Vector3.one, Quaternion.identity);
 			obj.transform.SetParent(notificationsContainer, false);
 			
 			UIMobileNotificationBox box = obj.GetComponent<UIMobileNotificationBox>();
@@ -362,7 +362,7 @@ public class UIMobileDevice : UIGenericScreen
 		}
 		else
 		{
-			GameObject obj = (GameObject)Instantiate(wallRowPrefab, Vector3.one, Quaternion.identity);
+			GameObject obj = Instantiate(wallRowPrefab, Vector3.one, Quaternion.identity);
 			obj.transform.SetParent(wallContainer, false);
 			
 			UIMobileWallBox box = obj.GetComponent<UIMobileWallBox>();
@@ -532,7 +532,7 @@ public class UIMobileDevice : UIGenericScreen
 		}
 		else
 		{
-			GameObject obj = (GameObject)Instantiate(friendRowPrefab, Vector3.one, Quaternion.identity);
+			GameObject obj = Instantiate(friendRowPrefab, Vector3.one, Quaternion.identity);
 			obj.transform.SetParent(friendsContainer, false);
 			
 			UIMobileFriendBox box = obj.GetComponent<UIMobileFriendBox>();
@@ -619,7 +619,7 @@ public class UIMobileDevice : UIGenericScreen
 		}
 		else
 		{
-			GameObject obj = (GameObject)Instantiate(agendaRowPrefab, Vector3.one, Quaternion.identity);
+			GameObject obj = Instantiate(agendaRowPrefab, Vector3.one, Quaternion.identity);
 			obj.transform.SetParent(agendaContainer, false);
 
 			UIMobileAgendaBox box = obj.GetComponent<UIMobileAgendaBox>();

@@ -96,7 +96,7 @@ public class UIMobileEventFriends : MonoBehaviour
 		}
 		else
 		{
-			g = Instantiate(prefabFriends, Vector3.zero, Quaternion.identity) as GameObject;
+			g = Instantiate(prefabFriends, Vector3.zero, Quaternion.identity);
 			friendsList.Add(g);
 		}
 		

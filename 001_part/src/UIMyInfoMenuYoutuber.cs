@@ -19,7 +19,7 @@ public class UIMyInfoMenuYoutuber : MonoBehaviour
 	{
 		itemTemplate.gameObject.SetActive(false);
 
-		GameObject go = Instantiate(itemTemplate.gameObject) as GameObject;
+		GameObject go = Instantiate(itemTemplate.gameObject);
 		go.transform.SetParent(content, false);
 		go.transform.localScale = itemTemplate.transform.localScale;
 		go.SetActive(true);

@@ -139,7 +139,7 @@ public class UIPopupList : MonoBehaviour
 
         for( int i = 0; i < data.Length; i++ )
         {
-            items[ i ] = ( Instantiate( itemInstace, Vector3.zero, Quaternion.identity ) as GameObject ).GetComponent<UIPopupItem>();
+            items[ i ] = ( Instantiate( itemInstace, Vector3.zero, Quaternion.identity ) ).GetComponent<UIPopupItem>();
             items[ i ].transform.SetParent( trpanelContent );
             items[ i ].transform.localPosition = Vector3.zero;
             items[ i ].transform.localScale = Vector3.one;

@@ -71,7 +71,7 @@ public class UIPromoteScreen : UIGenericScreen, IScrollable {
 	/// </summary>
 	private UIGenericItemBox GetBoxItem()
 	{
-		GameObject boxGo = Instantiate(origianlBoxItem.gameObject, Vector3.zero, Quaternion.identity) as GameObject;
+		GameObject boxGo = Instantiate(origianlBoxItem.gameObject, Vector3.zero, Quaternion.identity);
 		boxGo.transform.SetParent(trContent);
 		boxGo.transform.localPosition = Vector3.zero;
 		boxGo.transform.localScale = Vector3.one;

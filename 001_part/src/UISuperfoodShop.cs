@@ -150,7 +150,7 @@ public class UISuperfoodShop : MonoBehaviour{
 			// A copy of the box flies to the cart total and shrinks; it ignores layout and gets
 			// its own top canvas so it draws over the list, and KillAux destroys it when the move
 			// ends.
-			GameObject clon = Instantiate(go.gameObject) as GameObject;
+			GameObject clon = Instantiate(go.gameObject);
 			Vector3 pos = go.transform.localPosition;
 
 			clon.GetComponent<LayoutElement>().ignoreLayout = true;
@@ -189,7 +189,7 @@ public class UISuperfoodShop : MonoBehaviour{
 		else
 		{
 			go.button.interactable = true;
-			GameObject clon = Instantiate(go.gameObject) as GameObject;
+			GameObject clon = Instantiate(go.gameObject);
 			Vector3 pos = go.transform.localPosition;
 
 			clon.GetComponent<LayoutElement>().ignoreLayout = true;
@@ -325,7 +325,7 @@ public class UISuperfoodShop : MonoBehaviour{
 	}
 
 	private UIGenericShopItemBox GetItemBox() {
-		GameObject go = Instantiate(originalItemBox.gameObject) as GameObject;
+		GameObject go = Instantiate(originalItemBox.gameObject);
 		go.transform.SetParent(trSuperfoodContent,false);
 		go.SetActive(true);
 		return go.GetComponent<UIGenericShopItemBox>();

@@ -174,7 +174,7 @@ public class UITobbyShop : MonoBehaviour {
 
             // A copy of the clicked box flies to the cart total and shrinks. The real box stays in
             // the list.
-            GameObject flyingItem = (GameObject)Instantiate(go.gameObject);
+            GameObject flyingItem = Instantiate(go.gameObject);
             Vector3 pos = go.transform.localPosition;
             // The copy must ignore the layout group, or the group would reposition it and add a
             // slot to the list.
@@ -335,7 +335,7 @@ public class UITobbyShop : MonoBehaviour {
 
     UIGenericShopItemBox GetItemBox()
     {
-        GameObject go = (GameObject)Instantiate(originalItemBox.gameObject);
+        GameObject go = Instantiate(originalItemBox.gameObject);
         go.transform.SetParent(trTobbyContent, false);
 		go.SetActive(true);
 

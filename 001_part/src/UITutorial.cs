@@ -156,7 +156,7 @@ public class UITutorial : MonoBehaviour {
 
 		foreach(TutorialObjective to in objs.Values)
 		{
-			GameObject obj = (GameObject)Instantiate(objectPrefab[toolTipIndex], Vector3.zero, Quaternion.identity);
+			GameObject obj = Instantiate(objectPrefab[toolTipIndex], Vector3.zero, Quaternion.identity);
 			obj.SetActive(true);
 			obj.transform.SetParent(boxObjectsContainer[toolTipIndex], false);
 			obj.GetComponent<Text>().text = LocaleManager.getLiteral(to.literal);

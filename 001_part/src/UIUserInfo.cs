@@ -28,7 +28,7 @@ public class UIUserInfo : MonoBehaviour
 
 		while (buttons.Count < seats)
 		{
-			GameObject go = Instantiate(collaboratorButton.gameObject) as GameObject;
+			GameObject go = Instantiate(collaboratorButton.gameObject);
 			go.transform.SetParent(collaboratorButton.transform.parent, false);
 			go.transform.localScale = collaboratorButton.transform.localScale;
 			buttons.Add(go.GetComponent<UIGameCollaboratorButton>());

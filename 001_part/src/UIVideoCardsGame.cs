@@ -453,7 +453,7 @@ public class UIVideoCardsGame : UIGenericScreen
 
 	void CreateClipSlot()
 	{
-		GameObject card_object = (GameObject)Instantiate(emptySlotPrefab, Vector3.zero, Quaternion.identity);
+		GameObject card_object = Instantiate(emptySlotPrefab, Vector3.zero, Quaternion.identity);
 		card_object.transform.SetParent(clipContainer, false);
 	}
 
@@ -462,7 +462,7 @@ public class UIVideoCardsGame : UIGenericScreen
 	{
 		DAO.Situation_card sit = CardsDAO.ChooseSituationCard((int)videoMaker.videoType, this.videoMaker.getYoutuberChannelLevel(), this.videoMaker.channelType, getCurrentSection(num), this.videoMaker.getChannelSpecificFilter(), true, situations_added);
 
-		GameObject situation_object = (GameObject)Instantiate(situationPrefab, Vector3.zero, Quaternion.identity);
+		GameObject situation_object = Instantiate(situationPrefab, Vector3.zero, Quaternion.identity);
 
         situation_object.name = "SituationItem";
         situation_object.transform.SetParent(situationsContainer, false);
@@ -749,7 +749,7 @@ public class UIVideoCardsGame : UIGenericScreen
 		}
 
 
-        GameObject card_object = (GameObject)Instantiate(cardPrefab, Vector3.zero, Quaternion.identity);
+        GameObject card_object = Instantiate(cardPrefab, Vector3.zero, Quaternion.identity);
 		// Ids already in hand are passed in so the draw avoids duplicates. When no card is
 		// returned, the instantiated object is left without data or a parent.
 		DAO.Action_card card = CardsDAO.getRandomOwnedCard(section, Engine.GetSavegame (), this.videoMaker.channelType, channel_level, ListCurrentCards() );

@@ -281,7 +281,7 @@ public class UIVideoDetailsScreen : UIGenericScreen {
 
 	private UIVideoDetailsComment GetBoxItem()
 	{
-		var go = (Instantiate(prefabComment,Vector3.zero,Quaternion.identity) as GameObject);
+		var go = Instantiate(prefabComment,Vector3.zero,Quaternion.identity);
 		go.transform.SetParent(trContent);
 		go.transform.localPosition=Vector3.zero;
 		go.transform.localScale = Vector3.one;

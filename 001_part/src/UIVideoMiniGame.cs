@@ -65,7 +65,7 @@ public class UIVideoMiniGame : UIGenericScreen
 
 		// Each fill clears the old instance and picks a random prefab, so ButtonStartGame may get
 		// a different game from the one In prepared.
-		GameObject newInstance = GameObject.Instantiate(this.miniGames[Random.Range(0, this.miniGames.Count)].gameObject, Vector3.zero, Quaternion.identity) as GameObject;
+		GameObject newInstance = GameObject.Instantiate(this.miniGames[Random.Range(0, this.miniGames.Count)].gameObject, Vector3.zero, Quaternion.identity);
 
 		newInstance.transform.SetParent(this.miniGameParent, false);
 		newInstance.SetActive(true);

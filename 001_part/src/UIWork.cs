@@ -67,7 +67,7 @@ public class UIWork : UIGenericScreen {
 			return workboxes[workName];
 		}
 
-		GameObject box = (GameObject)Instantiate(workboxPrefab, Vector3.zero, Quaternion.identity);
+		GameObject box = Instantiate(workboxPrefab, Vector3.zero, Quaternion.identity);
 		box.transform.SetParent(workContainer, false);
 		box.SetActive(true);
 		return box.GetComponent<UIWorkBox>();

@@ -80,7 +80,7 @@ public class Wedding : Place
             justMarriedYoutuberID = (int)otherYoutuber.Id;
         }
 
-        GameObject g = Instantiate(this.originalPlayer, Vector3.zero, Quaternion.identity) as GameObject;
+        GameObject g = Instantiate(this.originalPlayer, Vector3.zero, Quaternion.identity);
         PlayerCustomizer pc = g.GetComponent<PlayerCustomizer>();
         if (pc != null)
         {
@@ -101,7 +101,7 @@ public class Wedding : Place
             dresscode_color = 2;
         }
 
-        g = Instantiate(originalPlayer, Vector3.zero, Quaternion.identity) as GameObject;
+        g = Instantiate(originalPlayer, Vector3.zero, Quaternion.identity);
         pc = g.GetComponent<PlayerCustomizer>();
         if (pc != null)
         {
@@ -123,7 +123,7 @@ public class Wedding : Place
             {
                 // Random.Range on ints excludes the upper bound, so guest colour is 1 or 2.
                 dresscode_color = UnityEngine.Random.Range(1, 3);
-                g = Instantiate(originalPlayer, Vector3.zero, Quaternion.identity) as GameObject;
+                g = Instantiate(originalPlayer, Vector3.zero, Quaternion.identity);
                 PlayerCustomizer friendpc = g.GetComponent<PlayerCustomizer>();
                 AvatarData otherAvatar = YoutuberDAO.GetYoutuberController((int)friend.Youtuber).avatar;
                 if (friendpc != null)
@@ -148,7 +148,7 @@ public class Wedding : Place
         {
             for (int i = sitPos; i < trSitPositions.Length; i++)
             {
-                g = Instantiate(originalPlayer, Vector3.zero, Quaternion.identity) as GameObject;
+                g = Instantiate(originalPlayer, Vector3.zero, Quaternion.identity);
                 PlayerCustomizer friendpc = g.GetComponent<PlayerCustomizer>();
                 if (friendpc != null)
                 {
