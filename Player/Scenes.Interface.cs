@@ -4,6 +4,7 @@
 // shows or hides that are the objects of its parts, the item templates that the code copies (with
 // the components it takes from the copies), the slots the code walks, and the buttons' calls.
 using System.Linq;
+using UnityEditor.Events;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;

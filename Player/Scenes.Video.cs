@@ -7,6 +7,7 @@
 // completed; one it lacks is made here, hidden. The fill gives every other field its object; set
 // here is what it cannot guess: the editor's timeline (which holds only its clips and the
 // separator), the templates the code copies, the rows it walks and the buttons' calls.
+using UnityEditor.Events;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;

@@ -45,6 +45,12 @@ namespace UnityEngine.Events
 		}
 	}
 
+}
+
+namespace UnityEditor.Events
+{
+	using UnityEngine.Events;
+
 	// As the editor's UnityEventTools: a call the scene data holds, on a method of a component.
 	public static class UnityEventTools
 	{
