@@ -110,11 +110,8 @@ public class Courses {
 
     public bool HasCourse(CourseType _type, int yid)
     {
-        Course_states typeStates = new Course_states();
-        typeStates.GetBySqlStatement("select * from course_state where course_type={0} and id_savegame={1};",
-            (int)_type, Engine.GetSavegame());
-        if (typeStates.FindAll((o) => { return o.Id_youtuber == yid; }).Count >= 1) return typeStates.FindAll((o) => { return o.Id_youtuber == yid; })[0].Done >= 1;
-        return false;
+        Course_state state = GetCourseState(_type, yid);
+        return state != null && state.Done >= 1;
     }
 
     public Course GetCourse(CourseType type)

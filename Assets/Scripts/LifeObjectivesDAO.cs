@@ -262,7 +262,6 @@ public class LifeObjectivesDAO
 	{
 		int n = 0;
 		foreach (string key in myObjectives.Keys) {
-			DAO.Life_objective_count count = GetObjectiveCount (key);
 			if (GetObjectiveTier (key) >= myObjectives [key].Milestone.Split (';').Length) {
 				n += 1;
 			}
@@ -297,7 +296,6 @@ public class LifeObjectivesDAO
 	{
 		float reward = 0.05f;
 		foreach (string key in myObjectives.Keys) {
-			DAO.Life_objective_count count = GetObjectiveCount (key);
 			if (GetObjectiveTier (key) > 0) {
 				reward += 0.05f;
 			}

@@ -369,7 +369,6 @@ public class UIMobileAgendaBox : MonoBehaviour {
 			string[] friendIdsSplitted = this.eventReference.Friends_ids.Split('_');
 
 			YoutuberController [] allYoutubersFromEvents = new YoutuberController[3];
-			int indexEventValidFriend = 0;
 
 			// Friend ids are '_'-separated; an entry containing "x" marks an empty slot. Valid ids
 			// are stored in allYoutubersFromEvents at their own slot position.
@@ -389,7 +388,6 @@ public class UIMobileAgendaBox : MonoBehaviour {
 					if (i < allYoutubersFromEvents.Length) {
 						allYoutubersFromEvents[i] = YoutuberDAO.GetYoutuberController(int.Parse(friendIdsSplitted[i]));
 					}
-					indexEventValidFriend++;
 				}
 			}
 
@@ -400,8 +398,6 @@ public class UIMobileAgendaBox : MonoBehaviour {
 			plusFriends[0].gameObject.SetActive(true);
 			plusFriends[1].gameObject.SetActive(true);
 			plusFriends[2].gameObject.SetActive(true);
-
-			int ImgPos = 0;
 
 			// Empty slots are null in the array and are skipped.
 			for (int allYoutubers = 0; allYoutubers < allYoutubersFromEvents.Length; allYoutubers++) {
@@ -417,7 +413,6 @@ public class UIMobileAgendaBox : MonoBehaviour {
 
 					avatarFriend[slot].sprite = s;	
 					plusFriends [slot].gameObject.SetActive (false);
-					ImgPos++;
 
 		        }, null);
 			}
@@ -534,7 +529,6 @@ public class UIMobileAgendaBox : MonoBehaviour {
 			string friends_id = this.eventReference.Friends_ids;
 			string[] friendIdsSplitted = friends_id.Split('_');
 
-			int indexEventValidFriend = 0;
 			for (int i = 0; i < friendIdsSplitted.Length; i++) {
 
 				if (!friendIdsSplitted[i].ToLower().Contains("x")) {
@@ -546,7 +540,6 @@ public class UIMobileAgendaBox : MonoBehaviour {
 					} else if (i == 2) {
 						this.friend3Button.interactable = false;
 					}
-					indexEventValidFriend++;
 				}
 			}
 
@@ -612,7 +605,6 @@ public class UIMobileAgendaBox : MonoBehaviour {
 				string friends_id = this.eventReference.Friends_ids;
 				string[] friendIdsSplitted = friends_id.Split('_');
 
-				int indexEventValidFriend = 0;
 				for (int i = 0; i < friendIdsSplitted.Length; i++) {
 
 					if (!friendIdsSplitted[i].ToLower().Contains("x")) {
@@ -624,7 +616,6 @@ public class UIMobileAgendaBox : MonoBehaviour {
 						} else if (i == 2) {
 							this.friend3Button.interactable = false;
 						}
-						indexEventValidFriend++;
 					}
 				}
 
