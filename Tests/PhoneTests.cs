@@ -153,5 +153,55 @@ namespace Tests
 			Assert.NotNull(engine.socialNetworkDAO.GetPhoto(post));
 			Assert.Equal(EPlayerStates.PS_Idle, player.currentStateEnum);
 		}
+
+		// The wall's hourly feed: the followed friends' posts tell of games coming (announced,
+		// not out) and of games out, never of a coming one as out; a friend unfollowed is no
+		// longer followed and keeps his posts; with no one followed, nothing is posted.
+		[Fact]
+		public void TheFeedTellsOfGamesComingAndOutFromTheFollowedFriendsOnly()
+		{
+			Engine engine = ToHouse();
+			SocialNetworkDAO wall = engine.socialNetworkDAO;
+			DAO.Gaming_genres genres = new DAO.Gaming_genres();
+			genres.GetBySqlStatement("select * from gaming_genre where id!=13;");
+			// Named apart from the games out (the names are drawn from a few words).
+			string[] coming = Enumerable.Range(0, 5).Select(i =>
+			{
+				DAO.Gaming_game game = GamingGameLibraryDAO.GenerateNewRandomgame(new DAO.Gaming_platform(32), engine.current_day, genres, Engine.GetSavegame());
+				game.Name = "Coming " + i;
+				game.Save();
+				return game.Name;
+			}).ToArray();
+			System.Reflection.FieldInfo nextFeed = typeof(SocialNetworkDAO).GetField("nextTimeFeed", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+			System.Func<string[]> posts = () =>
+			{
+				DAO.Social_networks rows = new DAO.Social_networks();
+				rows.GetBySqlStatement("select * from social_network where id_savegame={0}", Engine.GetSavegame());
+				return rows.Cast<DAO.Social_network>().Select(r => r.Message).ToArray();
+			};
+			System.Func<string, string, bool> told = (message, key) => coming.Any(name => Enumerable.Range(1, 10).Any(k => message == LocaleManager.getLiteral(key + k, "game", name)));
+			int before = posts().Length;
+			for (int i = 0; i < 100; i++)
+			{
+				nextFeed.SetValue(wall, engine.current_day - 0.01f);
+				wall.HourlyUpdate();
+			}
+			string[] feed = posts().Skip(before).ToArray();
+			Assert.Contains(feed, m => told(m, "social_game_hype_random_message_"));
+			Assert.DoesNotContain(feed, m => told(m, "social_game_launched_random_message_"));
+
+			int followed = wall.friendList.Count;
+			SocialNetworkFriend friend = wall.friendList[0];
+			int kept = posts().Length;
+			wall.UnFollowFB(friend.youtuber.GetID());
+			Assert.Equal(followed - 1, wall.friendList.Count);
+			Assert.False(wall.IsFollower(friend.youtuber.GetID()));
+			Assert.Equal(kept, posts().Length);
+			foreach (SocialNetworkFriend other in wall.friendList.ToArray())
+				wall.UnFollowFB(other.youtuber.GetID());
+			nextFeed.SetValue(wall, engine.current_day - 0.01f);
+			wall.HourlyUpdate();
+			Assert.Equal(kept, posts().Length);
+		}
 	}
 }

@@ -89,7 +89,8 @@ public class SocialNetworkDAO
         {
             // nextTimeFeed starts at 0, so the first call after construction only schedules and
             // posts nothing.
-            if(this.nextTimeFeed == 0)
+            // With no friend followed there is no one to post, so the slot is skipped.
+            if(this.nextTimeFeed == 0 || friendList.Count == 0)
             {
                 this.SetNextTimeFeed();
             }
@@ -98,9 +99,7 @@ public class SocialNetworkDAO
                 DAO.Social_network nuevo;
                 float current_day = Game.instance.GetEngine().current_day;
 
-                // Needs at least one friend; with an empty list Range(0, 0) returns 0 and the
-                // indexer throws. The integer Range excludes its upper bound, so the index is
-                // always valid otherwise.
+                // The integer Range excludes its upper bound, so the index is always valid.
                 var socialFriend = friendList[UnityEngine.Random.Range(0, friendList.Count)];            
 
                 // rnd is 0 to 99. The shares are 31% other youtuber, 30% launched game, 15% hype,
@@ -121,7 +120,7 @@ public class SocialNetworkDAO
                 {
                     //game launched message
                     var gameDAO = new Gaming_games();
-                    gameDAO.GetBySqlStatement("select * from gaming_game where id_savegame={0} and launch_date<{1} order by random() limit 1;", new object[] { Engine.GetSavegame(), socialFriend.youtuber.GetID() });
+                    gameDAO.GetBySqlStatement("select * from gaming_game where id_savegame={0} and launch_date<{1} order by random() limit 1;", new object[] { Engine.GetSavegame(), current_day });
                     // When no game matches, no row is written for this slot.
                     if (gameDAO.Count > 0)
                     {
@@ -133,7 +132,7 @@ public class SocialNetworkDAO
                 {
                     //game hype message
                     var gameDAO = new Gaming_games();
-                    gameDAO.GetBySqlStatement("select * from gaming_game where id_savegame={0} and launch_date<{1} and anounce_date>{1} order by random() limit 1;", new object[] { Engine.GetSavegame(), current_day });
+                    gameDAO.GetBySqlStatement("select * from gaming_game where id_savegame={0} and anounce_date<{1} and launch_date>{1} order by random() limit 1;", new object[] { Engine.GetSavegame(), current_day });
                     if (gameDAO.Count > 0)
                     {
                         message = LocaleManager.getLiteral("social_game_hype_random_message_" + UnityEngine.Random.Range(1, this.num_random_messages + 1), "game", gameDAO[0].Name);
@@ -144,7 +143,7 @@ public class SocialNetworkDAO
                 {
                     //filming debut game
                     var gameDAO = new Gaming_games();
-                    gameDAO.GetBySqlStatement("select * from gaming_game where id_savegame={0} and launch_date<{1} order by random() limit 1;", new object[] { Engine.GetSavegame(), socialFriend.youtuber.GetID() });
+                    gameDAO.GetBySqlStatement("select * from gaming_game where id_savegame={0} and launch_date<{1} order by random() limit 1;", new object[] { Engine.GetSavegame(), current_day });
                     if (gameDAO.Count > 0)
                     {
                         message = LocaleManager.getLiteral("social_video_random_message_" + UnityEngine.Random.Range(1, this.num_random_messages + 1), "game", gameDAO[0].Name);
@@ -343,6 +342,9 @@ public class SocialNetworkDAO
                 {
                     // juego random;
                     gameDAO.GetBySqlStatement("select * from gaming_game where launch_date<={0} and retire_date>={0} and id_savegame={1} and id_platform not in(1,2,5,6)  order by random()*rating desc limit 1;", new object[] { current_day , ((DAOData.Savegame)Game.instance.GetEngine().savegameData).Id } );
+                    // With no game on sale on those platforms there is nothing to talk about.
+                    if (gameDAO.Count == 0)
+                        return null;
 
                     // The banal templates take three placeholders, so all three keys are always
                     // supplied.
@@ -604,7 +606,7 @@ public class SocialNetworkDAO
     /// <param name="youtuberID">Id del youtuber que dejaremos de seguir.</param>
     public void UnFollowFB(int youtuberID)
     {
-        DAO.SQL.ExecuteNonQuery("delete from social_network where id_savegame = {0} and  youtuber_id = {1}", new object[] { Engine.GetSavegame() , youtuberID });
+        DAO.SQL.ExecuteNonQuery("delete from social_network_friend where id_savegame = {0} and  youtuber_id = {1}", new object[] { Engine.GetSavegame() , youtuberID });
 
         this.RechargeFriends();
     }
