@@ -196,6 +196,11 @@ namespace Tests
 			TestWorld.Play("click bed", "click " + Menu);
 			Assert.True(EngineHost.RunUntil(() => p.currentStateEnum == EPlayerStates.PS_BedUse, 600), "never got up");
 			Assert.False(seat.isBeingUsed);
+			// Taken by someone else, it turns the character away and stays taken.
+			seat.isBeingUsed = true;
+			TestWorld.Play("click armchair", "click " + Menu);
+			Assert.True(EngineHost.RunUntil(() => p.previousStateEnum == EPlayerStates.PS_Butaca, 600), "never tried the seat");
+			Assert.True(seat.isBeingUsed);
 		}
 
 		[Fact]

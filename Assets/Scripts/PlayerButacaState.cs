@@ -23,7 +23,8 @@ public class PlayerButacaState : BasePlayerState
         ok = false;
         tObject = manager.currentOrderQueue.targetObject;
 
-        // Occupied chair: cancel and go idle; ok stays false so exit does not move the character.
+        // Occupied chair: cancel and go idle; ok stays false so exit neither moves the character nor
+        // frees the chair.
         if (tObject.isBeingUsed)
         {
             manager.currentAction = EPlayerActions.PA_None;
@@ -49,9 +50,9 @@ public class PlayerButacaState : BasePlayerState
 
     public override void OnExitState()
     {
-        tObject.isBeingUsed = false;
         if (ok)
         {
+            tObject.isBeingUsed = false;
             manager.transform.position = originalPos;
         }
     }
