@@ -128,6 +128,10 @@ namespace Tests
 				for (int i = 0; i < 40; i++)
 					video.UpdateCurrentState(engine.current_day += 0.05f, 0.05f);
 				Assert.True(video.data.Views > views);
+				// With no talent, its likes are those of its views at its like ratio alone.
+				float liked = Mathf.Pow(video.data.Like_ratio, 0.2f);
+				Assert.True(video.data.Likes > 0);
+				Assert.Equal((int)((Mathf.Abs(liked - 0.5f) * 2 * 0.5f + 0.5f) * video.data.Like_ratio * video.data.Views * 0.01f), video.data.Likes);
 			}
 			finally { Restore(kept); }
 		}
@@ -358,11 +362,21 @@ namespace Tests
 		{
 			Engine engine = TestWorld.ToHouse().GetEngine();
 			VideoMaker video = NewVideo(engine);
+			video.NextStep();
+			video.CreateVideo(1f, 1, 1, 1, 1);
+			// Its card comes as it is published; uploaded and ended, the card's result button
+			// opens its details and moves it on once, to its reward.
+			video.status = VideoMaker.EState.Pending;
+			TestWorld.Play("wait");
+			video.data.Upload_time = 0.001f;
+			video.status = VideoMaker.EState.Uploading;
+			Assert.True(EngineHost.RunUntil(() => video.status == VideoMaker.EState.Comments, 100), "never uploaded");
 			video.data.Views = 100000;
 			video.status = VideoMaker.EState.Ended;
 			int level = engine.youtuber.mainLevel;
-			video.NextStep();
+			TestWorld.Play("wait", "click /CommonClon/uiGame/uiBoxVideos/content/boxVideo(Clone)/buttonResults");
 			Assert.Equal(VideoMaker.EState.Reward, video.status);
+			TestWorld.Play("click /CommonClon/UI/VideoDetails/buttonClose");
 			Assert.True(EngineHost.RunUntil(() => video.status == VideoMaker.EState.Finish, 300), "the sparks never landed");
 			Assert.True(engine.youtuber.mainLevel > level);
 			// During the tutorial the notice only closes; after it, it opens the popup.

@@ -306,9 +306,8 @@ public class UIGameBoxVideo : MonoBehaviour
         if (this.video != null)
         {
 			UIController.instance.ShowVideoDetail(this.video.data);
-			// Advances the video before destroying the card.
-			video.NextStep();
 		}
+		// Advances the video once and destroys the card.
 		hidePublishPanel();
 
 		panelRender.SetActive(false);
@@ -477,9 +476,10 @@ public class UIGameBoxVideo : MonoBehaviour
 
 			animBox.Play ("Finalizado", 0, 0f);
 
-			hidePublishPanel ();
-
+			// Shown first: hidePublishPanel drops the card and its video.
 			UIController.instance.ShowVideoDetail(this.video.data);
+
+			hidePublishPanel ();
 
 		}else{
 			end=false;

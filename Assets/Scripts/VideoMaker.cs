@@ -710,10 +710,11 @@ public class VideoMaker {
 
 								//move computer to red, exclam, etc..
 								if (data != null) {
-										// The computer used for this video is found by its group
-										// and its health tracking is started.
+										// The computer used for this video, if any, is found by
+										// its group and its health tracking is started.
 										relatedComputer = Game.instance.tObjects.Find(o => o is TComputer && o.GetGroup() == data.Id_group_pc) as TComputer;
-										relatedComputer.initHealthStatus();
+										if (relatedComputer != null)
+												relatedComputer.initHealthStatus();
 								}
 								
 								data.Rendered_time = 0;
@@ -1857,9 +1858,8 @@ public class VideoMaker {
 							likeePointFactor = (100f + Engine.Get().talentController.gamingTalents.getValue(TalentTreeGaming.TalentType.Hardcore)) / 100;
 						}
 
-						// This adds the talent-scaled likes on top of the base. A factor of 1 with
-						// no talent therefore doubles the likes for gaming videos.
-						data.Likes += (int)(data.Likes * likeePointFactor);
+						// The likes are scaled by the talent; with no talent the factor is 1.
+						data.Likes = (int)(data.Likes * likeePointFactor);
 				}
 
 				// A like ratio below 0.5 makes this negative, which gives a negative subscriber
