@@ -39,6 +39,12 @@ namespace Tests
 			string[] names = friends.content.GetComponentsInChildren<UIFriendElement>().Select(f => f.textName.text).ToArray();
 			Assert.Equal(YoutuberDAO.GetOtherYoutubers().Count + 1, names.Length);
 			Assert.Contains(engine.youtuber.name, names);
+			// A row filled again for another youtuber shows that one's relation alone.
+			DAO.Friend_data friend = FriendData.GetAll().First(f => f.Relation > 0);
+			UIFriendElement row = friends.content.GetComponentsInChildren<UIFriendElement>()[0];
+			row.Fill((int)friend.Youtuber, 1);
+			row.Fill(engine.youtuber.GetID(), 1);
+			Assert.Equal(new[] { 0 }, Enumerable.Range(0, row.relationImages.Length).Where(i => row.relationImages[i].gameObject.activeSelf));
 			friends.OnButtonClose();
 		}
 

@@ -49,6 +49,9 @@ public class UIFriendElement : MonoBehaviour {
             imageFace.sprite = AssetsLoader.images["youtuber_sprite_" + id].sprite;
 
         Friend_data friendingi = FriendData.GetByYoutuber(youIndex);
+        // A reused row may still show the relation of the youtuber it was filled with before.
+        foreach (Image relationImage in relationImages)
+            relationImage.gameObject.SetActive(false);
 		// A relation of 0 or less shows an empty bar and the "Unknown" label.
 		if(friendingi != null && friendingi.Relation > 0)
 		{
@@ -70,6 +73,7 @@ public class UIFriendElement : MonoBehaviour {
 		{
 			friendBar.fillAmount = 0f;
 			textRelation.text = LocaleManager.getLiteral("Unknown");
+			relationImages[0].gameObject.SetActive(true);
 		}
 	}
 
