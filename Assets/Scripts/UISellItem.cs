@@ -45,8 +45,8 @@ public class UISellItem : UIGenericScreen {
 
 			if(gameToSell != null)
 			{
-				// A game that is no longer owned leaves the screen's texts unchanged, though the
-				// confirm button can still sell it.
+				// A game that is no longer owned leaves the screen's texts unchanged, and confirm
+				// does not sell it.
 				if(GamingGamesOwnedDAO.isGameOwned((int)gameToSell.Id) == StoreDAO.PuchaseState.NotOwned)
 				{
 					return;
@@ -100,7 +100,7 @@ public class UISellItem : UIGenericScreen {
 			Game.instance.itemsAssigner.ReUpdateConsole();
 			Engine.Get().gamesShelf.InitShelves();
 		}
-		else if(wantToSellType == SellType.VideoGame && gameToSell != null)
+		else if(wantToSellType == SellType.VideoGame && gameToSell != null && GamingGamesOwnedDAO.isGameOwned((int)gameToSell.Id) != StoreDAO.PuchaseState.NotOwned)
 		{
 			GamingGamesOwnedDAO.RemoveGame(gameToSell.Id);
 			Engine.Get().AddMoney((float)gameToSell.Price  * 0.25f);
