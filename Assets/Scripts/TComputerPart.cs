@@ -11,9 +11,9 @@ public class TComputerPart : TObject
 
 	public override int GetUniqueID()
 	{
-		// The ID is built by joining digits: group 1, type 3, id 7 gives 137. Multi-digit pieces
-		// can collide, and a long result overflows int.Parse.
-		return int.Parse(computer.group + ((int)type).ToString() + id.ToString());
+		// The ID joins the group, the type in two digits and the id in three: group 1, type 3,
+		// id 7 gives 103007, so parts of different groups or types never share one.
+		return int.Parse(computer.group + ((int)type).ToString("00") + id.ToString("000"));
 	}
 
 	public override int GetGroup()

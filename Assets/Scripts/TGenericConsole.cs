@@ -24,9 +24,9 @@ public class TGenericConsole : TActionObject
 
   public override int GetUniqueID()
   {
-    // Joins the group digits with the platform number: group 2, platform 5 gives 25. Different
-    // pairs can give the same ID, e.g. 1 and 12 against 11 and 2.
-    return int.Parse(group.ToString() + (int)platform);
+    // Joins the group digits with the platform number in two digits: group 2, platform 5 gives
+    // 205, so 1 and 12 (112) and 11 and 2 (1102) stay apart.
+    return int.Parse(group.ToString() + ((int)platform).ToString("00"));
   }
 
   /// <summary>
