@@ -64,7 +64,6 @@ public class UIFriendElement : MonoBehaviour {
 				texto += "_"+YoutuberDAO.GetYoutuberController((int)friendingi.Youtuber).avatar.sex;
 			textRelation.text = LocaleManager.getLiteral(texto);
 			//image de las friend relation
-			relationImages[0].gameObject.SetActive(false);
 			// Relation is used directly as an index into relationImages, so the array needs an
 			// entry for every relation value.
 			relationImages[friendingi.Relation].gameObject.SetActive(true);
